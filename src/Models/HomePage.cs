@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using LanroMex.Models.Purchase;
 using LanroMex.Models;
-using TalvaroTestApplication.Utilities;
 using LanroMex.Models.ReportParameters;
 using LanroMex.Models.Accounts;
 namespace LanroMex.Models

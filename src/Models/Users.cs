@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web;
-using TalvaroLocalApplication.BusinessLayer.DomainEntities.HR;
+using LanroMex.Models.HR;
 
 namespace LanroMex.Models
 {

@@ -1,4 +1,3 @@
-using LanroMex.BusinessLayer;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

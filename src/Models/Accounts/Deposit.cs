@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web;
-using TalvaroLocalApplication.BusinessLayer.InfraBusinessLayer.TreeBusinessLayer;
-using TalvaroLocalApplication.BusinessLayer.AccountsAndFinanceBusinessLayer.ConfigurationBusinessLayer;
 using AutoMapper;
-using TalvaroLocalApplication.BusinessLayer.AccountsAndFinanceBusinessLayer.CashManagementBusinessLayer;
 
 namespace LanroMex.Models.Accounts
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web;
-using TalvaroLocalApplication.BusinessLayer.InfraBusinessLayer.TreeBusinessLayer;
-using TalvaroLocalApplication.BusinessLayer.AccountsAndFinanceBusinessLayer.ConfigurationBusinessLayer;
 using AutoMapper;
 
 namespace LanroMex.Models.Accounts

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web;
-using TalvaroLocalApplication.BusinessLayer.AccountsAndFinanceBusinessLayer.ConfigurationBusinessLayer;
 
 namespace LanroMex.Models.Accounts
 {

@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web;
-using TalvaroLocalApplication.BusinessLayer.InfraBusinessLayer.TreeBusinessLayer;
-using TalvaroLocalApplication.BusinessLayer.AccountsAndFinanceBusinessLayer.ConfigurationBusinessLayer;
 using AutoMapper;
-using TalvaroLocalApplication.BusinessLayer.AccountsAndFinanceBusinessLayer.CashManagementBusinessLayer;
-using TalvaroLocalApplication.BusinessLayer.AccountsAndFinanceBusinessLayer.PaymentSystemBusinessLayer;
 
 namespace LanroMex.Models.Accounts
 {

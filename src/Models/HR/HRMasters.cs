@@ -1,4 +1,3 @@
-using TalvaroLocalApplication.BusinessLayer.Models.HR;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Web;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using LanroMex.Models.Indent;
 using System.ComponentModel.DataAnnotations;
 
 namespace LanroMex.Models.Purchase

@@ -1,4 +1,3 @@
-using TalvaroLocalApplication.Controllers;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Mvc;
 

@@ -1,5 +1,3 @@
-using TalvaroLocalApplication.BusinessLayer.Purchase;
-using TalvaroLocalApplication.Controllers;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Web;
 using System.ComponentModel.DataAnnotations;
-using LanroMex.Models.Project;
 
 namespace LanroMex.Models.ReportParameters
 {

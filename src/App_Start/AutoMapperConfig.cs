@@ -1,0 +1,15 @@
+using AutoMapper;
+
+namespace LanroMex
+{
+    public class AutoMapperConfig
+    {
+        public static void RegisterMappings()
+        {
+            Mapper.Initialize(cfg =>
+            {
+                cfg.CreateMissingTypeMaps = true;
+            });
+        }
+    }
+}

@@ -1,0 +1,116 @@
+using System.Collections.Generic;
+using LanroMex.Models.Budget;
+
+namespace LanroMex.Models
+{
+    /// <summary>
+    /// Lookup items that the models and controllers bind drop-down lists to.
+    /// </summary>
+    public class CostCenter
+    {
+        public int CC_Id { get; set; }
+        public string CC_Code { get; set; }
+        public string CC_Name { get; set; }
+    }
+    public class BankDetails { }
+    public class DCA
+    {
+        public int DCAID { get; set; }
+        public string DCACode { get; set; }
+        public string DCAIDSTR { get; set; }
+    }
+    public class Years
+    {
+        public string Year { get; set; }
+        public string YearValue { get; set; }
+    }
+    public class CCTypes { }
+    public class CloseVerificationPending { }
+    public class PayMode
+    {
+        public string Mode { get; set; }
+        public string ModeDesc { get; set; }
+    }
+    public class TaxNo
+    {
+        public int TaxNoID { get; set; }
+        public string TaxNoName { get; set; }
+    }
+    public class CC_SubTypes
+    {
+        public string CC_SubType { get; set; }
+    }
+    public class BankchequeNos { }
+    public class Client
+    {
+        public int ClientID { get; set; }
+        public string ClientCode { get; set; }
+    }
+    public class SubClient
+    {
+        public int SubClientId { get; set; }
+        public string SubClientCode { get; set; }
+        public string SubClientCodename { get; set; }
+    }
+    public class ClientPO
+    {
+        public int ClientPOId { get; set; }
+        public string PONumber { get; set; }
+    }
+    public class NaturOfGroups { }
+    public class ITCodes { }
+    public class CashpaymentCostCenter
+    {
+        public string CC_Id { get; set; }
+        public string CC_Code { get; set; }
+    }
+    public class CCInvoiceType { }
+    public class AccountantCostCenter { }
+    public class UserRole { }
+    public class PaymentTypes { }
+    public class CC_FinancialYear { }
+    public class TypeOfTaxes { }
+    public class NatureOfTaxes { }
+    public class TaxNos { }
+    public class BankDepositCostCenter { }
+    public class CashtransferCostCenter
+    {
+        public string CC_Id { get; set; }
+        public string CC_Code { get; set; }
+    }
+    public class MiscDedCC
+    {
+        public string CC_Id { get; set; }
+        public string CC_Code { get; set; }
+    }
+    public class MiscClient { }
+    public class MiscSubClient
+    {
+        public string SubClientCode { get; set; }
+        public string SubClientName { get; set; }
+    }
+    public class FDNumber { }
+    public class Days { }
+    public class Months { }
+    public class CCTypesGeneral { }
+    public class Group
+    {
+        public string GroupId { get; set; }
+        public string GroupName { get; set; }
+    }
+    public class LedgerAccHead
+    {
+        public string AccHeadVal { get; set; }
+        public string AccHeadName { get; set; }
+    }
+    public class BudgetReportDetails
+    {
+        public decimal DcaTotalBudgetBalance { get; set; }
+        public decimal TotalDcaBudget { get; set; }
+        public decimal TotalDcaConsumedBudget { get; set; }
+        public List<CCDetails> CCBudget { get; set; }
+        public List<DCABudgetDetails> DCABudget { get; set; }
+        public string year { get; set; }
+        public string CCCode { get; set; }
+    }
+}
