@@ -40,7 +40,9 @@ namespace TalvaroLocalApplication.BusinessLayer
         public NewUsers GetUserbyUsername(string username, string loginType)
         {
             string table = loginType == "Role" ? "users" : "employees";
-            return Db.Single<NewUsers>("select * from " + table + " where username = @username", new { username });
+            return Db.Single<NewUsers>(
+                "select t.username, t.password, e.workemail from " + table + " t join employees e on e.username = t.username where t.username = @username",
+                new { username });
         }
 
         public string CheckUserbyUsername(string username, string loginType)

@@ -9,6 +9,7 @@ namespace LanroMex
             Mapper.Initialize(cfg =>
             {
                 cfg.CreateMissingTypeMaps = true;
+                cfg.ValidateInlineMaps = false;
             });
         }
     }

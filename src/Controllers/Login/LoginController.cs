@@ -276,8 +276,8 @@ namespace LanroMex.Controllers.Login
             try
             {
 
-                String emailSmtpServer = "smtp.gmail.com";
-                int emailSmtpServerPort = 587;
+                String emailSmtpServer = ConfigurationManager.AppSettings["SmtpHost"];
+                int emailSmtpServerPort = Convert.ToInt32(ConfigurationManager.AppSettings["SmtpPort"]);
 
                 System.Net.Mail.SmtpClient smtpClient = new SmtpClient(emailSmtpServer, emailSmtpServerPort);
                 smtpClient.EnableSsl = true;
@@ -543,7 +543,7 @@ namespace LanroMex.Controllers.Login
 
         public ActionResult ViewHomeReportChart(string CCCode)
         {
-            DateTime dt = DateTime.Today;
+            DateTime dt = DateTime.Today.AddMonths(-3);
             string date = dt.ToString("yyyy");
             int a = Convert.ToInt32(date);
             int b = Convert.ToInt32(date.Substring(2, 2));
