@@ -2,14 +2,11 @@ using System;
 using System.Linq;
 using System.Web.Mvc;
 using LanroMex.Models;
-using LanroMex.Models.Operations;
 using AutoMapper;
 using TalvaroLocalApplication.BusinessLayer;
 using TalvaroLocalApplication.BusinessLayer.Interfaces;
 using TalvaroTestApplication.Utilities;
 using LanroMex.Models.Accounts;
-using TalvaroTestApplication.Utilities.Utilities;
-using Microsoft.Owin;
 using System.Collections.Generic;
 
 namespace LanroMex.Controllers.Accounts

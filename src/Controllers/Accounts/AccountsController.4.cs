@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using LanroMex.Models;
-using ClosedXML.Excel;
 using TalvaroLocalApplication.BusinessLayer.Interfaces;
 using TalvaroLocalApplication.BusinessLayer;
 using AutoMapper;

@@ -2,7 +2,6 @@ using AutoMapper;
 using TalvaroLocalApplication.BusinessLayer.Interfaces;
 using LanroMex.Models.Accounts;
 using LanroMex.Models;
-using LanroMex.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +11,6 @@ using AB = TalvaroLocalApplication.BusinessLayer.DomainEntities;
 using System.Web.Mvc;
 using System.Linq;
 using System.Data;
-using ClosedXML.Excel;
 using System.Timers;
 using System.Threading;
 

@@ -1,5 +1,4 @@
 using TalvaroLocalApplication.BusinessLayer.Interfaces;
-using LanroMex.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

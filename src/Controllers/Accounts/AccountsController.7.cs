@@ -10,8 +10,7 @@ using TalvaroLocalApplication.BusinessLayer.Interfaces;
 
 namespace LanroMex.Controllers.Accounts
 {
-    [CustomAuthenticationFilter]
-    public class AccountsController : Controller
+    public partial class AccountsController : Controller
     {
         #region "Declarations"
         private static readonly string _controller = "Accounts Controller ";
@@ -22,7 +21,6 @@ namespace LanroMex.Controllers.Accounts
         // duration of cache time in hours        
         private static int CACHE_TIME_CC = 1;
 
-        IAccountsBusinessLayer _accountsBusiness;
         #endregion
 
         /// <summary>

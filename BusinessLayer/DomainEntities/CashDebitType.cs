@@ -1,0 +1,8 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class CashDebitType
+    {
+        public string Type { get; set; }
+        public string TypeDesc { get; set; }
+    }
+}

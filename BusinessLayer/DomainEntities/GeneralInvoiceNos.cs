@@ -1,0 +1,8 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class GeneralInvoiceNos
+    {
+        public string InvoiceNo { get; set; }
+        public string InvoiceNoDesc { get; set; }
+    }
+}

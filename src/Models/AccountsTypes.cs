@@ -1,0 +1,30 @@
+namespace LanroMex.Models
+{
+    /// <summary>
+    /// Lookup and filter types used by the Accounts screens.
+    /// </summary>
+    public class GetCashVocher
+    {
+        public string PaidAgainstCC { get; set; }
+        public string PaidToCC { get; set; }
+        public string DCA { get; set; }
+        public string SubDCA { get; set; }
+        public string ITCode { get; set; }
+        public string Fromdate { get; set; }
+        public string Todate { get; set; }
+        public string ReportBy { get; set; }
+        public string Role { get; set; }
+        public string SessionCC { get; set; }
+        public string User { get; set; }
+    }
+    public class BankDepositCostCenterAmount { }
+    public class CashBookTotal { }
+    public class CashpaymentAccountHead { }
+    public class CashpaymentSubAccountHead { }
+    public class ClientInvoice { }
+    public class DCABalance { }
+    public class NamebyCode { }
+    public class UnsecuredLoanNumbers { }
+    public class MenuItems { }
+    public class centraldaybookamounts { }
+}
