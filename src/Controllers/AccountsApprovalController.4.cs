@@ -1,9 +1,7 @@
 using AutoMapper;
-using TalvaroLocalApplication.BusinessLayer.BusinessLayers;
 using TalvaroLocalApplication.BusinessLayer.Interfaces;
 using LanroMex.Models;
 using LanroMex.Models.Accounts;
-using LanroMex.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

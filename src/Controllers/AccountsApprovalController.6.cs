@@ -9,7 +9,6 @@ using LanroMex.Models.Accounts;
 using LanroMex.Models;
 using TalvaroTestApplication.Utilities;
 using TalvaroLocalApplication.BusinessLayer.Interfaces;
-using TalvaroLocalApplication.BusinessLayer.DomainEntities;
 
 namespace LanroMex.Controllers
 {

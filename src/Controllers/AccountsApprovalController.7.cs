@@ -4,27 +4,22 @@ namespace LanroMex.Controllers
 
     using TalvaroLocalApplication.BusinessLayer;
     using TalvaroLocalApplication.BusinessLayer.Interfaces;
-    using TalvaroLocalApplication.Utilities.Logger;
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.Web;
     using System.Web.Mvc;
     using AutoMapper;
-    using ClosedXML.Excel;
     using LanroMex.Models;
     using LanroMex.Models.Accounts;
-    using LanroMex.Models.ReturnTypes;
 
 
     #endregion NameSpaces
 
-    [CustomAuthenticationFilter]
-    public class AccountsApprovalController : Controller
+    public partial class AccountsApprovalController : Controller
     {
         #region Properties
 
-        private IAccountsBusinessLayer _accountsBusiness;
         private static readonly string _controller = "Accounts Controller ";
 
         #endregion Properties

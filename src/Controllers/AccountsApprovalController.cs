@@ -11,17 +11,14 @@ using System.Web;
 using System.Web.Mvc;
 using AutoMapper;
 using LanroMex.Models.Accounts;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 
 namespace LanroMex.Controllers
 {
     [CustomAuthenticationFilter]
-    public class AccountsApprovalController : Controller
+    public partial class AccountsApprovalController : Controller
     {
         INLogHelper _logHelper;
         IAccountsBusinessLayer _accountsBusiness;
-        static readonly string _controller;
 
         public AccountsApprovalController()
         {

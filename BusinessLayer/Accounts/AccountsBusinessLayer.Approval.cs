@@ -1,0 +1,1009 @@
+using System;
+using System.Collections.Generic;
+using TalvaroLocalApplication.BusinessLayer.DomainEntities;
+
+namespace TalvaroLocalApplication.BusinessLayer
+{
+    public partial class AccountsBusinessLayer
+    {
+        public List<AddCostCenter> GetApprovalCostCenterDetails(string roleid, string uid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public AddCostCenter GetApprovalCCbyCC(string ccCode, int uid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveCostCenter(AddCostCenter approval)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ITCode> GetApprovalItCodes(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public ITCode GetApprovalItCodeDetailsbyId(int id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveITCode(ITCode approval)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<AssignCCBudget> GetVerificationCCBudget(string roleid, string uid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public AssignCCBudget GetCCBudgetbyId(int budgetid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CC_FinancialYear> GetCCFinancialYear()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveCostCenterBudget(AssignCCBudget approval)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateCCBudget(AssignCCBudget updation)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<AmendCCBudget> GetApprovalCCAmendBudgetCDetails(string roleid, string uid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public AmendCCBudget GetApprovalCCAmendBudgetById(int amedBudgetid, string amendType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveCostCenterBudgetAmend(AmendCCBudget ccAmend)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateCCAmendBudget(AmendCCBudget amend)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<AddClient> GetVerifyClientDetails(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public AddClient GetVerifyClientDetailsbyCode(string clientcode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CreateTaxes> GetVerifyClientTaxes(string clientCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveClient(AddClient apprclient)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<AddSubClient> GetVerificationSubClient(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public AddSubClient GetVerificationSubClientbycode(string subclientcode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveSubClient(AddSubClient apprsubbclient)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ClientNewAndAmendPO> GetVerificationClientPO(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public ClientNewAndAmendPO GetVerificationClientPObyNo(string poNumber)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveClientPO(ClientNewAndAmendPO clientPO)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool UpdateClientPO(ClientNewAndAmendPO clientPO)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ClientNewAndAmendPO> GetVerificationClientPOAmend(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public ClientNewAndAmendPO GetVerificationClientPOAmendbyno(string amendPoNumber)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveClientPOAmend(ClientNewAndAmendPO clientPO)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateAmendPO(ClientNewAndAmendPO clientpo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CCDetails> GetVerificationDCABudgets(string roleid, string uid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DCABudgetDetails> GetVerifyDCABudgetbyId(string ccCode, string year, string ccType, int roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public AssignDCABudget GetDCABudgetUpdationbyId(string ccCode, string year, string ccType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveDCABudget(DCABudgetDetails approve)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateDCAAssignedBudget(UpdateDCABudget updateAssignBudget)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveDCAAssignedBudget(DCABudgetDetails dcaBudgetAssigned)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<AmendDCABudget> GetVerificationDCAAmends(string roleid, string uid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public AmendDCABudget GetVerifyDCABudgetAmendbyId(string ccCode, string fyear, string ctype, string status)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<AmendDCABudgetGrid> GetDCABudgetAmendgrid(string ccCode, string fyear, string status)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveDCABudgetAmend(AmendDCABudget approve)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateApprovalDCABudgetAmend(AmendDCABudget approve)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<AddBankDetails> GetVerificationBankAccounts(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public AddBankDetails GetVerificationBankbyid(int id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveBankAccounts(AddBankDetails bank)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateReturnedbankAcc(AddBankDetails bank)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CreateTaxes> GetVerificationGstTaxes(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public CreateTaxes GetVerificationGstTaxebyid(int id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveTaxGST(CreateTaxes gst)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CreateTaxes> GetVerificationGeneralTaxes(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public CreateTaxes GetVerificationGeneralTaxesbyid(int taxid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveTaxGeneral(CreateTaxes gentax)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<MasterGroup> GetVerificationMasterGroups(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public MasterGroup GetVerificationMasterGroupsbyid(string groupId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveMasterGroup(MasterGroup mastergroup)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SubGroup> GetVerificationSubGroupDetials(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public SubGroup GetVerificationSubGroupbyId(int id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveSubGroup(SubGroup subgroup)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SubGroup> GetVerificationChildGroups(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public SubGroup GetVerificationChildGroupbyId(int id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<LedgerDetails> GetVerificationLedgerDetails(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public LedgerDetails GetVerificationLedgerbyId(int id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveLedger(LedgerCreation ledger)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ClientInvoiceCreation> GetVerificationClientInvoice(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public ClientInvoiceCreation GetVerificationClientInvoicebyNo(string invNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ClientTaxes> GetClientInvTaxDetailsbyInvno(string invNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveClientInvoice(ClientInvoiceCreation invoice)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool UpdateClientInvoiceCreation(ClientInvoiceCreation invoice)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ClientRecievables> GetVerificationClientRecievable(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ClientRecievables> GetVerificationClientRecievablebyTransId(int transId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ClientDeductions> GetClientDeductions(string invNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public ClientRecievables GetClientRecievablebyId(int transId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveClientRecievable(ClientRecievables clientRec)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateClientInvoiceRecievable(ClientRecievables clientRec)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<AdvancePayment> GetVerificationAdvancePeyments(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<AdvancePayment> GetVerificationAdvancePaybyId(int transactionId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public AdvancePayment GetAdvancePaybyId(int transactionid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Client> GetAdvPayPOClients()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveAdvancePayment(AdvancePayment advPay)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateClientAdvancePayment(AdvancePayment advpay)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<RetentionPayment> GetVerificationRetentionPeyments(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public RetentionPayment GetVerificationRetentionDetailsbyRefno(string transRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveRetentionPayment(RetentionPayment retpay)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateClientRetentionPayment(RetentionPayment retpay)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<HoldPayment> GetVerificationholdPeyments(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public HoldPayment GetVerificationHoldDetailsbyRefno(string transRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveHoldPayment(HoldPayment holdpay)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateClientHoldPayment(HoldPayment holdpay)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<GeneralPayment> GetVerificationGeneralPayments(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public GeneralPayment GetGeneralPaymentsbyRefno(string transrefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveGeneralPayment(GeneralPayment generalPayment)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateGeneralPayment(GeneralPayment generalPayment)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<UnSecuredLoan> GetVerificationUnsecuredLoans(string roleId, string kind)
+        {
+            throw new NotImplementedException();
+        }
+
+        public UnSecuredLoan GetLoanbyRefno(string transRefno, string type)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveLoan(UnSecuredLoan unsLoan)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateUnsecuredLoan(UnSecuredLoan ls)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<FDPayments> GetVerificationOpenFD(string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public FDPayments GetOpenFDbyTransno(string transactionRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveOpenFD(FDPayments apprval)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateOpenFD(FDPayments apprval)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<FDPayments> GetVerificationPartialFD(string roldid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<FDPayments> GetVerificationCloseFD(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public FDPayments GetPartialFDbyTransno(string transactionRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public FDPayments GetCloseFDbyTransno(string transactionRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApprovePartialFD(FDPayments apprPfdVal)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateParitalFD(FDPayments apprtfdVal)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<FDPayments> GetVerificationFDInterest(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public FDPayments GetFDInterestbyTransno(string transactionRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveFDInterest(FDPayments apprfditVal)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateFDInterest(FDPayments apprtfdVal)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<BankWithDrawnDetails> GetVerificationWithdrawnDetails(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<BankWithDrawnDetails> GetVerificationwithdrawnbyId(int id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Withdrawal GetReturnVerificationwithdrawnbyId(int id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string Verifywithdraw(BankWithDrawnDetails apprwithdrawVal)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string updatewithdraw(Withdrawal deposit)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DepositDetails> GetVerificationBankDepositDetails(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DepositDetails> GetVerificationdepositbyId(int id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Deposit GetReturnVerificationdepositbyId(int id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<BankDepositCostCenter> GetBankDepositCostCenter()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<BankDetails> Getbanksfordeposit()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string Verifydeposit(DepositDetails apprdepositVal)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string updatedeposit(Deposit deposit)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<BankTransferDetails> GetVerificationBankTransferDetails(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<BankTransferDetails> GetVerificationtransferbyId(string tranRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public BankTransfer GetReturnVerificationbanktransferbyId(string tranRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string VerifyTransfer(BankTransferDetails apprwithdrawVal)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string updatetransfer(BankTransfer deposit)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<MiscDetails> GetVerificationMiscDetails(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<MiscDetails> GetVerificationmiscbyId(string tranRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Miscellaneous GetReturnVerificationmiscbyId(string tranRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<MiscClient> GetAllMiscClient()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string VerifyMisc(MiscDetails nt)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string updatemisc(Miscellaneous newdeposit)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<VerifyCostCenter> GetVerifyCostCenter(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<VerifyAccountHead> GetAllCashDCAs(string cc, string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<GeneralPayablebyCashDetails> GetVerificationGeneralpayablebycashDetailsFirst(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<GeneralPayablebyCashDetails> GetVerificationGeneralpayablebycashDetails(string roleid, string cc, string dca, string month, string year)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<GeneralPayablebyCashDetails> GetVerificationgeneralpayablebycashbyId(string bankTranid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public GeneralPayablebyCash GetUpdategeneralpayablebycashbyId(string voucherID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string VerifyGeneralPayablebycash(GeneralPayablebyCashDetails nt)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveUpdateGeneralCashPaymentDetails(GeneralPayablebyCash newdeposit)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CCCashTransferDetails> GetVerificationCCcashtransferDetails(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CCCashTransferDetails> GetVerificationcccashtransferbyId(string voucherid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public CCCashTransfer GetUpdationcccashtransferbyId(string voucherID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CashtransferCostCenter> GetCashtransferCostCenter(string sessionCostCenter)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string VerifyCCCashTransfer(CCCashTransferDetails nt)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveUpdatecccashtransferDetails(CCCashTransfer newdeposit)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<RefundDetails> GetVerificationRefundDetails(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<RefundDetails> GetVerificationrefundbyId(string refno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Refund GetReturnVerificationrefundbyId(string refno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string VerifyRefund(RefundDetails nt)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string updateRefund(Refund refundDetails)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ChequeBook> GetVerificationchequeDetails(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ChequeBook> GetVerificationchequebyId(int chqid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public ChequeBook GetReturnVerificationchequebyId(int chqid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string Verifycheque(ChequeBook checkbookDetail)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string updatecheque(ChequeBook checkbookDetail)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<BasicDCADetails> GetVerificationDCA(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public DCAdetails GetDcabyId(int dcaId, int dcatypeid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CCTypes> GetCCTypes()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<TypeOfTaxes> GetTypeOfTaxes()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<NatureOfTaxes> GetNatureOfTaxes()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveDCA(AddEditDCA appDCA)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SubDCA> GetVerificationSubDCA(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveSubDCA(SubDCA appsubDCA)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CentralDayBook> GetVerificationcdbDetails(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CentralDayBook> GetVerificationcdbbyId(string rowid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public CentralDayBook GetReturnVerificationcdbId(string rowid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string Verifycdb(CentralDayBook cdbdetail)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateCentralDaybookData(CentralDayBook cdbdetail)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Users> GetVerificationUsers(int roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Users ViewApproveUserbyid(int userid, int roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<UserRole> GetUserRoles()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CostCenter> GetUserCC(int roleID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveUser(Users appUser)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<JournalVoucherCreation> GetVerificationJV(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public JournalVoucherCreation GetVerificationJVbyNo(string tranNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<JournalVoucherCreation> GetJVledgerDetailsbyTranno(string tranNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveJV(JournalVoucherCreation jv)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string Saveupdatejournal(JournalVoucherCreation jv)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<AddTermLoan> GetApprovalTLAgency(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public AddTermLoan GetApproveTLAgencyCodebyid(string id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveTLAgency(AddTermLoan tl)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Termloancreation> GetVerificationtlDetails(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Termloancreation> GetVerificationtlbyId(string rowid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Termloancreation GetReturnVerificationtlId(string rowid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string Verifytermloan(Termloancreation termLoanEntity)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateTermLoanData(Termloancreation tlcreation)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<TermloanPayment> GetVerificationtlPDetails(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<TermloanPayment> GetVerificationtlpbyId(string rowid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public TermloanPayment GetReturnupdateVerificationtlId(string rowid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string Verifytermloanpayment(TermloanPayment termLoanEntity)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ReturnUpdateTermLoanpaymentData(TermloanPayment tlpayment)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<GeneralPaymentInvoice> GetVerificationGenPayInvoice(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public GeneralPaymentInvoice GetGenPayInvoicebyNo(string invoiceno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveGenPayInvoice(GeneralPaymentInvoice gpInvoice)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Approvalstatus> Getapprstatus(int mid, int rid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<BankDetails> GetBankDetails()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<BankDetails> Getbanks()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CashpaymentCostCenter> GetCashCostCenter()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ITCodes> GetITCodes()
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class CashtransferCostCenter
+    {
+        public string CC_Id { get; set; }
+        public string CC_Code { get; set; }
+    }
+}

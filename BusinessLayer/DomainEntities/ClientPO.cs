@@ -1,0 +1,8 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class ClientPO
+    {
+        public int ClientPOId { get; set; }
+        public string PONumber { get; set; }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class HoldPayment
+    {
+        public string ClientCode { get; set; }
+        public string SubClientCode { get; set; }
+        public string CCCode { get; set; }
+        public string PO { get; set; }
+        public string BankName { get; set; }
+        public int PaymenttypeId { get; set; }
+        public DateTime PaymentDate { get; set; }
+        public decimal PaymentAmount { get; set; }
+        public string Remarks { get; set; }
+        public string Createdby { get; set; }
+        public string InvoiceNos { get; set; }
+        public string ModeOfPay { get; set; }
+        public int BankID { get; set; }
+        public string No { get; set; }
+        public string InvoiceDates { get; set; }
+        public string Bank { get; set; }
+        public int BankTransactionId { get; set; }
+        public int BankTransactionRefNo { get; set; }
+        public string Action { get; set; }
+        public string Status { get; set; }
+        public string ApprovalNote { get; set; }
+        public int Roleid { get; set; }
+        public string OldInvoicenos { get; set; }
+        public string OldHoldamounts { get; set; }
+        public string PaidHoldAmounts { get; set; }
+        public List<Client> HoldClientList { get; set; }
+        public List<SubClient> HoldsubClientList { get; set; }
+        public List<CostCenter> HoldCCList { get; set; }
+        public List<ClientPO> HoldPOList { get; set; }
+        public List<BankDetails> BankNamesList { get; set; }
+        public List<PayMode> HoldModeList { get; set; }
+        public List<BankchequeNos> ChequeList { get; set; }
+        public List<HoldInvoiceDetails> HoldInvoiceList { get; set; }
+        public int MOID { get; set; }
+        public int chequeid { get; set; }
+        public string ReturnPayDate { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class Month
+    {
+        public string name { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class Refund_PaymentCategory
+    {
+        public string PaymentCatId { get; set; }
+        public string PaymentCatName { get; set; }
+    }
+}

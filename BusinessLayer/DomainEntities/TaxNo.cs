@@ -1,0 +1,8 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class TaxNo
+    {
+        public int TaxNoID { get; set; }
+        public string TaxNoName { get; set; }
+    }
+}

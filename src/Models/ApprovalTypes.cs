@@ -1,0 +1,6 @@
+namespace LanroMex.Models
+{
+    public class Approvalstatus
+    {
+    }
+}
