@@ -9,7 +9,6 @@ using System.Web.Script.Serialization;
 using System.Runtime.Caching;
 
 using TalvaroLocalApplication.BusinessLayer;
-using TalvaroLocalApplication.BusinessLayer.Util;
 using TalvaroLocalApplication.BusinessLayer.Interfaces;
 
 using TalvaroTestApplication.Utilities;

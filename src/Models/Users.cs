@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web;
-using LanroMex.Models.HR;
+using TalvaroLocalApplication.BusinessLayer.DomainEntities.HR;
 
 namespace LanroMex.Models
 {

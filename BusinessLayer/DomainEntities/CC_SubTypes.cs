@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class CC_SubTypes
+    {
+        public string CC_SubType { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class CategoryList
+    {
+        public string Category { get; set; }
+        public string CategoryName { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class ITCheck
+    {
+        public string id { get; set; }
+        public string name { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class LedgerAccHead
+    {
+        public string AccHeadVal { get; set; }
+        public string AccHeadName { get; set; }
+    }
+}

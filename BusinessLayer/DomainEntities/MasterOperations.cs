@@ -1,0 +1,8 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class MasterOperations
+    {
+        public int MasterOperationID { get; set; }
+        public string MasterOperationDescription { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class MenuItems
+    {
+        public int FirmFunctionalAreaId { get; set; }
+        public string FirmFunctionalAreaName { get; set; }
+        public string GroupName { get; set; }
+        public string Path { get; set; }
+        public string UL { get; set; }
+        public string LI { get; set; }
+        public string SUBLI { get; set; }
+        public string Type { get; set; }
+        public string Page { get; set; }
+        public string SessionCCVal { get; set; }
+        public string SessionCCText { get; set; }
+        public List<AccountantCostCenter> AccountantCostCenter { get; set; }
+    }
+}
