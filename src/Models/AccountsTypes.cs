@@ -25,6 +25,5 @@ namespace LanroMex.Models
     public class DCABalance { }
     public class NamebyCode { }
     public class UnsecuredLoanNumbers { }
-    public class MenuItems { }
     public class centraldaybookamounts { }
 }

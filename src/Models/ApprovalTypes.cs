@@ -1,6 +1,0 @@
-namespace LanroMex.Models
-{
-    public class Approvalstatus
-    {
-    }
-}
