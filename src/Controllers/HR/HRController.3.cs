@@ -18,7 +18,6 @@ using static LanroMex.Utilities.Configuration.ConnectionConfig;
 /////PDF-----//
 using iTextSharp.text.pdf;
 using System.Web.Configuration;
-using LanroMex.Utilities.Alerts;
 
 namespace LanroMex.Controllers.HR
 {

@@ -12,10 +12,8 @@ using AutoMapper;
 
 namespace LanroMex.Controllers.HR
 {
-    [CustomAuthenticationFilter]
-    public class HRController : Controller
+    public partial class HRController : Controller
     {
-        private IHRBusinessLayer _hrBusiness;
 
         public ActionResult VerifyStaffRegistrationView(string EmpRefNo, string Status)
         {

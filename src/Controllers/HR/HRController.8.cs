@@ -1,6 +1,5 @@
 using AutoMapper;
 using TalvaroLocalApplication.BusinessLayer.Interfaces;
-using LanroMex.Filters;
 using LanroMex.Models;
 using LanroMex.Models.HR;
 using System;

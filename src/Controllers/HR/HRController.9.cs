@@ -1,5 +1,4 @@
 using TalvaroLocalApplication.BusinessLayer.Interfaces;
-using LanroMex.Filters;
 using LanroMex.Models;
 using LanroMex.Models.HR;
 using AutoMapper;

@@ -1,0 +1,6 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class BankDetails
+    {
+    }
+}

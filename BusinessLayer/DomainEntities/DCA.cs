@@ -1,0 +1,9 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class DCA
+    {
+        public int DCAID { get; set; }
+        public string DCACode { get; set; }
+        public string DCAIDSTR { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.HR
+{
+    public class AcademicYears
+    {
+        public int Year { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.HR
+{
+    public class AllHolidayslist
+    {
+        public string holiday { get; set; }
+    }
+}

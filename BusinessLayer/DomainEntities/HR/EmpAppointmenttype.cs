@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.HR
+{
+    public class EmpAppointmenttype
+    {
+        public string EAppointmenttype { get; set; }
+    }
+}

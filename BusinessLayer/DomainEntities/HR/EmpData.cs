@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.HR
+{
+    public class EmpData
+    {
+        public string EmpUserName { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.HR
+{
+    public class EmpExperience
+    {
+        public int NoOfYears { get; set; }
+    }
+}

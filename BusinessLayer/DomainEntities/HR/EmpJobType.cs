@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.HR
+{
+    public class EmpJobType
+    {
+        public string EJobType { get; set; }
+    }
+}

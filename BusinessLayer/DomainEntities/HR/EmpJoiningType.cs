@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.HR
+{
+    public class EmpJoiningType
+    {
+        public string EJoiningType { get; set; }
+    }
+}

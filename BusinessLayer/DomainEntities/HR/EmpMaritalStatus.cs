@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.HR
+{
+    public class EmpMaritalStatus
+    {
+        public string EMaritalStatus { get; set; }
+    }
+}

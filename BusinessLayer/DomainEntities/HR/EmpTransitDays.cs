@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.HR
+{
+    public class EmpTransitDays
+    {
+        public int ETransitdayno { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.HR
+{
+    public class GenerateType
+    {
+        public string Type { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.HR
+{
+    public class HolidayTypes
+    {
+        public string HolidayTypeName { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.HR
+{
+    public class PSMonth
+    {
+        public string name { get; set; }
+    }
+}

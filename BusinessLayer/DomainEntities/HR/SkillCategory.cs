@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.HR
+{
+    public class SkillCategory
+    {
+        public string SkillName { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.HR
+{
+    public class payrolemonth
+    {
+        public string name { get; set; }
+    }
+}

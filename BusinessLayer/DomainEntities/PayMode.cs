@@ -1,0 +1,8 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class PayMode
+    {
+        public string Mode { get; set; }
+        public string ModeDesc { get; set; }
+    }
+}

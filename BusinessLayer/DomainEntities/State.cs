@@ -1,0 +1,8 @@
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
+{
+    public class State
+    {
+        public int State_ID { get; set; }
+        public string State_Name { get; set; }
+    }
+}

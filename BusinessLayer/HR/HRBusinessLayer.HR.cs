@@ -1,0 +1,591 @@
+using System;
+using System.Collections.Generic;
+using TalvaroLocalApplication.BusinessLayer.DomainEntities;
+using TalvaroLocalApplication.BusinessLayer.DomainEntities.HR;
+using TalvaroLocalApplication.BusinessLayer.Interfaces;
+
+namespace TalvaroLocalApplication.BusinessLayer
+{
+    public partial class HRBusinessLayer : IHRBusinessLayer
+    {
+        public string ApproveEmployeeTransfer(EmployeeTransfer mapResult)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveLTARequest(LongTermAdvance longTermAdvance)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApprovePayRoll(PayRollGeneration objemppayRoll)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveStaffAttendance(Attendance attendance)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveStaffRegistration(EmployeeRegistration empRegdata)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string CheckCustomLeaveExist(int leavetypeid, int categoryId, string states)
+        {
+            throw new NotImplementedException();
+        }
+
+        public ExistingElPaidLeave CheckCustomLeaveExistForPageload()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string CheckReportToForFirstUser()
+        {
+            throw new NotImplementedException();
+        }
+
+        public CategorySalaryRuleData CheckSalaryRuleForStaffCategory(int categoryId, string joiningCostCenter)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string CheckifESIExistforCC(string empRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string DeleteAdvanceRule(HRRules objHR)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string DeleteELPaidLeave(HRRules hrRules)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string DeleteHRSalaryHeadMinWage(SalaryMinWages objHR)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string DeleteHoliday(HRRules hrRules)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string DeleteNoticePeriod(HRRules objHR)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string DeleteOtherRules(OtherConfigurations obj)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string DeleteProfessionalTax(ProfessionalTaxRules objHR)
+        {
+            throw new NotImplementedException();
+        }
+
+        public AdvanceRuleForLTA GETLTARule(string employeeID, string transactionRefNo, string status, string advanceType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<AdvanceRules> GetAllAdvanceRuleData()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CostCenter> GetAllCostCenters()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmpDepartments> GetAllDeparments()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Designations> GetAllDesignations()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ToCCCode> GetAllEmpCC(string cc)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmpCategorys> GetAllEmpCategories()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CostCenter> GetAllEmpCostCenters()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Holidays> GetAllHolidays()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ELorPaidLeaveRule> GetAllLPaidLeavesData()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<MinWageData> GetAllMinWageRule()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeRegistration> GetAllStaff(int roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SalaryMinWages> GetAllStaffSalryHeads()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<object> GetAttendanceData(string typeValue, string fromDate, string toDate, string reportType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Attendance GetAttendancebyTransactionNo(string transNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<BankDetails> GetBankDetails()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<StaffSalaryHeads> GetBonusHeadTypesForEmployee(string empRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<StaffSalaryHeads> GetBonusHeadsForEmployee(string employeeid, string type)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CCEmployeeslist> GetCCEmpDataForAttendance(string ccCode, string date)
+        {
+            throw new NotImplementedException();
+        }
+
+        public CCHolidayRuleData GetCCHolidays(string ccCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public CMSPaymentFormat GetCMSReportData(string month, string year)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<State> GetCostCenterStatesForMinWage(string skilltype)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<State> GetCostCenterStatesList()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string GetCreditedPortionForLeave(int leavetypeid, int categoryid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DCA> GetDCAForHRRules()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmpCategorys> GetEmpCategoriesForAdvanceRule()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmpCategorys> GetEmpCategoriesForNoticePeriod()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmpCategorys> GetEmpCategoriesForOtherLeaves(int leavetypeid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmpCategorys> GetEmpCategoriesForSalaryHeadRule()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmpCategorys> GetEmpCategoriesForTaxRule()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmpDegrees> GetEmpDegrees()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmpDocuments> GetEmpDocuments()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<LeaveTypes> GetEmpLeaveTypes()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmpCategorys> GetEmpReportToCategories(int categoryid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<BankDetails> GetEmployeeBanks()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeTransfer> GetEmployeeCCCode(string empid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeRegistration> GetEmployeeExtender(string prefix)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeRegistration> GetEmployeeExtenderReport(string prefix)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeRegistration> GetEmployeesForAttendanceReport(string prefix, string prefixType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public GenaratedPayRollData GetGenaratedPayRollData(string type, string createdBy, string payRoleDate)
+        {
+            throw new NotImplementedException();
+        }
+
+        public GratuityEligibility GetGratuityeRuleData()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CostCenter> GetLTACostCenters(string employeeID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<LeaveApplication> GetLeaveCount(string leaveType, string empid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmpLeaveTypes> GetLeaveTypes(string createdby)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeNoticePeriodRules> GetNoticePeriodData()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeRegistration> GetOldEmpForRejoin(string category, string prefix)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<OtherConfigurations> GetOtherConfigurations()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<PFESIRules> GetPFESIHistory()
+        {
+            throw new NotImplementedException();
+        }
+
+        public PFESIRules GetPFESIRuleData()
+        {
+            throw new NotImplementedException();
+        }
+
+        public PaySlipGeneration GetPSReportData(string month, string year, string empUID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public PayRollGeneration GetPayRollgenerationRuleDate()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ProfessionalTaxRules> GetProfessionalTaxData()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ReporttoEmp> GetReportToEmpid(int categoryId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public EmpSalaryRuleData GetSalaryHeadsForCategory(int categoryId, string joiningCostCenter)
+        {
+            throw new NotImplementedException();
+        }
+
+        public EmployeeRegistration GetStaffDetailsbyRefNo(string empRegno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public StaffSalaryAccessRoleData GetStaffSalaryAccessRole()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<State> GetStatesListForSalary(int categoryId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<State> GetStatesListForTax(int categoryId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SubDCA> GetSubDCAbyDCA(string dca)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<UserRole> GetUserRoles()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Attendance> GetVerificationAttendance(int roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<LeaveApplication> GetVerificationLeaveApplicationDetails(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public GenaratedPayRollData GetVerificationPayRollData(string type, int id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeRegistration> GetVerificationStaff(int roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public EmployeeRegistration GetVerificationStaffDatabyId(string empRefNo, int roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public LongTermAdvance LTADetailsbyTransNo(string transactionRefNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public LongTermAdvance LTARequestData(string employeeID, string transactionRefNo, string advanceType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<LongTermAdvance> LTARequestDataForManager(string createdBy)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<LongTermAdvance> LTARequestDataForVerification(string createdBy, int roleID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<LongTermAdvance> LTARequestRorReport()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveELorPaidLeaveRule(HRRules hrRules)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveEmployeeBank(EmployeeBanks mapResult)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveEmployeeLTARequest(LongTermAdvance longTermAdvance)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveEmployeeTransferDetails(EmployeeTransfer employeeTransfer)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveHRAdvanceRule(HRRules hrRules)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveHRGratuityRule(GratuityEligibility objHR)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveHRNoticePeriodRule(HRRules objHR)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveHROtherRules(OtherConfigurations obj)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveHRPFESIRule(PFESIRules objHR)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveHRSalaryRules(SalaryMinWages objHR)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveHRTaxRule(ProfessionalTaxRules objHR)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveLTAPreClose(LongTermAdvance obj)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveLeavedetails(LeaveApplication newAttendanceDetails)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveNewEmpCategory(HRRules hrRules)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveNewHoliday(HRRules hrRules)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SavePayRoll(PayRollGeneration objpayroll)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SavePayRollForSingleEmp(SingleEmpPayRoll objsingleemppayroll)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveReportToMgrLTARequest(LongTermAdvance longTermAdvance)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveStaffAttendance(Attendance attendance)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveStaffRegistration(EmployeeRegistration empRegBusiness)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateEmpCategory(HRRules mapResult)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdatePayRollForSingleEmp(SingleEmpPayRoll objemppayRoll)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateStaffRegistration(EmployeeRegistration empRegBusiness)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeTransfer> VerifyEmployeeTransferGrid(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeTransfer> VerifyEmployeeTransferReportView(string lvid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeTransfer> VerifyEmployeeTransferView(string lvid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<LeaveApplication> VerifyLeaveApplicationView(string lvid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string Verifyleaveapplication(LeaveApplication newlvDetails)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<LeaveApplication> ViewLeaveReportGrid(string fromDate, string toDate)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
