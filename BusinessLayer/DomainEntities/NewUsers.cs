@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using TalvaroLocalApplication.BusinessLayer.DomainEntities.HR;
 
 namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
 {
