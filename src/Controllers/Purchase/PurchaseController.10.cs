@@ -19,7 +19,6 @@ namespace LanroMex.Controllers.Purchase
 
     public partial class PurchaseController : Controller
     {
-        private IPurchaseBusinessLayer _PurchaseBusiness;
 
         private static readonly string _controller = "Purchase Controller ";
 

@@ -8,7 +8,6 @@ using TalvaroLocalApplication.BusinessLayer;
 using TalvaroLocalApplication.BusinessLayer.Interfaces;
 using LanroMex.Models.Purchase;
 using AutoMapper;
-using LanroMex.Utilities;
 
 
 namespace LanroMex.Controllers.Purchase

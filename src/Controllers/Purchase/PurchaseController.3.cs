@@ -1,9 +1,5 @@
 using ClosedXML.Excel;
-using LanroMex.HelperClasses;
-using LanroMex.Models.Masters;
-using TalvaroLocalApplication.BusinessLayer.BusinessLayer.Masters;
 using TalvaroLocalApplication.BusinessLayer.Interfaces;
-using TalvaroLocalApplication.BusinessLayer.Interfaces.Masters;
 using TalvaroTestApplication.Utilities;
 using LanroMex.Models;
 using System;
@@ -17,7 +13,6 @@ using LanroMex.Models.Purchase;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Data;
-using TalvaroLocalApplication.BusinessLayer.Interfaces.Purchase;
 
 namespace LanroMex.Controllers.Purchase
 {

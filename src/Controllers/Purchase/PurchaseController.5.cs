@@ -2,10 +2,7 @@
 
 using AutoMapper;
 using TalvaroLocalApplication.BusinessLayer.Interfaces;
-using TalvaroLocalApplication.BusinessLayer.Purchase.PurchaseBusiness;
 using TalvaroTestApplication.Utilities;
-using LanroMex.App_Start;
-using LanroMex.CustomAttributes;
 using LanroMex.Models;
 using LanroMex.Models.Purchase;
 using Microsoft.CSharp.RuntimeBinder;
@@ -17,13 +14,11 @@ using System.Runtime.Caching;
 using System.Security.Policy;
 using System.Web;
 using System.Web.Mvc;
-using TalvaroLocalApplication.BusinessLayer.Purchase;
 using System.IO.Compression;
 using System.Reflection.Emit;
 using System.Web.Configuration;
 using TalvaroLocalApplication.BusinessLayer;
 using BusinessTalvaro = TalvaroLocalApplication;
-using BusinessLayer = TalvaroLocalApplication.BusinessLayer.Purchase;
 using ModelsDomain = TalvaroLocalApplication.BusinessLayer.DomainEntities;
 using DomainModels = TalvaroLocalApplication.BusinessLayer.DomainEntities.Purchase;
 using Models = LanroMex.Models.Purchase;

@@ -1,17 +1,13 @@
 using LanroMex.Models;
 using LanroMex.Models.Purchase;
-using LanroMex.Utilities;
-using TalvaroLocalApplication.BusinessLayer.Common;
 using DomainEntities = TalvaroLocalApplication.BusinessLayer.DomainEntities;
 using TalvaroLocalApplication.BusinessLayer.Interfaces;
-using TalvaroLocalApplication.BusinessLayer.Services.Purchase;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using ClosedXML.Excel;
-using TalvaroLocalApplication.BusinessLayer.Helpers;
 namespace LanroMex.Controllers.Purchase
 {
     public partial class PurchaseController : Controller

@@ -3,12 +3,8 @@ namespace LanroMex.Controllers.Purchase
     using AutoMapper;
     using ClosedXML.Excel;
     using DomainEntities = TalvaroLocalApplication.BusinessLayer.DomainEntities;
-    using TalvaroLocalApplication.BusinessLayer.DomainEntities.Purchase;
     using TalvaroLocalApplication.BusinessLayer.Interfaces;
-    using TalvaroTestApplication.Utilities.BaseController;
-    using TalvaroTestApplication.Utilities.OperationalityState;
     using LanroMex.Models;
-    using LanroMex.Models.HumanResources;
     using LanroMex.Models.Purchase;
     using Newtonsoft.Json;
     using System;

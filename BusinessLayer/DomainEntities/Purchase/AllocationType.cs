@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.Purchase
+{
+    public class AllocationType
+    {
+        public string Selectionid { get; set; }
+        public string SelectionValue { get; set; }
+    }
+}

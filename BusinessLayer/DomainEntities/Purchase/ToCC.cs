@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalvaroLocalApplication.BusinessLayer.DomainEntities.Purchase
+{
+    public class ToCC
+    {
+        public string CCID { get; set; }
+        public string CCVAL { get; set; }
+    }
+}

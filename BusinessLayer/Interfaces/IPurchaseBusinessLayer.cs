@@ -1,0 +1,6 @@
+namespace TalvaroLocalApplication.BusinessLayer.Interfaces
+{
+    public partial interface IPurchaseBusinessLayer
+    {
+    }
+}

@@ -1,0 +1,1129 @@
+using System;
+using System.Collections.Generic;
+using TalvaroLocalApplication.BusinessLayer.DomainEntities.Purchase;
+
+namespace TalvaroLocalApplication.BusinessLayer
+{
+    public partial class PurchaseBusinessLayer
+    {
+        public List<HSNCategory> GetHSNCategory()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveHSNdetails(HSN saveItemDetails)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<HSN> GetVerificationhsnDetails(string role)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<HSN> GetVerificationhsnbyId(string rowid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string Verifyhsn(HSN approverequest)
+        {
+            throw new NotImplementedException();
+        }
+
+        public HSN GetReturnVerificationHSNId(string rowid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateHSNData(HSN svdetails)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<HSNcodes> GetHSNCodes()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<HSN> GetHSNDetails(string id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Majorgroupcode> GetAllMajorgruops()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Units> GetAllUnits()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemCategoryType> Getcategories()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveItemCategory(ItemCodeCreation catDomain)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemCategoryType> Getcategoriesfill()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DCAS> GetDcas(string id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SubDCAS> GetSDcas(string id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<HSNCodes> GetHsn(string id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemCodeCreation> HsnDesc(string id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Majorgroupcode> GetMajougroupcode(string val, string txt)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveMajorGroup(ItemCodeCreation catDomain)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Subgroupcode> GetMajorsubgroups(string cat, string grp)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemCodeCreation> GetSpecificationcode(string cat, string mGrp, string sGrp)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveUnits(ItemCodeCreation catDomain)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveItemCodeDetails(ItemCodeCreation saveItemDetails)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemCodeCreation> VerifyItemCodeCreationGrid(string role)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemCodeCreation> GetVerificationitemcodebyId(string rowid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string VerifyItemcode(ItemCodeCreation approverequest)
+        {
+            throw new NotImplementedException();
+        }
+
+        public ItemCodeCreation GetReturnVerificationICId(string rowid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateICData(ItemCodeCreation svdetails)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<TdsCodes> GetAllTdsCodes()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.NaturOfGroups> GetNatureofGroups()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.State> GetStatesList()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveNewVendor(Vendor vendorBusinessdataForAdd)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Vendor> GetAllVendors()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.SubGroup> GetAllSubGroupsbyGroupid(string groupId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.MasterGroup> GetMasterGroupbsbyNature(string natureGroupId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Vendor GetVerificationVendorbyCode(string vendorCode, int role)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Vendor> GetVerificationVendor(string role)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveVendor(Vendor vendorBusinessdataForAdd)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateVendor(Vendor vendorBusinessdataForAdd)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.CostCenter> GetBudgetCCForSPPO()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Vendor> GetVendorsForSPPO()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string GetDatebyVendorCode(string vendorCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.DCA> GetDCAByCCForSPPO(string ccCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveNewServiceProvider(SPPO sppoForAdd)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SPPO> GetVerificationSPPO(string role, int employeeId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public SPPO GetSPPObyNo(string servicePONo, string ccCode, string vendorCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveSPPO(SPPO sppoForAppr)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.SubDCA> GetSubDCAbyDCA(string dcaCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateServiceProvider(SPPO sppoForUpdt)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Vendor> GetVendorsForSPPOAmend()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.CostCenter> GetCCForSPPOAmendbyVendor(string vendorCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<PONumbers> GetPOForSPPOAmend(string vendorCode, string ccCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string CheckSPPOAmendDescriptions(SPPOAmend newSPPO)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveNewSPPOAmend(SPPOAmend newSPPO)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SPPOAmend> GetVerificationSPPOAmend(int roleId, int userId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public SPPOAmend GetSPPOAmendbyId(int roleId, int amendId, int userId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveSPPOAmemd(SPPOAmend newSPPO)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateSPPOAmemd(SPPOAmend newSPPO)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SPPO> GetCloseSPPO(int roleid, int uid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string CloseSPPO(SPPO clSPPOBusinessData)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SPPO> GetVerificationSPPOClose(int roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<PONumbers> GetPOForSPPOInvoice(string vendorCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public PODetails GetPODetailsForSPPOInvoice(string pNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.DCA> GetSPPOInvTaxDCA(string ccCode, string taxType, string invdate)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.DCA> GetSPPOInvOtherDeductionDCA(string ccCode, string taxType, string invdate)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string CheckSPPOInvoiceBudget(SPPOInvoice sir)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveNewSPPOInvoice(SPPOInvoice sir)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SPPOInvoice> GetVerificationSPPOInvoice(int roleid, int uid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public SPPOInvoice GetSPPOInvoiceByNo(string invoiceNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveSPPOInvoice(SPPOInvoice po)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string UpdateSPPOInvoice(SPPOInvoice po)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<CentralCC> GetCentralCostCenterCodes(string userId, string roleID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Indent GetIndentLevels(string moID, string roleID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Indent> GetAutoComplete(string prefix, string type, string cat)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveIndentItems(Indent newItem)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Indent> GetItemCodesbyCC(string cccode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string DeleteIndentItem(Indent newInd)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveIndent(Indent newInd)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveIndentCSK(Indent newInd)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Indent> GetCostCenterType(string cType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemCategoryTypeIndent> GetIndentcategories(string cc)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Indent> VerifyIndentCreationGrid(string roleID, string createdby, string userId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<IndentDefineType> GetIndentDefineType(string ccCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Indent GetVerificationIndentbyCode(string indentno, int roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Indent> GetItemCodesSubtotalDetails(string indentno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Indent> GetItemCodesbyCCDetails(string indentno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Indent> GetRemarksbyCCDetails(string indentno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string VerifyIndent(Indent ind1)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Indent> GetItemCodesbyCSKDetails(string indentno, string central)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.IndentCostCenter> GETIndentCCCodes(string indentno, string ccCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string CheckTransferWorkflow(string indentno, string ccodeval)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<object> GetIndentCCGridview(string selectedCC, string indentno, string ccCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Indent> GetItemCodesbyPUMDetails(string indentno, string itemtype)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Indent> GetItemCodesbyOtherDetails(string indentno, string itemtype)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveUpdateIndentItems(Indent varItem)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string DeleteReturnIndentItem(Indent varInd)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ReturnUpdateIndent(Indent varInd)
+        {
+            throw new NotImplementedException();
+        }
+
+        public SupplierPO GetSupplierIndent()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Vendor> GetSupplierVendors()
+        {
+            throw new NotImplementedException();
+        }
+
+        public CheckPOType CheckIfPartIndentExistForIndentNo(string indentNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<POQuantityData> GetSupplerPOGridData(string indentNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SupplierPO> GetPreviousePODetails(string itemcode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string CheckBudgetForSupplierPO(SupplierPO suppPO)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveSupplierPO(SupplierPO sppo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string CancelIndent(string indentNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SupplierPO> GetVerificationSupplierPO(int userRoleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public SupplierPO GetVerificationSupplierPObyPO(string poNo, string indentNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveSupplierPO(SupplierPO supplierPO)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<object> GetTransitGridData(DateTime todaydate)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<POQuantityData> GetPODetailsforExpiry(string pono, string transitType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveTransitDays(TransitDays tdBusinessData)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<TransferReciept> GetTransferRecieptDetails(string roleid, string empcode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<TransferReciept> GetTransferRecieptDataGrid(string refno, string type)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveTransferReciept(TransferReciept outputmsg)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveVendorTransferReciept(TransferReciept outputmsg)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<TransferReciept> GetTransferRecieptMultiGridDetails(string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<TransferReciept> GridTransferRecieptMultiData(string mrrno, string pono)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveVendorTransferRecieptMulti(TransferReciept trBusinessdata)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<TransferReciept> GetTransferRecieptOthersDetails(string roleid, string empid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<TransferReciept> GetItemsTransferOtherRemarks(string mrrno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<TransferReciept> GetTransferRecieptDataGridOthers(string mrrno, string type)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string VerifyTransferRecieptother(TransferReciept outputmsg)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string verifyitemtransferVendorothers(TransferReciept outputmsg)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<FromCC> GetCentralCostCenterCodesIT(string createdby, string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public ItemsTransfer GetIndentLevelsIT(string indentMOID, string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemCategoryTypeIndent> GetIndentcategoriesIT()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemsTransfer> GetAutoCompleteItemTransfer(string prefix, string type, string cat, string cc)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemsTransfer> GetCostCenterTypeIT(string cType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ToCC> GetCentralCostCenterCodesITTO(string createdby, string roleid, string cc)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveItemsTransferItems(ItemsTransfer itItems)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemsTransfer> GetItemTransferDetails(string cccode, string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemsTransfer> GetItemTransferDetailscsk(string cccode, string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string DeleteItemsTransferItem(ItemsTransfer onItems)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveItemsTransfer(ItemsTransfer onIndent)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveCSKItemsTransfer(ItemsTransfer onIndent)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemsTransfer> VerifyItemsTransferGrid(string logCode, string createdby, string empcode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public ItemsTransfer GetItemtransferLevels(string moid, string logcode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemsTransfer> GetItemsTransferRemarks(string refno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemsTransfer> GetItemstransferDetails(string refno, int presentLevel, int defineLevel)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string VerifyitemstrasnferBelowDefinelevel(ItemsTransfer app1)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemsTransfer> GetItemstransferDetailsUpd(string refno, int presentLevel, int defineLevel, string ccCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveItemsTransferItemsupdate(ItemsTransfer itItems)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ReturnUpdateItemsTransfer(ItemsTransfer cItems1)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<LostOrDamageItem> GetLostOrDamageItem(string ccCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string InsertLostorDamageSingleItem(LostOrDamageItem outputmsg)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string InsertLostorDamageMultipleItem(LostDamagedData outputmsg)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string DeleteLostDamagedItem(LostOrDamageItem outputmsg)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<LostDamagedData> GetVerificationLDItems(int roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public LostDamagedData GetVerificationLDItemsbyRefno(string refno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveLostDamagedItems(LostDamagedData outputmsg)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DailyIssueCC> GetCostCenterCodesDI(string uid, string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ItemCategoryTypeIndent> GetcategoriesDI()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveIssueItems(DailyIssue tranItem)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DailyIssue> GetItemsDailyIssueSK(string cccode, string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string DeleteDailyIssueItems(DailyIssue indbusinessdata)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveDailyIssueItems(DailyIssue indbusinessdata)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DailyIssue> VerifyDailyIssueGrid(string roleid, string createdby, string uid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DailyIssue> GetDailyIssueDetails(string tranno, string ccCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DailyIssue> GetDailyIssueRemarks(string tranno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveDailyIssue(DailyIssue approvebusinessdata)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<MRRNos> GetMRRForUser(int roleId, int empid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public MRRVendorDetails GetVendorDetailsbyMRR(string mrrNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.TaxNo> GetCompanyGSTNos(string taxtype)
+        {
+            throw new NotImplementedException();
+        }
+
+        public SupplierPOInvoice GetItemsbyMRRNo(string gstno, string vendorgstno, string mrrno, string vendorType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public TransportData GetSupplierPOTransportDCA()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.DCA> GetSupplierOtherDeductionDCA(string mrrNo, string taxType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<ExchangeITems> GetPOExchangeITems(string poNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string CheckSuppleirInvoiceBudget(SupplierPOInvoice outputmsg)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveSupplierPOInvoice(SupplierPOInvoice outputmsg)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SupplierPOInvoice> GetVerificationSupplierInvoice(int roleId, int empid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public SupplierPOInvoice GetSupplierInvoiceByNo(string invoiceNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveSupplierInvoice(SupplierPOInvoice invBusinessData)
+        {
+            throw new NotImplementedException();
+        }
+
+        public PaymentAccess GetVendorPaymentCC(int roleid, int uid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SPPOPaymentTypes> GetSPPOPaymentTypes(string vendorType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Vendor> GetSPPOPaymentVendorbyCC(string vendorType, string ccCode, string paymentType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Vendor> GetSPPOPaymentVendor(string vendorType, string paymentType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<PONumbers> GetPOForPayment(string vendorCode, string vendorType, string paymentType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<PONumbers> GetPOForCashPayment(string vendorCode, string vendorType, string ccCode, string paymenttype)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Vendor> GetPendingVendorsForPayment(string vendorType, string ccCode, string transtype)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SPPOInvoice> GetInvoiceDataForPayment(string vendorCode, string poNo, string payType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SPPOInvoice> GetPOInvoiceForPayment(string vendor, string po, string type)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string CheckSupplierPOType(string tempPO)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<InvoiceTaxDeductionDetails> GetInvoiceTaxDeduction(string invoiceNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.BankDetails> GetBankDetails()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<TLLoans> GetTermloanForPayment()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.CostCenter> GetVendorPaymentOtherCC(string currentCC)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<TLAgency> GetAgencybyTermloan(string loanno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveNewSPPOInvoicePayment(SPPOInvoicePayment invoicePayment)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveNewSPPOAdvancePayment(SPPOInvoicePayment invoicePayment)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveNewSupplierAdvancePayment(SPPOInvoicePayment invoicePayment)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveNewSPPORetentionPayment(SPPOInvoicePayment invoicePayment)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveNewSPPOHoldPayment(SPPOInvoicePayment invoicePayment)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveInvThirdPartyPayment(SPPOInvoicePayment invoicePayment)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SPPOInvoicePayment> GetVerificationVendorPayments(int userRoleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public SPPOInvoicePayment GetVerificationVendorPaybyRefno(string refno, string transtype, string vendorcode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveVendorPayment(SPPOInvoicePayment data)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<TDSCostCenters> GetTDSCostCenterCodes(string userId, string roleid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<SearchCategory> GetTDScategories()
+        {
+            throw new NotImplementedException();
+        }
+
+        public TDSReportData TDSDetailedReport(string ccVal, string catid, string fromDate, string toDate, string type, string itSdca)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string CheckTDSbudget(VendorTDSPayment tDsData)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveTDSPayment(VendorTDSPayment tDsData)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<VendorTDSPayment> GetVerificationTDSPayment(int roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public TDSPayData GetTDSPaymentbyNo(string transactionRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveTDSPayment(VendorTDSPayment doamindata)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Employees> Getemployees()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeAssetAllocation> AutoCompleteEmpAsset(string prefix, string ccCode)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveAssetItems(EmployeeAssetAllocation empitems)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeAssetAllocation> GetItemCodesbyempid(string empRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string DeleteEmpAssetItem(EmployeeAssetAllocation empitems)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveEmployeeAssets(EmployeeAssetAllocation empitems)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeAssetAllocation> VerifyEmployeeAssetAllocationGrid(string roleID, string createdby, string uid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeAssetAllocation> ViewemployeeAssetitemsDetailsVerify(string allocationRefno, string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveAssetAllocation(EmployeeAssetAllocation astdata)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Employees> GetDeAllocationemployees()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeAssetAllocation> GetDeItemCodesbyempid(string empRefno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string SaveEmployeeAssetsDeAllocation(EmployeeAssetAllocation empitems)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeAssetAllocation> VerifyEmployeeAssetDeAllocationGrid(string roleID, string createdby, string uid)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeAssetAllocation> ViewempAssetDeAllocationitemsDetailsverify(string deallocationRefno, string roleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ApproveAssetDeAllocation(EmployeeAssetAllocation astdata)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<Employees> GetEmployeeRepDetails(string id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<EmployeeAssetAllocation> ViewemployeeitemsDetails(string empRefno, string type)
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<DomainEntities.TaxNo> GetVendorClientGSTNos(string taxtype, string taxfor)
+        {
+            throw new NotImplementedException();
+        }
+
+        public DomainEntities.GSTConfigData GetInvoiceGSTConfigDCASDCA(string companyGST, string vendorClientGSTNo, string invoiceType, string cccode, string taxtype, string pono, string invDate, string configtyp, string vendorOrClient)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
