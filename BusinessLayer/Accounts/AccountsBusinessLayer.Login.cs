@@ -77,7 +77,8 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<DCABudgetDetails> GetDCABudgetDetailsForReport(string ccCode, string fyYear)
         {
             return Db.Query<DCABudgetDetails>(
-                @"select b.*, d.dcaname from dcabudgets b left join dcas d on d.dcacode = b.dcacode
+                @"select b.dcabudgetid, b.dcacode, d.dcaname, b.cccode, b.fyyear, b.dcabudgetvalue, b.dcabudgetbalance, b.consumedbudget
+                  from dcabudgets b left join dcas d on d.dcacode = b.dcacode
                   where b.cccode = @ccCode and b.fyyear = @fyYear order by b.dcacode", new { ccCode, fyYear });
         }
 
