@@ -101,3 +101,52 @@ create table dcabudgets (
     createddate      timestamp not null default now(),
     unique (cccode, dcacode, fyyear)
 );
+
+-- Approvals. The approval hierarchy: per master operation (MOID), the ordered roles that must approve it.
+create table masteroperations (
+    moid                 int primary key,
+    operationcode        varchar(50) not null unique,
+    operationdescription varchar(200) not null,
+    functionalareaid     int,
+    status               varchar(20) not null default 'Active'
+);
+
+create table workflowlevels (
+    moid            int not null references masteroperations (moid),
+    levelofapproval int not null,
+    roleid          int not null references userroles (roleid),
+    createdby       varchar(100),
+    createddate     timestamp not null default now(),
+    primary key (moid, levelofapproval)
+);
+
+-- Where each record of a master operation stands: status '0' waits at level workflowlevelid;
+-- then 'Active' (last level approved), 'Returned' or 'Rejected'.
+create table approvals (
+    moid            int not null references masteroperations (moid),
+    recordid        varchar(50) not null,
+    workflowlevelid int not null,
+    status          varchar(20) not null,
+    createdby       varchar(100),
+    createddate     timestamp not null default now(),
+    primary key (moid, recordid)
+);
+
+-- Every decision taken on a record: the approval trail.
+create table approvalhistory (
+    historyid       serial primary key,
+    moid            int not null,
+    recordid        varchar(50) not null,
+    levelofapproval int not null,
+    roleid          int not null,
+    action          varchar(20) not null,
+    remarks         text,
+    createdby       varchar(100),
+    createddate     timestamp not null default now()
+);
+
+-- Records waiting for a role: join on moid and recordid, filter on roleid.
+create view pendingapprovals as
+    select a.moid, a.recordid, a.workflowlevelid, w.roleid
+    from approvals a join workflowlevels w on w.moid = a.moid and w.levelofapproval = a.workflowlevelid
+    where a.status = '0';

@@ -4,7 +4,10 @@ set -euo pipefail
 ROOT=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
 RUN=$ROOT/run
 PGBIN=/usr/lib/postgresql/15/bin
-PGPORT=54329 WEBPORT=8080 FCGIPORT=9000 SMTPPORT=2525
+# LANROMEX_PORT_OFFSET moves every port, so that two checkouts can run side by side; the moved database and
+# mail ports reach the site through src/ports.config, which overrides Web.config's settings.
+OFFSET=${LANROMEX_PORT_OFFSET:-0}
+PGPORT=$((54329 + OFFSET)) WEBPORT=$((8080 + OFFSET)) FCGIPORT=$((9000 + OFFSET)) SMTPPORT=$((2525 + OFFSET))
 export MONO_IOMAP=all
 mkdir -p "$RUN"
 
@@ -47,6 +50,15 @@ start_database() {
 
 start_site() {
     mkdir -p "$RUN/mail" "$RUN/nginx"
+    rm -f "$ROOT/src/ports.config"
+    if [ "$OFFSET" != 0 ]; then
+        cat > "$ROOT/src/ports.config" <<CONF
+<appSettings>
+  <add key="sqlConString1" value="Host=127.0.0.1;Port=$PGPORT;Database=lanromex;Username=postgres;Pooling=true" />
+  <add key="SmtpPort" value="$SMTPPORT" />
+</appSettings>
+CONF
+    fi
     python3 "$ROOT/stubs/smtp_server.py" $SMTPPORT "$RUN/mail" /etc/lanromex/smtp.crt /etc/lanromex/smtp.key \
         > "$RUN/smtp.log" 2>&1 &
     echo $! > "$RUN/smtp.pid"
