@@ -491,11 +491,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<MasterWorkFlowStatus> GetMasterWorkFlowStatus(string statusIdsCsv, int roleId)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<MiscDedCC> Getmiscdedcc(string value)
         {
             throw new NotImplementedException();

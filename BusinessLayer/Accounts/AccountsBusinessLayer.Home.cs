@@ -7,26 +7,11 @@ namespace TalvaroLocalApplication.BusinessLayer
     public partial class AccountsBusinessLayer
     {
         // HomeController, NotificationComponent (and shared with Budget, Ledger, BusinessInfo)
-        public List<firmFunctionalAreas> GetFirmFunctionalAreas()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<GetNotification> GetNotifications(string roleId, string ccCodes, string uid)
         {
             throw new NotImplementedException();
         }
 
-        public string SaveFirmInfo(BasicFirmInfo basicFirmInfoBL)
-        {
-            throw new NotImplementedException();
-        }
-
-
-        public List<firmRegions> GetFirmRegions()
-        {
-            throw new NotImplementedException();
-        }
 
         public List<UserRoles> GetAllUserRoles()
         {
@@ -34,11 +19,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<MasterOperations> GetAllMasterOperations()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<MasterOperations> GetWorkFlowMasterOperations()
         {
             throw new NotImplementedException();
         }
@@ -300,11 +280,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string SaveApprovalHierarchy(BusinessApprovalHierarchy newApprHier)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveRoleOperaions(RoleOperationDetails newRoleOperation)
         {
             throw new NotImplementedException();
         }

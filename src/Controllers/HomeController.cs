@@ -1179,8 +1179,8 @@ namespace LanroMex.Controllers
             try
             {
                 TalvaroLocalApplication.BusinessLayer.DomainEntities.BasicFirmInfo newBasicFirmInfo = new TalvaroLocalApplication.BusinessLayer.DomainEntities.BasicFirmInfo();
-                newBasicFirmInfo.ModifiedBy = "TestUser";
                 newBasicFirmInfo = AutoMapper.Mapper.Map<LanroMex.Models.BasicFirmInfo, TalvaroLocalApplication.BusinessLayer.DomainEntities.BasicFirmInfo>(basicFirmInfo);
+                newBasicFirmInfo.ModifiedBy = Session["Createdby"].ToString();
                 Result = _accountsBusiness.SaveFirmInfo(newBasicFirmInfo);
             }
             catch (Exception ex)

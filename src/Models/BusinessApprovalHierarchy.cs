@@ -35,6 +35,11 @@ namespace LanroMex.Models
     {
         public int MasterOperationID { get; set; }
         public string MasterOperationDescription { get; set; }
+        // The roles saved for the operation's create/update/read/delete (role-operation permissions).
+        public string Createoperroleids { get; set; }
+        public string Updateoperroleids { get; set; }
+        public string Readoperroleids { get; set; }
+        public string Deleteoperroleids { get; set; }
 
     }
 }
