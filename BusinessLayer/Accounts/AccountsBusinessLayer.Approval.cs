@@ -748,11 +748,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CCTypes> GetCCTypes()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<TypeOfTaxes> GetTypeOfTaxes()
         {
             throw new NotImplementedException();

@@ -319,21 +319,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string UpdateUserRole(BusinessRoles aLstRole)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<UserRoles> GetRoleDesign()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<VerificationPending> GetVerificationPendingRoleDesign(int roleid)
-        {
-            throw new NotImplementedException();
-        }
-
         public AddBankDetails GetBankCloseVerificationPendings(int bankId, int roleId)
         {
             throw new NotImplementedException();
@@ -485,22 +470,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveNewUserRole(BusinessRoles aLstRole)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<MasterGroup> GetMasterGroupbsbyNature(string natureGroupId)
         {
             throw new NotImplementedException();
         }
 
         public List<SubGroup> GetAllSubGroupsbyGroupid(string gropupId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public UserRoles GetRoleCCTypes(string applicableCCTypes)
         {
             throw new NotImplementedException();
         }
@@ -631,11 +606,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string CheckReportToForFirstUser()
-        {
-            throw new NotImplementedException();
-        }
-
-        public string CheckCCForRole(int roleid)
         {
             throw new NotImplementedException();
         }

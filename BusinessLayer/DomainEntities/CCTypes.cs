@@ -2,5 +2,7 @@ namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
 {
     public class CCTypes
     {
+        public int CCTypeID { get; set; }
+        public string CCTypeName { get; set; }
     }
 }

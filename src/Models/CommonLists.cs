@@ -24,7 +24,11 @@ namespace LanroMex.Models
         public string Year { get; set; }
         public string YearValue { get; set; }
     }
-    public class CCTypes { }
+    public class CCTypes
+    {
+        public int CCTypeID { get; set; }
+        public string CCTypeName { get; set; }
+    }
     public class CloseVerificationPending { }
     public class PayMode
     {

@@ -21,7 +21,13 @@ namespace LanroMex.Models
     public class Check { }
     public class ClientTax { }
     public class ClosingDetailsForAll { }
-    public class VerificationPending { }
+    public class VerificationPending
+    {
+        public int MasterId { get; set; }
+        public string OperationDescription { get; set; }
+        public string RecordId { get; set; }
+        public int LevelNo { get; set; }
+    }
     public class roleids { }
     public class IncomeExpAccountHead { }
 }
