@@ -28,37 +28,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<UserRoles> GetAllUserRoles()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<MasterOperations> GetAllMasterOperations()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<MasterOperations> GetWorkFlowMasterOperations()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<WorkFlowLevels> GetAllWorkFlowLevels()
-        {
-            throw new NotImplementedException();
-        }
-
-        public WorkflowDetails GetRoleOperationRoles(int masterid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<VerificationPending> GetVerificationPendingForRole(int roleid, int masterid, int levelno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<VerificationPending> GetVerificationPendingForMasterid(int masterid)
         {
             throw new NotImplementedException();
         }
@@ -299,22 +269,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveApprovalHierarchy(BusinessApprovalHierarchy newApprHier)
-        {
-            throw new NotImplementedException();
-        }
-
         public string SaveRoleOperaions(RoleOperationDetails newRoleOperation)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateApprovalHierarchy(BusinessApprovalHierarchy newApprHier)
-        {
-            throw new NotImplementedException();
-        }
-
-        public bool UpdateMasterOperaionStatus(BusinessApprovalHierarchy aLstApprovalHierachy)
         {
             throw new NotImplementedException();
         }

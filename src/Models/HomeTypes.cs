@@ -21,7 +21,14 @@ namespace LanroMex.Models
     public class Check { }
     public class ClientTax { }
     public class ClosingDetailsForAll { }
-    public class VerificationPending { }
+    public class VerificationPending
+    {
+        public int MOID { get; set; }
+        public string RecordID { get; set; }
+        public int WorkFlowLevelID { get; set; }
+        public int RoleID { get; set; }
+        public string CreatedBy { get; set; }
+    }
     public class roleids { }
     public class IncomeExpAccountHead { }
 }
