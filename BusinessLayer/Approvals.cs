@@ -20,10 +20,12 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public static int LevelCount(int moid, NpgsqlTransaction transaction = null)
         {
-            return System.Convert.ToInt32(Db.Scalar("select count(*) from workflowlevels where moid = @moid", new { moid }, transaction));
+            return System.Convert.ToInt32(Db.Scalar(
+                "select count(*) from workflowlevels w join masteroperations m on m.moid = w.moid where w.moid = @moid and m.status = 'Active'",
+                new { moid }, transaction));
         }
 
-        /// <summary>Starts (or, for a corrected record, restarts) a record at level 1; 'Active' at once when the operation has no hierarchy.</summary>
+        /// <summary>Starts (or, for a corrected record, restarts) a record at level 1; 'Active' at once when the operation has no hierarchy or its workflow is switched off.</summary>
         public static string Start(int moid, string recordId, string createdBy, NpgsqlTransaction transaction = null)
         {
             string status = LevelCount(moid, transaction) == 0 ? Active : Pending;

@@ -82,7 +82,7 @@ public class RolesTests
         try
         {
             var pending = _site.Json("/Home/GetVerificationPendingRoleDesign", ("Roleid", id.ToString()));
-            Assert.Equal("T1", pending[0].GetProperty("RecordId").GetString());
+            Assert.Equal("T1", pending[0].GetProperty("RecordID").GetString());
             Assert.Equal("Verification Pending for this Role", _site.Json("/Home/UpdateUserRole", ("UserRoleID", id.ToString()),
                 ("RoleName", name), ("Status", "Inactive")).GetProperty("Status").GetString());
         }

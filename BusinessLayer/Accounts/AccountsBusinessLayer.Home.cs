@@ -13,36 +13,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
 
-        public List<UserRoles> GetAllUserRoles()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<MasterOperations> GetAllMasterOperations()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<WorkFlowLevels> GetAllWorkFlowLevels()
-        {
-            throw new NotImplementedException();
-        }
-
-        public WorkflowDetails GetRoleOperationRoles(int masterid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<VerificationPending> GetVerificationPendingForRole(int roleid, int masterid, int levelno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<VerificationPending> GetVerificationPendingForMasterid(int masterid)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CCTypes> GetCostCenterTypesnew()
         {
             throw new NotImplementedException();
@@ -275,21 +245,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string EditSubDCADetails(SubDCA newSubDCADetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveApprovalHierarchy(BusinessApprovalHierarchy newApprHier)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateApprovalHierarchy(BusinessApprovalHierarchy newApprHier)
-        {
-            throw new NotImplementedException();
-        }
-
-        public bool UpdateMasterOperaionStatus(BusinessApprovalHierarchy aLstApprovalHierachy)
         {
             throw new NotImplementedException();
         }

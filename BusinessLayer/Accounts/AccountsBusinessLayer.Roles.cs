@@ -54,7 +54,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<VerificationPending> GetVerificationPendingRoleDesign(int roleid)
         {
             return Db.Query<VerificationPending>(
-                @"select p.moid as masterid, m.operationdescription, p.recordid, p.workflowlevelid as levelno
+                @"select p.moid, m.operationdescription, p.recordid, p.workflowlevelid, p.roleid
                   from pendingapprovals p join masteroperations m on m.moid = p.moid
                   where p.roleid = @roleid order by p.moid, p.recordid", new { roleid });
         }

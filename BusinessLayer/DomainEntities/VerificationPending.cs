@@ -3,9 +3,11 @@ namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
     /// <summary>A record of a master operation waiting for a role's verification.</summary>
     public class VerificationPending
     {
-        public int MasterId { get; set; }
+        public int MOID { get; set; }
         public string OperationDescription { get; set; }
-        public string RecordId { get; set; }
-        public int LevelNo { get; set; }
+        public string RecordID { get; set; }
+        public int WorkFlowLevelID { get; set; }
+        public int RoleID { get; set; }
+        public string CreatedBy { get; set; }
     }
 }

@@ -23,10 +23,12 @@ namespace LanroMex.Models
     public class ClosingDetailsForAll { }
     public class VerificationPending
     {
-        public int MasterId { get; set; }
+        public int MOID { get; set; }
         public string OperationDescription { get; set; }
-        public string RecordId { get; set; }
-        public int LevelNo { get; set; }
+        public string RecordID { get; set; }
+        public int WorkFlowLevelID { get; set; }
+        public int RoleID { get; set; }
+        public string CreatedBy { get; set; }
     }
     public class roleids { }
     public class IncomeExpAccountHead { }
