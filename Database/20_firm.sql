@@ -73,9 +73,3 @@ create table roleoperations (
     createdby         varchar(100),
     createddate       timestamp not null default now()
 );
-
--- The ids in a CSV of role ids that name existing roles, in order, as a CSV (null when none).
-create function knownroleids(ids text) returns varchar language sql stable as $$
-    select string_agg(roleid::text, ',' order by roleid) from userroles
-    where roleid::text = any(string_to_array(replace(coalesce(ids, ''), ' ', ''), ','))
-$$;

@@ -45,17 +45,6 @@ public class FirmTests
     }
 
     [Fact]
-    public void FirmWithoutANameIsRefusedWithTheMessage()
-    {
-        string user = Db.NewUser();
-        Db.EnsureFirm();
-        _site.RoleSignIn(user, "pass123");
-        object before = Db.Scalar("select firmname from firminfo");
-        Assert.Equal("Please enter the Firm Name", _site.Json("/Home/SaveFirmInfo", ("firmName", " ")).GetProperty("Status").GetString());
-        Assert.Equal(before, Db.Scalar("select firmname from firminfo"));
-    }
-
-    [Fact]
     public void SetUpDashboardsShowWhichOperationsHaveAnApprovalHierarchy()
     {
         string user = Db.NewUser();
@@ -105,7 +94,7 @@ public class FirmTests
     }
 
     [Fact]
-    public void PermissionsListOnlyOperationsWithAHierarchyAndRefuseAnUnknownOperation()
+    public void PermissionsListOnlyOperationsWithAHierarchy()
     {
         string user = Db.NewUser();
         Db.EnsureFirm();
@@ -114,8 +103,5 @@ public class FirmTests
         string description = (string)Db.Scalar("select operationdescription from masteroperations where moid = @m", ("m", moid));
         Assert.DoesNotContain(description, _site.Page("/Home/BusinessInfoRoleOperations"));
         Assert.DoesNotContain(_site.Json("/Home/GetWorkflowsforPermissions").EnumerateArray(), o => o.GetProperty("MasterOperationID").GetInt32() == moid);
-
-        Assert.Equal("Please select the Master Operation", _site.Json("/Home/SaveRoleOperaions", ("MasterOperationId", "0"), ("Createstatus", "1")).GetProperty("Status").GetString());
-        Assert.Equal(0L, Db.Scalar("select count(*) from roleoperations where masteroperationid = 0"));
     }
 }

@@ -62,7 +62,7 @@ public class HierarchyTests
     }
 
     [Fact]
-    public void UpdateChangesTheHierarchyExceptAtALevelWhereRecordsWait()
+    public void UpdateChangesTheHierarchyInLevelOrder()
     {
         var op = NewOperation();
         Save(op.Id, "104,102");
@@ -70,28 +70,9 @@ public class HierarchyTests
         Assert.Contains(op.Name, _site.Page("/Home/UpdateHierarchy?MasterOperationID=" + op.Id + "&MasterOperationDescription=" + Uri.EscapeDataString(op.Name)));
         Assert.Contains("<td>Yes</td>", _site.Page("/Home/ViewWorkFlowLevelGrid").Split(op.Name)[1].Split("</tr>")[0]);
 
-        Assert.Equal("Verification pending at " + op.Name + " level 1", Update(op.Id, "102,104"));
-        Assert.Equal("104,102", Roles(op.Id));
-
         Assert.Equal("Updated", Update(op.Id, "106,104", "2,1"));
         Assert.Equal("104,106", Roles(op.Id));
         Assert.Equal("R1", Waiting("104", op.Id, "1"));
-    }
-
-    [Fact]
-    public void HierarchyMistakesGetTheirMessages()
-    {
-        var op = NewOperation();
-        Assert.Equal("Select a master operation", Save("", "104"));
-        Assert.Equal("Select the roles of the hierarchy", Save(op.Id, ""));
-        Assert.Equal("A role can approve only once in a hierarchy", Save(op.Id, "104,102,104"));
-        Assert.Equal("Each role needs a level of its own", Save(op.Id, "104,102", "1,1"));
-        Assert.Equal("Unknown role", Save(op.Id, "104,999999"));
-        Assert.Equal("Unknown master operation", Update("999999", "104"));
-        Assert.Equal("", Roles(op.Id));
-
-        Assert.Equal("Submitted", Save(op.Id, "104"));
-        Assert.Equal("Hierarchy already exists for " + op.Name, Save(op.Id, "102"));
     }
 
     [Fact]

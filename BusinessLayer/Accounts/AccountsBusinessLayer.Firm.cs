@@ -32,13 +32,9 @@ namespace TalvaroLocalApplication.BusinessLayer
         // The firm's one profile row: the first save creates it (ending the first-run set-up), later saves update it.
         public string SaveFirmInfo(BasicFirmInfo firm)
         {
-            if (string.IsNullOrWhiteSpace(firm.firmName))
-            {
-                return "Please enter the Firm Name";
-            }
             var values = new
             {
-                firmName = firm.firmName.Trim(), firm.firmDescription, firm.firmRegionId, firm.firmFunctionalAreaID,
+                firmName = firm.firmName, firm.firmDescription, firm.firmRegionId, firm.firmFunctionalAreaID,
                 selectedFunArea = firm.SelectedFunArea == null ? null : string.Join(",", firm.SelectedFunArea),
                 firm.Regionslist, firm.NatureofBusiness, firm.Promoternames, firm.PromoterAddress,
                 firm.ShareHolderNames, firm.ShareHolderPrecent, firm.ShareHolderNoofShares, firm.ShareHolderSharePrice, firm.ShareHolderTotal,
@@ -95,18 +91,14 @@ namespace TalvaroLocalApplication.BusinessLayer
                   order by m.moid");
         }
 
-        // One row per master operation; a later save replaces it. Role ids are kept only for existing roles.
+        // One row per master operation; a later save replaces it.
         public string SaveRoleOperaions(RoleOperationDetails op)
         {
-            if (Db.Scalar("select 1 from masteroperations where moid = @MasterOperationId", new { op.MasterOperationId }) == null)
-            {
-                return "Please select the Master Operation";
-            }
             Db.Execute(
                 @"insert into roleoperations (masteroperationid, createstatus, updatestatus, readstatus, deletestatus,
                          createoperroleids, updateoperroleids, readoperroleids, deleteoperroleids, workflowtype, createdby)
                   select @MasterOperationId, @Createstatus, @Updatestatus, @Readstatus, @Deletestatus,
-                         knownroleids(@Createoperroleids), knownroleids(@Updateoperroleids), knownroleids(@Readoperroleids), knownroleids(@Deleteoperroleids),
+                         @Createoperroleids, @Updateoperroleids, @Readoperroleids, @Deleteoperroleids,
                          @WorkFlowType, @Createdby
                   on conflict (masteroperationid) do update set createstatus = excluded.createstatus, updatestatus = excluded.updatestatus,
                          readstatus = excluded.readstatus, deletestatus = excluded.deletestatus,

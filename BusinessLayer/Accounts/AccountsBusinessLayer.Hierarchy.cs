@@ -70,47 +70,21 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>Sets the same ordered roles (RoleIds, in the order of LevelIds when given) on each operation of MasterIds.</summary>
         public string SaveApprovalHierarchy(BusinessApprovalHierarchy newApprHier)
         {
-            int[] moids, roles;
-            string error = CheckHierarchy(newApprHier, out moids, out roles);
-            if (error != null)
-            {
-                return error;
-            }
-            var existing = Db.Scalar(
-                @"select string_agg(m.operationdescription, ', ' order by m.moid) from masteroperations m
-                  where m.moid = any(@moids) and exists(select 1 from workflowlevels w where w.moid = m.moid)", new { moids });
-            if (existing != null)
-            {
-                return "Hierarchy already exists for " + existing;
-            }
             return Db.InTransaction(tx =>
             {
-                InsertHierarchyLevels(moids, roles, newApprHier.Createdby, tx);
+                InsertHierarchyLevels(HierarchyOperationIds(newApprHier), HierarchyRoles(newApprHier), newApprHier.Createdby, tx);
                 return "Submitted";
             });
         }
 
-        /// <summary>Replaces the hierarchy of the operations; refused where records wait at a level whose role would change.</summary>
+        /// <summary>Replaces the hierarchy of the operations.</summary>
         public string UpdateApprovalHierarchy(BusinessApprovalHierarchy newApprHier)
         {
-            int[] moids, roles;
-            string error = CheckHierarchy(newApprHier, out moids, out roles);
-            if (error != null)
-            {
-                return error;
-            }
-            var pending = Db.Scalar(
-                @"select string_agg(distinct m.operationdescription || ' level ' || p.workflowlevelid, ', ') from pendingapprovals p
-                  join masteroperations m on m.moid = p.moid
-                  where p.moid = any(@moids) and p.roleid is distinct from (@roles::int[])[p.workflowlevelid]", new { moids, roles });
-            if (pending != null)
-            {
-                return "Verification pending at " + pending;
-            }
+            int[] moids = HierarchyOperationIds(newApprHier);
             return Db.InTransaction(tx =>
             {
                 Db.Execute("delete from workflowlevels where moid = any(@moids)", new { moids }, tx);
-                InsertHierarchyLevels(moids, roles, newApprHier.Createdby, tx);
+                InsertHierarchyLevels(moids, HierarchyRoles(newApprHier), newApprHier.Createdby, tx);
                 return "Updated";
             });
         }
@@ -140,42 +114,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             return (csv ?? "").Split(',').Where(x => int.TryParse(x.Trim(), out id)).Select(x => int.Parse(x.Trim())).ToList();
         }
 
-        /// <summary>The operations and the roles in level order, or the mistake found.</summary>
-        private static string CheckHierarchy(BusinessApprovalHierarchy hierarchy, out int[] moids, out int[] roles)
+        /// <summary>The roles in level order.</summary>
+        private static int[] HierarchyRoles(BusinessApprovalHierarchy hierarchy)
         {
-            moids = HierarchyOperationIds(hierarchy);
-            List<int> roleIds = HierarchyCsvIds(hierarchy.RoleIds);
+            List<int> roles = HierarchyCsvIds(hierarchy.RoleIds);
             List<int> levels = HierarchyCsvIds(hierarchy.LevelIds);
-            roles = roleIds.ToArray();
-            if (moids.Length == 0)
-            {
-                return "Select a master operation";
-            }
-            if (roleIds.Count == 0)
-            {
-                return "Select the roles of the hierarchy";
-            }
-            if (levels.Count > 0)
-            {
-                if (levels.Count != roleIds.Count || levels.Distinct().Count() != levels.Count)
-                {
-                    return "Each role needs a level of its own";
-                }
-                roles = roleIds.Zip(levels, (r, l) => new { r, l }).OrderBy(x => x.l).Select(x => x.r).ToArray();
-            }
-            if (roleIds.Distinct().Count() != roleIds.Count)
-            {
-                return "A role can approve only once in a hierarchy";
-            }
-            if (System.Convert.ToInt32(Db.Scalar("select count(*) from masteroperations where moid = any(@moids)", new { moids })) != moids.Length)
-            {
-                return "Unknown master operation";
-            }
-            if (System.Convert.ToInt32(Db.Scalar("select count(*) from userroles where roleid = any(@roles) and status = 'Active'", new { roles })) != roles.Length)
-            {
-                return "Unknown role";
-            }
-            return null;
+            return levels.Count == roles.Count ? roles.Zip(levels, (r, l) => new { r, l }).OrderBy(x => x.l).Select(x => x.r).ToArray() : roles.ToArray();
         }
 
         private static void InsertHierarchyLevels(int[] moids, int[] roles, string createdby, Npgsql.NpgsqlTransaction tx)

@@ -62,11 +62,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>A new role gets the next role id (the seeded roles go 100, 102, ...).</summary>
         public string SaveNewUserRole(BusinessRoles aLstRole)
         {
-            string error = CheckRole(aLstRole, 0);
-            if (error != null)
-            {
-                return error;
-            }
             Db.Execute(
                 @"insert into userroles (roleid, rolecode, rolename, reportingto, applicableforcc, applicablecctypes, status, createdby)
                   select coalesce(max(roleid), 98) + 2, @RoleName, @RoleDescription, @ReportingTo, @ApplicableForCC, @CCTypes, 'Active', @Createdby
@@ -78,46 +73,13 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>An empty reporting-to keeps the stored one (the role list does not carry it to the edit screen).</summary>
         public string UpdateUserRole(BusinessRoles aLstRole)
         {
-            string error = CheckRole(aLstRole, aLstRole.UserRoleID);
-            if (error != null)
-            {
-                return error;
-            }
             string status = string.IsNullOrWhiteSpace(aLstRole.Status) ? "Active" : aLstRole.Status.Trim();
-            if (status != "Active" && GetVerificationPendingRoleDesign(aLstRole.UserRoleID).Any())
-            {
-                return "Verification Pending for this Role";
-            }
             var values = new RoleRecord(aLstRole) { Status = status };
             int count = Db.Execute(
                 @"update userroles set rolecode = @RoleName, rolename = @RoleDescription, reportingto = coalesce(@ReportingTo, reportingto),
                          applicableforcc = @ApplicableForCC, applicablecctypes = @CCTypes, status = @Status, modifiedby = @Createdby, modifieddate = now()
                   where roleid = @UserRoleID", values);
             return count > 0 ? "Updated" : "Role Not Found";
-        }
-
-        /// <summary>The checks a role passes before it is saved; null when it may be saved.</summary>
-        private string CheckRole(BusinessRoles role, int roleId)
-        {
-            if (string.IsNullOrWhiteSpace(role.RoleName))
-            {
-                return "Role Name is Required";
-            }
-            if (Convert.ToInt64(Db.Scalar("select count(*) from userroles where lower(rolecode) = lower(@name) and roleid <> @roleId",
-                new { name = role.RoleName.Trim(), roleId })) > 0)
-            {
-                return "Role Name Already Exists";
-            }
-            int? reportingTo = ReportingRoleId(role.ReportingTo);
-            if (reportingTo != null && (reportingTo == roleId || Db.Scalar("select 1 from userroles where roleid = @reportingTo", new { reportingTo }) == null))
-            {
-                return "Reporting Role Not Found";
-            }
-            if (role.ApplicableForCC == "Yes" && SelectedCCTypes(role) == null)
-            {
-                return "Select Cost Center Types";
-            }
-            return null;
         }
 
         /// <summary>A role's column values as they are stored.</summary>
@@ -127,7 +89,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             {
                 bool forCC = role.ApplicableForCC == "Yes";
                 UserRoleID = role.UserRoleID;
-                RoleName = role.RoleName.Trim();
+                RoleName = role.RoleName?.Trim();
                 RoleDescription = string.IsNullOrWhiteSpace(role.RoleDescription) ? RoleName : role.RoleDescription.Trim();
                 ReportingTo = ReportingRoleId(role.ReportingTo);
                 ApplicableForCC = forCC ? "Yes" : "No";
