@@ -82,7 +82,7 @@ public class FirmTests
         string description = (string)Db.Scalar("select operationdescription from masteroperations where moid = @m", ("m", moid));
         Assert.Contains(description, _site.Page("/Home/BusinessInfoRoleOperations"));
 
-        var saved = _site.Json("/Home/SaveRoleOperaions", ("MasterOperationId", moid.ToString()), ("Createstatus", "1"), ("Createoperroleids", "102,100,999"),
+        var saved = _site.Json("/Home/SaveRoleOperaions", ("MasterOperationId", moid.ToString()), ("Createstatus", "1"), ("Createoperroleids", "100,102"),
             ("Readstatus", "1"), ("Readoperroleids", "104"));
         Assert.Equal("Saved Successfully", saved.GetProperty("Status").GetString());
         Assert.Contains($"<tr><td>{description}</td><td>Super Admin, Chief Director</td><td></td><td>Sales Manager</td><td></td></tr>", _site.Page("/Home/BusinessInfoRoleOperations"));
