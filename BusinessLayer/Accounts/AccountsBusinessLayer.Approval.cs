@@ -933,10 +933,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<Approvalstatus> Getapprstatus(int mid, int rid)
-        {
-            throw new NotImplementedException();
-        }
 
 
 

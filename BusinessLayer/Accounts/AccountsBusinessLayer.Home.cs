@@ -12,10 +12,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<GetNotification> GetNotifications(string roleId, string ccCodes, string uid)
-        {
-            throw new NotImplementedException();
-        }
 
         public string SaveFirmInfo(BasicFirmInfo basicFirmInfoBL)
         {
@@ -409,35 +405,11 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<MenuItems> GetMenuItems(int roleId)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<Approvalstatus> Getapprstatusother(string checktype, int rid, string ccCode)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<Approvalstatus> GetapprstatusDCA(string checktype, int rid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<Approvalstatus> GetapprstatusSDCA(string checktype, int rid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<Approvalstatus> GetapprstatusIT(string checktype, int rid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<Approvalstatus> GetapprstatusBANK(string checktype, int rid)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<ITCode> GetCloseITDetailsbyRoleid(int roleid, string linenofunctionality)
         {
@@ -525,15 +497,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<MenuItems> GetMenuReportItems(int roleId)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<MenuItems> GetMenuConfigurationItems(int roleId)
-        {
-            throw new NotImplementedException();
-        }
 
         public AddTermLoan GetAgencyCloseVerificationPendings(int agencyId, int roleId, string agencyCode)
         {

@@ -1638,7 +1638,7 @@ namespace LanroMex.Controllers
             bool sessionexists = false;
             foreach (string s in Session.Contents)
             {
-                if (s.Contains(Session["UID"].ToString())) { sessionexists = true; }
+                if (s == sessvar) { sessionexists = true; }
             }
             if (!sessionexists)
             {

@@ -17,7 +17,11 @@ namespace LanroMex.Models
         public string SessionCCText { get; set; }
         public List<AccountantCostCenter> AccountantCostCenter { get; set; }
     }
-    public class Approvalstatus { }
+    public class Approvalstatus
+    {
+        public string Status { get; set; }
+        public string StatusText { get; set; }
+    }
     public class Check { }
     public class ClientTax { }
     public class ClosingDetailsForAll { }
