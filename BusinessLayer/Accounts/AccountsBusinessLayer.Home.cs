@@ -7,11 +7,6 @@ namespace TalvaroLocalApplication.BusinessLayer
     public partial class AccountsBusinessLayer
     {
         // HomeController, NotificationComponent (and shared with Budget, Ledger, BusinessInfo)
-        public List<GetNotification> GetNotifications(string roleId, string ccCodes, string uid)
-        {
-            throw new NotImplementedException();
-        }
-
 
         public List<CCTypes> GetCostCenterTypesnew()
         {
@@ -324,36 +319,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<MenuItems> GetMenuItems(int roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Approvalstatus> Getapprstatusother(string checktype, int rid, string ccCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Approvalstatus> GetapprstatusDCA(string checktype, int rid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Approvalstatus> GetapprstatusSDCA(string checktype, int rid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Approvalstatus> GetapprstatusIT(string checktype, int rid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Approvalstatus> GetapprstatusBANK(string checktype, int rid)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<ITCode> GetCloseITDetailsbyRoleid(int roleid, string linenofunctionality)
         {
             throw new NotImplementedException();
@@ -426,16 +391,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string EditTermLoanAgency(AddTermLoan newagency)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<MenuItems> GetMenuReportItems(int roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<MenuItems> GetMenuConfigurationItems(int roleId)
         {
             throw new NotImplementedException();
         }
