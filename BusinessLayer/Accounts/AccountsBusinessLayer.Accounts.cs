@@ -96,11 +96,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CostCenter> GetAllCostCenters()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CostCenter> GetAllCostCentersclient()
         {
             throw new NotImplementedException();

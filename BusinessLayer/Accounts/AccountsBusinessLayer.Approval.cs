@@ -803,31 +803,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<Users> GetVerificationUsers(int roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public Users ViewApproveUserbyid(int userid, int roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<UserRole> GetUserRoles()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetUserCC(int roleID)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveUser(Users appUser)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<JournalVoucherCreation> GetVerificationJV(string roleid)
         {
             throw new NotImplementedException();

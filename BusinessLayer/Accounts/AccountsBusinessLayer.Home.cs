@@ -224,36 +224,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<DomainEntities.HR.EmpCategorys> GetAllEmpCategories()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Departments> GetAllDeparments()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Designations> GetAllDesignations()
-        {
-            throw new NotImplementedException();
-        }
-
-
-        public string SaveNewUser(NewUsers users)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Users> GetAllEmployeeDetailsByCurrentRole(int roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateUser(NewUsers users)
-        {
-            throw new NotImplementedException();
-        }
 
 
 
@@ -505,11 +475,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public UserApplicableforCC GetUserCCByRoleid(int roleid)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<AddTermLoan> GetAllATLDetails()
         {
             throw new NotImplementedException();
@@ -546,36 +511,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<AddTermLoan> GetCloseTLAgemcyDetailsbyRoleid(int roleid, string linenofunctionality)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateLeftEmployee(NewUsers users)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveDepartment(Departments newDept)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveDesignation(Designations newDesign)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<UserRole> GetUserRolesForRoleAssgin(int roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveEmpRoleAssign(NewUsers users)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateEmpRoleAssign(NewUsers users)
         {
             throw new NotImplementedException();
         }
@@ -626,11 +561,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<CostCenter> GetCCForOD(string type)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string CheckReportToForFirstUser()
         {
             throw new NotImplementedException();
         }

@@ -31,10 +31,19 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public NewUsers GetEmployeeDetailsbyUser(string username)
         {
-            return Db.Single<NewUsers>(
-                @"select e.*, u.roleid, r.rolename as userrole from employees e
+            NewUsers user = Db.Single<NewUsers>(
+                @"select e.*, u.roleid, r.rolename as userrole, r.applicableforcc, d.departmentname from employees e
                   left join users u on u.username = e.username left join userroles r on r.roleid = u.roleid
+                  left join departments d on d.departmentid::text = e.department
                   where e.username = @username", new { username });
+            if (user != null)
+            {
+                user.SelectedCCDetails = Db.Query<CostCenter>(
+                    @"select c.cc_id, c.cc_code, c.cc_name from usercostcenters uc join users u on u.uid = uc.uid join costcenters c on c.cc_code = uc.cc_code
+                      where u.username = @username order by c.cc_code", new { username });
+                user.SelectedCCCode = user.SelectedCCDetails.Select(c => c.CC_Code).ToList();
+            }
+            return user;
         }
 
         public NewUsers GetUserbyUsername(string username, string loginType)

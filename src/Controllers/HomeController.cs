@@ -808,6 +808,7 @@ namespace LanroMex.Controllers
             string Result = null;
             try
             {
+                usr.Createdby = Session["Createdby"].ToString();
                 TalvaroLocalApplication.BusinessLayer.DomainEntities.NewUsers users = new TalvaroLocalApplication.BusinessLayer.DomainEntities.NewUsers();
                 users = AutoMapper.Mapper.Map<LanroMex.Models.NewUsers, TalvaroLocalApplication.BusinessLayer.DomainEntities.NewUsers>(usr);
                 Result = _accountsBusiness.SaveNewUser(users);
@@ -815,7 +816,7 @@ namespace LanroMex.Controllers
                 {
                     try
                     {
-                        SmtpClient smtp = new SmtpClient("smtp.gmail.com", 587);
+                        SmtpClient smtp = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["SmtpHost"], Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["SmtpPort"]));
                         smtp.EnableSsl = true;
                         smtp.UseDefaultCredentials = false;
                         smtp.Credentials = new System.Net.NetworkCredential("it-support@mailer.example", "<SMTP_PASSWORD>");
@@ -2257,7 +2258,7 @@ namespace LanroMex.Controllers
                 {
                     try
                     {
-                        SmtpClient smtp = new SmtpClient("smtp.gmail.com", 587); 
+                        SmtpClient smtp = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["SmtpHost"], Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["SmtpPort"])); 
                         smtp.EnableSsl = true;
                         smtp.UseDefaultCredentials = false;
                         smtp.Credentials = new System.Net.NetworkCredential("it-support@mailer.example", "<SMTP_PASSWORD>");

@@ -66,7 +66,13 @@ namespace LanroMex.Models
     }
     public class CCInvoiceType { }
     public class AccountantCostCenter { }
-    public class UserRole { }
+    public class UserRole
+    {
+        public int RoleID { get; set; }
+        public string RoleCode { get; set; }
+        public string RoleName { get; set; }
+        public string ApplicableForCC { get; set; }
+    }
     public class PaymentTypes { }
     public class CC_FinancialYear { }
     public class TypeOfTaxes { }
