@@ -42,6 +42,13 @@ public class UsersTests
             .GetProperty("Data").GetString();
     }
 
+    /// <summary>The employee (password np1) signs in, then to the role with its own password.</summary>
+    private static string RoleSignIn(Site site, string name, string password)
+    {
+        Assert.NotNull(site.SignIn(name, "np1"));
+        return site.Json("/Login/SubmitRoleLogin", ("Username", name), ("Password", password)).GetProperty("Message").GetString();
+    }
+
     private static string Mail(string email) =>
         Directory.GetFiles(Environment.GetEnvironmentVariable("LANROMEX_MAIL"), "*.eml").Select(File.ReadAllText).Single(m => m.Contains("<" + email + ">"));
 
@@ -179,7 +186,7 @@ public class UsersTests
         Assert.DoesNotContain(admin.Json("/Home/GetUserCC", ("Roleid", "106")).EnumerateArray(), c => c.GetProperty("CC_Code").GetString() == cc1);
 
         var role = new Site();
-        Assert.Equal("FirstTime", role.RoleSignIn(name, "rp1"));
+        Assert.Equal("FirstTime", RoleSignIn(role, name, "rp1"));
         role.Json("/Login/UpdatePassword", ("Username", name), ("Password", "rp2"), ("LoginType", "Role"));
         Assert.Equal("LandingPage", role.Json("/Login/SubmitRoleLogin", ("Username", name), ("Password", "rp2")).GetProperty("Message").GetString());
         var held = Db.Scalar("select string_agg(cc_code, ',') from usercostcenters uc join users u on u.uid = uc.uid where u.username = @u", ("u", name));
@@ -202,10 +209,10 @@ public class UsersTests
         {
             Assert.Equal("Submitted", admin.Json("/Home/SaveEmpRoleAssign", ("Username", name), ("workemail", name + "@lanromex.local"), ("RoleId", "108"),
                 ("Password", "rp1")).GetProperty("Status").GetString());
-            Assert.Equal(Incorrect, new Site().RoleSignIn(name, "rp1"));
+            Assert.Equal(Incorrect, RoleSignIn(new Site(), name, "rp1"));
             Assert.Contains("Employee Role Assignment", chief.Page("/AccountsApproval/VerifyUsersGrid"));
             Assert.Equal("Approved", Approve(chief, name, "Approved", "196"));
-            Assert.Equal("FirstTime", new Site().RoleSignIn(name, "rp1"));
+            Assert.Equal("FirstTime", RoleSignIn(new Site(), name, "rp1"));
         }
         finally
         {
