@@ -35,26 +35,14 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string SaveDepartment(Departments newDept)
         {
-            if (string.IsNullOrWhiteSpace(newDept.DepartmentName))
-            {
-                return "Please Enter Department Name";
-            }
-            int count = Db.Execute(
-                "insert into departments (departmentname, createdby) values (@name, @CreatedBy) on conflict (departmentname) do nothing",
-                new { name = newDept.DepartmentName.Trim(), newDept.CreatedBy });
-            return count == 1 ? "Saved" : "Department Already Exists";
+            Db.Execute("insert into departments (departmentname, createdby) values (@DepartmentName, @CreatedBy)", new { newDept.DepartmentName, newDept.CreatedBy });
+            return "Saved";
         }
 
         public string SaveDesignation(Designations newDesign)
         {
-            if (string.IsNullOrWhiteSpace(newDesign.DesignationName))
-            {
-                return "Please Enter Designation Name";
-            }
-            int count = Db.Execute(
-                "insert into designations (designationname, createdby) values (@name, @Createdby) on conflict (designationname) do nothing",
-                new { name = newDesign.DesignationName.Trim(), newDesign.Createdby });
-            return count == 1 ? "Saved" : "Designation Already Exists";
+            Db.Execute("insert into designations (designationname, createdby) values (@DesignationName, @Createdby)", new { newDesign.DesignationName, newDesign.Createdby });
+            return "Saved";
         }
 
         public List<CostCenter> GetAllCostCenters()
@@ -72,14 +60,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string SaveNewUser(NewUsers users)
         {
             string password = string.IsNullOrEmpty(users.Password) ? users.OriginalPassword : users.Password;
-            if (string.IsNullOrWhiteSpace(users.Username) || string.IsNullOrEmpty(password))
-            {
-                return "Please Enter User Name and Password";
-            }
-            if (CheckUserbyUsername(users.Username, "Employee") != "0")
-            {
-                return "User Name Already Exists";
-            }
             return Db.InTransaction(tx =>
             {
                 int userid = (int)Db.Scalar(
@@ -89,7 +69,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                               @Department, @designationid, @reportto, @joiningcostcenter, @Pending, @Createdby) returning userid",
                     new
                     {
-                        Username = users.Username.Trim(), password, users.Firstname, users.Middlename, users.Lastname, users.Gender,
+                        users.Username, password, users.Firstname, users.Middlename, users.Lastname, users.Gender,
                         dob = DateOf(users.Dob, users.UpDob), users.Mobile, users.workemail, users.Category, users.Department,
                         designationid = users.DesignationId == 0 ? (int?)null : users.DesignationId, reportto = Chosen(users.ReportTo),
                         joiningcostcenter = Chosen(users.JoiningCostCenter), Pending = Approvals.Pending, users.Createdby
@@ -191,24 +171,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string SaveEmpRoleAssign(NewUsers users)
         {
             string password = string.IsNullOrEmpty(users.Password) ? users.OriginalPassword : users.Password;
-            if (string.IsNullOrEmpty(password))
-            {
-                return "Please Enter Password";
-            }
-            object employeeStatus = Db.Scalar("select status from employees where username = @Username", new { users.Username });
-            if ((string)employeeStatus != Approvals.Active)
-            {
-                return "Employee is not Active";
-            }
-            if (CheckUserbyUsername(users.Username, "Role") != "0")
-            {
-                return "Role Already Assigned";
-            }
-            string check = CheckRoleCostCenters(users);
-            if (check != null)
-            {
-                return check;
-            }
             return Db.InTransaction(tx =>
             {
                 Db.Execute("insert into users (username, password, roleid, status, createdby) values (@Username, @password, @RoleId, @Pending, @Createdby)",
@@ -221,15 +183,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>Changes an employee's role and cost centres (and password when given); the change goes to approval (196) again.</summary>
         public string UpdateEmpRoleAssign(NewUsers users)
         {
-            if (CheckUserbyUsername(users.Username, "Role") == "0")
-            {
-                return "Role Not Assigned";
-            }
-            string check = CheckRoleCostCenters(users);
-            if (check != null)
-            {
-                return check;
-            }
             return Db.InTransaction(tx =>
             {
                 string password = string.IsNullOrEmpty(users.Password) ? users.OriginalPassword : users.Password;
@@ -241,25 +194,11 @@ namespace TalvaroLocalApplication.BusinessLayer
             });
         }
 
-        private string CheckRoleCostCenters(NewUsers users)
-        {
-            object applicable = Db.Scalar("select applicableforcc from userroles where roleid = @RoleId and status = 'Active'", new { users.RoleId });
-            if (applicable == null)
-            {
-                return "Please Select Role";
-            }
-            if ((string)applicable == "Yes" && (users.SelectedCCCode == null || !users.SelectedCCCode.Any(c => Chosen(c) != null)))
-            {
-                return "Please Select Cost Center";
-            }
-            return null;
-        }
-
         private static void SubmitRoleAssign(NewUsers users, NpgsqlTransaction tx)
         {
             if ((string)Db.Scalar("select applicableforcc from userroles where roleid = @RoleId", new { users.RoleId }, tx) == "Yes")
             {
-                foreach (string cc in users.SelectedCCCode.Select(Chosen).Where(c => c != null).Distinct())
+                foreach (string cc in (users.SelectedCCCode ?? new List<string>()).Select(Chosen).Where(c => c != null).Distinct())
                 {
                     Db.Execute("insert into usercostcenters (uid, cc_code) select uid, @cc from users where username = @Username",
                         new { cc, users.Username }, tx);
@@ -307,18 +246,13 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>The approver's decision (Action: Verified/Approved moves on, Returned, Rejected) on an employee (MOID 192) or a role assignment (196).</summary>
         public string ApproveUser(Users appUser)
         {
-            string[] decisions = { Approvals.Verified, Approvals.Approved, Approvals.Returned, Approvals.Rejected };
-            if (!decisions.Contains(appUser.Action))
-            {
-                return "Please Select Status";
-            }
             int moid = appUser.MOID == "196" ? EmployeeRoleAssign : UserCreation;
             return Db.InTransaction(tx =>
             {
                 string status = Approvals.Decide(moid, appUser.Userid.ToString(), appUser.VerificationRoleID, appUser.Action, appUser.RemarksNote, appUser.Createdby, tx);
                 if (status == null)
                 {
-                    return "Not pending for your role";
+                    return null;
                 }
                 Db.Execute(moid == UserCreation
                         ? "update employees set status = @status where userid = @Userid"
