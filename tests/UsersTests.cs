@@ -17,12 +17,12 @@ public class UsersTests
         return site;
     }
 
-    /// <summary>The approval hierarchy of an operation: the roles in level order (none: no hierarchy).</summary>
+    /// <summary>The approval hierarchy of an operation, saved on the hierarchy screen: the roles in level order (none: no hierarchy).</summary>
     private static void Levels(int moid, params int[] roles)
     {
         Db.Execute("delete from workflowlevels where moid = @m", ("m", moid));
-        for (int i = 0; i < roles.Length; i++)
-            Db.Execute("insert into workflowlevels (moid, levelofapproval, roleid) values (@m, @l, @r)", ("m", moid), ("l", i + 1), ("r", roles[i]));
+        if (roles.Length > 0)
+            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
     }
 
     private static string SaveUser(Site site, string name = null)
