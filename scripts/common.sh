@@ -85,7 +85,7 @@ http {
     }
 }
 CONF
-    /usr/sbin/nginx -c "$RUN/nginx.conf" &
+    /usr/sbin/nginx -c "$RUN/nginx.conf" > "$RUN/nginx/stdout.log" 2>&1 &
     echo $! > "$RUN/nginx.pid"
     # The first request starts the application and compiles the sign-in view.
     for i in $(seq 1 180); do
