@@ -33,16 +33,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string CheckCustomLeaveExist(int leavetypeid, int categoryId, string states)
-        {
-            throw new NotImplementedException();
-        }
-
-        public ExistingElPaidLeave CheckCustomLeaveExistForPageload()
-        {
-            throw new NotImplementedException();
-        }
-
         public string CheckReportToForFirstUser()
         {
             throw new NotImplementedException();
@@ -53,57 +43,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string CheckifESIExistforCC(string empRefno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string DeleteAdvanceRule(HRRules objHR)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string DeleteELPaidLeave(HRRules hrRules)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string DeleteHRSalaryHeadMinWage(SalaryMinWages objHR)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string DeleteHoliday(HRRules hrRules)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string DeleteNoticePeriod(HRRules objHR)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string DeleteOtherRules(OtherConfigurations obj)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string DeleteProfessionalTax(ProfessionalTaxRules objHR)
-        {
-            throw new NotImplementedException();
-        }
-
         public AdvanceRuleForLTA GETLTARule(string employeeID, string transactionRefNo, string status, string advanceType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AdvanceRules> GetAllAdvanceRuleData()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetAllCostCenters()
         {
             throw new NotImplementedException();
         }
@@ -113,17 +53,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<Designations> GetAllDesignations()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<ToCCCode> GetAllEmpCC(string cc)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmpCategorys> GetAllEmpCategories()
         {
             throw new NotImplementedException();
         }
@@ -133,27 +63,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<Holidays> GetAllHolidays()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ELorPaidLeaveRule> GetAllLPaidLeavesData()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<MinWageData> GetAllMinWageRule()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<EmployeeRegistration> GetAllStaff(int roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SalaryMinWages> GetAllStaffSalryHeads()
         {
             throw new NotImplementedException();
         }
@@ -198,72 +108,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<State> GetCostCenterStatesForMinWage(string skilltype)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<State> GetCostCenterStatesList()
-        {
-            throw new NotImplementedException();
-        }
-
-        public string GetCreditedPortionForLeave(int leavetypeid, int categoryid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DCA> GetDCAForHRRules()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmpCategorys> GetEmpCategoriesForAdvanceRule()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmpCategorys> GetEmpCategoriesForNoticePeriod()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmpCategorys> GetEmpCategoriesForOtherLeaves(int leavetypeid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmpCategorys> GetEmpCategoriesForSalaryHeadRule()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmpCategorys> GetEmpCategoriesForTaxRule()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<EmpDegrees> GetEmpDegrees()
         {
             throw new NotImplementedException();
         }
 
         public List<EmpDocuments> GetEmpDocuments()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<LeaveTypes> GetEmpLeaveTypes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmpCategorys> GetEmpReportToCategories(int categoryid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<BankDetails> GetEmployeeBanks()
         {
             throw new NotImplementedException();
         }
@@ -293,11 +143,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public GratuityEligibility GetGratuityeRuleData()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CostCenter> GetLTACostCenters(string employeeID)
         {
             throw new NotImplementedException();
@@ -313,27 +158,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<EmployeeNoticePeriodRules> GetNoticePeriodData()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<EmployeeRegistration> GetOldEmpForRejoin(string category, string prefix)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<OtherConfigurations> GetOtherConfigurations()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PFESIRules> GetPFESIHistory()
-        {
-            throw new NotImplementedException();
-        }
-
-        public PFESIRules GetPFESIRuleData()
         {
             throw new NotImplementedException();
         }
@@ -344,11 +169,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public PayRollGeneration GetPayRollgenerationRuleDate()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ProfessionalTaxRules> GetProfessionalTaxData()
         {
             throw new NotImplementedException();
         }
@@ -369,21 +189,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public StaffSalaryAccessRoleData GetStaffSalaryAccessRole()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<State> GetStatesListForSalary(int categoryId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<State> GetStatesListForTax(int categoryId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubDCA> GetSubDCAbyDCA(string dca)
         {
             throw new NotImplementedException();
         }
@@ -443,16 +248,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveELorPaidLeaveRule(HRRules hrRules)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveEmployeeBank(EmployeeBanks mapResult)
-        {
-            throw new NotImplementedException();
-        }
-
         public string SaveEmployeeLTARequest(LongTermAdvance longTermAdvance)
         {
             throw new NotImplementedException();
@@ -463,57 +258,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveHRAdvanceRule(HRRules hrRules)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveHRGratuityRule(GratuityEligibility objHR)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveHRNoticePeriodRule(HRRules objHR)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveHROtherRules(OtherConfigurations obj)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveHRPFESIRule(PFESIRules objHR)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveHRSalaryRules(SalaryMinWages objHR)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveHRTaxRule(ProfessionalTaxRules objHR)
-        {
-            throw new NotImplementedException();
-        }
-
         public string SaveLTAPreClose(LongTermAdvance obj)
         {
             throw new NotImplementedException();
         }
 
         public string SaveLeavedetails(LeaveApplication newAttendanceDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewEmpCategory(HRRules hrRules)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewHoliday(HRRules hrRules)
         {
             throw new NotImplementedException();
         }
@@ -539,11 +289,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string SaveStaffRegistration(EmployeeRegistration empRegBusiness)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateEmpCategory(HRRules mapResult)
         {
             throw new NotImplementedException();
         }

@@ -12,7 +12,11 @@ namespace LanroMex.Models
         public string CC_Code { get; set; }
         public string CC_Name { get; set; }
     }
-    public class BankDetails { }
+    public class BankDetails
+    {
+        public int BankId { get; set; }
+        public string BankName { get; set; }
+    }
     public class DCA
     {
         public int DCAID { get; set; }
