@@ -28,27 +28,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string ApproveStaffRegistration(EmployeeRegistration empRegdata)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string CheckReportToForFirstUser()
-        {
-            throw new NotImplementedException();
-        }
-
-        public CategorySalaryRuleData CheckSalaryRuleForStaffCategory(int categoryId, string joiningCostCenter)
-        {
-            throw new NotImplementedException();
-        }
-
         public AdvanceRuleForLTA GETLTARule(string employeeID, string transactionRefNo, string status, string advanceType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmpDepartments> GetAllDeparments()
         {
             throw new NotImplementedException();
         }
@@ -59,11 +39,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<CostCenter> GetAllEmpCostCenters()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmployeeRegistration> GetAllStaff(int roleid)
         {
             throw new NotImplementedException();
         }
@@ -108,16 +83,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<EmpDegrees> GetEmpDegrees()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmpDocuments> GetEmpDocuments()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<EmployeeTransfer> GetEmployeeCCCode(string empid)
         {
             throw new NotImplementedException();
@@ -158,42 +123,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<EmployeeRegistration> GetOldEmpForRejoin(string category, string prefix)
-        {
-            throw new NotImplementedException();
-        }
-
         public PaySlipGeneration GetPSReportData(string month, string year, string empUID)
         {
             throw new NotImplementedException();
         }
 
         public PayRollGeneration GetPayRollgenerationRuleDate()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ReporttoEmp> GetReportToEmpid(int categoryId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public EmpSalaryRuleData GetSalaryHeadsForCategory(int categoryId, string joiningCostCenter)
-        {
-            throw new NotImplementedException();
-        }
-
-        public EmployeeRegistration GetStaffDetailsbyRefNo(string empRegno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public StaffSalaryAccessRoleData GetStaffSalaryAccessRole()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<UserRole> GetUserRoles()
         {
             throw new NotImplementedException();
         }
@@ -209,16 +144,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public GenaratedPayRollData GetVerificationPayRollData(string type, int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmployeeRegistration> GetVerificationStaff(int roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public EmployeeRegistration GetVerificationStaffDatabyId(string empRefNo, int roleid)
         {
             throw new NotImplementedException();
         }
@@ -288,17 +213,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveStaffRegistration(EmployeeRegistration empRegBusiness)
-        {
-            throw new NotImplementedException();
-        }
-
         public string UpdatePayRollForSingleEmp(SingleEmpPayRoll objemppayRoll)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateStaffRegistration(EmployeeRegistration empRegBusiness)
         {
             throw new NotImplementedException();
         }

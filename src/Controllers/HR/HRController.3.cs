@@ -628,6 +628,7 @@ namespace LanroMex.Controllers.HR
         /// Only the "New" branch stores anything; for any other EmpAction the call returns an empty
         /// ValidationMessage and the session lists stay as they are.
         /// </summary>
+        [HttpPost]
         public JsonResult InsertEmpDocumentData(string name, byte[] ImageData, string Path, string filetype, string Pdfbase64)
         {
             string validationMesage = "";
@@ -666,6 +667,7 @@ namespace LanroMex.Controllers.HR
                         tmpQualification.DocBinaryData = a1;
                         tmpQualification.Path = Path;
                         tmpQualification.FileType = filetype;
+                        tmpQualification.PDFBaseData = Pdfbase64;
                         objedd2Model.Add(tmpQualification);
                         Doclist tmpQualification2 = new Doclist();
                         tmpQualification2.Name = name;

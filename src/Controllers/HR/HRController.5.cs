@@ -321,7 +321,7 @@ namespace LanroMex.Controllers.HR
                         string Username = EmpReg.UserName;
                         string Password = EmpReg.NormalPwd;
 
-                        System.Net.Mail.SmtpClient smtp = new System.Net.Mail.SmtpClient("smtp.gmail.com", 587);
+                        System.Net.Mail.SmtpClient smtp = new System.Net.Mail.SmtpClient(System.Configuration.ConfigurationManager.AppSettings["SmtpHost"], Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["SmtpPort"]));
 
                         smtp.EnableSsl = true;
                         smtp.UseDefaultCredentials = false;
