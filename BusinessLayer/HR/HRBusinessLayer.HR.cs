@@ -23,32 +23,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string ApproveStaffAttendance(Attendance attendance)
-        {
-            throw new NotImplementedException();
-        }
-
         public AdvanceRuleForLTA GETLTARule(string employeeID, string transactionRefNo, string status, string advanceType)
         {
             throw new NotImplementedException();
         }
 
         public List<ToCCCode> GetAllEmpCC(string cc)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetAllEmpCostCenters()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<object> GetAttendanceData(string typeValue, string fromDate, string toDate, string reportType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public Attendance GetAttendancebyTransactionNo(string transNo)
         {
             throw new NotImplementedException();
         }
@@ -64,16 +44,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<StaffSalaryHeads> GetBonusHeadsForEmployee(string employeeid, string type)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CCEmployeeslist> GetCCEmpDataForAttendance(string ccCode, string date)
-        {
-            throw new NotImplementedException();
-        }
-
-        public CCHolidayRuleData GetCCHolidays(string ccCode)
         {
             throw new NotImplementedException();
         }
@@ -98,11 +68,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<EmployeeRegistration> GetEmployeesForAttendanceReport(string prefix, string prefixType)
-        {
-            throw new NotImplementedException();
-        }
-
         public GenaratedPayRollData GetGenaratedPayRollData(string type, string createdBy, string payRoleDate)
         {
             throw new NotImplementedException();
@@ -113,32 +78,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<LeaveApplication> GetLeaveCount(string leaveType, string empid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmpLeaveTypes> GetLeaveTypes(string createdby)
-        {
-            throw new NotImplementedException();
-        }
-
         public PaySlipGeneration GetPSReportData(string month, string year, string empUID)
         {
             throw new NotImplementedException();
         }
 
         public PayRollGeneration GetPayRollgenerationRuleDate()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Attendance> GetVerificationAttendance(int roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<LeaveApplication> GetVerificationLeaveApplicationDetails(string roleid)
         {
             throw new NotImplementedException();
         }
@@ -188,11 +133,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveLeavedetails(LeaveApplication newAttendanceDetails)
-        {
-            throw new NotImplementedException();
-        }
-
         public string SavePayRoll(PayRollGeneration objpayroll)
         {
             throw new NotImplementedException();
@@ -204,11 +144,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string SaveReportToMgrLTARequest(LongTermAdvance longTermAdvance)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveStaffAttendance(Attendance attendance)
         {
             throw new NotImplementedException();
         }
@@ -233,19 +168,5 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<LeaveApplication> VerifyLeaveApplicationView(string lvid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string Verifyleaveapplication(LeaveApplication newlvDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<LeaveApplication> ViewLeaveReportGrid(string fromDate, string toDate)
-        {
-            throw new NotImplementedException();
-        }
     }
 }

@@ -1,0 +1,121 @@
+using System.Text.Json;
+
+namespace LanroMex.Tests;
+
+/// <summary>HR operations: attendance (402), leave (404), advances (406), payroll (408), transfers (410), payslips, bank file.</summary>
+public class HROperationsTests
+{
+    private static Site SignedIn(int roleId, string user = null)
+    {
+        user ??= Db.NewUser(roleId);
+        Db.EnsureFirm();
+        var site = new Site();
+        site.RoleSignIn(user, "pass123");
+        return site;
+    }
+
+    private static void Levels(int moid, params int[] roles)
+    {
+        Db.Execute("delete from workflowlevels where moid = @m", ("m", moid));
+        if (roles.Length > 0)
+            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
+    }
+
+    private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
+
+    /// <summary>A new cost centre in Maharashtra; its code.</summary>
+    private static string CostCentre() =>
+        (string)Db.Scalar("insert into costcenters (cc_code, cc_name, cc_type, stateid) values (@c, 'Site ' || @c, 'Performing', (select state_id from states where state_name = 'Maharashtra')) returning cc_code",
+            ("c", Unique("Q")));
+
+    /// <summary>An active employee of a new category (reporting to Management) in the cost centre, signing in as the given login; the ref no.</summary>
+    private static string Employee(string cc, string username = null, string category = null)
+    {
+        category ??= Db.Scalar("insert into empcategorys (categorycode, categoryname, reporttoid) values (@c, @c, 1) returning categoryid", ("c", Unique("C"))).ToString();
+        return (string)Db.Scalar(
+            @"insert into employeeregistrations (categoryid, firstname, lastname, dateofbirth, joiningdate, joiningcostcenter, username, bankname, bankaccountno, ifsccode, status)
+              values (@cat, @n, 'Staff', '1988-02-03', '2020-01-01', @cc, @u, 'Canara Bank', '1234567890', 'CNRB0001', 'Active') returning emprefno",
+            ("cat", int.Parse(category)), ("n", Unique("E")), ("cc", cc), ("u", username));
+    }
+
+    private static string Category(string emprefno) => Db.Scalar("select categoryid from employeeregistrations where emprefno = @e", ("e", emprefno)).ToString();
+
+    private static string Data(JsonElement answer) => answer.GetProperty("Data").GetString();
+
+    [Fact]
+    public void AttendanceIsTakenVerifiedApprovedAndReported()
+    {
+        string cc = CostCentre(), emp = Employee(cc), other = Employee(cc), day = $"2030-{Random.Shared.Next(1, 13):00}-{Random.Shared.Next(1, 29):00}";
+        Db.Execute("insert into holidays (holidayname, holidaydate, holidaytype, stateid) select @n, '2030-08-15', 'Normal', stateid from costcenters where cc_code = @c", ("n", Unique("I")), ("c", cc));
+        var hr = SignedIn(108);
+        Levels(402, 102);
+        try
+        {
+            Assert.Contains(">Site " + cc + "</option>", hr.Page("/HR/StaffAttendance"));
+            Assert.Contains("2030-08-15", hr.Json("/HR/GetCCHolidays", ("CCCode", cc)).GetProperty("AllHolidays")[0].GetProperty("holiday").GetString());
+            Assert.Contains("<td>" + emp + "</td>", hr.Page($"/HR/StaffAttendanceGrid?CCCode={cc}&Date={day}"));
+            var take = new[] { ("CostCenter", cc), ("AttendanceDate", day), ("EmployeeIds", emp + "," + other), ("Attendancetypes", "P,A") };
+            Assert.Equal("Submited", Data(hr.Json("/HR/SaveStaffAttendance", take)));
+            Assert.Equal("Exist", Data(hr.Json("/HR/SaveStaffAttendance", take)));
+            Assert.Equal("P", hr.Json("/HR/GetCCEmployeeDataForDate", ("CCCode", cc), ("Date", day))[0].GetProperty("AttendanceType").GetString());
+
+            var chief = SignedIn(102);
+            string trans = (string)Db.Scalar("select transactionno from attendances where costcenter = @c", ("c", cc));
+            Assert.Contains("VerifyStaffAttendanceGrid", chief.Page("/HR/VerifyStaffAttendance"));
+            Assert.Contains("<td>" + trans + "</td>", chief.Page("/HR/VerifyStaffAttendanceGrid"));
+            Assert.Contains("<td>" + other + "</td>", chief.Page("/HR/VerifyStaffAttendanceView?TransNo=" + trans));
+            Assert.Equal("Returned", Data(chief.Json("/HR/ApproveStaffAttendance", ("TransactionNo", trans), ("Action", "Returned"), ("ApprovalNote", "recount"))));
+            Assert.Null(Data(chief.Json("/HR/ApproveStaffAttendance", ("TransactionNo", trans), ("Action", "Approved"))));
+            Assert.Equal("Submited", Data(hr.Json("/HR/SaveStaffAttendance", take)));
+            trans = (string)Db.Scalar("select transactionno from attendances where costcenter = @c", ("c", cc));
+            Assert.Equal("Active", Data(chief.Json("/HR/ApproveStaffAttendance", ("TransactionNo", trans), ("Action", "Approved"), ("ApprovalNote", "ok"))));
+
+            Assert.Contains("CostCenter", hr.Page("/HR/StaffAttendenceView"));
+            Assert.Contains(hr.Json("/HR/GetEmployeesForAttendanceReport", ("Prefix", emp), ("PrefixType", "ID")).EnumerateArray(), e => e.GetProperty("EmpRefNo").GetString() == emp);
+            string report = hr.Page($"/HR/GetEmployeesReportData?TypeValue={cc}&FromDate={day}&ToDate={day}&ReportType=CCCode");
+            Assert.Contains("<td>" + emp + "</td><td>" + Db.Scalar("select firstname from employeeregistrations where emprefno = @e", ("e", emp)) + " Staff</td><td>P</td><td>Active</td>", report);
+            Assert.Contains("<td>A</td>", hr.Page($"/HR/GetEmployeesReportData?TypeValue={other}&FromDate={day}&ToDate={day}&ReportType=ID"));
+        }
+        finally
+        {
+            Levels(402);
+        }
+    }
+
+    [Fact]
+    public void LeaveFallsFromTheBalanceIsApprovedAndReportedRejectedLeaveIsGivenBack()
+    {
+        string cc = CostCentre(), user = Db.NewUser(106), emp = Employee(cc, user);
+        Db.Execute("insert into leaverules (leavetypeid, categoryid, stateid, noofleaves, carryforwardtonextyear, creditedby) select 3, categoryid, (select stateid from costcenters where cc_code = @c), 10, 'No', 'Yearly' from employeeregistrations where emprefno = @e",
+            ("c", cc), ("e", emp));
+        var staff = SignedIn(106, user);
+        Levels(404, 102);
+        try
+        {
+            Assert.Contains(">Casual Leave</option>", staff.Page("/HR/LeaveApplication"));
+            Assert.Equal("10", staff.Json("/HR/GetLeaveCount", ("LeaveType", "3"))[0].GetProperty("Balanceleaves").GetString().Split('.')[0]);
+            string year = DateTime.Now.Year.ToString();
+            Assert.Equal("Submited", Data(staff.Json("/HR/SaveLeaveDetails", ("LeaveTypeid", "3"), ("FromDate", year + "-03-02"), ("ToDate", year + "-03-04"), ("Noofleaves", "3"), ("Remarks", "travel"))));
+            Assert.Equal("7", staff.Json("/HR/GetLeaveCount", ("LeaveType", "3"))[0].GetProperty("Balanceleaves").GetString().Split('.')[0]);
+            Assert.Equal("Exceeded", Data(staff.Json("/HR/SaveLeaveDetails", ("LeaveTypeid", "3"), ("FromDate", year + "-04-01"), ("Noofleaves", "8"))));
+            Assert.Equal("Submited", Data(staff.Json("/HR/SaveLeaveDetails", ("LeaveTypeid", "3"), ("FromDate", year + "-05-01"), ("ToDate", year + "-05-02"), ("Noofleaves", "2"))));
+
+            var chief = SignedIn(102);
+            Assert.Contains("VerifyLeaveApplicationGrid", chief.Page("/HR/VerifyLeaveApplication"));
+            string grid = chief.Page("/HR/VerifyLeaveApplicationGrid");
+            var ids = ((string)Db.Scalar("select string_agg(lid::text, ',' order by lid) from leaveapplications where employeeid = @e", ("e", emp))).Split(',');
+            Assert.Contains("<td>" + ids[0] + "</td>", grid);
+            Assert.Contains("travel", chief.Page("/HR/VerifyLeaveApplicationView?Lvid=" + ids[0]));
+            Assert.Equal("Active", Data(chief.Json("/HR/ApproveLeaveApplication", ("Rowid", ids[0]), ("appstatus", "Approved"))));
+            Assert.Equal("Rejected", Data(chief.Json("/HR/ApproveLeaveApplication", ("Rowid", ids[1]), ("appstatus", "Rejected"))));
+            Assert.Equal("7", staff.Json("/HR/GetLeaveCount", ("LeaveType", "3"))[0].GetProperty("Balanceleaves").GetString().Split('.')[0]);
+            Assert.Contains("ViewLeaveReportGrid", chief.Page("/HR/LeaveReport"));
+            Assert.Contains("<td>" + cc + "</td><td>Casual Leave</td><td>" + year + "-03-02</td><td>" + year + "-03-04</td><td>3.0</td><td>Active</td>",
+                chief.Page($"/HR/ViewLeaveReportGrid?FromDate={year}-03-01&ToDate={year}-03-31"));
+        }
+        finally
+        {
+            Levels(404);
+        }
+    }
+}
