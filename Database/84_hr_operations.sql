@@ -56,3 +56,75 @@ from userroles r cross join (values
     ('Verify attendance', 'HR/VerifyStaffAttendance', 'VerifyStaffAttendance', 31),
     ('Verify leave', 'HR/VerifyLeaveApplication', 'VerifyLeaveApplication', 34)) as m (li, path, page, sortorder)
 where r.roleid in (100, 102, 104, 106, 108);
+
+-- Staff advances: long-term (LTA) or salary (SA). The reporting manager reviews the request (reporttomgrstatus), then it
+-- goes through operation 406 (requeststatus); once active it is a running loan recovered from pay until closed.
+create table ltarequests (
+    ltaid                   serial primary key,
+    transactionrefno        varchar(20) generated always as ('LTA' || lpad(ltaid::text, 5, '0')) stored,
+    employeeid              varchar(20) not null references employeeregistrations (emprefno),
+    advancetype             varchar(5) not null,
+    ltaamount               numeric(18,2) not null,
+    ltabalance              numeric(18,2) not null default 0,
+    noofinstallments        int not null,
+    noofbalanceinstallments int not null default 0,
+    empremarks              varchar(500),
+    reportingmgrremarks     varchar(500),
+    reporttomgrstatus       varchar(20) not null default 'Pending',
+    paymentrequestdate      varchar(10),
+    disbursementdate        varchar(10),
+    cccode                  varchar(20),
+    ltadca                  varchar(20),
+    ltasubdca               varchar(20),
+    requeststatus           varchar(20),
+    loanstatus              varchar(20),
+    closingdate             varchar(10),
+    closingremarks          varchar(500),
+    approvalnote            text not null default '',
+    createdby               varchar(100),
+    createddate             timestamp not null default now()
+);
+
+-- What each payroll recovered of an advance.
+create table ltarecoveries (
+    transactionrefno varchar(20) not null,
+    salarypaydate    varchar(10) not null,
+    amount           numeric(18,2) not null
+);
+
+-- A move of an employee to another cost centre; the approval moves the employee.
+create table employeetransfers (
+    lid           serial primary key,
+    employeeid    varchar(20) not null references employeeregistrations (emprefno),
+    fromcc        varchar(20),
+    tocc          varchar(20) not null,
+    relievingdate varchar(10),
+    joiningdate   varchar(10),
+    remarks       varchar(500),
+    status        varchar(20) not null,
+    approvalnote  text not null default '',
+    createdby     varchar(100),
+    createddate   timestamp not null default now()
+);
+
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
+select r.roleid, 'Main', 20, 'HR', 'HR', 'HR', m.li, m.path, m.page, m.sortorder
+from userroles r cross join (values
+    ('Advance request', 'HR/LongTermAdvanceEmpRequest', 'LongTermAdvanceEmpRequest', 40),
+    ('Advances to review', 'HR/LongTermAdvanceReportToMgrRequest', 'LongTermAdvanceReportToMgrRequest', 41)) as m (li, path, page, sortorder)
+where r.roleid in (100, 102, 104, 106, 108);
+
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
+select r.roleid, 'Main', 20, 'HR', 'HR', 'HR', m.li, m.path, m.page, m.sortorder
+from userroles r cross join (values
+    ('Verify advances', 'HR/LongTermAdvanceVerification', 'LongTermAdvanceVerification', 42),
+    ('Verify transfers', 'HR/VerifyEmployeeTransfer', 'VerifyEmployeeTransfer', 46)) as m (li, path, page, sortorder)
+where r.roleid in (100, 102, 104, 106, 108);
+
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
+select r.roleid, 'Main', 20, 'HR', 'HR', 'HR', m.li, m.path, m.page, m.sortorder
+from userroles r cross join (values
+    ('Advance report', 'HR/LTAReport', 'LTAReport', 43),
+    ('Transfer', 'HR/EmployeeTransfer', 'EmployeeTransfer', 45),
+    ('Transfer report', 'HR/EmployeeTransferReport', 'EmployeeTransferReport', 47)) as m (li, path, page, sortorder)
+where r.roleid in (100, 108);

@@ -118,4 +118,89 @@ public class HROperationsTests
             Levels(404);
         }
     }
+
+    [Fact]
+    public void AdvanceIsReviewedByTheManagerApprovedIntoARunningLoanAndClosedEarly()
+    {
+        string cc = CostCentre(), managerUser = Db.NewUser(104), staffUser = Db.NewUser(106);
+        string manager = Employee(cc, managerUser), emp = Employee(cc, staffUser), dca = Unique("D"), sub = Unique("S");
+        Db.Execute("update employeeregistrations set reportto = @m where emprefno = @e", ("m", manager), ("e", emp));
+        Db.Execute("insert into dcas (dcacode, dcaname) values (@d, 'Staff advances')", ("d", dca));
+        Db.Execute("insert into subdcas (subdcacode, subdcaname, dcacode) values (@s, 'Long-term', @d)", ("s", sub), ("d", dca));
+        Db.Execute("insert into advancerules (categoryid, empserviceyears, ltaamountlimitexceed, ltadca, ltasubdca) values (@c, 2, 'No', @d, @s)", ("c", int.Parse(Category(emp))), ("d", dca), ("s", sub));
+        var staff = SignedIn(106, staffUser);
+        var managerSite = SignedIn(104, managerUser);
+        Levels(406, 102);
+        try
+        {
+            Assert.Contains("Salary Advance", staff.Page("/HR/LongTermAdvanceEmpRequest"));
+            var ask = new[] { ("AdvanceType", "LTA"), ("LTAAmount", "30000"), ("NoOfInstallments", "3"), ("EmpRemarks", "house repair"), ("PaymentRequestDate", "2026-06-01") };
+            Assert.Equal("Submited", Data(staff.Json("/HR/SaveEmployeeLTARequest", ask)));
+            Assert.Equal("Submited", Data(staff.Json("/HR/SaveEmployeeLTARequest", ask)));
+            var refs = ((string)Db.Scalar("select string_agg(transactionrefno, ',' order by ltaid) from ltarequests where employeeid = @e", ("e", emp))).Split(',');
+
+            Assert.Contains("LongTermAdvanceReportToMgrRequestGrid", managerSite.Page("/HR/LongTermAdvanceReportToMgrRequest"));
+            Assert.Contains("<td>" + refs[0] + "</td>", managerSite.Page("/HR/LongTermAdvanceReportToMgrRequestGrid"));
+            Assert.Contains("service Satisfied", managerSite.Page($"/HR/LongTermAdvanceRequestView?EmployeeID={emp}&TransactionRefNo={refs[0]}&AdvanceType=LTA"));
+            Assert.Equal("Submited", Data(managerSite.Json("/HR/SaveReportToMgrLTARequest", ("TransactionRefNo", refs[0]), ("ReportToMgrStatus", "Approved"), ("ReportingMgrRemarks", "fine"))));
+            Assert.Equal("Submited", Data(managerSite.Json("/HR/SaveReportToMgrLTARequest", ("TransactionRefNo", refs[1]), ("ReportToMgrStatus", "Rejected"))));
+            Assert.DoesNotContain(refs[0], managerSite.Page("/HR/LongTermAdvanceReportToMgrRequestGrid"));
+
+            var chief = SignedIn(102);
+            Assert.Contains("LongTermAdvanceVerificationGrid", chief.Page("/HR/LongTermAdvanceVerification"));
+            string grid = chief.Page("/HR/LongTermAdvanceVerificationGrid");
+            Assert.DoesNotContain(refs[1], grid);
+            string open = System.Text.RegularExpressions.Regex.Match(grid, "loadInto\\('([^']*" + refs[0] + "[^']*)'").Groups[1].Value.Replace("&amp;", "&");
+            Assert.Contains("account head " + dca + " Staff advances / " + sub + " Long-term", chief.Page(open));
+            Assert.Equal("Active", Data(chief.Json("/HR/ApproveLTARequest", ("TransactionRefNo", refs[0]), ("CCCode", cc), ("LTADCA", dca), ("LTASubDCA", sub),
+                ("DisbursementDate", "2026-06-02"), ("Action", "Approved"), ("ApprovalNote", "ok"))));
+
+            var hr = SignedIn(108);
+            Assert.Contains("LTAReportGrid", hr.Page("/HR/LTAReport"));
+            Assert.Contains("<td>Running</td><td>30000.00</td>", hr.Page("/HR/LTAReportGrid"));
+            Assert.Contains("<td>2026-06-02</td><td>30000.00</td><td>0</td>", hr.Page("/HR/LTAReportView?TransactionRefNo=" + refs[0]));
+            Assert.Contains("Close " + refs[0], hr.Page("/HR/ShowLTAPreCloseView?TransactionNo=" + refs[0]));
+            Assert.Equal("Submited", hr.Json("/HR/SaveLTAPreClose", ("TransactionRefNo", refs[0]), ("ClosingDate", "2026-07-01"), ("ClosingRemarks", "paid back")).GetProperty("status").GetString());
+            Assert.Equal("NotRunning", hr.Json("/HR/SaveLTAPreClose", ("TransactionRefNo", refs[0])).GetProperty("status").GetString());
+            Assert.Contains("Closed, balance 0.00", hr.Page("/HR/LTAReportView?TransactionRefNo=" + refs[0]));
+        }
+        finally
+        {
+            Levels(406);
+        }
+    }
+
+    [Fact]
+    public void TransferWaitsForApprovalThenMovesTheEmployeeAndIsReported()
+    {
+        string from = CostCentre(), to = CostCentre(), emp = Employee(from);
+        var hr = SignedIn(108);
+        Levels(410, 102);
+        try
+        {
+            Assert.Contains("GetEmployeeExtender", hr.Page("/HR/EmployeeTransfer"));
+            Assert.Contains(hr.Json("/HR/GetEmployeeExtender", ("Prefix", emp)).EnumerateArray(), e => e.GetProperty("EmpRefNo").GetString() == emp);
+            Assert.Equal(from, hr.Json("/HR/GetEmployeeCCCode", ("Empid", emp))[0].GetProperty("FromCC").GetString());
+            Assert.DoesNotContain(hr.Json("/HR/GetAllEmpCC", ("cc", from)).EnumerateArray(), c => c.GetProperty("CC_Code").GetString() == from);
+            var move = new[] { ("EmployeeId", emp), ("ToCC", to), ("RelievingDate", "2026-05-31"), ("JoiningDate", "2026-06-03"), ("Remarks", "new site") };
+            Assert.Equal("Submited", hr.Json("/HR/SaveEmployeeTransferDetails", move).GetProperty("result").GetString());
+            Assert.Equal("Exist", hr.Json("/HR/SaveEmployeeTransferDetails", move).GetProperty("result").GetString());
+
+            var chief = SignedIn(102);
+            string lid = Db.Scalar("select lid from employeetransfers where employeeid = @e", ("e", emp)).ToString();
+            Assert.Contains("VerifyEmployeeTransferGrid", chief.Page("/HR/VerifyEmployeeTransfer"));
+            Assert.Contains("<td>" + lid + "</td><td>" + emp + "</td>", chief.Page("/HR/VerifyEmployeeTransferGrid"));
+            Assert.Contains("from " + from + " to " + to, chief.Page("/HR/VerifyEmployeeTransferView?Lvid=" + lid));
+            Assert.Equal("Active", chief.Json("/HR/ApproveEmployeeTransfer", ("Rowid", lid), ("appstatus", "Approved"), ("Approvalnote", "ok")).GetProperty("JsonResponse").GetString());
+            Assert.Equal(to, hr.Json("/HR/GetEmployeeCCCode", ("Empid", emp))[0].GetProperty("FromCC").GetString());
+
+            Assert.Contains("GetEmployeeExtenderReport", hr.Page("/HR/EmployeeTransferReport"));
+            Assert.Contains(hr.Json("/HR/GetEmployeeExtenderReport", ("Prefix", emp)).EnumerateArray(), e => e.GetProperty("EmpRefNo").GetString() == emp);
+            Assert.Contains("<td>" + from + "</td><td>" + to + "</td><td>2026-05-31</td><td>2026-06-03</td><td>Active</td>", hr.Page("/HR/ViewEmployeeTranferDetailsGrid?Lvid=" + emp));
+        }
+        finally
+        {
+            Levels(410);
+        }
+    }
 }

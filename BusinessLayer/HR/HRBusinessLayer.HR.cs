@@ -8,27 +8,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 {
     public partial class HRBusinessLayer : IHRBusinessLayer
     {
-        public string ApproveEmployeeTransfer(EmployeeTransfer mapResult)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveLTARequest(LongTermAdvance longTermAdvance)
-        {
-            throw new NotImplementedException();
-        }
-
         public string ApprovePayRoll(PayRollGeneration objemppayRoll)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AdvanceRuleForLTA GETLTARule(string employeeID, string transactionRefNo, string status, string advanceType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ToCCCode> GetAllEmpCC(string cc)
         {
             throw new NotImplementedException();
         }
@@ -53,27 +33,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<EmployeeTransfer> GetEmployeeCCCode(string empid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmployeeRegistration> GetEmployeeExtender(string prefix)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmployeeRegistration> GetEmployeeExtenderReport(string prefix)
-        {
-            throw new NotImplementedException();
-        }
-
         public GenaratedPayRollData GetGenaratedPayRollData(string type, string createdBy, string payRoleDate)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetLTACostCenters(string employeeID)
         {
             throw new NotImplementedException();
         }
@@ -93,46 +53,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public LongTermAdvance LTADetailsbyTransNo(string transactionRefNo)
-        {
-            throw new NotImplementedException();
-        }
-
-        public LongTermAdvance LTARequestData(string employeeID, string transactionRefNo, string advanceType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<LongTermAdvance> LTARequestDataForManager(string createdBy)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<LongTermAdvance> LTARequestDataForVerification(string createdBy, int roleID)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<LongTermAdvance> LTARequestRorReport()
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveEmployeeLTARequest(LongTermAdvance longTermAdvance)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveEmployeeTransferDetails(EmployeeTransfer employeeTransfer)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveLTAPreClose(LongTermAdvance obj)
-        {
-            throw new NotImplementedException();
-        }
-
         public string SavePayRoll(PayRollGeneration objpayroll)
         {
             throw new NotImplementedException();
@@ -143,27 +63,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveReportToMgrLTARequest(LongTermAdvance longTermAdvance)
-        {
-            throw new NotImplementedException();
-        }
-
         public string UpdatePayRollForSingleEmp(SingleEmpPayRoll objemppayRoll)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmployeeTransfer> VerifyEmployeeTransferGrid(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmployeeTransfer> VerifyEmployeeTransferReportView(string lvid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<EmployeeTransfer> VerifyEmployeeTransferView(string lvid)
         {
             throw new NotImplementedException();
         }

@@ -23,14 +23,14 @@ namespace TalvaroLocalApplication.BusinessLayer
             Db.Execute("update " + table + " set approvalnote = approvalnote || @note where " + keyColumn + "::text = @key", new { note, key }, tx);
         }
 
-        private static string Decide(string table, string keyColumn, int moid, string key, int roleId, string action, string remark, string user)
+        private static string Decide(string table, string keyColumn, int moid, string key, int roleId, string action, string remark, string user, string statusColumn = "status")
         {
             return Db.InTransaction(tx =>
             {
                 string status = Approvals.Decide(moid, key, roleId, action, remark, user, tx);
                 if (status != null)
                 {
-                    Db.Execute("update " + table + " set status = @status where " + keyColumn + "::text = @key", new { status, key }, tx);
+                    Db.Execute("update " + table + " set " + statusColumn + " = @status where " + keyColumn + "::text = @key", new { status, key }, tx);
                     Note(table, keyColumn, key, roleId, user, remark, tx);
                 }
                 return status;
