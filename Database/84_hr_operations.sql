@@ -128,3 +128,64 @@ from userroles r cross join (values
     ('Transfer', 'HR/EmployeeTransfer', 'EmployeeTransfer', 45),
     ('Transfer report', 'HR/EmployeeTransferReport', 'EmployeeTransferReport', 47)) as m (li, path, page, sortorder)
 where r.roleid in (100, 108);
+
+-- The firm's bank accounts salaries are paid from (borrowed until the bank-account issue brings its own).
+create table if not exists bankdetails (
+    bankid    serial primary key,
+    bankname  varchar(100) not null,
+    accountno varchar(50),
+    status    varchar(20) not null default 'Active'
+);
+
+-- A month's payroll: generated as a draft ('Generated'), then submitted to operation 408; paid from a bank account
+-- when approved. Per employee: the days paid and the amounts, and the heads they come from.
+create table payrolls (
+    transactionrefno  bigserial primary key,
+    payrollforthedate varchar(10) not null,
+    status            varchar(20) not null,
+    approvalnote      text not null default '',
+    remarks           varchar(500),
+    bankid            int,
+    modeofpay         varchar(20),
+    transactiondate   varchar(10),
+    number            varchar(50),
+    createdby         varchar(100),
+    createddate       timestamp not null default now()
+);
+create table payrollemployees (
+    transactionrefno  bigint not null references payrolls (transactionrefno) on delete cascade,
+    employeeid        varchar(20) not null references employeeregistrations (emprefno),
+    joiningcostcenter varchar(20),
+    categoryid        int,
+    noofpresentdays   int not null,
+    noofpldays        int not null,
+    noofsundays       int not null,
+    totalsalarydays   int not null,
+    gross             numeric(18,2) not null,
+    totaldeduction    numeric(18,2) not null,
+    netamount         numeric(18,2) not null,
+    originalgross          numeric(18,2) not null,
+    originaltotaldeduction numeric(18,2) not null,
+    originalnetamount      numeric(18,2) not null,
+    primary key (transactionrefno, employeeid)
+);
+create table payrolldetails (
+    transactionrefno bigint not null references payrolls (transactionrefno) on delete cascade,
+    employeeid       varchar(20) not null,
+    salaryhead       varchar(100) not null,
+    headtype         varchar(20) not null,
+    headamount       numeric(18,2) not null,
+    iseditable       varchar(5) not null default 'No'
+);
+
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
+select r.roleid, 'Main', 20, 'HR', 'HR', 'HR', m.li, m.path, m.page, m.sortorder
+from userroles r cross join (values
+    ('Payroll', 'HR/PayRollGeneration', 'PayRollGeneration', 50),
+    ('Payslips', 'HR/PaySlipGeneration', 'PaySlipGeneration', 52),
+    ('Bank payment file', 'HR/CMSPaymentFormat', 'CMSPaymentFormat', 53)) as m (li, path, page, sortorder)
+where r.roleid in (100, 108);
+
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
+select r.roleid, 'Main', 20, 'HR', 'HR', 'HR', 'Verify payroll', 'HR/VerifyPayRoll', 'VerifyPayRoll', 51
+from userroles r where r.roleid in (100, 102, 104, 106, 108);

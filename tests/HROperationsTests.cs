@@ -203,4 +203,77 @@ public class HROperationsTests
             Levels(410);
         }
     }
+
+    private static decimal Pro(decimal amount, int paid, int days) => Math.Round(amount * paid / days, 2, MidpointRounding.AwayFromZero);
+
+    [Fact]
+    public void PayrollIsWorkedOutFromHeadsAttendanceAndRulesEditedApprovedAndPaidWithPayslipAndBankFile()
+    {
+        string cc = CostCentre(), emp = Employee(cc);
+        int year = 2032 + Random.Shared.Next(0, 60), month = Random.Shared.Next(1, 13), days = DateTime.DaysInMonth(year, month);
+        int sundays = Enumerable.Range(1, days).Count(d => new DateTime(year, month, d).DayOfWeek == DayOfWeek.Sunday), paid = Math.Min(days, 12 + sundays);
+        string ym = $"{year}-{month:00}", date = ym + "-25", monthName = System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat.MonthNames[month - 1];
+        Db.Execute("delete from payrolls where payrollforthedate = @d", ("d", date));
+        Db.Execute("insert into employeesalaryheads values (@e, 'Basic', 'Earning', 20000), (@e, 'HRA', 'Earning', 6000), (@e, 'Canteen', 'Deduction', 500)", ("e", emp));
+        Db.Execute("insert into pfesirules (employeecontribution, employercontribution) values (12, 12)");
+        for (int d = 1; d <= 12; d++)
+            Db.Execute(@"with a as (insert into attendances (costcenter, attendancedate, status) values (@c, @day, 'Active') returning attendanceid)
+                         insert into attendancedetails select attendanceid, @e, @t from a", ("c", cc), ("day", $"{ym}-{d:00}"), ("e", emp), ("t", d <= 10 ? "P" : "L"));
+        string loan = (string)Db.Scalar(@"insert into ltarequests (employeeid, advancetype, ltaamount, ltabalance, noofinstallments, noofbalanceinstallments, loanstatus, disbursementdate)
+                                          values (@e, 'LTA', 6000, 6000, 3, 3, 'Running', '2030-01-01') returning transactionrefno", ("e", emp));
+        int bank = (int)Db.Scalar("insert into bankdetails (bankname, accountno) values ('Firm Bank', '99887766') returning bankid");
+        decimal basic = Pro(20000, paid, days), gross = basic + Pro(6000, paid, days), pf = Math.Round(basic * 12 / 100, 2, MidpointRounding.AwayFromZero);
+        decimal net = gross - Pro(500, paid, days) - pf - 2000;
+        var hr = SignedIn(108);
+        Levels(408, 102);
+        try
+        {
+            Assert.Contains("Generate", hr.Page("/HR/PayRollGeneration"));
+            string main = hr.Page($"/HR/PayRollGenerationCCGrid?Type=CostCenter&PayRoleDate={date}");
+            Assert.Contains("<td>" + cc + "</td>", main);
+            string id = Db.Scalar("select transactionrefno from payrolls where payrollforthedate = @d", ("d", date)).ToString();
+            Assert.Contains($"<td>10</td><td>2</td><td>{paid}</td><td>{gross:0.00}</td>", hr.Page($"/HR/PayRollGenerationEmpGrid?Type=CostCenter&Value={cc}"));
+            string popup = hr.Page("/HR/PayRollGenerationEmpPopUp?EmpRefno=" + emp);
+            Assert.Contains($"<td>PF</td><td>{pf:0.00}</td>", popup);
+            Assert.Contains($"<td>Advance {loan}</td><td>2000.00</td>", popup);
+            Assert.Equal("Submitted", hr.Json("/HR/SavePayRollForSingleEmp", ("EmpReno", emp), ("TransactionRefNo", id), ("NewlyAddelistData[0].EmpReno", emp),
+                ("NewlyAddelistData[0].SalaryHead", "Bonus"), ("NewlyAddelistData[0].HeadType", "Bonus"), ("NewlyAddelistData[0].HeadAmount", "1000")).GetProperty("status").GetString());
+            hr.Page($"/HR/PayRollGenerationCCGrid?Type=CostCenter&PayRoleDate={date}");
+            Assert.Contains($"<td>{net + 1000:0.00}</td>", hr.Page("/HR/ZSamplePayRoll"));
+            Assert.Equal("Submitted", hr.Json("/HR/SavePayRoll", ("TransactionRefno", id), ("Remarks", "month")).GetProperty("status").GetString());
+            Assert.Equal("Exist", hr.Json("/HR/SavePayRoll", ("TransactionRefno", id)).GetProperty("status").GetString());
+
+            var chief = SignedIn(102);
+            Assert.Contains("Firm Bank", chief.Page("/HR/VerifyPayRoll"));
+            Assert.Contains("<td>" + emp + "</td>", chief.Page("/HR/VerifyPayRollMainGrid?Type=AllEmployees"));
+            Assert.Contains("<td>Bonus</td><td>1000.00</td>", chief.Page("/HR/VerifyPayRollGenerationEmpPopUp?EmpRefno=" + emp));
+            Assert.Equal("Submitted", chief.Json("/HR/UpdatePayRollForSingleEmp", ("EmpReno", emp), ("TransactionRefNo", id), ("NewlyAddelistData[0].EmpReno", emp),
+                ("NewlyAddelistData[0].TransactionRefNo", id), ("NewlyAddelistData[0].SalaryHead", "Bonus"), ("NewlyAddelistData[0].HeadType", "Bonus"), ("NewlyAddelistData[0].HeadAmount", "1500")).GetProperty("result").GetString());
+            chief.Page("/HR/VerifyPayRollMainGrid?Type=CostCenter");
+            Assert.Contains($"<td>{net + 1500:0.00}</td>", chief.Page($"/HR/VerifyPayRollGenerationEmpGrid?Type=CostCenter&Value={cc}"));
+            Assert.Contains("Total net amount", chief.Page("/HR/ShowTotalNetAmount"));
+            Assert.Equal("Active", chief.Json("/HR/ApprovePayRoll", ("TransactionRefno", id), ("BankId", bank.ToString()), ("ModeofPay", "RTGS/E-Trans"), ("TransactionDate", date),
+                ("Number", "UTR1"), ("Action", "Approved"), ("Note", "pay")).GetProperty("result").GetString());
+            Assert.Equal(4000m, (decimal)Db.Scalar("select ltabalance from ltarequests where transactionrefno = @l", ("l", loan)));
+
+            Assert.Contains(">" + monthName + "</option>", hr.Page("/HR/PaySlipGeneration"));
+            string slip = hr.Page($"/HR/ViewPSReportGrid?Month={monthName}&Year={year}&EmpUID={emp}");
+            Assert.Contains($"<td>Basic</td><td>{basic:0.00}</td>", slip);
+            Assert.Contains($"Net pay {net + 1500:0.00}", slip);
+            var pdf = hr.Json("/HR/ExportPaySlippdf", ("NetInWords", "")).GetProperty("FileContents").EnumerateArray().Select(b => (byte)b.GetInt32()).ToArray();
+            string text = System.Text.Encoding.ASCII.GetString(pdf);
+            Assert.StartsWith("%PDF", text);
+            Assert.Contains("/Encrypt", text);
+
+            Assert.Contains("ViewCMSReportGrid", hr.Page("/HR/CMSPaymentFormat"));
+            Assert.Contains($"<td>99887766</td><td>1234567890</td>", hr.Page($"/HR/ViewCMSReportGrid?Month={monthName}&Year={year}"));
+            var xlsx = hr.Json("/HR/CMSExportExcel").GetProperty("FileContents").EnumerateArray().Select(b => (byte)b.GetInt32()).ToArray();
+            Assert.Equal("PK", System.Text.Encoding.ASCII.GetString(xlsx, 0, 2));
+        }
+        finally
+        {
+            Levels(408);
+            Db.Execute("delete from pfesirules where employeecontribution = 12 and esisalarylimit = 0 and createdby is null");
+        }
+    }
 }
