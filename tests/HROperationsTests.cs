@@ -236,6 +236,8 @@ public class HROperationsTests
             string popup = hr.Page("/HR/PayRollGenerationEmpPopUp?EmpRefno=" + emp);
             Assert.Contains($"<td>PF</td><td>{pf:0.00}</td>", popup);
             Assert.Contains($"<td>Advance {loan}</td><td>2000.00</td>", popup);
+            Assert.Contains(hr.Json("/HR/GetBonusHeadTypesForEmployee", ("Employeeid", emp)).EnumerateArray(), t => t.GetProperty("HeadType").GetString() == "Bonus");
+            Assert.Equal(0, hr.Json("/HR/GetBonusHeadsForEmployee", ("Employeeid", emp), ("Type", "Earning")).GetArrayLength());
             Assert.Equal("Submitted", hr.Json("/HR/SavePayRollForSingleEmp", ("EmpReno", emp), ("TransactionRefNo", id), ("NewlyAddelistData[0].EmpReno", emp),
                 ("NewlyAddelistData[0].SalaryHead", "Bonus"), ("NewlyAddelistData[0].HeadType", "Bonus"), ("NewlyAddelistData[0].HeadAmount", "1000")).GetProperty("status").GetString());
             hr.Page($"/HR/PayRollGenerationCCGrid?Type=CostCenter&PayRoleDate={date}");

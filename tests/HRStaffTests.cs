@@ -100,6 +100,7 @@ public class HRStaffTests
             Assert.Contains("Asha (Mother)", detail);
             Assert.Contains("Basic 20000.00, HRA 8000.00, PF 2400.00", detail);
             Assert.Contains("Photo", hr.Page("/HR/EmpDocumentGrid"));
+            Assert.Equal("Exist", hr.Json("/HR/GetReportToEmpForDirectEmp", ("CategoryId", category)).GetProperty("Status").GetString());
             string below = Db.Scalar("insert into empcategorys (categorycode, categoryname, reporttoid) values (@c, @c, @r) returning categoryid", ("c", "B" + name), ("r", int.Parse(category))).ToString();
             Assert.Contains(hr.Json("/HR/GetReportToEmpid", ("CategoryId", below)).EnumerateArray(), e => e.GetProperty("FirstName").GetString() == name);
         }
@@ -123,6 +124,9 @@ public class HRStaffTests
             string form = hr.Page("/HR/UpdateStaffData?EmpRegno=" + RefNo(returned));
             Assert.Contains("(Returned)", form);
             Assert.Contains("Asha", hr.Page("/HR/FamilyMembersGrid"));
+            Assert.Equal("Submited", hr.Json("/HR/StoreDocuments", ("Pdfbase64", Photo), ("name", "PAN Card"), ("path", "pan.png"), ("filetype", "Image")).GetString());
+            Assert.Contains(">PAN Card<", hr.Page("/HR/EmpDocumentGrid"));
+            Assert.Equal("28000.00", hr.Json("/HR/GetSalaryHeadsForCategoryUpdate", ("CategoryId", category), ("JoiningCostCenter", cc)).GetProperty("GrossAmount").GetString());
             Assert.Equal("Submited", hr.Json("/HR/UpdateStaffRegistration", ("EmpRefNo", RefNo(returned)), ("CategoryId", category), ("FirstName", returned), ("LastName", "Fixed"),
                 ("JoiningCostCenter", cc), ("FamilyMemberData[0].FMName", "Asha"), ("FamilyMemberData[0].FMRelation", "Mother")).GetProperty("msg").GetString());
             Assert.Contains(returned + " Fixed", chief.Page("/HR/VerifyStaffRegistrationGrid"));
@@ -132,6 +136,8 @@ public class HRStaffTests
             Assert.Contains("<td>" + rejected + " Rao</td><td>" + Db.Scalar("select categoryname from empcategorys where categoryid = @c", ("c", int.Parse(category))) + "</td><td>Engineer</td><td>Site " + cc + "</td><td>Rejected</td>",
                 hr.Page("/HR/StaffDetailsView"));
             Assert.Null(chief.Json("/HR/ApproveStaffRegistration", ("EmpRefNo", RefNo(rejected)), ("Action", "Approved")).GetProperty("Data").GetString());
+            Db.Execute("update employeeregistrations set status = 'Left' where emprefno = @r", ("r", RefNo(rejected)));
+            Assert.Contains(hr.Json("/HR/GetOldEmpForRejoin", ("Category", category), ("Prefix", rejected[..4])).EnumerateArray(), e => e.GetProperty("FirstName").GetString() == rejected);
         }
         finally
         {
@@ -148,6 +154,10 @@ public class HRStaffTests
         Assert.Equal("Submited", Message(hr, "/HR/InsertAcademicQualificationData", ("AcademicClass", "B.Tech"), ("NameofUniversity", "JNTU")));
         Assert.Equal("Submited", Message(hr, "/HR/InsertTechnicalQualificationData", ("TechnicalSkill", "AutoCAD"), ("ExperienceYears", "2.5")));
         Assert.Equal("Submited", Message(hr, "/HR/InsertExperienceHistoryData", ("OrganisationName", "Acme"), ("FromYear", "2015"), ("ToYear", "2020")));
+        Assert.Equal("Exists", hr.Json("/HR/CheckExperience").GetProperty("msg").GetString());
+        hr.Json("/HR/ClearExperienceData");
+        Assert.Equal("NotExists", hr.Json("/HR/CheckExperience").GetProperty("msg").GetString());
+        Assert.Equal("New", hr.Json("/HR/SetEmployeeAction", ("Action", "New")).GetProperty("msg").GetString());
         Assert.Contains("NotExists", hr.Json("/HR/CheckDocuments").GetProperty("msg").GetString());
         Assert.Equal("Submited", hr.Json("/HR/StoreDocuments", ("Pdfbase64", Photo), ("name", "Resume"), ("path", "cv.pdf"), ("filetype", "Pdf")).GetString());
         Assert.Contains("AutoCAD", hr.Page("/HR/TechnicalQualificationGrid"));

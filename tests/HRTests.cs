@@ -51,6 +51,8 @@ public class HRTests
         var hr = HR();
         Assert.Contains("HolidaysRules", hr.Page("/HR/HRRules"));
         Assert.Contains(">Karnataka</option>", hr.Page("/HR/HolidaysRules"));
+        Assert.Contains(hr.Json("/HR/BindAllCostCenterStates").EnumerateArray(), s => s.GetProperty("State_Name").GetString() == "Telangana");
+        Assert.Contains(hr.Json("/HR/BindAllCccodes").EnumerateArray(), c => c.GetProperty("CC_Code").GetString() == "CC-02");
         string name = Unique("H"), date = $"2091-{Random.Shared.Next(1, 13):00}-{Random.Shared.Next(1, 29):00}";
         Db.Execute("delete from holidays where holidaydate = @d::date", ("d", date));
         var fields = new[] { ("HolidayName", name), ("HolidayDate", date), ("HolidayType", "Normal"), ("SelectedState", State("Karnataka")), ("SelectedState", State("Telangana")) };
@@ -67,6 +69,7 @@ public class HRTests
         var hr = HR();
         string category = Category(), state = State("Maharashtra");
         Assert.Contains(">Sick Leave</option>", hr.Page("/HR/ELorPaidLeave"));
+        Assert.Contains(hr.Json("/HR/GetRemainingLeaves").EnumerateArray(), t => t.GetProperty("LeaveTypeName").GetString() == "Casual Leave");
         Assert.Equal("NotExist", Text(hr.Json("/HR/CheckifLeaveExist", ("leavetypeid", "2"), ("CategoryId", category), ("States", state)), "Existtype"));
         var fields = new[] { ("LeaveTypeId", "2"), ("ELPaidCategoryId", category), ("SelectedState", state), ("NoofLeaves", "12"), ("CarryforwardToNextYear", "No"),
             ("Creditedby", "Monthly"), ("NofleavesForCredited", "1"), ("ElPaidLeaveEffectiveDate", "2026-04-01") };

@@ -451,6 +451,7 @@ namespace LanroMex.Controllers.HR
                         mydata.PDFBaseData = Pdfbase64;
                         fileList.Add(mydata);
                         Session["EditEmpDocument"] = fileList;
+                        ((List<Doclist>)Session["Doclist"]).Add(new Doclist() { Name = name });
                         msg = "Submited";
                     }
                 }
