@@ -254,6 +254,7 @@ public class HROperationsTests
             chief.Page("/HR/VerifyPayRollMainGrid?Type=CostCenter");
             Assert.Contains($"<td>{net + 1500:0.00}</td>", chief.Page($"/HR/VerifyPayRollGenerationEmpGrid?Type=CostCenter&Value={cc}"));
             Assert.Contains("Total net amount", chief.Page("/HR/ShowTotalNetAmount"));
+            Assert.DoesNotContain("<h3>", chief.Page("/HR/EmpPopUp"));
             Assert.Equal("Active", chief.Json("/HR/ApprovePayRoll", ("TransactionRefno", id), ("BankId", bank.ToString()), ("ModeofPay", "RTGS/E-Trans"), ("TransactionDate", date),
                 ("Number", "UTR1"), ("Action", "Approved"), ("Note", "pay")).GetProperty("result").GetString());
             Assert.Equal(4000m, (decimal)Db.Scalar("select ltabalance from ltarequests where transactionrefno = @l", ("l", loan)));

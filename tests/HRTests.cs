@@ -30,6 +30,7 @@ public class HRTests
         var hr = HR();
         Assert.Contains("/HR/HRRules", hr.Page("/HR/Index"));
         Assert.Contains("GetAllEmpCategories", hr.Page("/HR/ShowEmployeeGrid"));
+        Assert.Contains("StaffRegistration", hr.Page("/HR/EmployeeRegistration"));
         Assert.Contains(">Management</option>", hr.Page("/HR/AddEmpCategory"));
         string code = Unique("K");
         Assert.Equal("Saved", Text(hr.Json("/HR/InsertNewEmpCategory", ("CategoryCode", code), ("CategoryName", code + " staff"), ("ReportToId", "1")), "result"));
@@ -134,6 +135,7 @@ public class HRTests
         Assert.DoesNotContain(hr.Json("/HR/GetStatesListForSalary", ("CategoryId", category)).EnumerateArray(), s => s.GetProperty("State_ID").GetInt32().ToString() == state);
         Assert.Contains("Basic (Earning) 15000.00 Amount, HRA (Earning) 40.00 Percentage, Canteen (Deduction) 250.50 Amount", hr.Page("/HR/GetAllBasicSalaryHeads"));
         Assert.Contains("<td>HRA</td><td>Earning</td><td>40.00 Percentage</td>", hr.Page($"/HR/ShowHeadGrid?Categoryid={category}&stateid={state}"));
+        Assert.Contains("Tamil Nadu</td><td>Staff</td><td>3 heads</td>", hr.Page("/HR/GetAllSalaryHeads"));
         Assert.Equal("Deleted", Text(hr.Json("/HR/DeleteSalaryHeadMinWages", ("StaffType", "Staff"), ("CategoryId", category), ("StateId", state)), "Result"));
 
         Db.Execute("delete from minwages where skilltype = 'High-Skilled'");

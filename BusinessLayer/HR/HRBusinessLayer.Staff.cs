@@ -215,7 +215,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     + (empRegdata.ApprovalNote ?? "").Replace("|", " ").Replace(":", " ") + "|";
                 Db.Execute("update employeeregistrations set status = @status, approvalnote = approvalnote || @note where emprefno = @EmpRefNo",
                     new { status, note, empRegdata.EmpRefNo }, tx);
-                if (status == Approvals.Active)
+                if (status == Approvals.Active && !string.IsNullOrEmpty(empRegdata.UserName))
                 {
                     Db.Execute(
                         @"insert into employees (username, password, firstname, middlename, lastname, gender, mobile, workemail, category, joiningcostcenter, designationid, status, createdby)
