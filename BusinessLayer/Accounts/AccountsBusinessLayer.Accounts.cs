@@ -356,16 +356,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CC_SubTypes> GetCostCenterSubTypes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CCTypes> GetCostCenterTypes()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<DCA> GetDCAByCC(string ccCode)
         {
             throw new NotImplementedException();
@@ -562,11 +552,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<SubDCA> GetSDCAFormisc(string dca)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<State> GetStatesList()
         {
             throw new NotImplementedException();
         }

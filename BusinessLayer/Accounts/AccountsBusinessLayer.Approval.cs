@@ -6,21 +6,6 @@ namespace TalvaroLocalApplication.BusinessLayer
 {
     public partial class AccountsBusinessLayer
     {
-        public List<AddCostCenter> GetApprovalCostCenterDetails(string roleid, string uid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddCostCenter GetApprovalCCbyCC(string ccCode, int uid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveCostCenter(AddCostCenter approval)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<ITCode> GetApprovalItCodes(string roleid)
         {
             throw new NotImplementedException();

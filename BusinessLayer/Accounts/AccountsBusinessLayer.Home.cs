@@ -8,75 +8,15 @@ namespace TalvaroLocalApplication.BusinessLayer
     {
         // HomeController, NotificationComponent (and shared with Budget, Ledger, BusinessInfo)
 
-        public List<CCTypes> GetCostCenterTypesnew()
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<NPCCOfficetype> GetNPCCCostCenterBranchTypes()
-        {
-            throw new NotImplementedException();
-        }
-
-
-
-        public FirmRegionDetails GetGroupRegions()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<StoreTypes> GetCCStoreTypes()
-        {
-            throw new NotImplementedException();
-        }
 
         public List<NaturOfGroups> GetNatureofGroups()
         {
             throw new NotImplementedException();
         }
 
-        public AddCostCenter GetCCDetailsForGridbyId(int ccid)
-        {
-            throw new NotImplementedException();
-        }
 
 
-
-
-        public List<CCDetails> CheckCCCodeExist(string ccCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddCostCenter> GetCCExtraDetailsbyId(int ccid, string cctype)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddCostCenter> GetCostCenterDetails()
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewCostCenter(AddCostCenter newCost)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateCostCenter(AddCostCenter newCost)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string CloseCostCenter(AddCostCenter updateCost)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateCCStatus(AddCostCenter updateCost)
-        {
-            throw new NotImplementedException();
-        }
 
         public string SaveITCode(ITCode newItcode)
         {
