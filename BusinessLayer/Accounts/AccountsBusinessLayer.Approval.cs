@@ -196,26 +196,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<AddBankDetails> GetVerificationBankAccounts(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddBankDetails GetVerificationBankbyid(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveBankAccounts(AddBankDetails bank)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateReturnedbankAcc(AddBankDetails bank)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CreateTaxes> GetVerificationGstTaxes(string roleId)
         {
             throw new NotImplementedException();

@@ -89,21 +89,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<AddBankDetails> GetAllBankDetails()
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewBankDetails(AddBankDetails newBankDETAILS)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateBankDetails(AddBankDetails newBankDETAILS)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<AddSubClient> GetSubClientDtails(string clientCode, string subclient)
         {
             throw new NotImplementedException();
