@@ -81,11 +81,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<Client> GetAllClients()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<AllCodes> GetAllcodes(string code, string codetext, string codefor)
         {
             throw new NotImplementedException();

@@ -66,41 +66,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<AddClient> GetVerifyClientDetails(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddClient GetVerifyClientDetailsbyCode(string clientcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetVerifyClientTaxes(string clientCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveClient(AddClient apprclient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddSubClient> GetVerificationSubClient(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddSubClient GetVerificationSubClientbycode(string subclientcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveSubClient(AddSubClient apprsubbclient)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<ClientNewAndAmendPO> GetVerificationClientPO(string roleId)
         {
             throw new NotImplementedException();

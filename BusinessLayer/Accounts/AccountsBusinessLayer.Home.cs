@@ -38,61 +38,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<AddClient> GetAllClientDetails()
-        {
-            throw new NotImplementedException();
-        }
-
-
-        public List<SubClient> GetSubClientbyClientCode(string clientCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Check> CheckSubClientbyClientCode(string clientCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddClient> GetClientDetailsbyCode(string clientcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientTax> GetTaxesForClient(string clientcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewClientDetails(AddClient client)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateClient(AddClient client)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewSubClient(AddSubClient newSubClient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateSubClientDetails(AddSubClient newSubClient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public bool DeleteClientGST(AddClient newSubClient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddSubClient> GetSubClientDtails(string clientCode, string subclient)
-        {
-            throw new NotImplementedException();
-        }
 
 
 
@@ -254,11 +199,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
-        public List<CheckSubClient> CheckSubClientbyClientCodebyRoleid(string clientCode, int roleid)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<MasterGroup> GetMasterGroupbsbyNature(string natureGroupId)
         {

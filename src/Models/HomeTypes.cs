@@ -23,7 +23,15 @@ namespace LanroMex.Models
         public string StatusText { get; set; }
     }
     public class Check { }
-    public class ClientTax { }
+    public class ClientTax
+    {
+        public string ClientCode { get; set; }
+        public string SubClientCode { get; set; }
+        public int StateId { get; set; }
+        public string State { get; set; }
+        public string GSTNo { get; set; }
+        public string Status { get; set; }
+    }
     public class ClosingDetailsForAll { }
     public class VerificationPending
     {
