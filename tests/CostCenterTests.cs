@@ -1,3 +1,4 @@
+using static LanroMex.Tests.CostCenterTests;
 using System.Text.RegularExpressions;
 
 namespace LanroMex.Tests;
@@ -131,5 +132,83 @@ public class CostCenterTests
         Assert.Equal("Closed", admin.Json("/Home/CloseStatusForCostCenter", ("CC_Id", id.ToString()), ("CloseRemarks", "done")).GetProperty("Status").GetString());
         Assert.Equal("Closed", Status(code));
         Assert.DoesNotContain(admin.Json("/Home/GetUserCC", ("Roleid", "106")).EnumerateArray(), c => c.GetProperty("CC_Code").GetString() == code);
+    }
+}
+
+/// <summary>IT codes (Home) and their approval (AccountsApproval, master operation 114).</summary>
+public class ITCodeTests
+{
+    private static string Status(string code) => (string)Db.Scalar("select status from itcodes where itcode = @c", ("c", code));
+
+    private static string Id(string code) => Db.Scalar("select itid from itcodes where itcode = @c", ("c", code)).ToString();
+
+    private static string SaveIT(Site site)
+    {
+        string code = "IT" + Guid.NewGuid().ToString("N")[..8];
+        Assert.Empty(site.Json("/Home/CheckITCodeExist", ("Itcode", code)).EnumerateArray());
+        Assert.Equal("Submitted", site.Json("/Home/SaveITCode", ("itcode.ItCode", code), ("itcode.ItName", "Name " + code)).GetProperty("Status").GetString());
+        return code;
+    }
+
+    private static string Decide(Site approver, string code, string action)
+    {
+        Assert.Contains("<td>" + code + "</td>", approver.Page("/AccountsApproval/ViewApproveITCodeGrid"));
+        string view = approver.Page("/AccountsApproval/ViewApproveITCodebyid?id=" + Id(code));
+        Assert.Contains("Decision", view);
+        string role = Regex.Match(view, @"name=""RoleId"" value=""(\d+)""").Groups[1].Value;
+        return approver.Json("/AccountsApproval/ApproveITCode", ("Itid", Id(code)), ("RoleId", role), ("Action", action), ("RemarksNote", "ok"))
+            .GetProperty("status").GetString();
+    }
+
+    [Fact]
+    public void NewITCodeWaitsAtEachLevelAndIsActiveWhenApprovedDuplicateRefused()
+    {
+        var admin = SignedIn(100);
+        Assert.Contains("IT codes", admin.Page("/Home/AddNewITCode"));
+        Levels(114, 102, 108);
+        try
+        {
+            string code = SaveIT(admin);
+            Assert.Equal("0", Status(code));
+            Assert.Contains("<td>" + code + "</td>", admin.Page("/Home/ViewITCodesGrid"));
+            Assert.Single(admin.Json("/Home/CheckITCodeExist", ("Itcode", code.ToLower())).EnumerateArray());
+            Assert.Equal("Exist", admin.Json("/Home/SaveITCode", ("itcode.ItCode", code), ("itcode.ItName", "Again")).GetProperty("Status").GetString());
+
+            var chief = SignedIn(102);
+            var hr = SignedIn(108);
+            Assert.DoesNotContain(code, hr.Page("/AccountsApproval/ViewApproveITCodeGrid"));
+            Assert.Contains("IT codes waiting for approval", chief.Page("/AccountsApproval/ApproveIT"));
+            Assert.Equal("Verified", Decide(chief, code, "Verified"));
+            Assert.Equal("Approved", Decide(hr, code, "Approved"));
+            Assert.Equal("Active", Status(code));
+        }
+        finally
+        {
+            Levels(114);
+        }
+    }
+
+    [Fact]
+    public void ReturnedITCodeIsEditedAndWaitsAgainRejectedStaysOut()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        Levels(114, 102);
+        try
+        {
+            string returned = SaveIT(admin), rejected = SaveIT(admin);
+            Assert.Equal("Returned", Decide(chief, returned, "Returned"));
+            Assert.Equal("Submitted", admin.Json("/Home/EditITCode", ("itcode.Itid", Id(returned)), ("itcode.ItName", "Fixed")).GetProperty("Status").GetString());
+            Assert.Equal("Approved", Decide(chief, returned, "Approved"));
+            Assert.Equal("Updated", admin.Json("/Home/EditITCode", ("itcode.Itid", Id(returned)), ("itcode.ItName", "Renamed")).GetProperty("Status").GetString());
+            Assert.Contains("<td>Renamed</td>", admin.Page("/Home/ViewITCodesGrid"));
+
+            Assert.Equal("Rejected", Decide(chief, rejected, "Rejected"));
+            Assert.Equal("Rejected", Status(rejected));
+        }
+        finally
+        {
+            Levels(114);
+        }
     }
 }

@@ -6,21 +6,6 @@ namespace TalvaroLocalApplication.BusinessLayer
 {
     public partial class AccountsBusinessLayer
     {
-        public List<ITCode> GetApprovalItCodes(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public ITCode GetApprovalItCodeDetailsbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveITCode(ITCode approval)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<AssignCCBudget> GetVerificationCCBudget(string roleid, string uid)
         {
             throw new NotImplementedException();

@@ -18,26 +18,6 @@ namespace TalvaroLocalApplication.BusinessLayer
 
 
 
-        public string SaveITCode(ITCode newItcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ITCode> GetAllItCodeDetails()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ITCode> CheckITCodeExist(string itcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string EditITCode(ITCode newItcode)
-        {
-            throw new NotImplementedException();
-        }
-
 
 
 
