@@ -8,166 +8,16 @@ namespace TalvaroLocalApplication.BusinessLayer
     {
         // HomeController, NotificationComponent (and shared with Budget, Ledger, BusinessInfo)
 
-        public List<CCTypes> GetCostCenterTypesnew()
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<NPCCOfficetype> GetNPCCCostCenterBranchTypes()
-        {
-            throw new NotImplementedException();
-        }
-
-
-
-        public FirmRegionDetails GetGroupRegions()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<StoreTypes> GetCCStoreTypes()
-        {
-            throw new NotImplementedException();
-        }
 
         public List<NaturOfGroups> GetNatureofGroups()
         {
             throw new NotImplementedException();
         }
 
-        public AddCostCenter GetCCDetailsForGridbyId(int ccid)
-        {
-            throw new NotImplementedException();
-        }
 
 
 
-
-        public List<CCDetails> CheckCCCodeExist(string ccCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddCostCenter> GetCCExtraDetailsbyId(int ccid, string cctype)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddCostCenter> GetCostCenterDetails()
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewCostCenter(AddCostCenter newCost)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateCostCenter(AddCostCenter newCost)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string CloseCostCenter(AddCostCenter updateCost)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateCCStatus(AddCostCenter updateCost)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveITCode(ITCode newItcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ITCode> GetAllItCodeDetails()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ITCode> CheckITCodeExist(string itcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string EditITCode(ITCode newItcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddClient> GetAllClientDetails()
-        {
-            throw new NotImplementedException();
-        }
-
-
-        public List<SubClient> GetSubClientbyClientCode(string clientCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Check> CheckSubClientbyClientCode(string clientCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddClient> GetClientDetailsbyCode(string clientcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientTax> GetTaxesForClient(string clientcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewClientDetails(AddClient client)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateClient(AddClient client)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewSubClient(AddSubClient newSubClient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateSubClientDetails(AddSubClient newSubClient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public bool DeleteClientGST(AddClient newSubClient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddBankDetails> GetAllBankDetails()
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewBankDetails(AddBankDetails newBankDETAILS)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateBankDetails(AddBankDetails newBankDETAILS)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddSubClient> GetSubClientDtails(string clientCode, string subclient)
-        {
-            throw new NotImplementedException();
-        }
 
 
 
@@ -329,11 +179,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
-        public List<CheckSubClient> CheckSubClientbyClientCodebyRoleid(string clientCode, int roleid)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<MasterGroup> GetMasterGroupbsbyNature(string natureGroupId)
         {
