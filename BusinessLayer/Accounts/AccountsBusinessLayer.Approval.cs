@@ -261,60 +261,16 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<MasterGroup> GetVerificationMasterGroups(string roleId)
-        {
-            throw new NotImplementedException();
-        }
 
-        public MasterGroup GetVerificationMasterGroupsbyid(string groupId)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string ApproveMasterGroup(MasterGroup mastergroup)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<SubGroup> GetVerificationSubGroupDetials(string roleId)
-        {
-            throw new NotImplementedException();
-        }
 
-        public SubGroup GetVerificationSubGroupbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string ApproveSubGroup(SubGroup subgroup)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<SubGroup> GetVerificationChildGroups(string roleId)
-        {
-            throw new NotImplementedException();
-        }
 
-        public SubGroup GetVerificationChildGroupbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<LedgerDetails> GetVerificationLedgerDetails(string roleId)
-        {
-            throw new NotImplementedException();
-        }
 
-        public LedgerDetails GetVerificationLedgerbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string ApproveLedger(LedgerCreation ledger)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<ClientInvoiceCreation> GetVerificationClientInvoice(string roleId)
         {
@@ -738,40 +694,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<BasicDCADetails> GetVerificationDCA(string roleid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public DCAdetails GetDcabyId(int dcaId, int dcatypeid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<TypeOfTaxes> GetTypeOfTaxes()
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<NatureOfTaxes> GetNatureOfTaxes()
-        {
-            throw new NotImplementedException();
-        }
 
-        public string ApproveDCA(AddEditDCA appDCA)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<SubDCA> GetVerificationSubDCA(string roleid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string ApproveSubDCA(SubDCA appsubDCA)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<CentralDayBook> GetVerificationcdbDetails(string roleid)
         {
@@ -907,9 +835,5 @@ namespace TalvaroLocalApplication.BusinessLayer
 
 
 
-        public List<ITCodes> GetITCodes()
-        {
-            throw new NotImplementedException();
-        }
     }
 }

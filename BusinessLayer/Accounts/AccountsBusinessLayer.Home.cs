@@ -30,10 +30,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<NaturOfGroups> GetNatureofGroups()
-        {
-            throw new NotImplementedException();
-        }
 
         public AddCostCenter GetCCDetailsForGridbyId(int ccid)
         {
@@ -174,45 +170,13 @@ namespace TalvaroLocalApplication.BusinessLayer
 
 
 
-        public List<DCA> GetAllDcaForSubDca()
-        {
-            throw new NotImplementedException();
-        }
 
-        public string AddDCADetails(AddEditDCA newDCADetails)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string EditDCADetails(AddEditDCA newDCADetails)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<DCAdetails> GetDCADetails()
-        {
-            throw new NotImplementedException();
-        }
 
-        public DCAdetails GetApprovedDcabyId(int dcaId, int dcatypeid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<SubDCA> GetSubDCADetails()
-        {
-            throw new NotImplementedException();
-        }
 
-        public string AddSubDCADetails(SubDCA newSubDCADetails)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string EditSubDCADetails(SubDCA newSubDCADetails)
-        {
-            throw new NotImplementedException();
-        }
 
         public AddBankDetails GetBankCloseVerificationPendings(int bankId, int roleId)
         {
@@ -335,15 +299,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<MasterGroup> GetMasterGroupbsbyNature(string natureGroupId)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<SubGroup> GetAllSubGroupsbyGroupid(string gropupId)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<AddTermLoan> GetAllATLDetails()
         {
@@ -426,115 +382,27 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         // LedgerController
-        public List<LedgerTypes> GetLedgerTypes()
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<SubGroup> GetSubGroup(string gropupId)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<LedgerAccHead> GetLedgerAccHeads(string groupid, int subgroupid, string ledgertype)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<LedgerAccHead> GetLedgerAccHeadsbyLedgerType(string ledgertype)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string SaveLedger(LedgerCreation domlegder)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<LedgerDetails> GetAllLedgerDetails()
-        {
-            throw new NotImplementedException();
-        }
 
-        public string EditLedger(LedgerCreation domlegder)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<MasterGroup> GetAllMasterGroupDetials()
-        {
-            throw new NotImplementedException();
-        }
 
-        public string SaveUpdateMasterGroup(MasterGroup domlegder)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string UpdateMasterGroup(MasterGroup domlegder)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<MasterGroup> GetGroups()
-        {
-            throw new NotImplementedException();
-        }
 
-        public string SaveSubGroup(SubGroup domlegder)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string UpdateSubGroup(SubGroup domlegder)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<SubGroup> GetAllSubGroupDetials()
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<SubGroup> GetSubGroupsForChildGroup()
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<SubGroup> BindSubGroupsForChildGroup()
-        {
-            throw new NotImplementedException();
-        }
 
-        public string SaveChildGroup(SubGroup domlegder)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string UpdateChildGroup(SubGroup domlegder)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<SubGroup> GetAllChildGroupDetails()
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<IncomeExpAccountHead> GetIncomeExpenditureAccountHeads()
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<MasterGroup> GetGroupsForLedger(string ledgertype, string accHead, string accHeadRef)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<SubGroup> GetSubGroupsForLedger(string ledgertype, string accHead, string accHeadRef, string groupid)
-        {
-            throw new NotImplementedException();
-        }
 
         // BudgetController
         public List<CCDetails> GetCCDetails(string roleID, string year, string ccSubType, string ccType)

@@ -2,5 +2,7 @@ namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
 {
     public class NaturOfGroups
     {
+        public int NatureGroupId { get; set; }
+        public string NatureGroupName { get; set; }
     }
 }

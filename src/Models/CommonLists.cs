@@ -61,8 +61,17 @@ namespace LanroMex.Models
         public int ClientPOId { get; set; }
         public string PONumber { get; set; }
     }
-    public class NaturOfGroups { }
-    public class ITCodes { }
+    public class NaturOfGroups
+    {
+        public int NatureGroupId { get; set; }
+        public string NatureGroupName { get; set; }
+    }
+    public class ITCodes
+    {
+        public int ITCodeID { get; set; }
+        public string ITCode { get; set; }
+        public string ITCodeName { get; set; }
+    }
     public class CashpaymentCostCenter
     {
         public string CC_Id { get; set; }
@@ -79,8 +88,16 @@ namespace LanroMex.Models
     }
     public class PaymentTypes { }
     public class CC_FinancialYear { }
-    public class TypeOfTaxes { }
-    public class NatureOfTaxes { }
+    public class TypeOfTaxes
+    {
+        public int TypeOfTaxID { get; set; }
+        public string TypeOfTaxName { get; set; }
+    }
+    public class NatureOfTaxes
+    {
+        public int NatureOfTaxID { get; set; }
+        public string NatureOfTaxName { get; set; }
+    }
     public class TaxNos { }
     public class BankDepositCostCenter { }
     public class CashtransferCostCenter

@@ -35,5 +35,10 @@ namespace LanroMex.Models
         public string CreatedBy { get; set; }
     }
     public class roleids { }
-    public class IncomeExpAccountHead { }
+    public class IncomeExpAccountHead
+    {
+        public int IncomeExpenditureId { get; set; }
+        public string IncomeExpenditure { get; set; }
+        public int NatureGroupId { get; set; }
+    }
 }
