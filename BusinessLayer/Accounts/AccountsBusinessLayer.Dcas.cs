@@ -40,7 +40,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 int id = (int)Db.Scalar(
                     @"insert into dcas (dcacode, dcaname, dcatypeid, typeoftaxid, natureoftaxid, itcodeid, itcheck, cctypeids, taxnoids, status, createdby)
                       values (@DCACode, @DCAName, @type, nullif(@TypeOfTax, 0), nullif(@NatureOfTax, 0), nullif(@ITCodeID, 0), @ITCheck,
-                              @ccTypes, @taxNos, '0', @Createdby) returning dcaid",
+                              @ccTypes, coalesce(@taxNos, '{}'::int[]), '0', @Createdby) returning dcaid",
                     DcaValues(dca), tx);
                 return Submitted(DcasMoid, "dcas", "dcaid", id, dca.Createdby, tx);
             });
@@ -137,7 +137,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.Execute(
                 @"update dcas set dcacode = coalesce(nullif(@DCACode, ''), dcacode), dcaname = @DCAName, typeoftaxid = nullif(@TypeOfTax, 0),
                          natureoftaxid = nullif(@NatureOfTax, 0), itcodeid = nullif(@ITCodeID, 0), itcheck = coalesce(@ITCheck, itcheck),
-                         cctypeids = @ccTypes, taxnoids = @taxNos, modifiedby = @Createdby, modifieddate = now()
+                         cctypeids = @ccTypes, taxnoids = coalesce(@taxNos, taxnoids), modifiedby = @Createdby, modifieddate = now()
                   where dcaid = @DCACodeID",
                 DcaValues(dca), tx);
         }
@@ -158,7 +158,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             return new
             {
                 d.DCACode, d.DCAName, type = d.DCATypeID != 0 ? d.DCATypeID : d.TypeOfTax != 0 ? 2 : 1, d.TypeOfTax, d.NatureOfTax, d.ITCodeID,
-                d.ITCheck, ccTypes = (ccTypes ?? new List<int>()).ToArray(), taxNos = (d.TaxNoIDs ?? new List<int>()).ToArray(), d.Createdby, d.DCACodeID
+                d.ITCheck, ccTypes = (ccTypes ?? new List<int>()).ToArray(), taxNos = d.TaxNoIDs == null ? null : d.TaxNoIDs.ToArray(), d.Createdby, d.DCACodeID
             };
         }
 

@@ -206,7 +206,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         private static List<SubGroup> PendingSubGroups(int moid, string roleId)
         {
             return Db.Query<SubGroup>(
-                SubGroupColumns + " join pendingapprovals p on p.moid = @moid and p.recordid = s.id::text where p.roleid = cast(@roleId as int) order by s.id",
+                SubGroupColumns + " join pendingapprovals pa on pa.moid = @moid and pa.recordid = s.id::text where pa.roleid = cast(@roleId as int) order by s.id",
                 new { moid, roleId });
         }
 

@@ -48,7 +48,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 int id = (int)Db.Scalar(
                     @"insert into ledgers (ledgertypeid, accounthead, accountheadref, groupid, subgroupid, ledgervaluetype, ledgername,
                                            openingbalance, balanceasondate, status, createdby)
-                      values (@LedgerTypeId, nullif(@AccountHead, '0'), @AccountHeadRef, cast(@GroupId as int), cast(nullif(@SubGroupId, '0') as int),
+                      values (@LedgerTypeId, nullif(@AccountHead, '0'), @AccountHeadRef, @groupId, @subGroupId,
                               @LedgerValueType, @LedgerName, @OpeningBalance, @date, '0', @Createdby) returning ledgerid",
                     LedgerValues(ledger), tx);
                 return Submitted(LedgersMoid, "ledgers", "ledgerid", id, ledger.Createdby, tx);
@@ -61,8 +61,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.InTransaction(tx =>
             {
                 Db.Execute(
-                    @"update ledgers set groupid = coalesce(cast(nullif(@GroupId, '') as int), groupid),
-                             subgroupid = case when @SubGroupId is null or @SubGroupId = '' then subgroupid else cast(nullif(@SubGroupId, '0') as int) end,
+                    @"update ledgers set groupid = coalesce(@groupId, groupid), subgroupid = case when @keepSubGroup then subgroupid else @subGroupId end,
                              ledgervaluetype = coalesce(@LedgerValueType, ledgervaluetype), ledgername = @LedgerName, openingbalance = @OpeningBalance,
                              balanceasondate = coalesce(@date, balanceasondate), modifiedby = @Createdby, modifieddate = now()
                       where ledgerid = @LedgerId",
@@ -97,9 +96,17 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             return new
             {
-                l.LedgerTypeId, l.AccountHead, l.AccountHeadRef, l.GroupId, l.SubGroupId, l.LedgerValueType, l.LedgerName, l.OpeningBalance,
+                l.LedgerTypeId, l.AccountHead, l.AccountHeadRef, groupId = LedgerGroupId(l.GroupId), subGroupId = LedgerGroupId(l.SubGroupId),
+                keepSubGroup = string.IsNullOrEmpty(l.SubGroupId), l.LedgerValueType, l.LedgerName, l.OpeningBalance,
                 date = l.BalanceAsOnDate == DateTime.MinValue ? (DateTime?)null : l.BalanceAsOnDate.Date, l.Createdby, l.LedgerId
             };
+        }
+
+        /// <summary>A chosen group's id; none for an empty choice or "0" (-Please Select-).</summary>
+        private static int? LedgerGroupId(string id)
+        {
+            int value;
+            return int.TryParse(id, out value) && value != 0 ? value : (int?)null;
         }
 
         // Account heads by ledger type (1 DCA, 2 sub-DCA; 3 general has none).
