@@ -18,15 +18,21 @@ public class DcaTests
     public void GeneralDcaWaitsAtEachLevelAndIsActiveWhenApproved()
     {
         var admin = SignedIn(100);
+        string it = Unique("I");
+        Db.Execute("insert into itcodes (itcode, itname) values (@c, 'IT ' || @c)", ("c", it));
         Assert.Contains("New general DCA", admin.Page("/Home/DCA"));
         Assert.Contains("Sub DCA", admin.Page("/Home/AddEditDCAView"));
-        Assert.Contains(">Non Performing</option>", admin.Page("/Home/AddDCAView?typeOfDCA=1"));
+        string form = admin.Page("/Home/AddDCAView?typeOfDCA=1");
+        Assert.Contains(">Non Performing</option>", form);
+        Assert.Contains(">IT " + it + "</option>", form);
         Levels(108, 102, 108);
         try
         {
             string code = Unique("D");
-            Assert.Equal("Submitted", SaveDca(admin, code, ("DCATypeID", "1")));
+            string itId = Db.Scalar("select itid from itcodes where itcode = @c", ("c", it)).ToString();
+            Assert.Equal("Submitted", SaveDca(admin, code, ("DCATypeID", "1"), ("ITCodeID", itId)));
             Assert.Contains("<td>Performing, Non Performing</td>", admin.Page("/Home/ViewDCAGrid"));
+            Assert.Contains("<td>IT " + it + "</td>", admin.Page("/Home/ViewDCAGrid"));
             int id = DcaId(code);
 
             var chief = SignedIn(102);

@@ -939,6 +939,7 @@ namespace LanroMex.Controllers
                     {
                         AddEditDCA addDCAView = new AddEditDCA();
                         addDCAView.CCtypeList = ccTypeList;
+                        addDCAView.ITCodesList = itCodeList;
                         return View("~/Views/Home/AddGeneralDCA.cshtml", addDCAView);
                     }
                     else if (typeOfDCA == 2)
@@ -954,6 +955,7 @@ namespace LanroMex.Controllers
                         addTaxDCAView.TypeOfTaxList = typeOfTaxList;
                         addTaxDCAView.NatureOfTaxList = natureOfTaxList;
                         addTaxDCAView.CCtypeList = ccTypeList2;
+                        addTaxDCAView.ITCodesList = itCodeList;
 
                         return View("~/Views/Home/AddTaxDCA.cshtml", addTaxDCAView);
 
