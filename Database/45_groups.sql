@@ -90,9 +90,9 @@ on conflict (moid) do nothing;
 update masteroperations set notificationpath = 'AccountsApproval/VerifyLedger' where moid = 132;
 
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder) values
-    (100, 'Main', 3, 'Accounts masters', 'Accounts masters', 'Accounts masters', 'Groups', 'Ledger/GroupAndSubGroup', 'GroupAndSubGroup', 20),
-    (100, 'Main', 3, 'Accounts masters', 'Accounts masters', 'Accounts masters', 'Ledgers', 'Ledger/Index', 'Index', 21),
-    (100, 'Main', 3, 'Accounts masters', 'Accounts masters', 'Accounts masters', 'Groups tree', 'Ledger/GroupsTreeView', 'GroupsTreeView', 22);
+    (100, 'Main', 3, 'Masters', 'Masters', 'Masters', 'Groups', 'Ledger/GroupAndSubGroup', 'GroupAndSubGroup', 25),
+    (100, 'Main', 3, 'Masters', 'Masters', 'Masters', 'Ledgers', 'Ledger/Index', 'Index', 26),
+    (100, 'Main', 3, 'Masters', 'Masters', 'Masters', 'Groups tree', 'Ledger/GroupsTreeView', 'GroupsTreeView', 27);
 
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
 select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', m.li, m.path, m.page, m.sortorder

@@ -59,8 +59,8 @@ create table subdcas (
 );
 
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder) values
-    (100, 'Main', 3, 'Accounts masters', 'Accounts masters', 'Accounts masters', 'Account heads (DCA)', 'Home/DCA', 'DCA', 23),
-    (100, 'Main', 3, 'Accounts masters', 'Accounts masters', 'Accounts masters', 'Sub account heads', 'Home/SubDCA', 'SubDCA', 24);
+    (100, 'Main', 3, 'Masters', 'Masters', 'Masters', 'Account heads (DCA)', 'Home/DCA', 'DCA', 28),
+    (100, 'Main', 3, 'Masters', 'Masters', 'Masters', 'Sub account heads', 'Home/SubDCA', 'SubDCA', 29);
 
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
 select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', m.li, m.path, m.page, m.sortorder
