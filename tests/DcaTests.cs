@@ -22,6 +22,7 @@ public class DcaTests
         Db.Execute("insert into itcodes (itcode, itname) values (@c, 'IT ' || @c)", ("c", it));
         Assert.Contains("New general DCA", admin.Page("/Home/DCA"));
         Assert.Contains("Sub DCA", admin.Page("/Home/AddEditDCAView"));
+        Assert.EndsWith("/Home/AddEditDCAView", admin.Get("/Home/AddDCAView?typeOfDCA=4").Headers.Location.ToString());
         string form = admin.Page("/Home/AddDCAView?typeOfDCA=1");
         Assert.Contains(">Non Performing</option>", form);
         Assert.Contains(">IT " + it + "</option>", form);
