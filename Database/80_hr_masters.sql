@@ -8,15 +8,6 @@ create table if not exists states (
 );
 insert into states (state_name) values ('Maharashtra'), ('Karnataka'), ('Telangana'), ('Tamil Nadu') on conflict do nothing;
 
--- Sub account heads under a DCA (borrowed until the ledgers issue brings its own).
-create table if not exists subdcas (
-    subdcaid   serial primary key,
-    subdcacode varchar(20) not null unique,
-    subdcaname varchar(200) not null,
-    dcacode    varchar(20) not null,
-    status     varchar(20) not null default 'Active'
-);
-
 create table holidays (
     holidayid   serial primary key,
     holidayname varchar(100) not null,

@@ -126,7 +126,7 @@ public class HROperationsTests
         string manager = Employee(cc, managerUser), emp = Employee(cc, staffUser), dca = Unique("D"), sub = Unique("S");
         Db.Execute("update employeeregistrations set reportto = @m where emprefno = @e", ("m", manager), ("e", emp));
         Db.Execute("insert into dcas (dcacode, dcaname) values (@d, 'Staff advances')", ("d", dca));
-        Db.Execute("insert into subdcas (subdcacode, subdcaname, dcacode) values (@s, 'Long-term', @d)", ("s", sub), ("d", dca));
+        Db.Execute("insert into subdcas (subdcacode, subdcaname, dcaid) select @s, 'Long-term', dcaid from dcas where dcacode = @d", ("s", sub), ("d", dca));
         Db.Execute("insert into advancerules (categoryid, empserviceyears, ltaamountlimitexceed, ltadca, ltasubdca) values (@c, 2, 'No', @d, @s)", ("c", int.Parse(Category(emp))), ("d", dca), ("s", sub));
         var staff = SignedIn(106, staffUser);
         var managerSite = SignedIn(104, managerUser);

@@ -77,7 +77,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<SubDCA> GetSubDCAbyDCA(string dca)
         {
-            return Db.Query<SubDCA>("select subdcaid, subdcacode, subdcaname, dcacode, subdcacode as subdcaidstr from subdcas where dcacode = @dca and status = 'Active' order by subdcacode", new { dca });
+            return Db.Query<SubDCA>("select s.subdcaid, s.subdcacode, s.subdcaname, d.dcacode, s.subdcacode as subdcaidstr from subdcas s join dcas d on d.dcaid = s.dcaid where d.dcacode = @dca and s.status = 'Active' order by s.subdcacode", new { dca });
         }
 
         // ---- Holidays: one row per state, listed per holiday with its states.
