@@ -76,11 +76,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<AgencyCode> GetAllAgencycodes()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<Client> GetAllClients()
         {
             throw new NotImplementedException();
@@ -101,22 +96,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<DCA> GetAllDCA()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<Years> GetAllFinancialYears()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetAllGeneralTaxDetials()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetAllGstTaxDetials()
         {
             throw new NotImplementedException();
         }
@@ -566,11 +546,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<State> GetStatesList()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<MiscSubClient> GetSubclientMisc(string clientid)
         {
             throw new NotImplementedException();
@@ -771,22 +746,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveGeneralTax(CreateTaxes generaltaxes)
-        {
-            throw new NotImplementedException();
-        }
-
         public string SaveGenInvBankPayment(GeneralInvoicePayment saveData)
         {
             throw new NotImplementedException();
         }
 
         public string SaveGenInvCashPayment(GeneralInvoicePayment saveData)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveGstTax(CreateTaxes generaltaxes)
         {
             throw new NotImplementedException();
         }
@@ -842,16 +807,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string SaveTLDetails(Termloancreation tlDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateGeneralTax(CreateTaxes generaltaxes)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateGstTax(CreateTaxes generaltaxes)
         {
             throw new NotImplementedException();
         }

@@ -231,36 +231,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CreateTaxes> GetVerificationGstTaxes(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public CreateTaxes GetVerificationGstTaxebyid(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveTaxGST(CreateTaxes gst)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetVerificationGeneralTaxes(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public CreateTaxes GetVerificationGeneralTaxesbyid(int taxid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveTaxGeneral(CreateTaxes gentax)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<MasterGroup> GetVerificationMasterGroups(string roleId)
         {
             throw new NotImplementedException();
@@ -819,21 +789,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string Saveupdatejournal(JournalVoucherCreation jv)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddTermLoan> GetApprovalTLAgency(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddTermLoan GetApproveTLAgencyCodebyid(string id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveTLAgency(AddTermLoan tl)
         {
             throw new NotImplementedException();
         }

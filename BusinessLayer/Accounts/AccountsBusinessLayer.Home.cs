@@ -345,21 +345,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<AddTermLoan> GetAllATLDetails()
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveAgency(AddTermLoan newagency)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string EditTermLoanAgency(AddTermLoan newagency)
-        {
-            throw new NotImplementedException();
-        }
-
         public AddTermLoan GetAgencyCloseVerificationPendings(int agencyId, int roleId, string agencyCode)
         {
             throw new NotImplementedException();
