@@ -31,11 +31,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public bool Checkexistpending(PageConfiguration1 codetype)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<AccountantCostCenter> GetACCCashCostCenter(string uid, string roleid)
         {
             throw new NotImplementedException();
@@ -81,22 +76,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<AllCodes> GetAllcodes(string code, string codetext, string codefor)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PGConfig> GetAllConfigs()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CostCenter> GetAllCostCentersclient()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Years> GetAllFinancialYears()
         {
             throw new NotImplementedException();
         }
@@ -231,16 +211,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CompanyDepreciationConfigure> GetCDConfigview(string fYear, string prevYear, string type)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PageConfiguration1> GetCheckconfigtype(string code, string codetext, string codefor)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<BankchequeNos> GetChequeNos(string bankname)
         {
             throw new NotImplementedException();
@@ -296,21 +266,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<Codes> GetCodes(string code)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenterDayLimitConfig> GetConfigCCdetails()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PageConfiguration1> GetConfigdetails(string code)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CostCenter> GetCostCenterbyInvType(string invType)
         {
             throw new NotImplementedException();
@@ -322,11 +277,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<CostCenter> GetCostCenterbySubTypeForGPInvoice(string subType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CCodes> GetCostCenters()
         {
             throw new NotImplementedException();
         }
@@ -357,11 +307,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<DCA> GetDCAFormisc(string cc, string date)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AssetDepPercentageConfigure> GetDepPercentage()
         {
             throw new NotImplementedException();
         }
@@ -586,26 +531,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<TDSConfigure> GetTDSConfigdetails(string code)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSDCAs> GetTDSDCANames()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSNames> GetTDSNames()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSSDCAs> GetTDSSDCANames(string code)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<UnSecuredLoan> GetUnsecuredLoanDetails(int loanid)
         {
             throw new NotImplementedException();
@@ -671,22 +596,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveCCAssetDepDetails(AssetDepPercentageConfigure creditdebitbalance)
-        {
-            throw new NotImplementedException();
-        }
-
         public string Saveccbanktransferdetails(Deposit newCCCashbankdeposit)
         {
             throw new NotImplementedException();
         }
 
         public string Savecccashtransferdetails(CCCashTransfer newCCCashtransfer)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveCCDayLimitDetails(CostCenterDayLimitConfig ratenote)
         {
             throw new NotImplementedException();
         }
@@ -722,11 +637,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string SaveClientRetentionPayment(RetentionPayment savePay)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveCompanyDepreciationConfig(CompanyDepreciationConfigure plc)
         {
             throw new NotImplementedException();
         }
@@ -781,22 +691,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string Saveplcdetails(PageConfiguration1 ratenote)
-        {
-            throw new NotImplementedException();
-        }
-
         public string Saverefunddetails(Refund rDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveTDSConfigDetails(TDSConfigure creditdebitbalance)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveTDSName(TDSConfigure plc)
         {
             throw new NotImplementedException();
         }
