@@ -43,7 +43,7 @@ create table taxes (
 );
 
 -- Lending agencies of term loans: agencyid is the agency's code ('TLA-001'); the nature/group/sub group it is
--- accounted under. closestatus: set while a close of the agency is requested and when it is closed.
+-- accounted under; status 'Closed' once its close is approved (52_closing.sql).
 create table termloanagencies (
     id              serial primary key,
     agencyid        varchar(20) not null unique,
@@ -53,7 +53,6 @@ create table termloanagencies (
     groupid         varchar(20),
     subgroupid      varchar(20),
     status          varchar(20) not null,
-    closestatus     varchar(20),
     createdby       varchar(100),
     createddate     timestamp not null default now()
 );

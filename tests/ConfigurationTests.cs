@@ -94,4 +94,100 @@ public class ConfigurationTests
         Assert.Contains("<td>Contractors " + code + "</td><td>" + dca + "</td><td>" + sub + "</td><td>2026-04-01</td><td>1</td><td>2</td>",
             admin.Page("/Accounts/ViewTDSConfigGrid?code=" + code));
     }
+
+    private static string Status(JsonElement e) => e.GetProperty("Status").ValueKind == JsonValueKind.Null ? null : e.GetProperty("Status").GetString();
+
+    [Fact]
+    public void AgencyCloseWaitsAtEachLevelAndTheLastApprovalClosesIt()
+    {
+        var admin = Admin();
+        TaxTests.Levels(236);
+        string name = TaxTests.Unique("A");
+        admin.Json("/Home/SaveAgency", ("AgencyName", name));
+        string code = Db.Scalar("select agencyid from termloanagencies where agencyname = @n", ("n", name)).ToString();
+        string screen = "/Home/ViewCloseAgency?AgencyId=0&AgencyCode=" + code + "&AgencyName=" + name;
+        TaxTests.Levels(907, 102, 108);
+        try
+        {
+            Assert.Contains("Closing date", admin.Page(screen));
+            Assert.Equal("Submitted", Status(admin.Json("/Home/CloseAgencyNotifications", ("AgencyId", code), ("AgencyName", name), ("ClosingDate", "2026-12-31"), ("CloseRemarks", "repaid"))));
+            Assert.Contains("Close requested for 2026-12-31: repaid (status 0, level 1 of 2)", admin.Page(screen));
+            var chief = TaxTests.SignedIn(102);
+            var hr = TaxTests.SignedIn(108);
+            Assert.DoesNotContain(code, hr.Page("/Home/VerifyCloseTLAgency"));
+            Assert.Contains("<td>" + code + "</td><td>" + name + "</td><td>2026-12-31</td><td>repaid</td>", chief.Page("/Home/VerifyCloseTLAgency"));
+            Assert.Contains("Decision", chief.Page(screen));
+            Assert.Null(Status(hr.Json("/Home/CloseAgencyNotifications", ("AgencyId", code))));
+            Assert.Equal("Verified", Status(chief.Json("/Home/CloseAgencyNotifications", ("AgencyId", code), ("CloseRemarks", "ok"))));
+            Assert.Equal("Closed", Status(hr.Json("/Home/CloseAgencyNotifications", ("AgencyId", code), ("CloseRemarks", "ok"))));
+            Assert.Contains(name + "</td><td></td><td>Closed</td><td>Closed</td>", admin.Page("/Home/ViewTLAgencyGrid"));
+            Assert.Contains("<td>TermLoanAgency</td><td>" + code + "</td><td>" + name + "</td><td>2026-12-31</td><td>repaid</td><td>Closed</td>", admin.Page("/Home/CloseDetailsForAll"));
+        }
+        finally
+        {
+            TaxTests.Levels(907);
+        }
+    }
+
+    [Fact]
+    public void ReturnedCloseIsRequestedAgainRejectedLeavesTheRecordOpen()
+    {
+        var admin = Admin();
+        var chief = TaxTests.SignedIn(102);
+        string cc = TaxTests.Unique("C");
+        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Site', 'Performing')", ("c", cc));
+        TaxTests.Levels(901, 102);
+        try
+        {
+            (string, string)[] request = { ("CCCode", cc), ("CCName", "Site"), ("ClosingDate", "2026-06-30") };
+            Assert.Equal("Submitted", Status(admin.Json("/Home/SaveCCCloseNotifications", request)));
+            Assert.Equal("Returned", Status(chief.Json("/Home/SaveCCCloseNotifications", ("CCCode", cc), ("Action", "Returned"))));
+            Assert.Contains("Last close request: Returned", admin.Page("/Home/ViewCloseCostCenter?CCId=0&CCCode=" + cc + "&CCType=&CCName=Site"));
+            Assert.Equal("Submitted", Status(admin.Json("/Home/SaveCCCloseNotifications", request)));
+            Assert.Contains("<td>" + cc + "</td><td>Site</td><td>2026-06-30</td>", chief.Page("/Home/VerifyCloseCostCenter"));
+            Assert.Equal("Rejected", Status(chief.Json("/Home/SaveCCCloseNotifications", ("CCCode", cc), ("Action", "Rejected"))));
+            Assert.Equal("Active", Db.Scalar("select status from costcenters where cc_code = @c", ("c", cc)));
+        }
+        finally
+        {
+            TaxTests.Levels(901);
+        }
+    }
+
+    [Fact]
+    public void EveryMasterIsClosedAtOnceWithoutHierarchyABankAccountByItsFinalClose()
+    {
+        var admin = Admin();
+        var (dca, sub) = NewSubDca();
+        string cc = TaxTests.Unique("C"), code = TaxTests.Unique("X");
+        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Site', 'Performing')", ("c", cc));
+        var masters = new (string Screen, string Save, string Verify, (string, string)[] Fields)[]
+        {
+            ("ViewCloseCostCenter?CCId=0&CCType=&CCName=Site&CCCode=" + cc, "SaveCCCloseNotifications", "VerifyCloseCostCenter", new[] { ("CCCode", cc) }),
+            ("ViewCloseDCA?DcaId=0&DCAType=&DCAName=D&DCACode=" + dca, "CloseDcaNotifications", "VerifyCloseDCA", new[] { ("DCACode", dca) }),
+            ("ViewCloseSubDCA?Subdcaid=0&Dcaid=0&Sdcaname=S&Dcaname=D&SubDcacode=" + sub, "CloseSubDcaNotifications", "VerifyCloseSubDCA", new[] { ("SubDCACode", sub) }),
+            ("ViewCloseITCode?ItId=0&Itname=I&ItCode=" + code, "CloseITNotifications", "VerifyCloseIT", new[] { ("ItCode", code) }),
+            ("ViewCloseClient?ClientName=C&ClientCode=" + code, "CloseClientNotifications", "VerifyCloseClient", new[] { ("Client_Code", code) }),
+            ("ViewCloseSubClient?SubClientCode=" + code, "CloseSubClientNotifications", "VerifyCloseSubClient", new[] { ("SubClientCode", code) }),
+        };
+        foreach (var m in masters)
+        {
+            Assert.Contains("Closing date", admin.Page("/Home/" + m.Screen));
+            Assert.Equal("Closed", Status(admin.Json("/Home/" + m.Save, m.Fields)));
+            Assert.Contains("Last close request: Closed", admin.Page("/Home/" + m.Screen));
+            Assert.Contains("close requests waiting", admin.Page("/Home/" + m.Verify));
+        }
+        Assert.Equal("Closed", Db.Scalar("select status from costcenters where cc_code = @c", ("c", cc)));
+        Assert.Equal("Closed", Db.Scalar("select status from dcas where dcacode = @c", ("c", dca)));
+        Assert.Equal("Closed", Db.Scalar("select status from subdcas where subdcacode = @c", ("c", sub)));
+        Assert.Contains("Sub client code", admin.Page("/Home/CloseSubClientForClient"));
+
+        string bank = new Random().Next(100000, 999999).ToString(), screen = "/Home/ViewCloseBankAccount?BankName=B&Accno=1&BankId=" + bank;
+        Assert.Equal("Close not approved", Status(admin.Json("/Home/CloseBankAccounts", ("Bankid", bank))));
+        Assert.Equal("Approved", Status(admin.Json("/Home/SaveBankCloseNotifications", ("Bankid", bank), ("BankName", "B"), ("ClosingDate", "2026-01-31"))));
+        Assert.Contains("Close now", admin.Page(screen));
+        Assert.Contains("Bank accounts: close requests waiting", admin.Page("/Home/VerifyCloseBank"));
+        Assert.Equal("Closed", Status(admin.Json("/Home/CloseBankAccounts", ("Bankid", bank))));
+        Assert.Contains("Last close request: Closed", admin.Page(screen));
+    }
 }

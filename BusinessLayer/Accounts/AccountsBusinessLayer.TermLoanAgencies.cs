@@ -14,7 +14,8 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         private const string AgencyColumns =
             @"select a.id, a.agencyid, a.agencyname, a.agencyaddress, a.naturegroupid, a.groupid, a.subgroupid, a.status,
-                     a.status as agencystatus, a.status as agencyaprstatus, a.closestatus, a.createdby
+                     a.status as agencystatus, a.status as agencyaprstatus, a.createdby,
+                     (select c.status from closerequests c where c.closingfor = 'TermLoanAgency' and c.recordcode = a.agencyid order by c.closeid desc limit 1) as closestatus
               from termloanagencies a";
 
         public List<AddTermLoan> GetAllATLDetails()
@@ -24,7 +25,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<AgencyCode> GetAllAgencycodes()
         {
-            return Db.Query<AgencyCode>("select agencyid as agencycode, agencyname from termloanagencies where status = 'Active' and closestatus is null order by agencyid");
+            return Db.Query<AgencyCode>("select agencyid as agencycode, agencyname from termloanagencies where status = 'Active' order by agencyid");
         }
 
         public string SaveAgency(AddTermLoan newagency)
@@ -71,14 +72,14 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<AddTermLoan> GetApprovalTLAgency(string roleid)
         {
             return Db.Query<AddTermLoan>(
-                AgencyColumns.Replace("a.createdby", "a.createdby, p.moid") + " join pendingapprovals p on p.moid = @TermLoanAgency and p.recordid = a.id::text where p.roleid = @role order by a.id",
+                AgencyColumns.Replace("a.createdby,", "a.createdby, p.moid,") + " join pendingapprovals p on p.moid = @TermLoanAgency and p.recordid = a.id::text where p.roleid = @role order by a.id",
                 new { TermLoanAgency, role = Convert.ToInt32(roleid) });
         }
 
         /// <summary>One agency by its id (or its code).</summary>
         public AddTermLoan GetApproveTLAgencyCodebyid(string id)
         {
-            return Db.Single<AddTermLoan>(AgencyColumns.Replace("a.createdby", "a.createdby, @TermLoanAgency as moid") + " where a.id::text = @id or a.agencyid = @id",
+            return Db.Single<AddTermLoan>(AgencyColumns.Replace("a.createdby,", "a.createdby, @TermLoanAgency as moid,") + " where a.id::text = @id or a.agencyid = @id",
                 new { TermLoanAgency, id });
         }
 

@@ -24,7 +24,18 @@ namespace LanroMex.Models
     }
     public class Check { }
     public class ClientTax { }
-    public class ClosingDetailsForAll { }
+    /// <summary>A close request of a master record: which master, the record, when it closes, where it stands.</summary>
+    public class ClosingDetailsForAll
+    {
+        public string ClosingFor { get; set; }
+        public string RecordCode { get; set; }
+        public string RecordName { get; set; }
+        public System.DateTime ClosingDate { get; set; }
+        public string Remarks { get; set; }
+        public string Status { get; set; }
+        public int WorkFlowLevelId { get; set; }
+        public string CreatedBy { get; set; }
+    }
     public class VerificationPending
     {
         public int MOID { get; set; }
