@@ -190,4 +190,50 @@ public class ConfigurationTests
         Assert.Equal("Closed", Status(admin.Json("/Home/CloseBankAccounts", ("Bankid", bank))));
         Assert.Contains("Last close request: Closed", admin.Page(screen));
     }
+
+    private static string NewCostCenter()
+    {
+        string cc = TaxTests.Unique("C");
+        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Site', 'Performing')", ("c", cc));
+        return cc;
+    }
+
+    [Fact]
+    public void AccruedInterestAndOverheadPercentApplyFromTheirLatestDate()
+    {
+        var admin = Admin();
+        string cc = NewCostCenter();
+        Assert.Contains("<option value=\"" + cc + "\">" + cc + " - Site</option>", admin.Page("/Home/AccruedInterestConfig"));
+        Assert.Equal("Saved", Status(admin.Json("/Home/SaveCCAccurateValues", ("CostCenter", cc), ("InterestRate", "8.5"), ("wefdate", "2026-04-01"))));
+        admin.Json("/Home/SaveCCAccurateValues", ("CostCenter", cc), ("InterestRate", "9"), ("wefdate", "2026-01-01"));
+        Assert.Contains("<td>" + cc + "</td><td>Site</td><td>Accrued</td><td>8.50</td><td>0</td><td></td><td>2026-04-01</td>",
+            admin.Page("/Home/CCOverheadAndDepreciationGrid?Type=Accrued"));
+
+        Assert.Contains("Overhead %", admin.Page("/Home/OverHeadPercentageConfig"));
+        Assert.Equal("Saved", Status(admin.Json("/Home/SaveCCOverheadValues", ("CostCenter", cc), ("overheadpercent", "12.5"), ("wefdate", "2026-05-01"))));
+        Assert.Equal("12.50", admin.Json("/Home/GetCCOverheadpercent", ("CCCvalue", cc))[0].GetProperty("overheadpercent").GetString());
+        Assert.Contains("<td>" + cc + "</td><td>Site</td><td>Overhead</td><td>12.50</td>", admin.Page("/Home/OverHeadPercentageConfigGrid?Type=Overhead"));
+
+        Assert.Contains("Overhead", admin.Page("/Home/CCOverheadAndDepreciation"));
+        Assert.Contains(cc + " - Site", admin.Json("/Home/GetAccurateDepreciationCC", ("Type", "Accrued")).ToString());
+        Assert.DoesNotContain(cc, admin.Json("/Home/GetAccurateDepreciationCC", ("Type", "Depreciation")).ToString());
+        Assert.Contains("\"wefdate\":\"2026-", admin.Json("/Home/Getwefdate").ToString());
+    }
+
+    [Fact]
+    public void DepreciationIsAddedThenUpdatedAndAnUpdateNeedsOne()
+    {
+        var admin = Admin();
+        string cc = NewCostCenter();
+        Assert.Contains("DepreciationPercentage", admin.Page("/Home/DepreciationConfig"));
+        (string, string)[] update = { ("Otype", "Update"), ("ReportType", "DepreciationValue"), ("CostCenter", cc), ("Value", "1200") };
+        Assert.Equal("No depreciation to update", Status(admin.Json("/Home/SaveCCDepValues", update)));
+        Assert.Equal("Saved", Status(admin.Json("/Home/SaveCCDepValues", ("Otype", "Add"), ("ReportType", "DepreciationPercentage"), ("CostCenter", cc),
+            ("Value", "10"), ("wefdate", "2026-04-01"))));
+        Assert.Equal("Updated", Status(admin.Json("/Home/SaveCCDepValues", update)));
+        var current = admin.Json("/Home/GetCCValue", ("CCCvalue", cc))[0];
+        Assert.Equal("1200.00", current.GetProperty("ccvalue").GetString());
+        Assert.Contains("<td>" + cc + "</td><td>Site</td><td>Depreciation</td><td>0</td><td>1200.00</td><td>DepreciationValue</td><td>2026-04-01</td>",
+            admin.Page("/Home/DepriciationConfigGrid"));
+    }
 }

@@ -230,56 +230,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CostCenter> GetCCForODAccrued(string otype)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CCOverheadDepreciation> Getwefdate()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CCOverheadDepreciation> GetCCValue(string ccCvalue)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CCOverheadDepreciation> GetCCOverheadpercent(string ccCvalue)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CCOverheadDepreciation> DepriciationConfigGrid()
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveCCAccurateValues(CCOverheadDepreciation newEslst)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveCCDepValues(CCOverheadDepreciation newlst)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveCCOverheadValues(CCOverheadDepreciation newlst)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CCOverheadDepreciation> GetCCAccurateDetails(string type)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetCCForOD(string type)
-        {
-            throw new NotImplementedException();
-        }
-
         // LedgerController
         public List<LedgerTypes> GetLedgerTypes()
         {
