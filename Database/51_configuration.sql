@@ -4,9 +4,9 @@
 -- Sub account heads (issue 'Ledgers, account groups, DCA and sub-DCA' owns them; here only what these screens read).
 create table if not exists subdcas (
     subdcaid   serial primary key,
+    dcaid      int not null references dcas (dcaid),
     subdcacode varchar(20) not null unique,
     subdcaname varchar(200) not null,
-    dcacode    varchar(20) not null references dcas (dcacode),
     status     varchar(20) not null default 'Active'
 );
 

@@ -13,7 +13,7 @@ public class ConfigurationTests
     {
         string dca = TaxTests.Unique("D"), sub = TaxTests.Unique("S");
         Db.Execute("insert into dcas (dcacode, dcaname) values (@d, 'Assets ' || @d)", ("d", dca));
-        Db.Execute("insert into subdcas (subdcacode, subdcaname, dcacode) values (@s, 'Vehicles ' || @s, @d)", ("s", sub), ("d", dca));
+        Db.Execute("insert into subdcas (subdcacode, subdcaname, dcaid) select @s, 'Vehicles ' || @s, dcaid from dcas where dcacode = @d", ("s", sub), ("d", dca));
         return (dca, sub);
     }
 

@@ -33,7 +33,10 @@ public class TaxTests
 
     private static string SaveTax(Site site, string kind, string name, int dcaid) =>
         site.Json("/Accounts/Save" + kind + "Tax", ("DcaId", dcaid.ToString()), ("SubDCA", "S-1"), ("TaxName", name), ("TaxNo", "NO-" + name),
-            ("StateId", kind == "Gst" ? "5" : "0"), ("AppFrom", "2026-04-01"), ("Remarks", "r")).GetProperty("data").GetString();
+            ("StateId", kind == "Gst" ? State().Id : "0"), ("AppFrom", "2026-04-01"), ("Remarks", "r")).GetProperty("data").GetString();
+
+    private static (string Id, string Name) State() =>
+        (Db.Scalar("select min(state_id) from states").ToString(), (string)Db.Scalar("select state_name from states order by state_id limit 1"));
 
     /// <summary>The approver opens the tax from its grid and decides; returns the decision's result.</summary>
     private static string Decide(Site approver, string kind, string name, string action)
@@ -84,17 +87,18 @@ public class TaxTests
         Levels(120, 102);
         try
         {
-            Assert.Contains(">Jalisco</option>", admin.Page("/Accounts/AddNewGstTax"));
+            string state = State().Name;
+            Assert.Contains(">" + state + "</option>", admin.Page("/Accounts/AddNewGstTax"));
             string returned = Unique("G"), rejected = Unique("G");
             SaveTax(admin, "Gst", returned, dca);
             SaveTax(admin, "Gst", rejected, dca);
-            Assert.Contains("<td>Jalisco</td>", chief.Page("/AccountsApproval/VerifyTaxGSTGrid"));
+            Assert.Contains("<td>" + state + "</td>", chief.Page("/AccountsApproval/VerifyTaxGSTGrid"));
 
             Assert.Equal("Returned", Decide(chief, "GST", returned, "Returned"));
             string id = Db.Scalar("select taxid from taxes where taxname = @n", ("n", returned)).ToString();
             Assert.Equal("Submitted", admin.Json("/Accounts/UpdateGstTax", ("TaxId", id), ("TaxName", returned), ("TaxNo", "FIXED")).GetProperty("data").GetString());
             Assert.Equal("Approved", Decide(chief, "GST", returned, "Approved"));
-            Assert.Contains(returned + "</td><td>FIXED</td><td>Jalisco</td><td>2026-04-01</td><td></td><td>Active</td>", admin.Page("/Accounts/ViewGstTaxesGrid"));
+            Assert.Contains(returned + "</td><td>FIXED</td><td>" + state + "</td><td>2026-04-01</td><td></td><td>Active</td>", admin.Page("/Accounts/ViewGstTaxesGrid"));
             Assert.Equal("Updated", admin.Json("/Accounts/UpdateGstTax", ("TaxId", id), ("TaxName", returned), ("TaxNo", "AGAIN")).GetProperty("data").GetString());
 
             string rejectedId = Db.Scalar("select taxid from taxes where taxname = @n", ("n", rejected)).ToString();

@@ -160,7 +160,8 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<TDSSDCAs> GetTDSSDCANames(string code)
         {
             return Db.Query<TDSSDCAs>(
-                "select subdcacode as tdssdcaid, subdcacode || ' - ' || subdcaname as tdssdcaname from subdcas where dcacode = @code and status = 'Active' order by subdcacode",
+                @"select s.subdcacode as tdssdcaid, s.subdcacode || ' - ' || s.subdcaname as tdssdcaname from subdcas s join dcas d on d.dcaid = s.dcaid
+                  where d.dcacode = @code and s.status = 'Active' order by s.subdcacode",
                 new { code });
         }
 
