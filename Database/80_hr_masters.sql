@@ -1,13 +1,6 @@
 -- HR masters and rules (HR/HRRules and its tabs): holidays, leave, advance, notice-period, salary-head, minimum-wage,
 -- gratuity, professional-tax, PF/ESI rules, payroll days, and the banks employees are paid into.
 
--- States of the cost centres the rules apply to (borrowed until the cost-centre issue brings its own).
-create table if not exists states (
-    state_id   serial primary key,
-    state_name varchar(100) not null unique
-);
-insert into states (state_name) values ('Maharashtra'), ('Karnataka'), ('Telangana'), ('Tamil Nadu') on conflict do nothing;
-
 create table holidays (
     holidayid   serial primary key,
     holidayname varchar(100) not null,

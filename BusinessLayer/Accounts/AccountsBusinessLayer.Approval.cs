@@ -146,47 +146,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CreateTaxes> GetVerificationGstTaxes(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public CreateTaxes GetVerificationGstTaxebyid(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveTaxGST(CreateTaxes gst)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetVerificationGeneralTaxes(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public CreateTaxes GetVerificationGeneralTaxesbyid(int taxid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveTaxGeneral(CreateTaxes gentax)
-        {
-            throw new NotImplementedException();
-        }
-
-
-
-
-
-
-
-
-
-
-
-
         public List<ClientInvoiceCreation> GetVerificationClientInvoice(string roleId)
         {
             throw new NotImplementedException();
@@ -222,7 +181,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
         public ClientRecievables GetClientRecievablebyId(int transId)
         {
             throw new NotImplementedException();
@@ -248,8 +206,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
-
         public string ApproveAdvancePayment(AdvancePayment advPay)
         {
             throw new NotImplementedException();
@@ -264,7 +220,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
 
         public string ApproveRetentionPayment(RetentionPayment retpay)
         {
@@ -281,7 +236,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
         public string ApproveHoldPayment(HoldPayment holdpay)
         {
             throw new NotImplementedException();
@@ -296,7 +250,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
 
         public string ApproveGeneralPayment(GeneralPayment generalPayment)
         {
@@ -358,8 +311,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
-
         public string ApprovePartialFD(FDPayments apprPfdVal)
         {
             throw new NotImplementedException();
@@ -374,7 +325,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
 
         public string ApproveFDInterest(FDPayments apprfditVal)
         {
@@ -426,8 +376,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
-
         public string Verifydeposit(DepositDetails apprdepositVal)
         {
             throw new NotImplementedException();
@@ -477,7 +425,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
 
         public string VerifyMisc(MiscDetails nt)
         {
@@ -609,13 +556,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
-
-
-
-
-
-
         public List<CentralDayBook> GetVerificationcdbDetails(string roleid)
         {
             throw new NotImplementedException();
@@ -662,21 +602,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string Saveupdatejournal(JournalVoucherCreation jv)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddTermLoan> GetApprovalTLAgency(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddTermLoan GetApproveTLAgencyCodebyid(string id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveTLAgency(AddTermLoan tl)
         {
             throw new NotImplementedException();
         }
@@ -745,10 +670,5 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
-
-
-
-
     }
 }
