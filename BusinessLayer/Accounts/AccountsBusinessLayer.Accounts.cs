@@ -106,10 +106,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<Years> GetAllFinancialYears()
-        {
-            throw new NotImplementedException();
-        }
 
         public List<CreateTaxes> GetAllGeneralTaxDetials()
         {
@@ -356,15 +352,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CC_SubTypes> GetCostCenterSubTypes()
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<CCTypes> GetCostCenterTypes()
-        {
-            throw new NotImplementedException();
-        }
 
         public List<DCA> GetDCAByCC(string ccCode)
         {

@@ -36,50 +36,14 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<AssignCCBudget> GetVerificationCCBudget(string roleid, string uid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public AssignCCBudget GetCCBudgetbyId(int budgetid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<CC_FinancialYear> GetCCFinancialYear()
-        {
-            throw new NotImplementedException();
-        }
 
-        public string ApproveCostCenterBudget(AssignCCBudget approval)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string UpdateCCBudget(AssignCCBudget updation)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<AmendCCBudget> GetApprovalCCAmendBudgetCDetails(string roleid, string uid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public AmendCCBudget GetApprovalCCAmendBudgetById(int amedBudgetid, string amendType)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string ApproveCostCenterBudgetAmend(AmendCCBudget ccAmend)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string UpdateCCAmendBudget(AmendCCBudget amend)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<AddClient> GetVerifyClientDetails(string roleid)
         {
@@ -156,60 +120,16 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CCDetails> GetVerificationDCABudgets(string roleid, string uid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<DCABudgetDetails> GetVerifyDCABudgetbyId(string ccCode, string year, string ccType, int roleid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public AssignDCABudget GetDCABudgetUpdationbyId(string ccCode, string year, string ccType)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string ApproveDCABudget(DCABudgetDetails approve)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string UpdateDCAAssignedBudget(UpdateDCABudget updateAssignBudget)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string SaveDCAAssignedBudget(DCABudgetDetails dcaBudgetAssigned)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<AmendDCABudget> GetVerificationDCAAmends(string roleid, string uid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public AmendDCABudget GetVerifyDCABudgetAmendbyId(string ccCode, string fyear, string ctype, string status)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<AmendDCABudgetGrid> GetDCABudgetAmendgrid(string ccCode, string fyear, string status)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string ApproveDCABudgetAmend(AmendDCABudget approve)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string UpdateApprovalDCABudgetAmend(AmendDCABudget approve)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<AddBankDetails> GetVerificationBankAccounts(string roleId)
         {

@@ -73,11 +73,11 @@ namespace TalvaroLocalApplication.BusinessLayer
             Func<string, List<ChartCostCenter>> budgetsOfType = ccType => Db.Query<ChartCostCenter>(
                 @"select c.cc_code as cccode, c.cc_name, sum(b.budgetvalue)::float8 as budgetvalue
                   from costcenters c join ccbudgets b on b.cc_code = c.cc_code
-                  where c.cc_type = @ccType group by c.cc_code, c.cc_name order by c.cc_code", new { ccType });
+                  where c.cc_type = @ccType and b.status = 'Active' group by c.cc_code, c.cc_name order by c.cc_code", new { ccType });
             return new HomeChartData
             {
                 lstCostCenter = Db.Query<CostCenter>(
-                    "select c.cc_id, c.cc_code, c.cc_name from costcenters c where exists(select 1 from ccbudgets b where b.cc_code = c.cc_code) order by c.cc_code"),
+                    "select c.cc_id, c.cc_code, c.cc_name from costcenters c where exists(select 1 from ccbudgets b where b.cc_code = c.cc_code and b.status = 'Active') order by c.cc_code"),
                 ChartCostCenter1 = budgetsOfType("Performing"),
                 ChartCostCenter2 = budgetsOfType("Non Performing")
             };
@@ -88,7 +88,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.Query<DCABudgetDetails>(
                 @"select b.dcabudgetid, b.dcacode, d.dcaname, b.cccode, b.fyyear, b.dcabudgetvalue, b.dcabudgetbalance, b.consumedbudget
                   from dcabudgets b left join dcas d on d.dcacode = b.dcacode
-                  where b.cccode = @ccCode and b.fyyear = @fyYear order by b.dcacode", new { ccCode, fyYear });
+                  where b.cccode = @ccCode and b.fyyear = @fyYear and b.status = 'Active' order by b.dcacode", new { ccCode, fyYear });
         }
 
         public List<CCDetails> GetCCBudgetDetailsByCodeForReport(string ccCode, string fyYear)
@@ -97,7 +97,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 @"select c.cc_id, c.cc_code, c.cc_name, c.cc_type, c.cc_subtype, b.ccbudgetid, b.fyyear, b.status,
                          b.budgetvalue::text as budgetvalue, b.balancebudget::text as balancebudget
                   from ccbudgets b join costcenters c on c.cc_code = b.cc_code
-                  where b.cc_code = @ccCode and b.fyyear = @fyYear", new { ccCode, fyYear });
+                  where b.cc_code = @ccCode and b.fyyear = @fyYear and b.status = 'Active'", new { ccCode, fyYear });
         }
     }
 }

@@ -78,7 +78,10 @@ namespace LanroMex.Models
         public string ApplicableForCC { get; set; }
     }
     public class PaymentTypes { }
-    public class CC_FinancialYear { }
+    public class CC_FinancialYear
+    {
+        public string Year { get; set; }
+    }
     public class TypeOfTaxes { }
     public class NatureOfTaxes { }
     public class TaxNos { }

@@ -1,0 +1,192 @@
+using System.Text.RegularExpressions;
+
+namespace LanroMex.Tests;
+
+public class BudgetTests
+{
+    private static Site SignedIn(int roleId)
+    {
+        string user = Db.NewUser(roleId);
+        Db.EnsureFirm();
+        var site = new Site();
+        site.RoleSignIn(user, "pass123");
+        return site;
+    }
+
+    /// <summary>The approval hierarchy of an operation, saved on the hierarchy screen (no roles: none, records are active at once).</summary>
+    private static void Levels(int moid, params int[] roles)
+    {
+        Db.Execute("delete from workflowlevels where moid = @m", ("m", moid));
+        if (roles.Length > 0)
+            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
+    }
+
+    /// <summary>The financial year the dashboard shows ("2026-27").</summary>
+    private static string Fy
+    {
+        get { int y = DateTime.Today.AddMonths(-3).Year; return $"{y}-{(y + 1) % 100:00}"; }
+    }
+
+    private static string NewCC()
+    {
+        string cc = "B" + Guid.NewGuid().ToString("N")[..8];
+        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Budget ' || @c, 'Performing')", ("c", cc));
+        return cc;
+    }
+
+    private static string NewDca()
+    {
+        string dca = "D" + Guid.NewGuid().ToString("N")[..8];
+        Db.Execute("insert into dcas (dcacode, dcaname) values (@d, 'Head ' || @d)", ("d", dca));
+        return dca;
+    }
+
+    private static string Data(Site site, string path, params (string, string)[] fields) =>
+        site.Json(path, fields).GetProperty("Data").ToString();
+
+    private static string Status(Site site, string path, params (string, string)[] fields) =>
+        site.Json(path, fields).GetProperty("status").ToString();
+
+    private static string SaveCC(Site site, string cc, string amount) =>
+        Data(site, "/Budget/SaveCCAssignedBudget", ("CCTypeID", "1"), ("CostCenter", cc), ("Year", Fy), ("Amount", amount), ("Remarks", "yearly"));
+
+    /// <summary>Saves DCA budgets as the account heads' grid does (it posts the user's name).</summary>
+    private static string SaveDcas(Site site, string cc, string codes, string amounts)
+    {
+        string grid = site.Page($"/Budget/ViewDCABudgetDetailsGrid?CCCode={cc}&Year={Fy}&CCTypeId=1");
+        string me = Regex.Match(grid, "name=\"CreatedBy\" value=\"([^\"]*)\"").Groups[1].Value;
+        return Data(site, "/Budget/SaveDCAAssignedBudget", ("CCCode", cc), ("FYyear", Fy), ("DCACode", codes), ("DcaAmounts", amounts), ("CreatedBy", me));
+    }
+
+    /// <summary>A cost centre with an approved budget and, when given, approved budgets of account heads.</summary>
+    private static string ActiveCC(Site admin, string amount, string dcas = null, string dcaAmounts = null)
+    {
+        Levels(134);
+        Levels(136);
+        string cc = NewCC();
+        Assert.Equal("Submitted", SaveCC(admin, cc, amount));
+        if (dcas != null)
+            Assert.Equal("Submitted", SaveDcas(admin, cc, dcas, dcaAmounts));
+        return cc;
+    }
+
+    private static string BudgetId(string cc) => Db.Scalar("select ccbudgetid from ccbudgets where cc_code = @c", ("c", cc)).ToString();
+
+    private static string Row(string table, string column, string where, params (string, object)[] values) =>
+        Db.Scalar($"select {column}::text from {table} where {where}", values)?.ToString();
+
+    [Fact]
+    public void HubPagesAndLookupsOpen()
+    {
+        var admin = SignedIn(100);
+        string cc = ActiveCC(admin, "1000");
+        string dca = NewDca();
+        Assert.Contains("Budget/Index", admin.Json("/Home/GetMenuItems").ToString());
+        Assert.Contains("AccountsApproval/VerifyDCABudgetAmend", SignedIn(106).Json("/Home/GetMenuItems").ToString());
+        Assert.Contains("Cost center budgets", admin.Page("/Budget/Index"));
+        Assert.Contains("AssignCCBudget", admin.Page("/Budget/CreateCCBudget"));
+        Assert.Contains("AssignDCABudget", admin.Page("/Budget/CreateDCABudget"));
+        string hub = admin.Page("/Budget/AssignCCandDCABudget");
+        Assert.Contains("134 CCBudget", hub);
+        Assert.Contains("Non Performing", hub);
+        string assign = admin.Page("/Budget/AssignCCBudget");
+        Assert.Contains(">Performing</option>", assign);
+        Assert.Contains(">" + Fy + "</option>", assign);
+        Assert.Contains(cc, admin.Json("/Budget/GetCClist", ("cctype", "1"), ("subtype", "-Please Select-")).ToString());
+        Assert.Contains(cc, admin.Json("/Budget/GetCostCenters", ("CCTypeID", "Performing"), ("SubType", "")).ToString());
+        Assert.Contains(Fy, admin.Json("/Budget/GetCCFinancialYear").ToString());
+        Assert.Contains("Capital", admin.Json("/Budget/GetAssignCCTypes").ToString());
+        Assert.Contains("\"AssignedBudget\":1000", admin.Json("/Budget/GetCCDetailsbyID", ("CcCode", cc)).ToString());
+        Assert.Contains(cc, admin.Page("/Budget/AssignDCABudget"));
+        Assert.Contains(cc, admin.Json("/Budget/GetBudgetCCDetails").ToString());
+        Assert.Contains(dca, admin.Json("/Budget/GetBudgetDCADetails", ("CcTypeID", "1")).ToString());
+        Assert.Contains(">Performing</option>", admin.Page("/Budget/AmendCCBudget"));
+        Assert.Contains(">" + Fy + "</option>", admin.Page("/Budget/AmendDCABudget"));
+        Assert.Contains(cc, admin.Json("/Budget/GetBudgetAssignedCCByCCType", ("CCtypeId", "1"), ("SubType", ""), ("FnYear", Fy)).ToString());
+        Assert.Contains(cc, admin.Json("/Budget/GetBudgetAssignedCCByID", ("CCCode", cc), ("Year", Fy)).ToString());
+    }
+
+    [Fact]
+    public void CCBudgetWaitsAtEachLevelAndIsActiveWhenApproved()
+    {
+        var admin = SignedIn(100);
+        Levels(134, 102, 104);
+        string cc = NewCC();
+        Assert.Equal("Submitted", SaveCC(admin, cc, "50000"));
+        Assert.Equal("Budget already assigned to " + cc + " for " + Fy, SaveCC(admin, cc, "1"));
+        Assert.Contains("<td>" + cc + "</td>", admin.Page("/Budget/ViewCCDetailsGrid?Year=" + Fy));
+        string id = BudgetId(cc);
+
+        var chief = SignedIn(102);
+        var sales = SignedIn(104);
+        Assert.DoesNotContain(cc, sales.Page("/AccountsApproval/ViewApprovalCCBudgetDetailsGrid"));
+        Assert.Contains("Cost center budgets waiting", chief.Page("/AccountsApproval/CostCenterBudgetApproval"));
+        Assert.Contains(cc, chief.Page("/AccountsApproval/ViewApprovalCCBudgetDetailsGrid"));
+        Assert.Contains("Decision", chief.Page("/AccountsApproval/ViewApproveCCBudget?Budgetid=" + id));
+        Assert.Equal("", Status(sales, "/AccountsApproval/ApproveCCBudget", ("Budgetid", id), ("Action", "Approved")));
+        Assert.Equal("Verified", Status(chief, "/AccountsApproval/ApproveCCBudget", ("Budgetid", id), ("Action", "Verified"), ("ApprovalNote", "ok")));
+        Assert.DoesNotContain(cc, chief.Page("/AccountsApproval/ViewApprovalCCBudgetDetailsGrid"));
+        Assert.Equal("Approved", Status(sales, "/AccountsApproval/ApproveCCBudget", ("Budgetid", id), ("Action", "Approved")));
+        Assert.Contains("<td>50000.00</td><td>50000.00</td><td>Active</td>", admin.Page("/Budget/ViewCCDetailsGrid"));
+    }
+
+    [Fact]
+    public void ReturnedCCBudgetIsCorrectedAndRejectedOneStops()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        Levels(134, 102);
+        string cc = NewCC();
+        SaveCC(admin, cc, "100");
+        string id = BudgetId(cc);
+        Assert.Equal("Returned", Status(chief, "/AccountsApproval/ApproveCCBudget", ("Budgetid", id), ("Action", "Returned")));
+        Assert.DoesNotContain(cc, chief.Page("/AccountsApproval/ViewApprovalCCBudgetDetailsGrid"));
+        Assert.Contains(cc, admin.Page("/AccountsApproval/ViewApprovalCCBudgetDetailsGrid"));
+        Assert.Contains("Submit again", admin.Page("/AccountsApproval/ViewApproveCCBudget?Budgetid=" + id));
+        Assert.Equal("Submitted", Status(admin, "/AccountsApproval/UpdateCCBudget", ("Budgetid", id), ("Year", Fy), ("Amount", "300"), ("Remarks", "more")));
+        Assert.Equal("300.00", Row("ccbudgets", "budgetvalue", "cc_code = @c", ("c", cc)));
+        Assert.Equal("", Status(admin, "/AccountsApproval/UpdateCCBudget", ("Budgetid", id), ("Amount", "400")));
+        Assert.Equal("Rejected", Status(chief, "/AccountsApproval/ApproveCCBudget", ("Budgetid", id), ("Action", "Rejected")));
+        Assert.Equal("Rejected", Row("ccbudgets", "status", "cc_code = @c", ("c", cc)));
+    }
+
+    [Fact]
+    public void DCABudgetsStayWithinTheCCBudgetAndAreApproved()
+    {
+        var admin = SignedIn(100);
+        string cc = ActiveCC(admin, "10000");
+        string d1 = NewDca(), d2 = NewDca();
+        Levels(136, 102);
+        Assert.Contains(d1, admin.Page($"/Budget/ViewDCABudgetDetailsGrid?CCCode={cc}&Year={Fy}&CCTypeId=1"));
+        Assert.Equal("DCA budgets exceed the cost center budget", SaveDcas(admin, cc, d1 + "," + d2, "4000,7000"));
+        string bare = NewCC();
+        Assert.Equal("No approved budget for " + bare + " in " + Fy, SaveDcas(admin, bare, d1, "1"));
+        Assert.Equal("Submitted", SaveDcas(admin, cc, d1 + "," + d2, "4000,5000"));
+
+        var chief = SignedIn(102);
+        Assert.Contains("DCA budgets waiting", chief.Page("/AccountsApproval/VerifyDCABudget"));
+        Assert.Contains(cc, chief.Page("/AccountsApproval/VerifyDCABudgetGrid"));
+        Assert.Contains(d2, chief.Page($"/AccountsApproval/GetVerificationDCABudgetbyCC?CCCode={cc}&Year={Fy}&CCType=Performing"));
+        Assert.Equal("Approved", Status(chief, "/AccountsApproval/ApproveDCABudget", ("CCCode", cc), ("FYyear", Fy), ("Action", "Approved")));
+        Assert.Equal("Active", Row("dcabudgets", "string_agg(distinct status, ',')", "cccode = @c", ("c", cc)));
+        Assert.Equal("1000.00", Row("ccbudgets", "balancebudget", "cc_code = @c", ("c", cc)));
+    }
+
+    [Fact]
+    public void ReturnedDCABudgetsAreCorrected()
+    {
+        var admin = SignedIn(100);
+        string cc = ActiveCC(admin, "10000");
+        string d1 = NewDca();
+        Levels(136, 102);
+        Assert.Equal("Submitted", Data(admin, "/Budget/SaveDCABudget", ("DCACode", d1), ("CCCode", cc), ("DcaAmounts", "2000"), ("FYyear", Fy),
+            ("Remarks", "r"), ("Action", "Save"), ("OldBudgetAmount", "0"), ("CreatedBy", "")));
+        var chief = SignedIn(102);
+        Assert.Equal("Returned", Status(chief, "/AccountsApproval/ApproveDCABudget", ("CCCode", cc), ("FYyear", Fy), ("Action", "Returned")));
+        Assert.Contains("GetUpdationDCABudgetbyCC", admin.Page("/AccountsApproval/VerifyDCABudgetGrid"));
+        Assert.Contains("value=\"2000.00\"", admin.Page($"/AccountsApproval/GetUpdationDCABudgetbyCC?CCCode={cc}&Year={Fy}&CCType=Performing"));
+        Assert.Equal("Submitted", Status(admin, "/AccountsApproval/UpdateDCAAssignedBudget", ("UCCCode", cc), ("UFYyear", Fy), ("UDCACode", d1), ("UDcaAmounts", "2500")));
+        Assert.Equal("0", Row("dcabudgets", "status", "cccode = @c", ("c", cc)));
+        Assert.Contains(cc, chief.Page("/AccountsApproval/VerifyDCABudgetGrid"));
+    }
+}
