@@ -189,4 +189,86 @@ public class BudgetTests
         Assert.Equal("0", Row("dcabudgets", "status", "cccode = @c", ("c", cc)));
         Assert.Contains(cc, chief.Page("/AccountsApproval/VerifyDCABudgetGrid"));
     }
+
+    [Fact]
+    public void CCBudgetAmendmentChangesTheBudgetWhenApproved()
+    {
+        var admin = SignedIn(100);
+        string d1 = NewDca();
+        string cc = ActiveCC(admin, "10000", d1, "9000");
+        Levels(140, 102);
+        Assert.Equal("5", admin.Json("/Home/saveCCBudgetAmend", ("ccid", "5")).GetProperty("Status").ToString());
+        (string, string)[] amend(string type, string value) => new[] { ("CCCode", cc), ("FYYear", Fy), ("AmendmentType", type), ("AmendedValue", value) };
+        Assert.Equal("Amendment exceeds the balance budget of the cost center", Data(admin, "/Budget/SaveCCAmendBudget", amend("Subtraction", "2000")));
+        Assert.Equal("Submitted", Data(admin, "/Budget/SaveCCAmendBudget", amend("Addition", "5000")));
+        string id = Row("ccbudgetamendments", "max(ccbudgetamendmentid)", "budgetid = @b", ("b", int.Parse(BudgetId(cc))));
+
+        var chief = SignedIn(102);
+        Assert.Contains("amendments waiting", chief.Page("/AccountsApproval/VerifyCCAmendBudget"));
+        Assert.Contains(cc, chief.Page("/AccountsApproval/ViewVerifyCostCenterAmendBudgetGrid"));
+        Assert.Contains("Decision", chief.Page($"/AccountsApproval/ViewApproveCCAmendBudget?AmedBudgetid={id}&AmendType=Addition"));
+        Assert.Equal("Returned", Status(chief, "/AccountsApproval/saveCCAmendApproval", ("CCBudgetAmendmentid", id), ("VerificationType", "Returned")));
+        Assert.Contains("Submit again", admin.Page($"/AccountsApproval/ViewApproveCCAmendBudget?AmedBudgetid={id}&AmendType=Addition"));
+        Assert.Equal("Submitted", Status(admin, "/AccountsApproval/UpdateCCAmendBudget", ("CCBudgetAmendmentid", id), ("AmendmentType", "Addition"), ("AmendedValue", "6000")));
+        Assert.Equal("10000.00", Row("ccbudgets", "budgetvalue", "cc_code = @c", ("c", cc)));
+        Assert.Equal("Approved", Status(chief, "/AccountsApproval/saveCCAmendApproval", ("CCBudgetAmendmentid", id), ("VerificationType", "Approved")));
+        Assert.Contains("<td>16000.00</td><td>7000.00</td><td>Active</td>", admin.Page("/Budget/ViewCCDetailsGrid?Year=" + Fy));
+    }
+
+    [Fact]
+    public void DCAAmendmentsAreStagedSubmittedAndApproved()
+    {
+        var admin = SignedIn(100);
+        string d1 = NewDca(), d2 = NewDca(), d3 = NewDca();
+        string cc = ActiveCC(admin, "10000", d1 + "," + d2, "4000,5000");
+        Levels(142, 102);
+        (string, string)[] amend(string dca, string type, string value) =>
+            new[] { ("CCCode", cc), ("FYYear", Fy), ("DCACode", dca), ("AmendmentType", type), ("AmendedValue", value), ("CreatedBy", "") };
+        Assert.Contains(d2, admin.Json("/Budget/GetUnAmendedDCAByCCID", ("CCCode", cc), ("FnYear", Fy)).ToString());
+        Assert.Equal("True", Data(admin, "/Budget/AmendDCABudgetTemp", amend(d1, "Addition", "800")));
+        Assert.Equal("True", Data(admin, "/Budget/AmendDCABudgetTemp", amend(d2, "Subtraction", "300")));
+        Assert.Equal("True", Data(admin, "/Budget/AmendDCABudgetTemp", amend(d2, "Subtraction", "1")));
+        Assert.DoesNotContain(d2, admin.Json("/Budget/GetUnAmendedDCAByCCID", ("CCCode", cc), ("FnYear", Fy)).ToString());
+        var staged = admin.Json("/Budget/GetAmendedDCA", ("CCcode", cc)).EnumerateArray().ToList();
+        Assert.Equal(3, staged.Count);
+        Assert.Equal("True", Data(admin, "/Budget/DeleteDCAAmendBudget", ("DCABudgetAmendmentId", staged[2].GetProperty("DCABudgetAmendmentId").ToString())));
+        Assert.Equal("Submitted", Data(admin, "/Budget/MultipleDCAAmend", ("CCCode", cc), ("FYYear", Fy)));
+        Assert.Equal("Additions exceed the balance budget of the cost center", Data(admin, "/Budget/SaveSingleDCAAmendBudget", amend(d2, "Addition", "900")));
+        Assert.Equal("Amendment exceeds the balance budget of the DCA", Data(admin, "/Budget/SaveSingleDCAAmendBudget", amend(d1, "Subtraction", "4001")));
+
+        var chief = SignedIn(102);
+        Assert.Contains("amendments waiting", chief.Page("/AccountsApproval/VerifyDCABudgetAmend"));
+        Assert.Contains("<td>800.00</td><td>300.00</td><td>500.00</td>", chief.Page("/AccountsApproval/VerifyDCABudgetAmendGrid"));
+        Assert.Contains("Decision", chief.Page($"/AccountsApproval/GetVerifyDCABudgetAmendbyId?CCCode={cc}&Fyear={Fy}&Ctype=Performing&Status=0"));
+        Assert.Contains("<td>300.00</td>", chief.Page($"/AccountsApproval/GetDCABudgetAmendgrid?CCCode={cc}&Fyear={Fy}&Status=0"));
+        Assert.Equal("Returned", Status(chief, "/AccountsApproval/ApproveDCABudgetAmend", ("CCCode", cc), ("FYYear", Fy), ("Action", "Returned")));
+        Assert.Contains("Submit again", admin.Page($"/AccountsApproval/GetVerifyDCABudgetAmendbyId?CCCode={cc}&Fyear={Fy}&Ctype=Performing&Status=Returned"));
+        Assert.Equal("Submitted", Status(admin, "/AccountsApproval/UpdateApprovalDCABudgetAmend", ("CCCode", cc), ("FYYear", Fy)));
+        Assert.Equal("Approved", Status(chief, "/AccountsApproval/ApproveDCABudgetAmend", ("CCCode", cc), ("FYYear", Fy), ("Action", "Approved")));
+        Assert.Equal("4800.00", Row("dcabudgets", "dcabudgetvalue", "cccode = @c and dcacode = @d", ("c", cc), ("d", d1)));
+        Assert.Equal("4700.00", Row("dcabudgets", "dcabudgetbalance", "cccode = @c and dcacode = @d", ("c", cc), ("d", d2)));
+        Assert.Equal("500.00", Row("ccbudgets", "balancebudget", "cc_code = @c", ("c", cc)));
+
+        Levels(136);
+        Assert.Equal("Submitted", Data(admin, "/Budget/AssignDCABudgetFromAmendment", ("CCCode", cc), ("FYyear", Fy),
+            ("DCABudgetDetails[0].DCACode", d3), ("DCABudgetDetails[0].DCABudgetValue", "500")));
+        Assert.Equal("0.00", Row("ccbudgets", "balancebudget", "cc_code = @c", ("c", cc)));
+    }
+
+    [Fact]
+    public void DashboardShowsApprovedBudgetsOnly()
+    {
+        var admin = SignedIn(100);
+        string d1 = NewDca();
+        string cc = ActiveCC(admin, "7000", d1, "2500");
+        Levels(134, 102);
+        string waiting = NewCC();
+        SaveCC(admin, waiting, "900");
+        string home = admin.Page("/Login/LandingPage");
+        Assert.Contains("<td>" + cc + "</td><td>7000</td>", home);
+        Assert.DoesNotContain(waiting, home);
+        string report = admin.Page("/Login/ViewHomeReportChart?CCCode=" + cc);
+        Assert.Contains("<td>" + d1 + " Head " + d1 + "</td><td>2500.00</td>", report);
+        Assert.Contains("<td>Balance</td><td>4500.00</td>", report);
+    }
 }

@@ -520,8 +520,13 @@ namespace TalvaroLocalApplication.BusinessLayer
                 {
                     return "No approved budget for " + amend.CCCode + " in " + amend.FYYear;
                 }
-                return SubmitDcaAmends((int)Db.Scalar("select ccbudgetid from dcabudgetamendments where dcabudgetamendmentid = @id", new { id }, tx),
+                string result = SubmitDcaAmends((int)Db.Scalar("select ccbudgetid from dcabudgetamendments where dcabudgetamendmentid = @id", new { id }, tx),
                     new[] { id }, amend.CreatedBy, tx);
+                if (result != "Submitted")
+                {
+                    Db.Execute("delete from dcabudgetamendments where dcabudgetamendmentid = @id", new { id }, tx);
+                }
+                return result;
             });
         }
 
@@ -552,16 +557,16 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         /// <summary>
         /// Submits amendments of one cost centre budget for approval, provided the additions waiting fit in the cost centre's balance
-        /// and no account head's budget balance would fall below zero.
+        /// and the subtractions fit in the account heads' budget balances.
         /// </summary>
         private static string SubmitDcaAmends(int ccBudgetId, int[] ids, string createdBy, NpgsqlTransaction tx)
         {
             Db.Execute("update dcabudgetamendments set status = '0' where dcabudgetamendmentid = any(@ids)", new { ids }, tx);
             string fault = (string)Db.Scalar(
                 @"select case when sum(m.amendedvalue) filter (where m.amendmenttype = 'Addition') > max(b.balancebudget) then 'Additions exceed the balance budget of the cost center'
-                              when bool_or(x.dcabudgetbalance + s.delta < 0 or x.dcabudgetid is null) then 'Amendment exceeds the balance budget of the DCA' end
+                              when bool_or(x.dcabudgetbalance < s.taken or x.dcabudgetid is null) then 'Amendment exceeds the balance budget of the DCA' end
                   from dcabudgetamendments m join ccbudgets b on b.ccbudgetid = m.ccbudgetid
-                  join (select dcacode, sum(case when amendmenttype = 'Subtraction' then -amendedvalue else amendedvalue end) as delta
+                  join (select dcacode, coalesce(sum(amendedvalue) filter (where amendmenttype = 'Subtraction'), 0) as taken
                         from dcabudgetamendments where ccbudgetid = @ccBudgetId and status = '0' group by dcacode) s on s.dcacode = m.dcacode
                   left join dcabudgets x on x.cccode = b.cc_code and x.fyyear = b.fyyear and x.dcacode = m.dcacode
                   where m.ccbudgetid = @ccBudgetId and m.status = '0'", new { ccBudgetId }, tx);
