@@ -92,7 +92,12 @@ public class BudgetTests
         string assign = admin.Page("/Budget/AssignCCBudget");
         Assert.Contains(">Performing</option>", assign);
         Assert.Contains(">" + Fy + "</option>", assign);
+        string sub = "S" + cc;
+        Db.Execute("update costcenters set cc_subtype = @s where cc_code = @c", ("s", sub), ("c", cc));
+        Assert.Contains(sub, admin.Json("/Budget/GetCCSubTypes").ToString() + admin.Json("/Budget/GetCostCenterSubTypes"));
         Assert.Contains(cc, admin.Json("/Budget/GetCClist", ("cctype", "1"), ("subtype", "-Please Select-")).ToString());
+        Assert.Equal("[]", admin.Json("/Budget/GetCClist", ("cctype", "1"), ("subtype", "none")).ToString());
+        Assert.Contains(cc, admin.Json("/Budget/GetCClist", ("cctype", "1"), ("subtype", sub)).ToString());
         Assert.Contains(cc, admin.Json("/Budget/GetCostCenters", ("CCTypeID", "Performing"), ("SubType", "")).ToString());
         Assert.Contains(Fy, admin.Json("/Budget/GetCCFinancialYear").ToString());
         Assert.Contains("Capital", admin.Json("/Budget/GetAssignCCTypes").ToString());
