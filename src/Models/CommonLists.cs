@@ -91,7 +91,6 @@ namespace LanroMex.Models
         public string ApplicableForCC { get; set; }
     }
     public class PaymentTypes { }
-    public class CC_FinancialYear { }
     public class TypeOfTaxes
     {
         public int TypeOfTaxID { get; set; }
@@ -101,6 +100,10 @@ namespace LanroMex.Models
     {
         public int NatureOfTaxID { get; set; }
         public string NatureOfTaxName { get; set; }
+    }
+    public class CC_FinancialYear
+    {
+        public string Year { get; set; }
     }
     public class TaxNos { }
     public class BankDepositCostCenter { }
