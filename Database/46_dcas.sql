@@ -20,16 +20,6 @@ insert into natureoftaxes (natureoftaxid, natureoftaxname) values
     (1, 'Payable'),
     (2, 'Receivable');
 
--- IT codes (issue 7's table) as the DCA forms read them, until that table is here.
-create table if not exists itcodes (
-    itid        serial primary key,
-    itcode      varchar(20) not null unique,
-    itname      varchar(200) not null,
-    status      varchar(20) not null default 'Active',
-    createdby   varchar(100),
-    createddate timestamp not null default now()
-);
-
 -- A DCA: dcatypeid 1 general, 2 tax; the cost-centre types and tax numbers it applies to; status '0' waits for approval,
 -- then 'Active', 'Returned', 'Rejected'.
 alter table dcas
