@@ -6,11 +6,6 @@ namespace TalvaroLocalApplication.BusinessLayer
 {
     public partial class AccountsBusinessLayer
     {
-        public bool AddNewPO(ClientNewAndAmendPO clientAmendPo)
-        {
-            throw new NotImplementedException();
-        }
-
         public string ApproveGeneralInvoice(GeneralInvoiceCreation intsUpload)
         {
             throw new NotImplementedException();
@@ -46,31 +41,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public AdvancePayment GetAdvancePaybyId(int transactionid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientPO> GetAdvPayPO(string client, string subClient, string cc)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetAdvPayPOCC(string subClient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Client> GetAdvPayPOClients()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubClient> GetAdvPayPOSubClients(string client)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<TermloanPayment> GetAgencycode(string type)
         {
             throw new NotImplementedException();
@@ -81,22 +51,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<Client> GetAllClients()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<AllCodes> GetAllcodes(string code, string codetext, string codefor)
         {
             throw new NotImplementedException();
         }
 
         public List<PGConfig> GetAllConfigs()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetAllCostCentersclient()
         {
             throw new NotImplementedException();
         }
@@ -131,17 +91,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CostCenter> GetAmendCostCenters()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<BankDepositCostCenter> GetBankDepositCostCenter()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<BankDetails> GetBankDetails()
         {
             throw new NotImplementedException();
         }
@@ -236,16 +186,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<viewcostcenter> GetCCDetailsbyCcCode(string ccCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetCCForCleintInvDeduction(string ccCode)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CostCenterDayLimitConfig> GetCClimitAmount(string code)
         {
             throw new NotImplementedException();
@@ -266,51 +206,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<Client> GetClientbyCostCenter(string invType, string cc)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientDeductions> GetClientDeductions(string bankTransactionRefNo)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientInvoiceCreation> GetClientInvDetailsbyId(int invid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientInvoice> GetClientInvNobyCCPO(string cc, string po)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientPO> GetClientInvPObyCC(string cc)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DCA> GetClientInvTaxDCACodes(string cc, string taxType, string invdate)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientTaxes> GetClientInvTaxDetails(int invid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TaxNo> GetClientInvTaxNos(string dca, string taxType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CCInvoiceType> GetClientInvType()
-        {
-            throw new NotImplementedException();
-        }
-
         public FDPayments GetCloseFDbyTransno(string transactionRefno)
         {
             throw new NotImplementedException();
@@ -327,16 +222,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<PageConfiguration1> GetConfigdetails(string code)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetCostCenterbyInvType(string invType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetCostCenterbySubType(string subType)
         {
             throw new NotImplementedException();
         }
@@ -367,11 +252,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<DCA> GetDCAByCC(string ccCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DCA> GetDCAForCleintInvDeduction(string ccCode)
         {
             throw new NotImplementedException();
         }
@@ -441,31 +321,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CostCenter> GetHoldPayInvCCbyClients(string client, string subClient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Client> GetHoldPayInvClients()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientInvoiceCreation> GetHoldPayInvDetails(string client, string subClient, string cc, string po)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientPO> GetHoldPayInvPO(string client, string subClient, string cc)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubClient> GetHoldPayInvSubClients(string clientCode)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<Ledgers> GetLedger()
         {
             throw new NotImplementedException();
@@ -511,16 +366,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<PaymentTypes> GetPaymentTypes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientPO> GetPobyCC(string ccCode)
-        {
-            throw new NotImplementedException();
-        }
-
         public PrintBankpayments Getprint(string refno)
         {
             throw new NotImplementedException();
@@ -536,31 +381,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CostCenter> GetRetentPayInvCCbyClients(string client, string subClient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Client> GetRetentPayInvClients()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientInvoiceCreation> GetRetentPayInvDetails(string client, string subClient, string cc, string po)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientPO> GetRetentPayInvPO(string client, string subClient, string cc)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubClient> GetRetentPayInvSubClients(string clientCode)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<SubDCA> GetSDCAFormisc(string dca)
         {
             throw new NotImplementedException();
@@ -572,41 +392,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<MiscSubClient> GetSubclientMisc(string clientid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientPO> GetSubClientPOForInvoice(string subClient, string cc, string client)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubClient> GetSubClientsbyClient(string invType, string cc, string client)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubClient> GetSubClientsbyClientID(string clientcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubDCA> GetSubDCAbyDCA(string dcaCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubDCA> GetSubDCAForCleintInvDeduction(string dcaid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubDCA> GetSubDCAForCleintInvDeductionbycode(string dcaCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientInvoiceCreation> GetTCSDCASDCAS()
         {
             throw new NotImplementedException();
         }
@@ -661,27 +446,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public HoldPayment GetVerificationHoldDetailsbyRefno(string transRefno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public RetentionPayment GetVerificationRetentionDetailsbyRefno(string transRefno)
-        {
-            throw new NotImplementedException();
-        }
-
         public string InsertGeneralInvoice(GeneralInvoiceCreation intsUpload)
         {
             throw new NotImplementedException();
         }
 
         public string InsertUpdateGenPayInvoice(GeneralPaymentInvoice intsUpload)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveAmendPO(ClientNewAndAmendPO clientAmendPo)
         {
             throw new NotImplementedException();
         }
@@ -722,31 +492,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string Savechequedetails(ChequeBook chequeDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveClientAdvancePayment(AdvancePayment savePay)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveClientHoldPayment(HoldPayment savePay)
-        {
-            throw new NotImplementedException();
-        }
-
-        public bool SaveClientInvoiceCreation(ClientInvoiceCreation clientInvArgs)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveClientInvoiceRecievable(ClientRecievables clientInvRecRgs)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveClientRetentionPayment(RetentionPayment savePay)
         {
             throw new NotImplementedException();
         }

@@ -116,46 +116,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<ClientNewAndAmendPO> GetVerificationClientPO(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public ClientNewAndAmendPO GetVerificationClientPObyNo(string poNumber)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveClientPO(ClientNewAndAmendPO clientPO)
-        {
-            throw new NotImplementedException();
-        }
-
-        public bool UpdateClientPO(ClientNewAndAmendPO clientPO)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientNewAndAmendPO> GetVerificationClientPOAmend(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public ClientNewAndAmendPO GetVerificationClientPOAmendbyno(string amendPoNumber)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveClientPOAmend(ClientNewAndAmendPO clientPO)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateAmendPO(ClientNewAndAmendPO clientpo)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CCDetails> GetVerificationDCABudgets(string roleid, string uid)
         {
             throw new NotImplementedException();
@@ -316,110 +276,10 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<ClientInvoiceCreation> GetVerificationClientInvoice(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public ClientInvoiceCreation GetVerificationClientInvoicebyNo(string invNo)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientTaxes> GetClientInvTaxDetailsbyInvno(string invNo)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveClientInvoice(ClientInvoiceCreation invoice)
-        {
-            throw new NotImplementedException();
-        }
-
-        public bool UpdateClientInvoiceCreation(ClientInvoiceCreation invoice)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientRecievables> GetVerificationClientRecievable(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientRecievables> GetVerificationClientRecievablebyTransId(int transId)
-        {
-            throw new NotImplementedException();
-        }
-
-
-        public ClientRecievables GetClientRecievablebyId(int transId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveClientRecievable(ClientRecievables clientRec)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateClientInvoiceRecievable(ClientRecievables clientRec)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AdvancePayment> GetVerificationAdvancePeyments(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AdvancePayment> GetVerificationAdvancePaybyId(int transactionId)
-        {
-            throw new NotImplementedException();
-        }
 
 
 
-        public string ApproveAdvancePayment(AdvancePayment advPay)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string UpdateClientAdvancePayment(AdvancePayment advpay)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<RetentionPayment> GetVerificationRetentionPeyments(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-
-        public string ApproveRetentionPayment(RetentionPayment retpay)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateClientRetentionPayment(RetentionPayment retpay)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<HoldPayment> GetVerificationholdPeyments(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-
-        public string ApproveHoldPayment(HoldPayment holdpay)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateClientHoldPayment(HoldPayment holdpay)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<GeneralPayment> GetVerificationGeneralPayments(string roleId)
         {

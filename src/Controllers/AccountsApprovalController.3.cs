@@ -130,7 +130,7 @@ namespace LanroMex.Controllers
             List<Models.BankDetails> BankDetailsList = Mapper.Map<List<TalvaroLocalApplication.BusinessLayer.DomainEntities.BankDetails>, List<Models.BankDetails>>(BankNames);
             openfdAdvance.BankNamesList = BankDetailsList;
 
-            return View("~/Accounts/ClientAdvancePayment", openfdAdvance);
+            return View("~/Views/Accounts/ClientAdvancePayment.cshtml", openfdAdvance);
 
         }
         public JsonResult ApproveAdvancePayment(AdvancePayment apprAdvancepay)

@@ -21,7 +21,11 @@ namespace LanroMex.Models
     public class CashBookTotal { }
     public class CashpaymentAccountHead { }
     public class CashpaymentSubAccountHead { }
-    public class ClientInvoice { }
+    public class ClientInvoice
+    {
+        public int ClientInvoiceId { get; set; }
+        public string ClientInvoiceNo { get; set; }
+    }
     public class DCABalance { }
     public class NamebyCode { }
     public class UnsecuredLoanNumbers { }

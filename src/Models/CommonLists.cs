@@ -12,7 +12,11 @@ namespace LanroMex.Models
         public string CC_Code { get; set; }
         public string CC_Name { get; set; }
     }
-    public class BankDetails { }
+    public class BankDetails
+    {
+        public int BankId { get; set; }
+        public string BankName { get; set; }
+    }
     public class DCA
     {
         public int DCAID { get; set; }
@@ -68,7 +72,11 @@ namespace LanroMex.Models
         public string CC_Id { get; set; }
         public string CC_Code { get; set; }
     }
-    public class CCInvoiceType { }
+    public class CCInvoiceType
+    {
+        public string InvoiceType { get; set; }
+        public string InvoiceTypeName { get; set; }
+    }
     public class AccountantCostCenter { }
     public class UserRole
     {
@@ -77,7 +85,11 @@ namespace LanroMex.Models
         public string RoleName { get; set; }
         public string ApplicableForCC { get; set; }
     }
-    public class PaymentTypes { }
+    public class PaymentTypes
+    {
+        public int PaytypeId { get; set; }
+        public string PaymentType { get; set; }
+    }
     public class CC_FinancialYear { }
     public class TypeOfTaxes { }
     public class NatureOfTaxes { }
