@@ -71,6 +71,18 @@ public class ClientAccountsTests
                 ("povalue", "1000"), ("gst", "180"), ("total", "1180"), ("Mobilizeadvance", "Yes"), ("rabill", "Monthly") };
 
     [Fact]
+    public void ClientAccountScreensOpenFromTheMenus()
+    {
+        var admin = SignedIn(100);
+        var main = admin.Json("/Home/GetMenuItems").EnumerateArray().Select(m => m.GetProperty("Path").GetString()).ToArray();
+        string[] mine = main.Where(m => m.Contains("Client") || m.Contains("Payment") || m.Contains("Recievable")).ToArray();
+        Assert.Equal(13, mine.Length);
+        foreach (string path in mine)
+            Assert.Contains("<h2>", admin.Page("/" + path));
+        Assert.Contains("AccountsApproval/VerifyHoldPayment", SignedIn(106).Json("/Home/GetMenuItems").EnumerateArray().Select(m => m.GetProperty("Path").GetString()));
+    }
+
+    [Fact]
     public void NewClientPOWaitsAtEachLevelAndIsActiveWhenApproved()
     {
         var admin = SignedIn(100);
@@ -163,4 +175,167 @@ public class ClientAccountsTests
             Levels(122);
         }
     }
+
+    [Fact]
+    public void ClientInvoiceWithItsTaxWaitsForApprovalAndAReturnedOneIsCorrected()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        var p = Arrange();
+        string po = ActivePO(p), dca = Code("D"), sdca = Code("S"), taxNo = Code("GSTIN");
+        Db.Execute("insert into dcas (dcacode, dcaname) values (@d, 'Output GST')", ("d", dca));
+        Db.Execute("insert into subdcas (dcacode, subdcacode, subdcaname) values (@d, @s, 'CGST')", ("d", dca), ("s", sdca));
+        Db.Execute("insert into taxes (taxtype, taxname, taxno, dcaid, subdca, applicablefrom) select 'GST', 'GST', @n, dcaid, @s, '2026-01-01' from dcas where dcacode = @d",
+            ("n", taxNo), ("s", sdca), ("d", dca));
+
+        Assert.Contains("<option value=\"Service\">Service</option>", admin.Page("/Accounts/ClientInvoiceCreation"));
+        Assert.Contains(p.CC, Values(admin.Json("/Accounts/GetCostCenterbySubType", ("SubType", "Service")), "CC_Code"));
+        Assert.Equal(new[] { p.Client }, Values(admin.Json("/Accounts/GetClientbyCostCenter", ("InvType", "Service"), ("CcCode", p.CC)), "ClientCode"));
+        Assert.Equal(new[] { p.Sub }, Values(admin.Json("/Accounts/GetSubClientsbyClient", ("InvType", "Service"), ("CcCode", p.CC), ("Clientcode", p.Client)), "SubClientCode"));
+        Assert.Equal(new[] { po }, Values(admin.Json("/Accounts/GetSubClientPOForInvoice", ("SubClient", p.Sub), ("CcCode", p.CC), ("Clientcode", p.Client)), "PONumber"));
+        Assert.Contains(dca, Values(admin.Json("/Accounts/GetInvTaxDCA1", ("CcCode", p.CC), ("TaxType", "GST"), ("invdate", "2026-04-01")), "DCACode"));
+        Assert.DoesNotContain(dca, Values(admin.Json("/Accounts/GetInvTaxDCA1", ("CcCode", p.CC), ("TaxType", "GST"), ("invdate", "2025-04-01")), "DCACode"));
+        Assert.Equal(new[] { sdca }, Values(admin.Json("/Accounts/GetSubDCAbyDCA", ("DCACode", dca)), "SubDCACode"));
+        Assert.Equal(new[] { taxNo }, Values(admin.Json("/Accounts/GetClientInvTaxNos", ("DCACode", dca), ("Taxtype", "GST")), "TaxNoName"));
+        Levels(1102, 102);
+        try
+        {
+            string inv = Code("INV");
+            (string, string)[] form = { ("InvoiceType", "Service"), ("CCCode", p.CC), ("Clientcode", p.Client), ("SubClientcode", p.Sub), ("PONumber", po), ("ClientInvoiceNo", inv),
+                ("RANO", "RA-1"), ("InvoiceDate", "2026-04-01"), ("BasicValue", "1000"), ("Total", "1180"), ("IsGstApplicable", "Yes"), ("Taxtypes", "GST"), ("Taxdcas", dca),
+                ("Taxsdcas", sdca), ("Taxnos", taxNo), ("Taxamounts", "180") };
+            Assert.True(admin.Json("/Accounts/SaveClientInvoiceCreation", form).GetProperty("operationstatus").GetBoolean());
+            Assert.False(admin.Json("/Accounts/SaveClientInvoiceCreation", form).GetProperty("operationstatus").GetBoolean());
+            Assert.Contains("Client invoices waiting for approval", chief.Page("/AccountsApproval/VerifyClientInvoice"));
+            var tax = chief.Json("/AccountsApproval/GetClientInvTaxDetailsbyInvno", ("InvNo", inv)).EnumerateArray().Single();
+            Assert.Equal((sdca, "180.00"), (tax.GetProperty("SubDCACode").GetString(), tax.GetProperty("TaxValue").GetString()));
+
+            Assert.Equal("Returned", Decide(chief, "/AccountsApproval/VerifyClientInvoiceGrid", inv, "/AccountsApproval/ApproveClientInvoice", "ClientInvoiceNo", inv, "Returned"));
+            Assert.Contains("Submit again", admin.Page("/AccountsApproval/VerifyClientInvoiceView?InvNo=" + inv));
+            Assert.True(admin.Json("/AccountsApproval/UpdateClientInvoiceCreation", ("ClientInvoiceNo", inv), ("BasicValue", "1100"), ("Total", "1280")).GetProperty("data").GetBoolean());
+            Assert.Empty(admin.Json("/Accounts/BindClientRec_InvoiceNumbers", ("CC", p.CC), ("PO", po)).EnumerateArray());
+            Assert.Equal("Approved", Decide(chief, "/AccountsApproval/VerifyClientInvoiceGrid", inv, "/AccountsApproval/ApproveClientInvoice", "ClientInvoiceNo", inv, "Approved"));
+            Assert.Equal(new[] { inv }, Values(admin.Json("/Accounts/BindClientRec_InvoiceNumbers", ("CC", p.CC), ("PO", po)), "ClientInvoiceNo"));
+            Assert.Contains("1100.00 / 1280.00", admin.Page("/AccountsApproval/VerifyClientInvoiceView?InvNo=" + inv));
+        }
+        finally
+        {
+            Levels(1102);
+        }
+    }
+
+    [Fact]
+    public void ClientReceivableWithDeductionsAddsRetentionAndHoldToItsInvoiceWhenApproved()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        var p = Arrange();
+        string po = ActivePO(p), inv = ActiveInvoice(p, po);
+        int invId = (int)Db.Scalar("select clientinvoiceid from clientinvoices where clientinvoiceno = @i", ("i", inv));
+        Assert.Contains(">" + p.Bank + "</option>", admin.Page("/Accounts/ClientRecievables"));
+        Assert.Contains(p.CC, Values(admin.Json("/Accounts/BindClientRec_Cccodes", ("SubType", "Service")), "CC_Code"));
+        Assert.Contains("Site " + p.CC, admin.Page("/Accounts/viewcostcenter?CCcode=" + p.CC));
+        Assert.Equal(inv, admin.Json("/Accounts/ClientRec_GetInvoiceDetials", ("invid", invId.ToString()))[0].GetProperty("ClientInvoiceNo").GetString());
+        Levels(1104, 102);
+        try
+        {
+            Assert.Equal("Submitted", admin.Json("/Accounts/SaveClientInvoiceRecievable", ("InvoiceCategory", "Service"), ("InvoiceNo", inv), ("PaytypeId", "2"),
+                ("BankId", p.BankId.ToString()), ("TransactionDate", "2026-05-02"), ("Number", "UTR1"), ("Amount", "400"), ("Rentention", "100"), ("Hold", "50"),
+                ("DedCcs", p.CC), ("DedDcas", "D1"), ("DedSubdcas", "S1"), ("DedAmounts", "40")).GetProperty("operationstatus").GetString());
+            string id = Db.Scalar("select banktransactionid from clientrecievables where invoiceno = @i", ("i", inv)).ToString();
+            Assert.Equal("40.00", chief.Json("/AccountsApproval/GetClientDeduction", ("InvNo", "CR" + id))[0].GetProperty("DeducationValue").GetString());
+
+            Assert.Equal("Returned", Decide(chief, "/AccountsApproval/VerifyClientRecievableGrid", "CR" + id, "/AccountsApproval/ApproveClientRecievable", "BankTransactionId", id, "Returned"));
+            Assert.Contains("Submit again", admin.Page("/AccountsApproval/UpdateClientRecievableView?TransId=" + id));
+            Assert.Equal("Submitted", admin.Json("/AccountsApproval/UpdateClientInvoiceRecievable", ("BankTransactionId", id), ("Amount", "450"), ("Rentention", "100"), ("Hold", "50"))
+                .GetProperty("result").GetString());
+            Assert.Empty(admin.Json("/Accounts/GetInvSubClientbyClient", ("ClientCode", p.Client)).EnumerateArray());
+            Assert.Equal("Approved", Decide(chief, "/AccountsApproval/VerifyClientRecievableGrid", "CR" + id, "/AccountsApproval/ApproveClientRecievable", "BankTransactionId", id, "Approved"));
+            var invoice = admin.Json("/Accounts/GetRetentPayInvDetails", ("ClientCode", p.Client), ("SClientcode", p.Sub), ("CCCode", p.CC), ("PO", po))[0];
+            Assert.Equal((100m, 50m), (invoice.GetProperty("RetentionBalance").GetDecimal(), invoice.GetProperty("HoldBalance").GetDecimal()));
+        }
+        finally
+        {
+            Levels(1104);
+        }
+    }
+
+    [Fact]
+    public void ClientAdvanceAgainstAPOWaitsForApprovalAndAReturnedOneIsEditedOnItsScreen()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        var p = Arrange();
+        string po = ActivePO(p);
+        Assert.Contains("<option value=\"" + p.Client + "\">", admin.Page("/Accounts/ClientAdvancePayment"));
+        Assert.Equal(new[] { p.Sub }, Values(admin.Json("/Accounts/GetAdvPayPOSubClients", ("ClientCode", p.Client)), "SubClientCode"));
+        Assert.Equal(new[] { p.CC }, Values(admin.Json("/Accounts/GetAdvPayPOCC", ("SubClientCode", p.Sub)), "CC_Code"));
+        Assert.Equal(new[] { po }, Values(admin.Json("/Accounts/GetAdvPayPO", ("ClientCode", p.Client), ("SubClientCode", p.Sub), ("CCcode", p.CC)), "PONumber"));
+        Levels(1106, 102);
+        try
+        {
+            Assert.Equal("Submitted", admin.Json("/Accounts/SaveClientAdvancePayment", ("Client", p.Client), ("SubClient", p.Sub), ("CCCode", p.CC), ("PONo", po),
+                ("RequestDate", "2026-04-10"), ("BasicValue", "200"), ("InvTotalValue", "236"), ("BankId", p.BankId.ToString()), ("TransactionDate", "2026-04-12"),
+                ("Number", "CHQ9"), ("Amount", "236"), ("DedCcs", p.CC), ("DedDcas", "D1"), ("DedSubdcas", "S1"), ("DedAmounts", "6")).GetProperty("SaveResults").GetString());
+            string id = Db.Scalar("select banktransactionid from advancepayments where pono = @po", ("po", po)).ToString();
+            Assert.Contains("Client advances waiting for approval", chief.Page("/AccountsApproval/VerifyAdvancePayment"));
+            Assert.Equal("Returned", Decide(chief, "/AccountsApproval/VerifyAdvancePaymentGrid", "CA" + id, "/AccountsApproval/ApproveAdvancePayment", "BankTransactionId", id, "Returned"));
+
+            Assert.Contains("value=\"CHQ9\"", admin.Page("/AccountsApproval/ClientAdvancePaymentView?Transactionid=" + id));
+            string edit = admin.Page("/Accounts/ClientAdvancePayment?Transactionid=" + id);
+            Assert.Contains("<option selected=\"selected\" value=\"" + p.CC + "\">", edit);
+            Assert.Contains("<td>6.00</td>", edit);
+            Assert.Equal("Submitted", admin.Json("/AccountsApproval/UpdateClientAdvancePayment", ("BankTransactionId", id), ("Number", "CHQ10"), ("Amount", "240"))
+                .GetProperty("result").GetString());
+            Assert.Equal("Approved", Decide(chief, "/AccountsApproval/VerifyAdvancePaymentGrid", "CA" + id, "/AccountsApproval/ApproveAdvancePayment", "BankTransactionId", id, "Approved"));
+            Assert.Contains("Client advance CA" + id + " (Active)", admin.Page("/AccountsApproval/GetVerificationAdvancePaybyId?TransactionId=" + id));
+        }
+        finally
+        {
+            Levels(1106);
+        }
+    }
+
+    /// <summary>Release of money kept back on an invoice: saved on its screen, approved, the invoice's balance goes down; a returned one is corrected on the same screen.</summary>
+    private static void Release(string kind, string screen, string lookups, string save, string grid, string approve, string paid, string balance, int moid)
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        var p = Arrange();
+        string po = ActivePO(p), inv = ActiveInvoice(p, po, 300, 300);
+        Assert.Contains("<option value=\"" + p.Client + "\">", admin.Page("/Accounts/" + screen + "?TransRefno=000"));
+        string[] names = lookups.Split(',');
+        Assert.Equal(new[] { p.Sub }, Values(admin.Json("/Accounts/" + names[0], ("ClientCode", p.Client)), "SubClientCode"));
+        Assert.Equal(new[] { p.CC }, Values(admin.Json("/Accounts/" + names[1], ("ClientCode", p.Client), ("SClientcode", p.Sub)), "CC_Code"));
+        Assert.Equal(new[] { po }, Values(admin.Json("/Accounts/" + names[2], ("ClientCode", p.Client), ("SClientcode", p.Sub), ("CCCode", p.CC)), "PONumber"));
+        Levels(moid, 102);
+        try
+        {
+            Assert.Equal("Submitted", admin.Json("/Accounts/" + save, ("Action", "New"), ("ClientCode", p.Client), ("SubClientCode", p.Sub), ("CCCode", p.CC), ("PO", po),
+                ("InvoiceNos", inv), (paid, "200"), ("BankID", p.BankId.ToString()), ("ModeOfPay", "Cheque"), ("No", "CHQ1"), ("PaymentDate", "2026-06-01"),
+                ("PaymentAmount", "200")).GetProperty("SaveResults").GetString());
+            string id = Db.Scalar("select banktransactionid from " + kind + "payments where po = @po", ("po", po)).ToString();
+            Assert.Equal("Returned", Decide(chief, grid, inv, approve, "BankTransactionRefNo", id, "Returned"));
+            Assert.Contains("value=\"CHQ1\"", admin.Page("/Accounts/" + screen + "?TransRefno=" + id));
+            Assert.Equal("Submitted", admin.Json("/Accounts/" + save, ("Action", "Update"), ("BankTransactionRefNo", id), ("InvoiceNos", inv), (paid, "250"),
+                ("PaymentAmount", "250"), ("PaymentDate", "2026-06-02")).GetProperty("SaveResults").GetString());
+            Assert.Equal("Approved", Decide(chief, grid, inv, approve, "BankTransactionRefNo", id, "Approved"));
+            var invoice = admin.Json("/Accounts/" + names[3], ("ClientCode", p.Client), ("SClientcode", p.Sub), ("CCCode", p.CC), ("PO", po))[0];
+            Assert.Equal(50m, invoice.GetProperty(balance).GetDecimal());
+        }
+        finally
+        {
+            Levels(moid);
+        }
+    }
+
+    [Fact]
+    public void RetentionPaymentTakesItsAmountOffTheInvoiceRetentionWhenApproved() =>
+        Release("retention", "ClientRetentionPayment", "GetInvSubClientbyClient,GetInvCostCentersByClient,GetRetentPayInvPO,GetRetentPayInvDetails",
+            "SaveClientRetentionPayment", "/AccountsApproval/VerifyRetentionPaymentGrid", "/AccountsApproval/ApproveRetentionPayment", "PaidRetAmounts", "RetentionBalance", 1108);
+
+    [Fact]
+    public void HoldPaymentTakesItsAmountOffTheInvoiceHoldWhenApproved() =>
+        Release("hold", "HoldPayment", "GetHoldPayInvSubClients,GetHoldPayInvCCbyClients,GetHoldPayInvPO,GetHoldPayInvDetails",
+            "SaveClientHoldPayment", "/AccountsApproval/VerifyHoldPaymentGrid", "/AccountsApproval/ApproveHoldPayment", "PaidHoldAmounts", "HoldBalance", 1110);
 }
