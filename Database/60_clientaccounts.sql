@@ -27,31 +27,33 @@ create table if not exists bankdetails (
 
 create table if not exists subdcas (
     subdcaid    serial primary key,
-    dcacode     varchar(20) not null,
+    dcaid       int not null references dcas (dcaid),
     subdcacode  varchar(20) not null unique,
-    subdcaname  varchar(200),
+    subdcaname  varchar(200) not null,
     status      varchar(20) not null default 'Active'
 );
 
+-- taxtype 'General' or 'GST', against an account head (dcaid) and sub account head.
 create table if not exists taxes (
     taxid          serial primary key,
-    taxfor         varchar(20),
-    taxtype        varchar(30) not null,
-    taxname        varchar(100),
-    taxno          varchar(50),
+    taxtype        varchar(10) not null,
+    moid           int not null,
     dcaid          int,
-    subdca         varchar(20),
+    taxfor         varchar(20),
+    subdca         varchar(50),
+    taxname        varchar(200),
+    taxno          varchar(100),
     stateid        int,
     applicablefrom date,
-    status         varchar(20) not null default 'Active'
+    status         varchar(20) not null
 );
 
--- Invoice types: the cost-centre sub-types a client is invoiced for.
+-- Invoice types: the sub-type of the cost centres a client is invoiced from (costcenters.cc_subtype).
 create table ccinvoicetypes (
     invoicetype     varchar(30) primary key,
     invoicetypename varchar(100) not null
 );
-insert into ccinvoicetypes values ('Service', 'Service'), ('Supply', 'Supply'), ('Trading', 'Trading');
+insert into ccinvoicetypes values ('Plant', 'Plant'), ('Depot', 'Depot');
 
 create table paymenttypes (
     paytypeid   int primary key,

@@ -23,7 +23,7 @@ public class ClientAccountsTests
 
     private static string Code(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
-    /// <summary>A client with a sub-client, a 'Service' cost centre and a bank account (the tables of other areas).</summary>
+    /// <summary>A client with a sub-client, a 'Plant' cost centre and a bank account (the tables of other areas).</summary>
     private record Parties(string Client, string Sub, string CC, string Bank, int BankId);
 
     private static Parties Arrange()
@@ -31,8 +31,8 @@ public class ClientAccountsTests
         var p = new Parties(Code("CL"), Code("SC"), Code("CC"), Code("Bank "), 0);
         Db.Execute("insert into clients (client_code, client_name) values (@c, 'Client ' || @c)", ("c", p.Client));
         Db.Execute("insert into subclients (clientcode, subclientcode, branch) values (@c, @s, 'Branch')", ("c", p.Client), ("s", p.Sub));
-        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type, cc_subtype) values (@c, 'Site ' || @c, 'Performing', 'Service')", ("c", p.CC));
-        int bank = (int)Db.Scalar("insert into bankdetails (bankname) values (@b) returning bankid", ("b", p.Bank));
+        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type, cc_subtype) values (@c, 'Site ' || @c, 'Performing', 'Plant')", ("c", p.CC));
+        int bank = (int)Db.Scalar("insert into bankdetails (bankname, accountno) values (@b, @b) returning bankid", ("b", p.Bank));
         return p with { BankId = bank };
     }
 
@@ -48,7 +48,7 @@ public class ClientAccountsTests
     {
         string inv = Code("INV");
         Db.Execute(@"insert into clientinvoices (clientinvoiceno, invoicetype, cccode, clientcode, subclientcode, ponumber, invoicedate, basicvalue, total, retentionbalance, holdbalance, status)
-                     values (@i, 'Service', @cc, @c, @s, @po, '2026-04-01', 500, 590, @r, @h, 'Active')",
+                     values (@i, 'Plant', @cc, @c, @s, @po, '2026-04-01', 500, 590, @r, @h, 'Active')",
             ("i", inv), ("cc", p.CC), ("c", p.Client), ("s", p.Sub), ("po", po), ("r", retention), ("h", hold));
         return inv;
     }
@@ -184,24 +184,26 @@ public class ClientAccountsTests
         var p = Arrange();
         string po = ActivePO(p), dca = Code("D"), sdca = Code("S"), taxNo = Code("GSTIN");
         Db.Execute("insert into dcas (dcacode, dcaname) values (@d, 'Output GST')", ("d", dca));
-        Db.Execute("insert into subdcas (dcacode, subdcacode, subdcaname) values (@d, @s, 'CGST')", ("d", dca), ("s", sdca));
-        Db.Execute("insert into taxes (taxtype, taxname, taxno, dcaid, subdca, applicablefrom) select 'GST', 'GST', @n, dcaid, @s, '2026-01-01' from dcas where dcacode = @d",
+        Db.Execute("insert into subdcas (dcaid, subdcacode, subdcaname) select dcaid, @s, 'CGST' from dcas where dcacode = @d", ("d", dca), ("s", sdca));
+        Db.Execute(@"insert into taxes (taxtype, moid, dcaid, taxfor, subdca, taxname, taxno, applicablefrom, status)
+                     select t, 120, dcaid, dcacode, @s, n, @n, '2026-01-01', 'Active' from dcas, (values ('GST', 'GST'), ('General', 'TCS')) as x (t, n) where dcacode = @d",
             ("n", taxNo), ("s", sdca), ("d", dca));
 
-        Assert.Contains("<option value=\"Service\">Service</option>", admin.Page("/Accounts/ClientInvoiceCreation"));
-        Assert.Contains(p.CC, Values(admin.Json("/Accounts/GetCostCenterbySubType", ("SubType", "Service")), "CC_Code"));
-        Assert.Equal(new[] { p.Client }, Values(admin.Json("/Accounts/GetClientbyCostCenter", ("InvType", "Service"), ("CcCode", p.CC)), "ClientCode"));
-        Assert.Equal(new[] { p.Sub }, Values(admin.Json("/Accounts/GetSubClientsbyClient", ("InvType", "Service"), ("CcCode", p.CC), ("Clientcode", p.Client)), "SubClientCode"));
+        Assert.Contains("<option value=\"Plant\">Plant</option>", admin.Page("/Accounts/ClientInvoiceCreation"));
+        Assert.Contains(p.CC, Values(admin.Json("/Accounts/GetCostCenterbySubType", ("SubType", "Plant")), "CC_Code"));
+        Assert.Equal(new[] { p.Client }, Values(admin.Json("/Accounts/GetClientbyCostCenter", ("InvType", "Plant"), ("CcCode", p.CC)), "ClientCode"));
+        Assert.Equal(new[] { p.Sub }, Values(admin.Json("/Accounts/GetSubClientsbyClient", ("InvType", "Plant"), ("CcCode", p.CC), ("Clientcode", p.Client)), "SubClientCode"));
         Assert.Equal(new[] { po }, Values(admin.Json("/Accounts/GetSubClientPOForInvoice", ("SubClient", p.Sub), ("CcCode", p.CC), ("Clientcode", p.Client)), "PONumber"));
         Assert.Contains(dca, Values(admin.Json("/Accounts/GetInvTaxDCA1", ("CcCode", p.CC), ("TaxType", "GST"), ("invdate", "2026-04-01")), "DCACode"));
         Assert.DoesNotContain(dca, Values(admin.Json("/Accounts/GetInvTaxDCA1", ("CcCode", p.CC), ("TaxType", "GST"), ("invdate", "2025-04-01")), "DCACode"));
         Assert.Equal(new[] { sdca }, Values(admin.Json("/Accounts/GetSubDCAbyDCA", ("DCACode", dca)), "SubDCACode"));
         Assert.Equal(new[] { taxNo }, Values(admin.Json("/Accounts/GetClientInvTaxNos", ("DCACode", dca), ("Taxtype", "GST")), "TaxNoName"));
+        Assert.Contains(dca, Values(admin.Json("/Accounts/GetTCSDCASDCAS"), "TCSDCA"));
         Levels(1102, 102);
         try
         {
             string inv = Code("INV");
-            (string, string)[] form = { ("InvoiceType", "Service"), ("CCCode", p.CC), ("Clientcode", p.Client), ("SubClientcode", p.Sub), ("PONumber", po), ("ClientInvoiceNo", inv),
+            (string, string)[] form = { ("InvoiceType", "Plant"), ("CCCode", p.CC), ("Clientcode", p.Client), ("SubClientcode", p.Sub), ("PONumber", po), ("ClientInvoiceNo", inv),
                 ("RANO", "RA-1"), ("InvoiceDate", "2026-04-01"), ("BasicValue", "1000"), ("Total", "1180"), ("IsGstApplicable", "Yes"), ("Taxtypes", "GST"), ("Taxdcas", dca),
                 ("Taxsdcas", sdca), ("Taxnos", taxNo), ("Taxamounts", "180") };
             Assert.True(admin.Json("/Accounts/SaveClientInvoiceCreation", form).GetProperty("operationstatus").GetBoolean());
@@ -233,13 +235,13 @@ public class ClientAccountsTests
         string po = ActivePO(p), inv = ActiveInvoice(p, po);
         int invId = (int)Db.Scalar("select clientinvoiceid from clientinvoices where clientinvoiceno = @i", ("i", inv));
         Assert.Contains(">" + p.Bank + "</option>", admin.Page("/Accounts/ClientRecievables"));
-        Assert.Contains(p.CC, Values(admin.Json("/Accounts/BindClientRec_Cccodes", ("SubType", "Service")), "CC_Code"));
+        Assert.Contains(p.CC, Values(admin.Json("/Accounts/BindClientRec_Cccodes", ("SubType", "Plant")), "CC_Code"));
         Assert.Contains("Site " + p.CC, admin.Page("/Accounts/viewcostcenter?CCcode=" + p.CC));
         Assert.Equal(inv, admin.Json("/Accounts/ClientRec_GetInvoiceDetials", ("invid", invId.ToString()))[0].GetProperty("ClientInvoiceNo").GetString());
         Levels(1104, 102);
         try
         {
-            Assert.Equal("Submitted", admin.Json("/Accounts/SaveClientInvoiceRecievable", ("InvoiceCategory", "Service"), ("InvoiceNo", inv), ("PaytypeId", "2"),
+            Assert.Equal("Submitted", admin.Json("/Accounts/SaveClientInvoiceRecievable", ("InvoiceCategory", "Plant"), ("InvoiceNo", inv), ("PaytypeId", "2"),
                 ("BankId", p.BankId.ToString()), ("TransactionDate", "2026-05-02"), ("Number", "UTR1"), ("Amount", "400"), ("Rentention", "100"), ("Hold", "50"),
                 ("DedCcs", p.CC), ("DedDcas", "D1"), ("DedSubdcas", "S1"), ("DedAmounts", "40")).GetProperty("operationstatus").GetString());
             string id = Db.Scalar("select banktransactionid from clientrecievables where invoiceno = @i", ("i", inv)).ToString();

@@ -102,12 +102,12 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<SubDCA> GetSubDCAbyDCA(string dcaCode)
         {
-            return Db.Query<SubDCA>(CaSubDcaColumns + " where s.dcacode = @dcaCode order by s.subdcacode", new { dcaCode });
+            return Db.Query<SubDCA>(CaSubDcaColumns + " where s.status = 'Active' and d.dcacode = @dcaCode order by s.subdcacode", new { dcaCode });
         }
 
         public List<SubDCA> GetSubDCAForCleintInvDeduction(string dcaid)
         {
-            return Db.Query<SubDCA>(CaSubDcaColumns + " where s.dcacode = (select dcacode from dcas where dcaid::text = @dcaid) order by s.subdcacode", new { dcaid });
+            return Db.Query<SubDCA>(CaSubDcaColumns + " where s.status = 'Active' and s.dcaid::text = @dcaid order by s.subdcacode", new { dcaid });
         }
 
         public List<SubDCA> GetSubDCAForCleintInvDeductionbycode(string dcaCode)
@@ -115,11 +115,11 @@ namespace TalvaroLocalApplication.BusinessLayer
             return GetSubDCAbyDCA(dcaCode);
         }
 
-        /// <summary>The TCS account heads: taxes of type TCS with their sub-account head.</summary>
+        /// <summary>The TCS account heads: the general taxes named TCS, with their sub-account head.</summary>
         public List<ClientInvoiceCreation> GetTCSDCASDCAS()
         {
             return Db.Query<ClientInvoiceCreation>(
-                "select d.dcacode as tcsdca, t.subdca as tcssdca from taxes t join dcas d on d.dcaid = t.dcaid where t.status = 'Active' and t.taxtype = 'TCS' order by 1, 2");
+                "select d.dcacode as tcsdca, t.subdca as tcssdca from taxes t join dcas d on d.dcaid = t.dcaid where t.status = 'Active' and t.taxname = 'TCS' order by 1, 2");
         }
 
         public List<CostCenter> GetCostCenterbyInvType(string invType)
@@ -788,7 +788,8 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         private const string CaSubClientColumns = "select s.subclientid, s.subclientcode, s.subclientcode as subclientcodename from subclients s";
-        private const string CaSubDcaColumns = "select s.subdcaid, s.subdcaid as subdcacodeid, s.dcacode, s.subdcacode, s.subdcaname, s.subdcaid::text as subdcaidstr from subdcas s";
+        private const string CaSubDcaColumns =
+            "select s.subdcaid, s.subdcaid as subdcacodeid, s.dcaid as dcacodeid, d.dcacode, s.subdcacode, s.subdcaname, s.subdcaid::text as subdcaidstr from subdcas s join dcas d on d.dcaid = s.dcaid";
         private const string CaCostCentersWhere = "select c.cc_id, c.cc_code, c.cc_name from costcenters c where";
 
         private static readonly string CaPoColumns =
