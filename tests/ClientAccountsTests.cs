@@ -36,6 +36,15 @@ public class ClientAccountsTests
         return p with { BankId = bank };
     }
 
+    /// <summary>An account head with one sub account head (the tables of the DCA area).</summary>
+    private static (string Dca, string Sub) Dca()
+    {
+        var d = (Code("D"), Code("S"));
+        Db.Execute("insert into dcas (dcacode, dcaname) values (@d, 'Head ' || @d)", ("d", d.Item1));
+        Db.Execute("insert into subdcas (dcaid, subdcacode, subdcaname) select dcaid, @s, 'Sub ' || @s from dcas where dcacode = @d", ("d", d.Item1), ("s", d.Item2));
+        return d;
+    }
+
     private static string ActivePO(Parties p)
     {
         string po = Code("PO");
@@ -182,9 +191,8 @@ public class ClientAccountsTests
         var admin = SignedIn(100);
         var chief = SignedIn(102);
         var p = Arrange();
-        string po = ActivePO(p), dca = Code("D"), sdca = Code("S"), taxNo = Code("GSTIN");
-        Db.Execute("insert into dcas (dcacode, dcaname) values (@d, 'Output GST')", ("d", dca));
-        Db.Execute("insert into subdcas (dcaid, subdcacode, subdcaname) select dcaid, @s, 'CGST' from dcas where dcacode = @d", ("d", dca), ("s", sdca));
+        string po = ActivePO(p), taxNo = Code("GSTIN");
+        var (dca, sdca) = Dca();
         Db.Execute(@"insert into taxes (taxtype, moid, dcaid, taxfor, subdca, taxname, taxno, applicablefrom, status)
                      select t, 120, dcaid, dcacode, @s, n, @n, '2026-01-01', 'Active' from dcas, (values ('GST', 'GST'), ('General', 'TCS')) as x (t, n) where dcacode = @d",
             ("n", taxNo), ("s", sdca), ("d", dca));
@@ -238,14 +246,20 @@ public class ClientAccountsTests
         Assert.Contains(p.CC, Values(admin.Json("/Accounts/BindClientRec_Cccodes", ("SubType", "Plant")), "CC_Code"));
         Assert.Contains("Site " + p.CC, admin.Page("/Accounts/viewcostcenter?CCcode=" + p.CC));
         Assert.Equal(inv, admin.Json("/Accounts/ClientRec_GetInvoiceDetials", ("invid", invId.ToString()))[0].GetProperty("ClientInvoiceNo").GetString());
+        var (dca, sdca) = Dca();
+        Assert.Contains(p.CC, Values(admin.Json("/Accounts/BindClientRec_Deduction_CCcodes", ("CC_code", p.CC)), "CC_Code"));
+        var head = admin.Json("/Accounts/BindClientRec_Deduction_DCA", ("CC_code", p.CC)).EnumerateArray().Single(d => d.GetProperty("DCACode").GetString() == dca);
+        Assert.Equal(new[] { sdca }, Values(admin.Json("/Accounts/BindClientRec_Deduction_SubDCA", ("DCAID", head.GetProperty("DCAID").ToString())), "SubDCACode"));
+        Assert.Equal(new[] { sdca }, Values(admin.Json("/Accounts/GetSubDCAForCleintInvDeductionbycode", ("DCACode", dca)), "SubDCACode"));
         Levels(1104, 102);
         try
         {
             Assert.Equal("Submitted", admin.Json("/Accounts/SaveClientInvoiceRecievable", ("InvoiceCategory", "Plant"), ("InvoiceNo", inv), ("PaytypeId", "2"),
                 ("BankId", p.BankId.ToString()), ("TransactionDate", "2026-05-02"), ("Number", "UTR1"), ("Amount", "400"), ("Rentention", "100"), ("Hold", "50"),
-                ("DedCcs", p.CC), ("DedDcas", "D1"), ("DedSubdcas", "S1"), ("DedAmounts", "40")).GetProperty("operationstatus").GetString());
+                ("DedCcs", p.CC), ("DedDcas", dca), ("DedSubdcas", sdca), ("DedAmounts", "40")).GetProperty("operationstatus").GetString());
             string id = Db.Scalar("select banktransactionid from clientrecievables where invoiceno = @i", ("i", inv)).ToString();
-            Assert.Equal("40.00", chief.Json("/AccountsApproval/GetClientDeduction", ("InvNo", "CR" + id))[0].GetProperty("DeducationValue").GetString());
+            var deduction = chief.Json("/AccountsApproval/GetClientDeduction", ("InvNo", "CR" + id))[0];
+            Assert.Equal(("40.00", "Sub " + sdca), (deduction.GetProperty("DeducationValue").GetString(), deduction.GetProperty("SubDcaName").GetString()));
 
             Assert.Equal("Returned", Decide(chief, "/AccountsApproval/VerifyClientRecievableGrid", "CR" + id, "/AccountsApproval/ApproveClientRecievable", "BankTransactionId", id, "Returned"));
             Assert.Contains("Submit again", admin.Page("/AccountsApproval/UpdateClientRecievableView?TransId=" + id));
