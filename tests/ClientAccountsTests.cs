@@ -336,6 +336,7 @@ public class ClientAccountsTests
             Assert.Equal("Submitted", admin.Json("/Accounts/" + save, ("Action", "Update"), ("BankTransactionRefNo", id), ("InvoiceNos", inv), (paid, "250"),
                 ("PaymentAmount", "250"), ("PaymentDate", "2026-06-02")).GetProperty("SaveResults").GetString());
             Assert.Equal("Approved", Decide(chief, grid, inv, approve, "BankTransactionRefNo", id, "Approved"));
+            Assert.Contains(p.Bank + " / Cheque / CHQ1", admin.Page("/AccountsApproval/GetVerification" + (kind == "hold" ? "Hold" : "Retention") + "DetailsbyRefno?TransRefno=" + id));
             var invoice = admin.Json("/Accounts/" + names[3], ("ClientCode", p.Client), ("SClientcode", p.Sub), ("CCCode", p.CC), ("PO", po))[0];
             Assert.Equal(50m, invoice.GetProperty(balance).GetDecimal());
         }

@@ -221,7 +221,8 @@ namespace TalvaroLocalApplication.BusinessLayer
             {
                 int count = Db.Execute(
                     @"update clientpos set postartdate = coalesce(@start, postartdate), pocompletiondate = coalesce(@end, pocompletiondate), povalue = @povalue, gst = @gst,
-                             total = @total, mobilizeadvance = coalesce(@Mobilizeadvance, mobilizeadvance), rabill = @rabill, rabilldues = @rabilldues, advancesettelment = @advancesettelment
+                             total = @total, mobilizeadvance = coalesce(@Mobilizeadvance, mobilizeadvance), rabill = coalesce(@rabill, rabill), rabilldues = coalesce(@rabilldues, rabilldues),
+                             advancesettelment = coalesce(@advancesettelment, advancesettelment)
                       where pono = @pono and status = 'Returned'",
                     new
                     {
@@ -340,8 +341,8 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.InTransaction(tx =>
             {
                 int count = Db.Execute(
-                    @"update clientinvoices set rano = @RANO, invoicedate = coalesce(@date, invoicedate), invoicemakingdate = coalesce(@making, invoicemakingdate),
-                             basicvalue = @BasicValue, total = @Total, invoiceremarks = @InvoiceRemarks, tcsamount = @TCSAmount
+                    @"update clientinvoices set rano = coalesce(@RANO, rano), invoicedate = coalesce(@date, invoicedate), invoicemakingdate = coalesce(@making, invoicemakingdate),
+                             basicvalue = @BasicValue, total = @Total, invoiceremarks = coalesce(@InvoiceRemarks, invoiceremarks), tcsamount = @TCSAmount
                       where clientinvoiceno = @ClientInvoiceNo and status = 'Returned'", CaInvoiceValues(inv), tx);
                 if (count == 0)
                 {
@@ -427,8 +428,8 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.InTransaction(tx =>
             {
                 int count = Db.Execute(
-                    @"update clientrecievables set paytypeid = @PaytypeId, advance = @Advance, rentention = @Rentention, hold = @Hold, bankid = @BankId,
-                             transactiondate = coalesce(@date, transactiondate), number = @Number, amount = @Amount, remarks = @Remarks
+                    @"update clientrecievables set paytypeid = coalesce(nullif(@PaytypeId, 0), paytypeid), advance = @Advance, rentention = @Rentention, hold = @Hold, bankid = coalesce(@BankId, bankid),
+                             transactiondate = coalesce(@date, transactiondate), number = coalesce(@Number, number), amount = @Amount, remarks = coalesce(@Remarks, remarks)
                       where banktransactionid = @BankTransactionId and status = 'Returned'", CaRecievableValues(rec), tx);
                 if (count == 0)
                 {
@@ -545,8 +546,9 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.InTransaction(tx =>
             {
                 int count = Db.Execute(
-                    @"update advancepayments set requestdate = coalesce(@request, requestdate), rano = @RANo, basicvalue = @BasicValue, invtotalvalue = @InvTotalValue,
-                             paytypeid = @PaytypeId, bankid = @BankId, transactiondate = coalesce(@date, transactiondate), number = @Number, amount = @Amount, remarks = @Remarks
+                    @"update advancepayments set requestdate = coalesce(@request, requestdate), rano = coalesce(@RANo, rano), basicvalue = @BasicValue, invtotalvalue = @InvTotalValue,
+                             paytypeid = coalesce(@PaytypeId, paytypeid), bankid = coalesce(@BankId, bankid), transactiondate = coalesce(@date, transactiondate),
+                             number = coalesce(@Number, number), amount = @Amount, remarks = coalesce(@Remarks, remarks)
                       where banktransactionid = @BankTransactionId and status = 'Returned'", CaAdvanceValues(pay), tx);
                 if (count == 0)
                 {
@@ -670,11 +672,12 @@ namespace TalvaroLocalApplication.BusinessLayer
                     id = (int)Db.Scalar(
                         $@"insert into {table} (clientcode, subclientcode, cccode, po, bankid, modeofpay, no, paymentdate, paymentamount, remarks, invoicenos, paidamounts,
                                                status, roleid, createdby)
-                           values (@ClientCode, @SubClientCode, @CCCode, @PO, @BankID, @ModeOfPay, @No, @PaymentDate, @PaymentAmount, @Remarks, @InvoiceNos, @Paid,
+                           values (@ClientCode, @SubClientCode, @CCCode, @PO, nullif(@BankID, 0), @ModeOfPay, @No, @PaymentDate, @PaymentAmount, @Remarks, @InvoiceNos, @Paid,
                                    '0', @Roleid, @Createdby) returning banktransactionid", values, tx);
                 }
                 else if (Db.Execute(
-                    $@"update {table} set bankid = @BankID, modeofpay = @ModeOfPay, no = @No, paymentdate = @PaymentDate, paymentamount = @PaymentAmount, remarks = @Remarks,
+                    $@"update {table} set bankid = coalesce(nullif(@BankID, 0), bankid), modeofpay = coalesce(@ModeOfPay, modeofpay), no = coalesce(@No, no),
+                              paymentdate = coalesce(@PaymentDate, paymentdate), paymentamount = @PaymentAmount, remarks = coalesce(@Remarks, remarks),
                               invoicenos = coalesce(@InvoiceNos, invoicenos), paidamounts = coalesce(@Paid, paidamounts)
                        where banktransactionid = @ReleaseId and status = 'Returned'", values, tx) == 0)
                 {
