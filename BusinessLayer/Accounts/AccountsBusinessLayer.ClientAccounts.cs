@@ -201,7 +201,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<ClientNewAndAmendPO> GetVerificationClientPO(string roleId)
         {
-            return Db.Query<ClientNewAndAmendPO>(CaPoColumns + CaWaiting("p.pono") + " order by p.clientpoid", new { role = Convert.ToInt32(roleId), moid = ClientPONew });
+            return Db.Query<ClientNewAndAmendPO>(CaPoColumns + CaWaiting("p", "pono") + " order by p.clientpoid", new { role = Convert.ToInt32(roleId), moid = ClientPONew });
         }
 
         public ClientNewAndAmendPO GetVerificationClientPObyNo(string poNumber)
@@ -254,7 +254,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<ClientNewAndAmendPO> GetVerificationClientPOAmend(string roleId)
         {
-            return Db.Query<ClientNewAndAmendPO>(CaAmendColumns + CaWaiting("a.amendpono").Replace("p.", "a.") + " order by a.rowid", new { role = Convert.ToInt32(roleId), moid = ClientPOAmendment });
+            return Db.Query<ClientNewAndAmendPO>(CaAmendColumns + CaWaiting("a", "amendpono") + " order by a.rowid", new { role = Convert.ToInt32(roleId), moid = ClientPOAmendment });
         }
 
         public ClientNewAndAmendPO GetVerificationClientPOAmendbyno(string amendPoNumber)
@@ -317,7 +317,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<ClientInvoiceCreation> GetVerificationClientInvoice(string roleId)
         {
-            return Db.Query<ClientInvoiceCreation>(CaInvoiceColumns + CaWaiting("i.clientinvoiceno").Replace("p.", "i.") + " order by i.clientinvoiceid",
+            return Db.Query<ClientInvoiceCreation>(CaInvoiceColumns + CaWaiting("i", "clientinvoiceno") + " order by i.clientinvoiceid",
                 new { role = Convert.ToInt32(roleId), moid = ClientInvoiceOp });
         }
 
@@ -403,7 +403,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<ClientRecievables> GetVerificationClientRecievable(string roleId)
         {
-            return Db.Query<ClientRecievables>(CaRecievableColumns + CaWaiting("r.banktransactionid").Replace("p.", "r.") + " order by r.banktransactionid",
+            return Db.Query<ClientRecievables>(CaRecievableColumns + CaWaiting("r", "banktransactionid") + " order by r.banktransactionid",
                 new { role = Convert.ToInt32(roleId), moid = ClientRecievableOp });
         }
 
@@ -532,7 +532,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<AdvancePayment> GetVerificationAdvancePeyments(string roleId)
         {
-            return Db.Query<AdvancePayment>(CaAdvanceColumns + CaWaiting("a.banktransactionid").Replace("p.", "a.") + " order by a.banktransactionid",
+            return Db.Query<AdvancePayment>(CaAdvanceColumns + CaWaiting("a", "banktransactionid") + " order by a.banktransactionid",
                 new { role = Convert.ToInt32(roleId), moid = ClientAdvanceOp });
         }
 
@@ -608,7 +608,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<RetentionPayment> GetVerificationRetentionPeyments(string roleId)
         {
-            return Db.Query<RetentionPayment>(CaReleaseColumns("retentionpayments") + CaWaiting("r.banktransactionid").Replace("p.", "r.") + " order by r.banktransactionid",
+            return Db.Query<RetentionPayment>(CaReleaseColumns("retentionpayments") + CaWaiting("r", "banktransactionid") + " order by r.banktransactionid",
                 new { role = Convert.ToInt32(roleId), moid = RetentionOp });
         }
 
@@ -645,7 +645,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<HoldPayment> GetVerificationholdPeyments(string roleId)
         {
-            return Db.Query<HoldPayment>(CaReleaseColumns("holdpayments") + CaWaiting("r.banktransactionid").Replace("p.", "r.") + " order by r.banktransactionid",
+            return Db.Query<HoldPayment>(CaReleaseColumns("holdpayments") + CaWaiting("r", "banktransactionid") + " order by r.banktransactionid",
                 new { role = Convert.ToInt32(roleId), moid = HoldOp });
         }
 
@@ -780,9 +780,9 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         /// <summary>Records waiting at the role's level, and the role's own records returned to it for correction.</summary>
-        private static string CaWaiting(string key)
+        private static string CaWaiting(string alias, string key)
         {
-            return $" where exists(select 1 from pendingapprovals w where w.moid = @moid and w.recordid = {key}::text and w.roleid = @role) or (p.status = 'Returned' and p.roleid = @role)";
+            return $" where exists(select 1 from pendingapprovals w where w.moid = @moid and w.recordid = {alias}.{key}::text and w.roleid = @role) or ({alias}.status = 'Returned' and {alias}.roleid = @role)";
         }
 
         private static string CaLastRemarks(string key)
