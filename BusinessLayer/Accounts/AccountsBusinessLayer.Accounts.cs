@@ -31,11 +31,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public bool Checkexistpending(PageConfiguration1 codetype)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<AccountantCostCenter> GetACCCashCostCenter(string uid, string roleid)
         {
             throw new NotImplementedException();
@@ -76,43 +71,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<AgencyCode> GetAllAgencycodes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Client> GetAllClients()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AllCodes> GetAllcodes(string code, string codetext, string codefor)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PGConfig> GetAllConfigs()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CostCenter> GetAllCostCentersclient()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DCA> GetAllDCA()
-        {
-            throw new NotImplementedException();
-        }
-
-
-        public List<CreateTaxes> GetAllGeneralTaxDetials()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetAllGstTaxDetials()
         {
             throw new NotImplementedException();
         }
@@ -247,16 +206,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CompanyDepreciationConfigure> GetCDConfigview(string fYear, string prevYear, string type)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PageConfiguration1> GetCheckconfigtype(string code, string codetext, string codefor)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<BankchequeNos> GetChequeNos(string bankname)
         {
             throw new NotImplementedException();
@@ -312,21 +261,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<Codes> GetCodes(string code)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenterDayLimitConfig> GetConfigCCdetails()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PageConfiguration1> GetConfigdetails(string code)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CostCenter> GetCostCenterbyInvType(string invType)
         {
             throw new NotImplementedException();
@@ -342,17 +276,10 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CCodes> GetCostCenters()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CostCenter> GetCostCentersbyType(string ccType, string subType)
         {
             throw new NotImplementedException();
         }
-
-
 
         public List<DCA> GetDCAByCC(string ccCode)
         {
@@ -365,11 +292,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<DCA> GetDCAFormisc(string cc, string date)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AssetDepPercentageConfigure> GetDepPercentage()
         {
             throw new NotImplementedException();
         }
@@ -554,11 +476,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<State> GetStatesList()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<MiscSubClient> GetSubclientMisc(string clientid)
         {
             throw new NotImplementedException();
@@ -595,26 +512,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<ClientInvoiceCreation> GetTCSDCASDCAS()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSConfigure> GetTDSConfigdetails(string code)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSDCAs> GetTDSDCANames()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSNames> GetTDSNames()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSSDCAs> GetTDSSDCANames(string code)
         {
             throw new NotImplementedException();
         }
@@ -684,22 +581,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveCCAssetDepDetails(AssetDepPercentageConfigure creditdebitbalance)
-        {
-            throw new NotImplementedException();
-        }
-
         public string Saveccbanktransferdetails(Deposit newCCCashbankdeposit)
         {
             throw new NotImplementedException();
         }
 
         public string Savecccashtransferdetails(CCCashTransfer newCCCashtransfer)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveCCDayLimitDetails(CostCenterDayLimitConfig ratenote)
         {
             throw new NotImplementedException();
         }
@@ -739,11 +626,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveCompanyDepreciationConfig(CompanyDepreciationConfigure plc)
-        {
-            throw new NotImplementedException();
-        }
-
         public string SaveFDInterest(FDPayments fDPayments)
         {
             throw new NotImplementedException();
@@ -759,22 +641,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveGeneralTax(CreateTaxes generaltaxes)
-        {
-            throw new NotImplementedException();
-        }
-
         public string SaveGenInvBankPayment(GeneralInvoicePayment saveData)
         {
             throw new NotImplementedException();
         }
 
         public string SaveGenInvCashPayment(GeneralInvoicePayment saveData)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveGstTax(CreateTaxes generaltaxes)
         {
             throw new NotImplementedException();
         }
@@ -804,22 +676,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string Saveplcdetails(PageConfiguration1 ratenote)
-        {
-            throw new NotImplementedException();
-        }
-
         public string Saverefunddetails(Refund rDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveTDSConfigDetails(TDSConfigure creditdebitbalance)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveTDSName(TDSConfigure plc)
         {
             throw new NotImplementedException();
         }
@@ -830,16 +687,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string SaveTLDetails(Termloancreation tlDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateGeneralTax(CreateTaxes generaltaxes)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateGstTax(CreateTaxes generaltaxes)
         {
             throw new NotImplementedException();
         }

@@ -6,80 +6,6 @@ namespace TalvaroLocalApplication.BusinessLayer
 {
     public partial class AccountsBusinessLayer
     {
-        public List<AddCostCenter> GetApprovalCostCenterDetails(string roleid, string uid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddCostCenter GetApprovalCCbyCC(string ccCode, int uid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveCostCenter(AddCostCenter approval)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ITCode> GetApprovalItCodes(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public ITCode GetApprovalItCodeDetailsbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveITCode(ITCode approval)
-        {
-            throw new NotImplementedException();
-        }
-
-
-
-
-
-
-
-
-
-
-        public List<AddClient> GetVerifyClientDetails(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddClient GetVerifyClientDetailsbyCode(string clientcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetVerifyClientTaxes(string clientCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveClient(AddClient apprclient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddSubClient> GetVerificationSubClient(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddSubClient GetVerificationSubClientbycode(string subclientcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveSubClient(AddSubClient apprsubbclient)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<ClientNewAndAmendPO> GetVerificationClientPO(string roleId)
         {
             throw new NotImplementedException();
@@ -120,122 +46,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
-
-
-
-
-
-
-
-
-
-
-        public List<AddBankDetails> GetVerificationBankAccounts(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddBankDetails GetVerificationBankbyid(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveBankAccounts(AddBankDetails bank)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateReturnedbankAcc(AddBankDetails bank)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetVerificationGstTaxes(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public CreateTaxes GetVerificationGstTaxebyid(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveTaxGST(CreateTaxes gst)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetVerificationGeneralTaxes(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public CreateTaxes GetVerificationGeneralTaxesbyid(int taxid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveTaxGeneral(CreateTaxes gentax)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<MasterGroup> GetVerificationMasterGroups(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public MasterGroup GetVerificationMasterGroupsbyid(string groupId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveMasterGroup(MasterGroup mastergroup)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubGroup> GetVerificationSubGroupDetials(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public SubGroup GetVerificationSubGroupbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveSubGroup(SubGroup subgroup)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubGroup> GetVerificationChildGroups(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public SubGroup GetVerificationChildGroupbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<LedgerDetails> GetVerificationLedgerDetails(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public LedgerDetails GetVerificationLedgerbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveLedger(LedgerCreation ledger)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<ClientInvoiceCreation> GetVerificationClientInvoice(string roleId)
         {
             throw new NotImplementedException();
@@ -271,7 +81,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
         public ClientRecievables GetClientRecievablebyId(int transId)
         {
             throw new NotImplementedException();
@@ -297,8 +106,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
-
         public string ApproveAdvancePayment(AdvancePayment advPay)
         {
             throw new NotImplementedException();
@@ -313,7 +120,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
 
         public string ApproveRetentionPayment(RetentionPayment retpay)
         {
@@ -330,7 +136,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
         public string ApproveHoldPayment(HoldPayment holdpay)
         {
             throw new NotImplementedException();
@@ -345,7 +150,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
 
         public string ApproveGeneralPayment(GeneralPayment generalPayment)
         {
@@ -407,8 +211,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
-
         public string ApprovePartialFD(FDPayments apprPfdVal)
         {
             throw new NotImplementedException();
@@ -423,7 +225,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
 
         public string ApproveFDInterest(FDPayments apprfditVal)
         {
@@ -475,8 +276,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
-
         public string Verifydeposit(DepositDetails apprdepositVal)
         {
             throw new NotImplementedException();
@@ -526,7 +325,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
 
         public string VerifyMisc(MiscDetails nt)
         {
@@ -658,41 +456,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<BasicDCADetails> GetVerificationDCA(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public DCAdetails GetDcabyId(int dcaId, int dcatypeid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TypeOfTaxes> GetTypeOfTaxes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<NatureOfTaxes> GetNatureOfTaxes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveDCA(AddEditDCA appDCA)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubDCA> GetVerificationSubDCA(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveSubDCA(SubDCA appsubDCA)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CentralDayBook> GetVerificationcdbDetails(string roleid)
         {
             throw new NotImplementedException();
@@ -739,21 +502,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string Saveupdatejournal(JournalVoucherCreation jv)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddTermLoan> GetApprovalTLAgency(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddTermLoan GetApproveTLAgencyCodebyid(string id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveTLAgency(AddTermLoan tl)
         {
             throw new NotImplementedException();
         }
@@ -819,15 +567,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string ApproveGenPayInvoice(GeneralPaymentInvoice gpInvoice)
-        {
-            throw new NotImplementedException();
-        }
-
-
-
-
-
-        public List<ITCodes> GetITCodes()
         {
             throw new NotImplementedException();
         }

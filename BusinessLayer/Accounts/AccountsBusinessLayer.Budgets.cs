@@ -54,16 +54,6 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         // ---- Lookups
 
-        public List<CCTypes> GetCostCenterTypes()
-        {
-            return Db.Query<CCTypes>("select cctypeid, cctypename from cctypes order by cctypeid");
-        }
-
-        public List<CC_SubTypes> GetCostCenterSubTypes()
-        {
-            return Db.Query<CC_SubTypes>("select distinct cc_subtype from costcenters where cc_subtype is not null order by cc_subtype");
-        }
-
         /// <summary>The financial years ("2026-27", April to March) around today.</summary>
         public List<CC_FinancialYear> GetCCFinancialYear()
         {
@@ -71,14 +61,6 @@ namespace TalvaroLocalApplication.BusinessLayer
                 @"select to_char(y, 'YYYY') || '-' || to_char(y + interval '1 year', 'YY') as year
                   from generate_series(date_trunc('year', now() - interval '3 months') - interval '1 year',
                                        date_trunc('year', now() - interval '3 months') + interval '1 year', interval '1 year') as y order by y");
-        }
-
-        public List<Years> GetAllFinancialYears()
-        {
-            return Db.Query<Years>(
-                @"select year, year as yearvalue from (select fyyear as year from ccbudgets union
-                  select to_char(y, 'YYYY') || '-' || to_char(y + interval '1 year', 'YY') from generate_series(date_trunc('year', now() - interval '3 months') - interval '1 year',
-                         date_trunc('year', now() - interval '3 months') + interval '1 year', interval '1 year') as y) as years order by year");
         }
 
         public List<CostCenter> GetCostCenters(string cctype, string subtype)
@@ -134,20 +116,23 @@ namespace TalvaroLocalApplication.BusinessLayer
                 new { cctypeId, subType = BudgetFilter(subType), fnYear = BudgetFilter(fnYear) });
         }
 
-        /// <summary>The account heads a cost centre's budget can be split over.</summary>
+        /// <summary>The account heads a cost centre type's budgets can be split over (0: any type).</summary>
         public List<BasicDCADetails> GetBudgetDCADetails(int ccTypeID)
         {
-            return Db.Query<BasicDCADetails>("select dcaid, dcacode, dcaname, status from dcas where status = 'Active' order by dcacode");
+            return Db.Query<BasicDCADetails>(
+                "select dcaid, dcacode, dcaname, dcatypeid, status from dcas where status = 'Active' and (@ccTypeID = 0 or @ccTypeID = any(cctypeids)) order by dcacode",
+                new { ccTypeID });
         }
 
-        /// <summary>Every active account head with its budget (if any) in the cost centre and year.</summary>
+        /// <summary>The active account heads of the cost centre's type and those with a budget in the cost centre and year.</summary>
         public List<DCABudgetDetails> GetDCABudgetDetails(string ccCode, string subtype, string year, int ccTypeId)
         {
             return Db.Query<DCABudgetDetails>(
                 @"select b.dcabudgetid, d.dcacode, d.dcaname, @ccCode::text as cccode, @year::text as fyyear, coalesce(b.dcabudgetvalue, 0) as dcabudgetvalue,
                          coalesce(b.dcabudgetbalance, 0) as dcabudgetbalance, coalesce(b.consumedbudget, 0) as consumedbudget, b.remarks, b.status as amendstatus
                   from dcas d left join dcabudgets b on b.dcacode = d.dcacode and b.cccode = @ccCode and b.fyyear = @year
-                  where d.status = 'Active' or b.dcabudgetid is not null order by d.dcacode", new { ccCode, year });
+                  where (d.status = 'Active' and (select t.cctypeid from costcenters c join cctypes t on t.cctypename = c.cc_type where c.cc_code = @ccCode) = any(d.cctypeids))
+                     or b.dcabudgetid is not null order by d.dcacode", new { ccCode, year });
         }
 
         // ---- Cost centre budgets (134)

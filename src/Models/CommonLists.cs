@@ -12,7 +12,11 @@ namespace LanroMex.Models
         public string CC_Code { get; set; }
         public string CC_Name { get; set; }
     }
-    public class BankDetails { }
+    public class BankDetails
+    {
+        public int BankId { get; set; }
+        public string BankName { get; set; }
+    }
     public class DCA
     {
         public int DCAID { get; set; }
@@ -61,8 +65,17 @@ namespace LanroMex.Models
         public int ClientPOId { get; set; }
         public string PONumber { get; set; }
     }
-    public class NaturOfGroups { }
-    public class ITCodes { }
+    public class NaturOfGroups
+    {
+        public int NatureGroupId { get; set; }
+        public string NatureGroupName { get; set; }
+    }
+    public class ITCodes
+    {
+        public int ITCodeID { get; set; }
+        public string ITCode { get; set; }
+        public string ITCodeName { get; set; }
+    }
     public class CashpaymentCostCenter
     {
         public string CC_Id { get; set; }
@@ -82,8 +95,16 @@ namespace LanroMex.Models
     {
         public string Year { get; set; }
     }
-    public class TypeOfTaxes { }
-    public class NatureOfTaxes { }
+    public class TypeOfTaxes
+    {
+        public int TypeOfTaxID { get; set; }
+        public string TypeOfTaxName { get; set; }
+    }
+    public class NatureOfTaxes
+    {
+        public int NatureOfTaxID { get; set; }
+        public string NatureOfTaxName { get; set; }
+    }
     public class TaxNos { }
     public class BankDepositCostCenter { }
     public class CashtransferCostCenter
