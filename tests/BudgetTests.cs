@@ -92,7 +92,8 @@ public class BudgetTests
         string assign = admin.Page("/Budget/AssignCCBudget");
         Assert.Contains(">Performing</option>", assign);
         Assert.Contains(">" + Fy + "</option>", assign);
-        string sub = "Plant";
+        string sub = "S" + cc;
+        Db.Execute("insert into ccsubtypes (cc_subtype) values (@s)", ("s", sub));
         Db.Execute("update costcenters set cc_subtype = @s where cc_code = @c", ("s", sub), ("c", cc));
         Assert.Contains(sub, admin.Json("/Budget/GetCCSubTypes").ToString() + admin.Json("/Budget/GetCostCenterSubTypes"));
         Assert.Contains(cc, admin.Json("/Budget/GetCClist", ("cctype", "1"), ("subtype", "-Please Select-")).ToString());

@@ -63,6 +63,14 @@ namespace TalvaroLocalApplication.BusinessLayer
                                        date_trunc('year', now() - interval '3 months') + interval '1 year', interval '1 year') as y order by y");
         }
 
+        public List<Years> GetAllFinancialYears()
+        {
+            return Db.Query<Years>(
+                @"select year, year as yearvalue from (select fyyear as year from ccbudgets union
+                  select to_char(y, 'YYYY') || '-' || to_char(y + interval '1 year', 'YY') from generate_series(date_trunc('year', now() - interval '3 months') - interval '1 year',
+                         date_trunc('year', now() - interval '3 months') + interval '1 year', interval '1 year') as y) as years order by year");
+        }
+
         public List<CostCenter> GetCostCenters(string cctype, string subtype)
         {
             return Db.Query<CostCenter>(

@@ -56,6 +56,5 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         // BudgetController
 
-
     }
 }
