@@ -146,16 +146,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<BankDetails> Getbanks()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<BankDetails> Getbanksfordeposit()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CCCashTransfer> GetCash(string cashcc)
         {
             throw new NotImplementedException();
@@ -257,11 +247,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<PageConfiguration1> GetCheckconfigtype(string code, string codetext, string codefor)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<BankchequeNos> GetChequeNos(string bankname)
         {
             throw new NotImplementedException();
         }
@@ -521,11 +506,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public PrintBankpayments Getprint(string refno)
-        {
-            throw new NotImplementedException();
-        }
-
         public PrintCashVoucher Getprintcashvoucher(string vid)
         {
             throw new NotImplementedException();
@@ -691,11 +671,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string Savebankwithdrawldetails(Withdrawal bankwithdrawlrgs)
-        {
-            throw new NotImplementedException();
-        }
-
         public string SaveCCAssetDepDetails(AssetDepPercentageConfigure creditdebitbalance)
         {
             throw new NotImplementedException();
@@ -717,11 +692,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string Savecdbdetails(CentralDayBook cDBDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string Savechequedetails(ChequeBook chequeDetails)
         {
             throw new NotImplementedException();
         }

@@ -351,7 +351,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
         public ClientRecievables GetClientRecievablebyId(int transId)
         {
             throw new NotImplementedException();
@@ -377,8 +376,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
-
         public string ApproveAdvancePayment(AdvancePayment advPay)
         {
             throw new NotImplementedException();
@@ -393,7 +390,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
 
         public string ApproveRetentionPayment(RetentionPayment retpay)
         {
@@ -410,7 +406,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
         public string ApproveHoldPayment(HoldPayment holdpay)
         {
             throw new NotImplementedException();
@@ -425,7 +420,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
 
         public string ApproveGeneralPayment(GeneralPayment generalPayment)
         {
@@ -487,8 +481,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
-
         public string ApprovePartialFD(FDPayments apprPfdVal)
         {
             throw new NotImplementedException();
@@ -504,38 +496,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
         public string ApproveFDInterest(FDPayments apprfditVal)
         {
             throw new NotImplementedException();
         }
 
         public string UpdateFDInterest(FDPayments apprtfdVal)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<BankWithDrawnDetails> GetVerificationWithdrawnDetails(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<BankWithDrawnDetails> GetVerificationwithdrawnbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public Withdrawal GetReturnVerificationwithdrawnbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string Verifywithdraw(BankWithDrawnDetails apprwithdrawVal)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string updatewithdraw(Withdrawal deposit)
         {
             throw new NotImplementedException();
         }
@@ -554,8 +520,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
-
 
         public string Verifydeposit(DepositDetails apprdepositVal)
         {
@@ -606,7 +570,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
 
         public string VerifyMisc(MiscDetails nt)
         {
@@ -709,31 +672,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string updateRefund(Refund refundDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ChequeBook> GetVerificationchequeDetails(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ChequeBook> GetVerificationchequebyId(int chqid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public ChequeBook GetReturnVerificationchequebyId(int chqid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string Verifycheque(ChequeBook checkbookDetail)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string updatecheque(ChequeBook checkbookDetail)
         {
             throw new NotImplementedException();
         }
@@ -902,10 +840,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
-
-
-
 
         public List<ITCodes> GetITCodes()
         {

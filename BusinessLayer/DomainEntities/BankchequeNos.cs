@@ -2,5 +2,7 @@ namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
 {
     public class BankchequeNos
     {
+        public string Chequeid { get; set; }
+        public string ChequeNo { get; set; }
     }
 }

@@ -12,7 +12,11 @@ namespace LanroMex.Models
         public string CC_Code { get; set; }
         public string CC_Name { get; set; }
     }
-    public class BankDetails { }
+    public class BankDetails
+    {
+        public int Bankid { get; set; }
+        public string BankName { get; set; }
+    }
     public class DCA
     {
         public int DCAID { get; set; }
@@ -44,7 +48,11 @@ namespace LanroMex.Models
     {
         public string CC_SubType { get; set; }
     }
-    public class BankchequeNos { }
+    public class BankchequeNos
+    {
+        public string Chequeid { get; set; }
+        public string ChequeNo { get; set; }
+    }
     public class Client
     {
         public int ClientID { get; set; }

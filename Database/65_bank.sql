@@ -1,0 +1,71 @@
+-- Bank side of accounts: cheque books and their cheque numbers, withdrawals, deposits, transfers, miscellaneous,
+-- general payments, refunds, unsecured loans and fixed deposits. Each record carries its approval status
+-- (approvalstatus: '0' waiting, 'Active', 'Returned', 'Rejected'), keyed in the approval tables by its id.
+
+-- Borrowed from the bank accounts issue (#7) until its table lands.
+create table if not exists bankdetails (
+    bankid      serial primary key,
+    bankname    varchar(200) not null unique,
+    accountno   varchar(50),
+    status      varchar(20) not null default 'Active',
+    createdby   varchar(100),
+    createddate timestamp not null default now()
+);
+
+create table chequebooks (
+    chequeid          serial primary key,
+    bankname          varchar(200) not null,
+    chequeopeningdate date,
+    firstchequeno     varchar(20) not null,
+    lastchequeno      varchar(20) not null,
+    remarks           text,
+    approvalstatus    varchar(20),
+    createdby         varchar(100),
+    createddate       timestamp not null default now()
+);
+
+-- The cheque numbers of a book; usedin names the payment that took one.
+create table chequenos (
+    chequenoid serial primary key,
+    chequeid   int not null references chequebooks (chequeid) on delete cascade,
+    chequeno   varchar(20) not null,
+    usedin     varchar(30)
+);
+
+create table bankwithdrawals (
+    id             serial primary key,
+    name           varchar(200),
+    bankname       varchar(200) not null,
+    modeofpay      varchar(30),
+    date           date,
+    no             varchar(50),
+    chequeid       int references chequenos (chequenoid),
+    remarks        text,
+    amount         numeric(18,2) not null default 0,
+    approvalstatus varchar(20),
+    createdby      varchar(100),
+    createddate    timestamp not null default now()
+);
+
+insert into masteroperations (moid, operationcode, operationdescription) values
+    (1202, 'ChequeBook', 'Cheque Book Creation'),
+    (1204, 'BankWithdrawal', 'Bank Withdrawal')
+on conflict (moid) do nothing;
+
+update masteroperations set notificationpath = p.path
+from (values
+    (1202, 'AccountsApproval/VerifyCheque'),
+    (1204, 'AccountsApproval/VerifyBankWithdrawn')) as p (moid, path)
+where masteroperations.moid = p.moid;
+
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder) values
+    (100, 'Main', 3, 'Accounts', 'Bank', 'Accounts', 'Bank payments', 'Accounts/BankPayments', 'BankPayments', 20),
+    (100, 'Main', 3, 'Accounts', 'Bank', 'Accounts', 'Cheque books', 'Accounts/ChequeBookCreation', 'ChequeBookCreation', 21);
+
+-- The approval screens, for Super Admin and the approving roles.
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
+select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', m.li, m.path, m.page, m.sortorder
+from userroles r cross join (values
+    ('Verify cheque books', 'AccountsApproval/VerifyCheque', 'VerifyCheque', 40),
+    ('Verify bank withdrawals', 'AccountsApproval/VerifyBankWithdrawn', 'VerifyBankWithdrawn', 41)) as m (li, path, page, sortorder)
+where r.roleid in (100, 102, 104, 106, 108);

@@ -1,0 +1,169 @@
+using System.Text.Json;
+using System.Text.RegularExpressions;
+
+namespace LanroMex.Tests;
+
+public class BankPaymentsTests
+{
+    private static Site SignedIn(int roleId)
+    {
+        string user = Db.NewUser(roleId);
+        Db.EnsureFirm();
+        var site = new Site();
+        site.RoleSignIn(user, "pass123");
+        return site;
+    }
+
+    /// <summary>The approval hierarchy of an operation, saved on the hierarchy screen (no roles: none).</summary>
+    private static void Levels(int moid, params int[] roles)
+    {
+        Db.Execute("delete from workflowlevels where moid = @m", ("m", moid));
+        if (roles.Length > 0)
+            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
+    }
+
+    private static string NewBank()
+    {
+        string bank = "Bank " + Guid.NewGuid().ToString("N")[..8];
+        Db.Execute("insert into bankdetails (bankname) values (@b)", ("b", bank));
+        return bank;
+    }
+
+    /// <summary>The id in the grid's link (action?key=id or action/id) on the row that shows the text.</summary>
+    private static string IdIn(string grid, string text, string key) =>
+        Regex.Match(grid, Regex.Escape(text) + @"(?:.|\n)*?(?:" + key + @"=|/)(\d+)""").Groups[1].Value;
+
+    private static string SaveChequeBook(Site site, string bank, string first, string last) =>
+        site.Json("/Accounts/NewSavechequeDetails", ("BankName", bank), ("ChequeOpeningDate", "2026-04-01"), ("FirstChequeno", first), ("LastChequeno", last),
+            ("Remarks", "book")).GetProperty("JsonMessage").GetString();
+
+    private static string[] Cheques(Site site, string bank) =>
+        site.Json("/Accounts/GetChequeNos", ("bankname", bank)).EnumerateArray().Select(c => c.GetProperty("ChequeNo").GetString()).ToArray();
+
+    private static string DecideCheque(Site approver, string id, string action) =>
+        approver.Json("/AccountsApproval/ApproveCheque", ("chqid", id), ("Appstatus", action), ("AppRemarks", "r"), ("RId", "0")).GetProperty("Data").GetString();
+
+    [Fact]
+    public void BankPaymentsHubShowsItsTabs()
+    {
+        var admin = SignedIn(100);
+        Assert.Contains(admin.Json("/Home/GetMenuItems").EnumerateArray(), m => m.GetProperty("Path").GetString() == "Accounts/BankPayments");
+        string hub = admin.Page("/Accounts/BankPayments");
+        Assert.Contains("<td>152</td>", hub);
+        Assert.Contains("/Accounts/Withdrawal", hub);
+        Assert.Contains("Vendor invoices payable", admin.Page("/Accounts/VendorInvoicePayable"));
+    }
+
+    [Fact]
+    public void ChequeBookWaitsForApprovalBeforeItsChequesAreOffered()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        string bank = NewBank();
+        Assert.Contains(">" + bank + "</option>", admin.Page("/Accounts/ChequeBookCreation"));
+        Levels(1202, 102, 108);
+        try
+        {
+            Assert.Equal("Submitted", SaveChequeBook(admin, bank, "000098", "000101"));
+            Assert.Empty(Cheques(admin, bank));
+            Assert.Contains("Cheque books waiting", chief.Page("/AccountsApproval/VerifyCheque"));
+            string id = IdIn(chief.Page("/AccountsApproval/VerifyChequeGrid"), bank, "chqid");
+            Assert.Contains("Decision", chief.Page("/AccountsApproval/VerifyChequeView?chqid=" + id));
+            Assert.Equal("0", DecideCheque(chief, id, "Verified"));
+            Assert.DoesNotContain(bank, chief.Page("/AccountsApproval/VerifyChequeGrid"));
+            Assert.Null(DecideCheque(chief, id, "Verified"));
+            Assert.Equal("Active", DecideCheque(SignedIn(108), id, "Approved"));
+            Assert.Equal(new[] { "000098", "000099", "000100", "000101" }, Cheques(admin, bank));
+        }
+        finally
+        {
+            Levels(1202);
+        }
+    }
+
+    [Fact]
+    public void ReturnedChequeBookIsCorrectedAndSubmittedAgainRejectedOneOffersNoCheques()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        string bank = NewBank(), other = NewBank();
+        Levels(1202, 102);
+        try
+        {
+            SaveChequeBook(admin, bank, "10", "12");
+            SaveChequeBook(admin, other, "20", "21");
+            string id = IdIn(chief.Page("/AccountsApproval/VerifyChequeGrid"), bank, "chqid");
+            string rejected = IdIn(chief.Page("/AccountsApproval/VerifyChequeGrid"), other, "chqid");
+            Assert.Equal("Returned", DecideCheque(chief, id, "Returned"));
+            Assert.Contains("UpdateChequeView?chqid=" + id, chief.Page("/AccountsApproval/VerifyChequeGrid"));
+            Assert.Contains("value=\"10\"", admin.Page("/AccountsApproval/UpdateChequeView?chqid=" + id));
+            Assert.Equal("Submitted", admin.Json("/AccountsApproval/UpdateCheque", ("chequeid", id), ("BankName", bank), ("ChequeOpeningDate", "2026-04-02"),
+                ("FirstChequeno", "11"), ("LastChequeno", "12")).GetProperty("Data").GetString());
+            Assert.Equal("Active", DecideCheque(chief, id, "Approved"));
+            Assert.Equal(new[] { "11", "12" }, Cheques(admin, bank));
+
+            Assert.Equal("Rejected", DecideCheque(chief, rejected, "Rejected"));
+            Assert.Empty(Cheques(admin, other));
+        }
+        finally
+        {
+            Levels(1202);
+        }
+    }
+
+    [Fact]
+    public void WithdrawalByChequeTakesTheChequeAndWaitsForEachLevel()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        string bank = NewBank(), payee = "Payee " + Guid.NewGuid().ToString("N")[..6];
+        Levels(1202);
+        SaveChequeBook(admin, bank, "500", "501");
+        Assert.Contains(">" + bank + "</option>", admin.Page("/Accounts/Withdrawal"));
+        var cheque = admin.Json("/Accounts/BindWdCheques", ("BankName", bank)).EnumerateArray().First();
+        Levels(1204, 102, 108);
+        try
+        {
+            Assert.Equal("Submitted", admin.Json("/Accounts/NewSavebankwithdrawlDetails", ("Name", payee), ("From", bank), ("Mode_of_Pay", "Cheque"),
+                ("Chequeid", cheque.GetProperty("Chequeid").GetString()), ("Date", "2026-05-03"), ("Amount", "1250.50"), ("Remarks", "site cash"))
+                .GetProperty("operationstatus").GetString());
+            Assert.Equal(new[] { "501" }, Cheques(admin, bank));
+            string grid = chief.Page("/AccountsApproval/VerifyBankWithdrawnGrid");
+            Assert.Contains("<td>500</td>", grid);
+            string id = IdIn(grid, payee, "Id");
+            Assert.Contains("1250.50", chief.Page("/AccountsApproval/VerifyWithdrawnView?Id=" + id));
+            Assert.Equal("0", chief.Json("/AccountsApproval/ApproveWithdraw", ("Id", id), ("Approvalstatus", "Verified")).GetProperty("status").GetString());
+            Assert.Equal("Active", SignedIn(108).Json("/AccountsApproval/ApproveWithdraw", ("Id", id), ("Approvalstatus", "Approved")).GetProperty("status").GetString());
+            string voucher = admin.Page("/Accounts/ViewPrintWithdraw?Refno=" + id);
+            Assert.Contains(payee, voucher);
+            Assert.Contains("Cheque 500", voucher);
+        }
+        finally
+        {
+            Levels(1204);
+        }
+    }
+
+    [Fact]
+    public void ReturnedWithdrawalIsCorrectedAndSubmittedAgain()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        string bank = NewBank(), payee = "Payee " + Guid.NewGuid().ToString("N")[..6];
+        Levels(1204, 102);
+        try
+        {
+            admin.Json("/Accounts/NewSavebankwithdrawlDetails", ("Name", payee), ("From", bank), ("Mode_of_Pay", "DD"), ("No", "DD1"), ("Date", "2026-05-03"), ("Amount", "10"));
+            string id = IdIn(chief.Page("/AccountsApproval/VerifyBankWithdrawnGrid"), payee, "Id");
+            Assert.Equal("Returned", chief.Json("/AccountsApproval/ApproveWithdraw", ("Id", id), ("Approvalstatus", "Returned")).GetProperty("status").GetString());
+            Assert.Contains("value=\"DD1\"", admin.Page("/AccountsApproval/UpdateWithdrawnView?Id=" + id));
+            Assert.Equal("Submitted", admin.Json("/AccountsApproval/UpdateBankWithdraw", ("Id", id), ("Name", payee), ("From", bank), ("Mode_of_Pay", "DD"),
+                ("No", "DD2"), ("Date", "2026-05-04"), ("Amount", "20")).GetProperty("status").GetString());
+            Assert.Contains("<td>DD2</td>", chief.Page("/AccountsApproval/VerifyBankWithdrawnGrid"));
+        }
+        finally
+        {
+            Levels(1204);
+        }
+    }
+}
