@@ -69,3 +69,46 @@ from userroles r cross join (values
     ('Verify cheque books', 'AccountsApproval/VerifyCheque', 'VerifyCheque', 40),
     ('Verify bank withdrawals', 'AccountsApproval/VerifyBankWithdrawn', 'VerifyBankWithdrawn', 41)) as m (li, path, page, sortorder)
 where r.roleid in (100, 102, 104, 106, 108);
+
+-- A cost centre's cash deposited into a bank.
+create table bankdeposits (
+    id                   serial primary key,
+    transfer_cost_center varchar(20) not null references costcenters (cc_code),
+    transfer_bank        varchar(200) not null,
+    transfer_date        date,
+    transfer_amount      numeric(18,2) not null default 0,
+    description          text,
+    approvalstatus       varchar(20),
+    createdby            varchar(100),
+    createddate          timestamp not null default now()
+);
+
+-- Money moved from one of the firm's banks to another; refno names it ("BT-" and its id).
+create table banktransfers (
+    id             serial primary key,
+    refno          varchar(20) generated always as ('BT-' || id) stored,
+    name           varchar(200),
+    frombank       varchar(200) not null,
+    tobank         varchar(200) not null,
+    modeofpay      varchar(30),
+    date           date,
+    no             varchar(50),
+    chequeid       int references chequenos (chequenoid),
+    remarks        text,
+    amount         numeric(18,2) not null default 0,
+    approvalstatus varchar(20),
+    createdby      varchar(100),
+    createddate    timestamp not null default now()
+);
+
+insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
+    (1206, 'BankDeposit', 'Cost Center Cash Deposit into Bank', 'AccountsApproval/VerifyBankDeposit'),
+    (1208, 'BankTransfer', 'Bank to Bank Transfer', 'AccountsApproval/VerifyBankTransfer')
+on conflict (moid) do nothing;
+
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
+select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', m.li, m.path, m.page, m.sortorder
+from userroles r cross join (values
+    ('Verify bank deposits', 'AccountsApproval/VerifyBankDeposit', 'VerifyBankDeposit', 42),
+    ('Verify bank transfers', 'AccountsApproval/VerifyBankTransfer', 'VerifyBankTransfer', 43)) as m (li, path, page, sortorder)
+where r.roleid in (100, 102, 104, 106, 108);

@@ -166,4 +166,68 @@ public class BankPaymentsTests
             Levels(1204);
         }
     }
+
+    [Fact]
+    public void CostCentreCashDepositWaitsForApprovalAndCountsOnceApproved()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        string bank = NewBank(), cc = "CC" + Guid.NewGuid().ToString("N")[..6];
+        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Site ' || @c, 'Performing')", ("c", cc));
+        string form = admin.Page("/Accounts/Deposit");
+        Assert.Contains(">" + bank + "</option>", form);
+        Assert.Contains("value=\"" + cc + "\"", form);
+        Levels(1206, 102);
+        try
+        {
+            Assert.Equal("Submitted", admin.Json("/Accounts/NewSaveCCCashbankdepositDetails", ("Transfer_Cost_Center", cc), ("Transfer_Bank", bank),
+                ("Transfer_Date", "2026-06-01"), ("Transfer_Amount", "700"), ("Description", "takings")).GetProperty("result").GetString());
+            Assert.Equal(700m, admin.Json("/Accounts/GetCCAmount", ("CC", cc))[0].GetProperty("PendingAmount").GetDecimal());
+            string id = IdIn(chief.Page("/AccountsApproval/VerifyBankDepositGrid"), cc, "Id");
+            Assert.Contains("takings", chief.Page("/AccountsApproval/VerifyBankDepositView/" + id));
+            Assert.Equal("Returned", chief.Json("/AccountsApproval/ApproveBankDeposit", ("Id", id), ("Approvalstatus", "Returned")).GetProperty("status").GetString());
+            Assert.Contains("value=\"700.00\"", admin.Page("/AccountsApproval/UpdateBankDepositView/" + id));
+            Assert.Equal("Submitted", admin.Json("/AccountsApproval/UpdateBankDeposit", ("Id", id), ("Transfer_Cost_Center", cc), ("Transfer_Bank", bank),
+                ("Transfer_Date", "2026-06-02"), ("Transfer_Amount", "650")).GetProperty("status").GetString());
+            Assert.Equal("Active", chief.Json("/AccountsApproval/ApproveBankDeposit", ("Id", id), ("Approvalstatus", "Approved")).GetProperty("status").GetString());
+            Assert.Equal(650m, admin.Json("/Accounts/GetCCAmount", ("CC", cc))[0].GetProperty("CC_Amount").GetDecimal());
+            Assert.Equal(0m, admin.Json("/Accounts/GetCCAmountUpdate", ("CC", cc), ("BankTranID", id))[0].GetProperty("CC_Amount").GetDecimal());
+        }
+        finally
+        {
+            Levels(1206);
+        }
+    }
+
+    [Fact]
+    public void BankTransferByChequeIsReturnedCorrectedAndApproved()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        string from = NewBank(), to = NewBank();
+        Levels(1202);
+        SaveChequeBook(admin, from, "700", "701");
+        Assert.Contains(">" + to + "</option>", admin.Page("/Accounts/Banktransfer"));
+        Levels(1208, 102);
+        try
+        {
+            Assert.Equal("Submitted", admin.Json("/Accounts/NewSavebanktransferDetails", ("Name", "funding"), ("From", from), ("To", to), ("Mode_of_Pay", "Cheque"),
+                ("Chequeid", admin.Json("/Accounts/GetChequeNos", ("bankname", from))[0].GetProperty("Chequeid").GetString()), ("Date", "2026-07-01"),
+                ("Amount", "5000")).GetProperty("result").GetString());
+            string grid = chief.Page("/AccountsApproval/VerifyBankTransferGrid");
+            string refno = Regex.Match(grid, @"<td>(BT-\d+)</td><td>funding</td><td>" + from).Groups[1].Value;
+            Assert.Contains("<td>700</td>", grid);
+            Assert.Contains(to, chief.Page("/AccountsApproval/VerifyBankTransferView?TranRefno=" + refno));
+            Assert.Equal("Returned", chief.Json("/AccountsApproval/ApproveBankTransfer", ("Refno", refno), ("Approvalstatus", "Returned")).GetProperty("status").GetString());
+            Assert.Contains("value=\"2026-07-01\"", admin.Page("/AccountsApproval/UpdateBankTransferView?TranRefno=" + refno));
+            Assert.Equal("Submitted", admin.Json("/AccountsApproval/UpdateBankTransfer", ("Refno", refno), ("Name", "funding"), ("From", from), ("To", to),
+                ("Mode_of_Pay", "RTGS/E-Trans"), ("No", "UTR9"), ("Date", "2026-07-02"), ("Amount", "5000")).GetProperty("status").GetString());
+            Assert.Equal(new[] { "700", "701" }, Cheques(admin, from));
+            Assert.Equal("Active", chief.Json("/AccountsApproval/ApproveBankTransfer", ("Refno", refno), ("Approvalstatus", "Approved")).GetProperty("status").GetString());
+        }
+        finally
+        {
+            Levels(1208);
+        }
+    }
 }

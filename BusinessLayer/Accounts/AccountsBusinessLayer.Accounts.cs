@@ -136,11 +136,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<BankDepositCostCenter> GetBankDepositCostCenter()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<BankDetails> GetBankDetails()
         {
             throw new NotImplementedException();
@@ -207,16 +202,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<CashBookTotal> GetCashVocherRepostTotal(GetCashVocher getCashvocher)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<BankDepositCostCenterAmount> GetCCAmounts(string cc)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<BankDepositCostCenterAmount> GetCCAmountsNew(string cc, string bankTranId)
         {
             throw new NotImplementedException();
         }
@@ -666,17 +651,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string Savebankdepositdetails(BankTransfer newcbanktransfer)
-        {
-            throw new NotImplementedException();
-        }
-
         public string SaveCCAssetDepDetails(AssetDepPercentageConfigure creditdebitbalance)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string Saveccbanktransferdetails(Deposit newCCCashbankdeposit)
         {
             throw new NotImplementedException();
         }

@@ -506,56 +506,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<DepositDetails> GetVerificationBankDepositDetails(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DepositDetails> GetVerificationdepositbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public Deposit GetReturnVerificationdepositbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string Verifydeposit(DepositDetails apprdepositVal)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string updatedeposit(Deposit deposit)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<BankTransferDetails> GetVerificationBankTransferDetails(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<BankTransferDetails> GetVerificationtransferbyId(string tranRefno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public BankTransfer GetReturnVerificationbanktransferbyId(string tranRefno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string VerifyTransfer(BankTransferDetails apprwithdrawVal)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string updatetransfer(BankTransfer deposit)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<MiscDetails> GetVerificationMiscDetails(string roleid)
         {
             throw new NotImplementedException();

@@ -15,7 +15,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         private const int WithdrawalOperation = 1204;
 
         /// <summary>Starts (or restarts) a record of a bank table at the first approval level and stores its status.</summary>
-        private static string Submit(int moid, string table, string key, object id, string createdBy, NpgsqlTransaction tx)
+        private static string BankSubmit(int moid, string table, string key, object id, string createdBy, NpgsqlTransaction tx)
         {
             string status = Approvals.Start(moid, id.ToString(), createdBy, tx);
             Db.Execute("update " + table + " set approvalstatus = @status where " + key + " = @id", new { status, id }, tx);
@@ -23,7 +23,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         /// <summary>The role's decision on a record of a bank table; its new status, or null when it is not waiting for the role.</summary>
-        private static string Decide(int moid, string table, string key, object id, string action, string remarks, int roleId, string createdBy)
+        private static string BankDecide(int moid, string table, string key, object id, string action, string remarks, int roleId, string createdBy)
         {
             return Db.InTransaction(tx =>
             {
@@ -35,13 +35,13 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         /// <summary>The condition on a record (alias t, key column) that it waits for the role (@roleid) or was returned.</summary>
-        private static string WaitingFor(int moid, string key)
+        private static string BankWaitingFor(int moid, string key)
         {
             return "(t.approvalstatus = 'Returned' or exists(select 1 from pendingapprovals p where p.moid = " + moid
                 + " and p.recordid = t." + key + "::text and p.roleid = @roleid))";
         }
 
-        private static string Remarks(int moid)
+        private static string BankTrail(int moid)
         {
             return "(select string_agg(h.action || ': ' || coalesce(h.remarks, ''), '; ' order by h.historyid) from approvalhistory h where h.moid = " + moid;
         }
@@ -73,12 +73,12 @@ namespace TalvaroLocalApplication.BusinessLayer
                     @"insert into chequebooks (bankname, chequeopeningdate, firstchequeno, lastchequeno, remarks, createdby)
                       values (@BankName, @ChequeOpeningDate, @FirstChequeno, @LastChequeno, @Remarks, @CreatedBy) returning chequeid",
                     new { chequeDetails.BankName, chequeDetails.ChequeOpeningDate, chequeDetails.FirstChequeno, chequeDetails.LastChequeno, chequeDetails.Remarks, chequeDetails.CreatedBy }, tx);
-                NumberCheques(id, tx);
-                return Submit(ChequeBookOperation, "chequebooks", "chequeid", id, chequeDetails.CreatedBy, tx);
+                BankNumberCheques(id, tx);
+                return BankSubmit(ChequeBookOperation, "chequebooks", "chequeid", id, chequeDetails.CreatedBy, tx);
             });
         }
 
-        private static void NumberCheques(int id, NpgsqlTransaction tx)
+        private static void BankNumberCheques(int id, NpgsqlTransaction tx)
         {
             Db.Execute("delete from chequenos where chequeid = @id", new { id }, tx);
             Db.Execute(
@@ -93,13 +93,13 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<ChequeBook> GetVerificationchequeDetails(string roleid)
         {
-            return Db.Query<ChequeBook>(ChequeColumns + "where " + WaitingFor(ChequeBookOperation, "chequeid") + " order by t.chequeid",
+            return Db.Query<ChequeBook>(ChequeColumns + "where " + BankWaitingFor(ChequeBookOperation, "chequeid") + " order by t.chequeid",
                 new { roleid = int.Parse(roleid) });
         }
 
         public List<ChequeBook> GetVerificationchequebyId(int chqid)
         {
-            return Db.Query<ChequeBook>(ChequeColumns.Replace("1202 as moid", "1202 as moid, " + Remarks(ChequeBookOperation) + " and h.recordid = t.chequeid::text) as approvalremarks")
+            return Db.Query<ChequeBook>(ChequeColumns.Replace("1202 as moid", "1202 as moid, " + BankTrail(ChequeBookOperation) + " and h.recordid = t.chequeid::text) as approvalremarks")
                 + "where t.chequeid = @chqid", new { chqid });
         }
 
@@ -110,7 +110,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string Verifycheque(ChequeBook checkbookDetail)
         {
-            return Decide(ChequeBookOperation, "chequebooks", "chequeid", checkbookDetail.chequeid, checkbookDetail.Apprstatus,
+            return BankDecide(ChequeBookOperation, "chequebooks", "chequeid", checkbookDetail.chequeid, checkbookDetail.Apprstatus,
                 checkbookDetail.ApprovalRemarks, checkbookDetail.RoleID, checkbookDetail.CreatedBy);
         }
 
@@ -125,8 +125,8 @@ namespace TalvaroLocalApplication.BusinessLayer
                     new { checkbookDetail.BankName, checkbookDetail.ChequeOpeningDate, checkbookDetail.FirstChequeno, checkbookDetail.LastChequeno, checkbookDetail.Remarks, checkbookDetail.chequeid }, tx);
                 if (count == 0)
                     return "Not returned";
-                NumberCheques(checkbookDetail.chequeid, tx);
-                return Submit(ChequeBookOperation, "chequebooks", "chequeid", checkbookDetail.chequeid, checkbookDetail.CreatedBy, tx);
+                BankNumberCheques(checkbookDetail.chequeid, tx);
+                return BankSubmit(ChequeBookOperation, "chequebooks", "chequeid", checkbookDetail.chequeid, checkbookDetail.CreatedBy, tx);
             });
         }
 
@@ -139,20 +139,20 @@ namespace TalvaroLocalApplication.BusinessLayer
                     @"insert into bankwithdrawals (name, bankname, modeofpay, date, no, remarks, amount, createdby)
                       values (@Name, @bankname, @Mode_of_Pay, @Date, @No, @Remarks, @amount, @Createdby) returning id",
                     new { bankwithdrawlrgs.Name, bankname = bankwithdrawlrgs.From ?? bankwithdrawlrgs.BankName, bankwithdrawlrgs.Mode_of_Pay, bankwithdrawlrgs.Date,
-                          bankwithdrawlrgs.No, bankwithdrawlrgs.Remarks, amount = Amount(bankwithdrawlrgs.Amount), bankwithdrawlrgs.Createdby }, tx);
-                UseCheque("bankwithdrawals", "WD-", id, bankwithdrawlrgs.Chequeid, tx);
-                return Submit(WithdrawalOperation, "bankwithdrawals", "id", id, bankwithdrawlrgs.Createdby, tx);
+                          bankwithdrawlrgs.No, bankwithdrawlrgs.Remarks, amount = BankAmount(bankwithdrawlrgs.Amount), bankwithdrawlrgs.Createdby }, tx);
+                BankUseCheque("bankwithdrawals", "WD-", id, bankwithdrawlrgs.Chequeid, tx);
+                return BankSubmit(WithdrawalOperation, "bankwithdrawals", "id", id, bankwithdrawlrgs.Createdby, tx);
             });
         }
 
-        private static decimal Amount(string amount)
+        private static decimal BankAmount(string amount)
         {
             decimal value;
             return decimal.TryParse(amount, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : 0;
         }
 
         /// <summary>Takes the chosen cheque (releasing one the record held before) and stores its number on the record.</summary>
-        private static void UseCheque(string table, string prefix, int id, string chequeid, NpgsqlTransaction tx)
+        private static void BankUseCheque(string table, string prefix, int id, string chequeid, NpgsqlTransaction tx)
         {
             string usedin = prefix + id;
             Db.Execute("update chequenos set usedin = null where usedin = @usedin", new { usedin }, tx);
@@ -172,13 +172,13 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<BankWithDrawnDetails> GetVerificationWithdrawnDetails(string roleid)
         {
-            return Db.Query<BankWithDrawnDetails>(WithdrawalColumns("") + "where " + WaitingFor(WithdrawalOperation, "id") + " order by t.id",
+            return Db.Query<BankWithDrawnDetails>(WithdrawalColumns("") + "where " + BankWaitingFor(WithdrawalOperation, "id") + " order by t.id",
                 new { roleid = int.Parse(roleid) });
         }
 
         public List<BankWithDrawnDetails> GetVerificationwithdrawnbyId(int id)
         {
-            return Db.Query<BankWithDrawnDetails>(WithdrawalColumns(", " + Remarks(WithdrawalOperation) + " and h.recordid = t.id::text) as approvalremarks")
+            return Db.Query<BankWithDrawnDetails>(WithdrawalColumns(", " + BankTrail(WithdrawalOperation) + " and h.recordid = t.id::text) as approvalremarks")
                 + "where t.id = @id", new { id });
         }
 
@@ -191,7 +191,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string Verifywithdraw(BankWithDrawnDetails apprwithdrawVal)
         {
-            return Decide(WithdrawalOperation, "bankwithdrawals", "id", apprwithdrawVal.Id, apprwithdrawVal.Approvalstatus,
+            return BankDecide(WithdrawalOperation, "bankwithdrawals", "id", apprwithdrawVal.Id, apprwithdrawVal.Approvalstatus,
                 apprwithdrawVal.ApprovalRemarks, apprwithdrawVal.RoleId, apprwithdrawVal.Createdby);
         }
 
@@ -204,11 +204,11 @@ namespace TalvaroLocalApplication.BusinessLayer
                     @"update bankwithdrawals set name = @Name, bankname = @bankname, modeofpay = @Mode_of_Pay, date = @Date, no = @No, chequeid = null,
                              remarks = @Remarks, amount = @amount where id = @Id and approvalstatus = 'Returned'",
                     new { deposit.Name, bankname = deposit.From ?? deposit.BankName, deposit.Mode_of_Pay, deposit.Date, deposit.No, deposit.Remarks,
-                          amount = Amount(deposit.Amount), deposit.Id }, tx);
+                          amount = BankAmount(deposit.Amount), deposit.Id }, tx);
                 if (count == 0)
                     return "Not returned";
-                UseCheque("bankwithdrawals", "WD-", deposit.Id, deposit.Chequeid, tx);
-                return Submit(WithdrawalOperation, "bankwithdrawals", "id", deposit.Id, deposit.Createdby, tx);
+                BankUseCheque("bankwithdrawals", "WD-", deposit.Id, deposit.Chequeid, tx);
+                return BankSubmit(WithdrawalOperation, "bankwithdrawals", "id", deposit.Id, deposit.Createdby, tx);
             });
         }
 

@@ -17,7 +17,12 @@ namespace LanroMex.Models
         public string SessionCC { get; set; }
         public string User { get; set; }
     }
-    public class BankDepositCostCenterAmount { }
+    public class BankDepositCostCenterAmount
+    {
+        public string CC_Code { get; set; }
+        public decimal CC_Amount { get; set; }
+        public decimal PendingAmount { get; set; }
+    }
     public class CashBookTotal { }
     public class CashpaymentAccountHead { }
     public class CashpaymentSubAccountHead { }

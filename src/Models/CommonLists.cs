@@ -90,7 +90,11 @@ namespace LanroMex.Models
     public class TypeOfTaxes { }
     public class NatureOfTaxes { }
     public class TaxNos { }
-    public class BankDepositCostCenter { }
+    public class BankDepositCostCenter
+    {
+        public string CC_Code { get; set; }
+        public string CC_Name { get; set; }
+    }
     public class CashtransferCostCenter
     {
         public string CC_Id { get; set; }
