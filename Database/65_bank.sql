@@ -5,8 +5,8 @@
 -- Borrowed from the bank accounts issue (#7) until its table lands.
 create table if not exists bankdetails (
     bankid      serial primary key,
-    bankname    varchar(200) not null unique,
-    accountno   varchar(50),
+    bankname    varchar(200) not null,
+    accountno   varchar(50) not null,
     status      varchar(20) not null default 'Active',
     createdby   varchar(100),
     createddate timestamp not null default now()
@@ -112,3 +112,78 @@ from userroles r cross join (values
     ('Verify bank deposits', 'AccountsApproval/VerifyBankDeposit', 'VerifyBankDeposit', 42),
     ('Verify bank transfers', 'AccountsApproval/VerifyBankTransfer', 'VerifyBankTransfer', 43)) as m (li, path, page, sortorder)
 where r.roleid in (100, 102, 104, 106, 108);
+
+-- Borrowed from the clients issue (#7) and the DCA issue (#8) until their tables land.
+create table if not exists clients (
+    clientid    serial primary key,
+    client_code varchar(20) not null unique,
+    client_name varchar(200) not null,
+    status      varchar(20) not null default 'Active',
+    createdby   varchar(100),
+    createddate timestamp not null default now()
+);
+
+create table if not exists subclients (
+    subclientid   serial primary key,
+    subclientcode varchar(20) not null unique,
+    clientcode    varchar(20) not null references clients (client_code),
+    branch        varchar(200) not null,
+    status        varchar(20) not null default 'Active',
+    createdby     varchar(100),
+    createddate   timestamp not null default now()
+);
+
+create table if not exists subdcas (
+    subdcaid    serial primary key,
+    dcaid       int not null references dcas (dcaid),
+    subdcacode  varchar(20) not null unique,
+    subdcaname  varchar(200) not null,
+    status      varchar(20) not null default 'Active',
+    createdby   varchar(100),
+    createddate timestamp not null default now()
+);
+
+-- What a miscellaneous bank receipt is for.
+create table miscinteresttypes (
+    type      varchar(50) primary key,
+    type_desc varchar(100) not null
+);
+
+insert into miscinteresttypes (type, type_desc) values
+    ('Intrest From Clients', 'Intrest From Clients'),
+    ('Intrest From Others', 'Intrest From Others');
+
+-- A miscellaneous receipt into a bank (e.g. interest) booked on a CC/DCA/sub-DCA, less a deduction booked on another.
+create table miscellaneous (
+    id                   serial primary key,
+    refno                varchar(20) generated always as ('MS-' || id) stored,
+    intrest_type         varchar(50),
+    clientid             varchar(20),
+    subclient            varchar(20),
+    misc_cc_code         varchar(20),
+    misc_dca_code        varchar(20),
+    misc_sub_dca_code    varchar(20),
+    miscamount           numeric(18,2) not null default 0,
+    miscded_cc_code      varchar(20),
+    miscded_dca_code     varchar(20),
+    miscded_sub_dca_code varchar(20),
+    miscdedamount        numeric(18,2) not null default 0,
+    misc_final_amount    numeric(18,2) not null default 0,
+    misc_name            varchar(200),
+    miscbank             varchar(200),
+    mode_of_pay          varchar(30),
+    misc_no              varchar(50),
+    misc_date            date,
+    remarks              text,
+    approvalstatus       varchar(20),
+    createdby            varchar(100),
+    createddate          timestamp not null default now()
+);
+
+insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
+    (1210, 'Miscellaneous', 'Miscellaneous Bank Receipt', 'AccountsApproval/VerifyMisc')
+on conflict (moid) do nothing;
+
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
+select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', 'Verify miscellaneous', 'AccountsApproval/VerifyMisc', 'VerifyMisc', 44
+from userroles r where r.roleid in (100, 102, 104, 106, 108);

@@ -25,7 +25,7 @@ public class BankPaymentsTests
     private static string NewBank()
     {
         string bank = "Bank " + Guid.NewGuid().ToString("N")[..8];
-        Db.Execute("insert into bankdetails (bankname) values (@b)", ("b", bank));
+        Db.Execute("insert into bankdetails (bankname, accountno) values (@b, @b)", ("b", bank));
         return bank;
     }
 
@@ -228,6 +228,56 @@ public class BankPaymentsTests
         finally
         {
             Levels(1208);
+        }
+    }
+
+    /// <summary>A new active cost centre, DCA and sub-DCA of it; their codes.</summary>
+    private static (string Cc, string Dca, string Sdca) NewAccountHeads()
+    {
+        string code = Guid.NewGuid().ToString("N")[..6];
+        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values ('CC' || @c, 'Site ' || @c, 'Performing')", ("c", code));
+        Db.Execute("insert into dcas (dcacode, dcaname) values ('D' || @c, 'Head ' || @c)", ("c", code));
+        Db.Execute("insert into subdcas (dcaid, subdcacode, subdcaname) select dcaid, 'S' || @c, 'Sub ' || @c from dcas where dcacode = 'D' || @c", ("c", code));
+        return ("CC" + code, "D" + code, "S" + code);
+    }
+
+    [Fact]
+    public void MiscellaneousReceiptIsBookedLessItsDeductionAndApproved()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        string bank = NewBank(), client = "CL" + Guid.NewGuid().ToString("N")[..6];
+        var (cc, dca, sdca) = NewAccountHeads();
+        Db.Execute("insert into clients (client_code, client_name) values (@c, 'Client ' || @c)", ("c", client));
+        Db.Execute("insert into subclients (subclientcode, clientcode, branch) values (@c || 'S', @c, 'North')", ("c", client));
+        string form = admin.Page("/Accounts/Miscellaneous");
+        Assert.Contains(">Client " + client + "</option>", form);
+        Assert.Contains(">Intrest From Others</option>", form);
+        Assert.Equal("North", admin.Json("/Accounts/BindMiscsubclient", ("Clientid", client))[0].GetProperty("SubClientName").GetString());
+        Assert.Contains(admin.Json("/Accounts/BindMiscDCA", ("CC_code", cc)).EnumerateArray(), d => d.GetProperty("DCACode").GetString() == dca);
+        Assert.Equal(sdca, admin.Json("/Accounts/BindMiscSDCA", ("DCA", dca))[0].GetProperty("SubDCACode").GetString());
+        Assert.Contains(admin.Json("/Accounts/BindMiscDedCC", ("Value", cc)).EnumerateArray(), c => c.GetProperty("CC_Code").GetString() == cc);
+        Assert.Contains(admin.Json("/Accounts/BinddednormalCC").EnumerateArray(), c => c.GetProperty("CC_Id").GetString() == cc);
+        Levels(1210, 102);
+        try
+        {
+            (string, string)[] misc = { ("Intrest_type", "Intrest From Clients"), ("clientid", client), ("Subclient", client + "S"), ("Misc_CC_Code", cc),
+                ("Misc_DCA_Code", dca), ("Misc_Sub_DCA_Code", sdca), ("MiscAmount", "1000"), ("MiscDed_CC_Code", cc), ("MiscDed_DCA_Code", dca),
+                ("MiscDedAmount", "100"), ("Misc_Name", "FD interest " + client), ("MiscBank", bank), ("Mode_of_Pay", "RTGS/E-Trans"), ("Misc_No", "UTR1"),
+                ("Misc_Date", "2026-08-01") };
+            Assert.Equal("Submitted", admin.Json("/Accounts/Savemisc", misc).GetProperty("data").GetString());
+            string refno = Regex.Match(chief.Page("/AccountsApproval/VerifyMiscGrid"), @"<td>(MS-\d+)</td><td>FD interest " + client).Groups[1].Value;
+            Assert.Contains("final 900.00", chief.Page("/AccountsApproval/VerifyMiscView?TranRefno=" + refno));
+            Assert.Equal("Returned", chief.Json("/AccountsApproval/ApproveMisc", ("Refno", refno), ("Approvalstatus", "Returned")).GetProperty("Message").GetString());
+            Assert.Contains("<option selected=\"selected\">" + sdca + "</option>", admin.Page("/AccountsApproval/UpdateMiscView?TranRefno=" + refno));
+            Assert.Equal("Submitted", admin.Json("/AccountsApproval/UpdateMisc", misc.Select(f => f.Item1 == "MiscDedAmount" ? (f.Item1, "50") : f).Append(("Refno", refno)).ToArray())
+                .GetProperty("Message").GetString());
+            Assert.Equal("Active", chief.Json("/AccountsApproval/ApproveMisc", ("Refno", refno), ("Approvalstatus", "Approved")).GetProperty("Message").GetString());
+            Assert.Contains("final 950.00", chief.Page("/AccountsApproval/VerifyMiscView?TranRefno=" + refno));
+        }
+        finally
+        {
+            Levels(1210);
         }
     }
 }

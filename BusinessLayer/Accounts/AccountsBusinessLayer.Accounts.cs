@@ -126,11 +126,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<MiscClient> GetAllMiscClient()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CostCenter> GetAmendCostCenters()
         {
             throw new NotImplementedException();
@@ -177,11 +172,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<CashpaymentCostCenter> GetCashCC(string cc, string type)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CashpaymentCostCenter> GetCashCostCenter()
         {
             throw new NotImplementedException();
         }
@@ -346,11 +336,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<DCA> GetDCAFormisc(string cc, string date)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<AssetDepPercentageConfigure> GetDepPercentage()
         {
             throw new NotImplementedException();
@@ -456,16 +441,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<MiscDedCC> Getmiscdedcc(string value)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Misc_IntrestTypes> GetMiscPaymentTypes()
-        {
-            throw new NotImplementedException();
-        }
-
         public NamebyCode GetNamebyCode(string code, string type)
         {
             throw new NotImplementedException();
@@ -526,17 +501,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<SubDCA> GetSDCAFormisc(string dca)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<State> GetStatesList()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<MiscSubClient> GetSubclientMisc(string clientid)
         {
             throw new NotImplementedException();
         }
@@ -737,11 +702,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string Savejournal(JournalVoucherCreation jDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string Savemiscellaneousdetails(Miscellaneous miscellaneous)
         {
             throw new NotImplementedException();
         }

@@ -506,31 +506,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<MiscDetails> GetVerificationMiscDetails(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<MiscDetails> GetVerificationmiscbyId(string tranRefno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public Miscellaneous GetReturnVerificationmiscbyId(string tranRefno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string VerifyMisc(MiscDetails nt)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string updatemisc(Miscellaneous newdeposit)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<VerifyCostCenter> GetVerifyCostCenter(string roleid)
         {
             throw new NotImplementedException();

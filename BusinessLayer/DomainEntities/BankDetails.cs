@@ -2,7 +2,7 @@ namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
 {
     public class BankDetails
     {
-        public int Bankid { get; set; }
+        public int BankId { get; set; }
         public string BankName { get; set; }
     }
 }

@@ -14,7 +14,7 @@ namespace LanroMex.Models
     }
     public class BankDetails
     {
-        public int Bankid { get; set; }
+        public int BankId { get; set; }
         public string BankName { get; set; }
     }
     public class DCA
@@ -105,7 +105,11 @@ namespace LanroMex.Models
         public string CC_Id { get; set; }
         public string CC_Code { get; set; }
     }
-    public class MiscClient { }
+    public class MiscClient
+    {
+        public string ClientId { get; set; }
+        public string ClientName { get; set; }
+    }
     public class MiscSubClient
     {
         public string SubClientCode { get; set; }
