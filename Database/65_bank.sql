@@ -187,3 +187,32 @@ on conflict (moid) do nothing;
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
 select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', 'Verify miscellaneous', 'AccountsApproval/VerifyMisc', 'VerifyMisc', 44
 from userroles r where r.roleid in (100, 102, 104, 106, 108);
+
+-- A general expense paid from a bank on a CC/DCA/sub-DCA; refno ("GP-" and its id) names it.
+create table generalpayments (
+    id                serial primary key,
+    refno             varchar(20) generated always as ('GP-' || id) stored,
+    cccode            varchar(20),
+    dcacode           varchar(20),
+    subdcacode        varchar(20),
+    name              varchar(200),
+    bankid            int,
+    bank              varchar(200),
+    modeofpay         varchar(30),
+    number            varchar(50),
+    chequeid          int references chequenos (chequenoid),
+    transactiondate   date,
+    transactionamount numeric(18,2) not null default 0,
+    remarks           text,
+    approvalstatus    varchar(20),
+    createdby         varchar(100),
+    createddate       timestamp not null default now()
+);
+
+insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
+    (1212, 'GeneralPayment', 'General Payment by Bank', 'AccountsApproval/VerifyGeneralPayment')
+on conflict (moid) do nothing;
+
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
+select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', 'Verify general payments', 'AccountsApproval/VerifyGeneralPayment', 'VerifyGeneralPayment', 45
+from userroles r where r.roleid in (100, 102, 104, 106, 108);

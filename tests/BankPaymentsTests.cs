@@ -280,4 +280,43 @@ public class BankPaymentsTests
             Levels(1210);
         }
     }
+
+    [Fact]
+    public void GeneralPaymentByChequeWaitsForApprovalAndAReturnedOneIsCorrected()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        string bank = NewBank(), payee = "Vendor " + Guid.NewGuid().ToString("N")[..6];
+        var (cc, dca, sdca) = NewAccountHeads();
+        string bankid = Db.Scalar("select bankid::text from bankdetails where bankname = @b", ("b", bank)).ToString();
+        Levels(1202);
+        SaveChequeBook(admin, bank, "900", "901");
+        string form = admin.Page("/Accounts/GeneralPayable?TransactionRefno=000");
+        Assert.Contains("value=\"" + bankid + "\">" + bank + "<", form);
+        Assert.Contains(admin.Json("/Accounts/GetDCAByCC", ("CCCode", cc)).EnumerateArray(), d => d.GetProperty("DCACode").GetString() == dca);
+        Levels(1212, 102);
+        try
+        {
+            (string, string)[] pay = { ("Action", "New"), ("BankTransactionRefNo", "000"), ("CCCode", cc), ("DCACode", dca), ("SubDcaCode", sdca), ("Name", payee),
+                ("BankId", bankid), ("ModeofPay", "Cheque"), ("chequeid", admin.Json("/Accounts/GetChequeNos", ("bankname", bank))[0].GetProperty("Chequeid").GetString()),
+                ("TransactionDate", "2026-09-01"), ("TransactionAmount", "4200"), ("Remarks", "repairs") };
+            Assert.Equal("Submitted", admin.Json("/Accounts/SaveGeneralPayment", pay).GetProperty("SaveResults").GetString());
+            Assert.Equal(new[] { "901" }, Cheques(admin, bank));
+            string refno = Regex.Match(chief.Page("/AccountsApproval/VerifyGeneralPaymentGrid"), @"<td>(GP-\d+)</td><td>" + payee + "</td>").Groups[1].Value;
+            Assert.Contains("<td>900</td>", chief.Page("/AccountsApproval/VerifyGeneralPaymentGrid"));
+            Assert.Contains("Decision", chief.Page("/AccountsApproval/VerifyGeneralPaymentView?Transrefno=" + refno));
+            Assert.Equal("Returned", chief.Json("/AccountsApproval/ApproveGeneralPayment", ("BankTransactionRefNo", refno), ("Status", "Returned"), ("ApprovalNote", "wrong amount"))
+                .GetProperty("result").GetString());
+            Assert.Contains("Returned: wrong amount", chief.Page("/AccountsApproval/VerifyGeneralPaymentView?Transrefno=" + refno));
+            Assert.Contains("value=\"4200.00\"", admin.Page("/Accounts/GeneralPayable?TransactionRefno=" + refno));
+            var fixedPay = pay.Select(f => f.Item1 == "TransactionAmount" ? (f.Item1, "4000") : f.Item1 == "Action" ? (f.Item1, "Update") : f.Item1 == "BankTransactionRefNo" ? (f.Item1, refno) : f);
+            Assert.Equal("Submitted", admin.Json("/Accounts/SaveGeneralPayment", fixedPay.ToArray()).GetProperty("SaveResults").GetString());
+            Assert.Equal("Active", chief.Json("/AccountsApproval/ApproveGeneralPayment", ("BankTransactionRefNo", refno), ("Status", "Approved")).GetProperty("result").GetString());
+            Assert.Contains("4000.00", admin.Page("/AccountsApproval/VerifyGeneralPaymentView?Transrefno=" + refno));
+        }
+        finally
+        {
+            Levels(1212);
+        }
+    }
 }

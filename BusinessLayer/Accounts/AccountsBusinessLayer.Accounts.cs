@@ -131,11 +131,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<BankDetails> GetBankDetails()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CCCashTransfer> GetCash(string cashcc)
         {
             throw new NotImplementedException();
@@ -326,11 +321,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<DCA> GetDCAByCC(string ccCode)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<DCA> GetDCAForCleintInvDeduction(string ccCode)
         {
             throw new NotImplementedException();
@@ -382,11 +372,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public InvPaymentAccess GetGeneralInvPayAccess(int roleId, int userId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public GeneralPayment GetGeneralPaymentsbyRefno(string transactionRefno)
         {
             throw new NotImplementedException();
         }
@@ -672,11 +657,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string SaveGeneralCashPaymentDetails(GeneralPayablebyCash generalpayment)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveGeneralPayment(GeneralPayment generalPayment)
         {
             throw new NotImplementedException();
         }

@@ -416,21 +416,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<GeneralPayment> GetVerificationGeneralPayments(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveGeneralPayment(GeneralPayment generalPayment)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateGeneralPayment(GeneralPayment generalPayment)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<UnSecuredLoan> GetVerificationUnsecuredLoans(string roleId, string kind)
         {
             throw new NotImplementedException();

@@ -152,7 +152,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         /// <summary>Takes the chosen cheque (releasing one the record held before) and stores its number on the record.</summary>
-        private static void BankUseCheque(string table, string prefix, int id, string chequeid, NpgsqlTransaction tx)
+        private static void BankUseCheque(string table, string prefix, int id, string chequeid, NpgsqlTransaction tx, string numberColumn = "no")
         {
             string usedin = prefix + id;
             Db.Execute("update chequenos set usedin = null where usedin = @usedin", new { usedin }, tx);
@@ -160,7 +160,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             if (!int.TryParse(chequeid, out cheque))
                 return;
             Db.Execute("update chequenos set usedin = @usedin where chequenoid = @cheque and usedin is null", new { usedin, cheque }, tx);
-            Db.Execute("update " + table + " set chequeid = @cheque, no = (select chequeno from chequenos where chequenoid = @cheque) where id = @id",
+            Db.Execute("update " + table + " set chequeid = @cheque, " + numberColumn + " = (select chequeno from chequenos where chequenoid = @cheque) where id = @id",
                 new { cheque, id }, tx);
         }
 
