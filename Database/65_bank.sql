@@ -216,3 +216,47 @@ on conflict (moid) do nothing;
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
 select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', 'Verify general payments', 'AccountsApproval/VerifyGeneralPayment', 'VerifyGeneralPayment', 45
 from userroles r where r.roleid in (100, 102, 104, 106, 108);
+
+-- Refund payment categories.
+create table refundpaymenttypes (
+    paymentcatid   varchar(10) primary key,
+    paymentcatname varchar(100) not null
+);
+
+insert into refundpaymenttypes (paymentcatid, paymentcatname) values ('1', 'Refunds'), ('2', 'Other Refunds');
+
+-- A refund (of a security deposit, type 'SD') paid from a bank on a CC/DCA/sub-DCA, with the interest paid on it booked
+-- on its own CC/DCA/sub-DCA; the final amount is both together. refno: "RF-" and its id.
+create table refunds (
+    id                  serial primary key,
+    refno               varchar(20) generated always as ('RF-' || id) stored,
+    paymentcategory     varchar(10),
+    refundtype          varchar(20),
+    fdrno               varchar(50),
+    refund_cc_code      varchar(20),
+    refund_dca_code     varchar(20),
+    refund_sub_dca_code varchar(20),
+    amount              numeric(18,2) not null default 0,
+    refintcc            varchar(20),
+    refintdca           varchar(20),
+    refintsdca          varchar(20),
+    refintamount        numeric(18,2) not null default 0,
+    refund_final_amount numeric(18,2) not null default 0,
+    refund_name         varchar(200),
+    bank                varchar(200),
+    mode_of_pay         varchar(30),
+    refund_no           varchar(50),
+    refpayment_date     date,
+    remarks             text,
+    approvalstatus      varchar(20),
+    createdby           varchar(100),
+    createddate         timestamp not null default now()
+);
+
+insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
+    (1214, 'Refund', 'Refund', 'AccountsApproval/VerifyRefund')
+on conflict (moid) do nothing;
+
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
+select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', 'Verify refunds', 'AccountsApproval/VerifyRefund', 'VerifyRefund', 46
+from userroles r where r.roleid in (100, 102, 104, 106, 108);

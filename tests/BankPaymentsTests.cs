@@ -319,4 +319,36 @@ public class BankPaymentsTests
             Levels(1212);
         }
     }
+
+    [Fact]
+    public void RefundPaysTheDepositWithItsInterestOnceApprovedAndAReturnedOneIsCorrected()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        string bank = NewBank(), party = "Party " + Guid.NewGuid().ToString("N")[..6];
+        var (cc, dca, sdca) = NewAccountHeads();
+        string form = admin.Page("/Accounts/Refund");
+        Assert.Contains(">Other Refunds</option>", form);
+        Assert.Contains(">" + cc + "</option>", form);
+        Levels(1214, 102);
+        try
+        {
+            (string, string)[] refund = { ("paymentcategory", "1"), ("RefundType", "SD"), ("Refund_CC_Code", cc), ("Refund_DCA_Code", dca), ("Refund_Sub_DCA_Code", sdca),
+                ("Amount", "10000"), ("RefIntCC", cc), ("RefIntDCA", dca), ("RefIntAmount", "300"), ("Refund_Name", party), ("Bank", bank), ("Mode_of_Pay", "DD"),
+                ("Refund_No", "DD7"), ("Refpayment_Date", "2026-10-01") };
+            Assert.Equal("Submitted", admin.Json("/Accounts/SaveRefund", refund).GetProperty("JsonMessage").GetString());
+            string refno = Regex.Match(chief.Page("/AccountsApproval/VerifyRefundGrid"), @"<td>(RF-\d+)</td><td>" + party + "</td>").Groups[1].Value;
+            Assert.Contains("final 10300.00", chief.Page("/AccountsApproval/VerifyRefundView?Refno=" + refno));
+            Assert.Equal("Returned", chief.Json("/AccountsApproval/ApproveRefund", ("Refno.Refno", refno), ("Refno.Approvalstatus", "Returned")).GetProperty("Message").GetString());
+            Assert.Contains("value=\"DD7\"", admin.Page("/AccountsApproval/UpdateRefundView?Refno=" + refno));
+            Assert.Equal("Submitted", admin.Json("/AccountsApproval/UpdateRefund", refund.Select(f => f.Item1 == "RefIntAmount" ? (f.Item1, "250") : f).Append(("Refno", refno)).ToArray())
+                .GetProperty("Data").GetString());
+            Assert.Equal("Active", chief.Json("/AccountsApproval/ApproveRefund", ("Refno.Refno", refno), ("Refno.Approvalstatus", "Approved")).GetProperty("Message").GetString());
+            Assert.Contains("final 10250.00", chief.Page("/AccountsApproval/VerifyRefundView?Refno=" + refno));
+        }
+        finally
+        {
+            Levels(1214);
+        }
+    }
 }

@@ -456,11 +456,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<RefundpaymentType> GetRefundPaymentTypes()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CostCenter> GetRetentPayInvCCbyClients(string client, string subClient)
         {
             throw new NotImplementedException();
@@ -702,11 +697,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string Saveplcdetails(PageConfiguration1 ratenote)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string Saverefunddetails(Refund rDetails)
         {
             throw new NotImplementedException();
         }

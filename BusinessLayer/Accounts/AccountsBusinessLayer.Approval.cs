@@ -561,31 +561,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<RefundDetails> GetVerificationRefundDetails(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<RefundDetails> GetVerificationrefundbyId(string refno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public Refund GetReturnVerificationrefundbyId(string refno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string VerifyRefund(RefundDetails nt)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string updateRefund(Refund refundDetails)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<BasicDCADetails> GetVerificationDCA(string roleid)
         {
             throw new NotImplementedException();
