@@ -260,3 +260,51 @@ on conflict (moid) do nothing;
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
 select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', 'Verify refunds', 'AccountsApproval/VerifyRefund', 'VerifyRefund', 46
 from userroles r where r.roleid in (100, 102, 104, 106, 108);
+
+-- Unsecured loans: what an entry is (a new loan, more money on an existing one, a repayment).
+create table unsecuredloantypes (
+    type     varchar(20) primary key,
+    typedesc varchar(100) not null
+);
+
+insert into unsecuredloantypes (type, typedesc) values ('New', 'New Loan'), ('Existing', 'Existing Loan'), ('Return', 'Loan Return');
+
+-- One entry of an unsecured loan, received into or repaid from a bank; refno "UL-" and its id. A new loan's number is
+-- its own refno; existing and return entries name the loan they belong to. A return's final amount is its payment less
+-- the deduction booked on a DCA/sub-DCA.
+create table unsecuredloans (
+    id                   serial primary key,
+    banktransactionrefno varchar(20) generated always as ('UL-' || id) stored,
+    loantype             varchar(20) not null references unsecuredloantypes (type),
+    loanno               varchar(20),
+    loandate             date,
+    name                 varchar(200),
+    rateofintrest        numeric(6,2) not null default 0,
+    loanamount           numeric(18,2) not null default 0,
+    bankid               int,
+    bank                 varchar(200),
+    modeofpay            varchar(30),
+    paymentdate          date,
+    unsloanpaymentno     varchar(50),
+    chequeid             int references chequenos (chequenoid),
+    deductiondca         varchar(20),
+    deductionsdca        varchar(20),
+    deductionamount      numeric(18,2) not null default 0,
+    loanfinalamount      numeric(18,2) not null default 0,
+    remarks              text,
+    approvalstatus       varchar(20),
+    createdby            varchar(100),
+    createddate          timestamp not null default now()
+);
+
+insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
+    (1216, 'UnsecuredLoan', 'Unsecured Loan', 'AccountsApproval/VerifyUnsecuredLoan')
+on conflict (moid) do nothing;
+
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
+select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', m.li, m.path, m.page, m.sortorder
+from userroles r cross join (values
+    ('Verify new unsecured loans', 'AccountsApproval/VerifyUnsecuredLoan', 'VerifyUnsecuredLoan', 47),
+    ('Verify existing unsecured loans', 'AccountsApproval/VerifyUnsecuredLoanExisting', 'VerifyUnsecuredLoanExisting', 48),
+    ('Verify unsecured loan returns', 'AccountsApproval/VerifyUnsecuredLoanReturn', 'VerifyUnsecuredLoanReturn', 49)) as m (li, path, page, sortorder)
+where r.roleid in (100, 102, 104, 106, 108);

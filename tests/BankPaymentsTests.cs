@@ -351,4 +351,59 @@ public class BankPaymentsTests
             Levels(1214);
         }
     }
+
+    private static string LoanRef(Site approver, string grid, string name) =>
+        Regex.Match(approver.Page("/AccountsApproval/" + grid), @"<td>(UL-\d+)</td><td>[^<]*</td><td>" + name + "</td>").Groups[1].Value;
+
+    private static string DecideLoan(Site approver, string refno, string action) =>
+        approver.Json("/AccountsApproval/ApproveLoan", ("BankTransactionRefNo", refno), ("Status", action)).GetProperty("result").GetString();
+
+    [Fact]
+    public void UnsecuredLoanIsTakenToppedUpAndRepaidEachEntryOnceApproved()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        string bank = NewBank(), lender = "Lender " + Guid.NewGuid().ToString("N")[..6];
+        string bankid = Db.Scalar("select bankid::text from bankdetails where bankname = @b", ("b", bank)).ToString();
+        var (_, dca, _) = NewAccountHeads();
+        string form = admin.Page("/Accounts/UnSecuredLoan");
+        Assert.Contains(">Loan Return</option>", form);
+        Assert.Contains(">" + bank + "</option>", form);
+        Levels(1216, 102);
+        try
+        {
+            Assert.Equal("Submitted", admin.Json("/Accounts/SaveNewUnsecuredLoan", ("LoanType", "New"), ("Name", lender), ("LoanDate", "2026-01-10"),
+                ("RateOfIntrest", "9.5"), ("LoanAmount", "100000"), ("BankID", bankid), ("ModeofPay", "RTGS/E-Trans"), ("PaymentDate", "2026-01-10"),
+                ("UnsLoanPaymentNo", "UTR-A")).GetProperty("SaveResults").GetString());
+            string loan = LoanRef(chief, "VerifyUnsecuredLoanGrid", lender);
+            Assert.DoesNotContain(admin.Json("/Accounts/BindUnsLoan_No", ("LoanType", "Existing")).EnumerateArray(), l => l.GetProperty("LoanNo").GetString() == loan);
+            Assert.Contains("rate 9.50", chief.Page("/AccountsApproval/VerifyNewLoanView?TransRefno=" + loan + "&Type=New"));
+            Assert.Equal("Active", DecideLoan(chief, loan, "Approved"));
+            var number = admin.Json("/Accounts/BindUnsLoan_No", ("LoanType", "Existing")).EnumerateArray().Single(l => l.GetProperty("LoanNo").GetString() == loan);
+            Assert.Equal(lender, admin.Json("/Accounts/BindUnsLoan_Details", ("Loanid", number.GetProperty("UnsecuredLoadId").GetInt32().ToString()))[0].GetProperty("Name").GetString());
+
+            admin.Json("/Accounts/SaveNewUnsecuredLoan", ("LoanType", "Existing"), ("LoanNo", loan), ("LoanAmount", "20000"), ("BankID", bankid), ("ModeofPay", "DD"),
+                ("PaymentDate", "2026-02-01"));
+            Assert.Equal("Active", DecideLoan(chief, LoanRef(chief, "VerifyUnsecuredLoanExistingGrid", lender), "Approved"));
+            Assert.Equal(120000m, admin.Json("/Accounts/GetLoanReturnAmount", ("Loanno", loan)).GetProperty("data").GetDecimal());
+
+            Assert.Contains(admin.Json("/Accounts/GetLoanReturnDeductionDCA", ("loandate", "2026-01-10")).EnumerateArray(), d => d.GetProperty("DCACode").GetString() == dca);
+            admin.Json("/Accounts/SaveNewUnsecuredLoan", ("LoanType", "Return"), ("LoanNo", loan), ("LoanAmount", "50000"), ("BankID", bankid), ("ModeofPay", "DD"),
+                ("PaymentDate", "2026-03-01"), ("DeductionDCA", dca), ("DeductionAmount", "500"));
+            string repay = LoanRef(chief, "VerifyUnsecuredLoanReturnGrid", lender);
+            Assert.Contains("<td>49500.00</td>", chief.Page("/AccountsApproval/VerifyUnsecuredLoanReturnGrid"));
+            Assert.Equal("Returned", DecideLoan(chief, repay, "Returned"));
+            Assert.Contains("value=\"50000.00\"", admin.Page("/AccountsApproval/VerifyNewLoanView?TransRefno=" + repay + "&Type=Return"));
+            Assert.Equal("Submitted", admin.Json("/AccountsApproval/UpdateUnsecuredLoan", ("BankTransactionRefNo", repay), ("LoanAmount", "40000"), ("BankID", bankid),
+                ("ModeofPay", "DD"), ("PaymentDate", "2026-03-02"), ("DeductionDCA", dca), ("DeductionAmount", "400")).GetProperty("result").GetString());
+            Assert.Equal("Active", DecideLoan(chief, repay, "Approved"));
+            Assert.Equal(80000m, admin.Json("/Accounts/GetLoanReturnAmount", ("Loanno", loan)).GetProperty("data").GetDecimal());
+            var dates = admin.Json("/Accounts/GetLoanReturnDate", ("LoanNumber", loan))[0];
+            Assert.Equal("2026-03-02", dates.GetProperty("ReturnPayDate").GetString());
+        }
+        finally
+        {
+            Levels(1216);
+        }
+    }
 }

@@ -416,16 +416,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public decimal GetLoanReturnAmount(string loanno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<UnSecuredLoan> GetLoanReturnDate(string loanNumber)
-        {
-            throw new NotImplementedException();
-        }
-
         public NamebyCode GetNamebyCode(string code, string type)
         {
             throw new NotImplementedException();
@@ -537,26 +527,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<TDSSDCAs> GetTDSSDCANames(string code)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<UnSecuredLoan> GetUnsecuredLoanDetails(int loanid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<UnsecuredLoanNumbers> GetUnsecuredLoanNumbers()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DCA> GetUnsLoanDedDCA(string loandate)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<UnsecuredLoanTypes> GetUnsLoanPaymentTypes()
         {
             throw new NotImplementedException();
         }
@@ -677,11 +647,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string Savejournal(JournalVoucherCreation jDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewUnsecuredLoan(UnSecuredLoan unsloan)
         {
             throw new NotImplementedException();
         }

@@ -416,26 +416,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<UnSecuredLoan> GetVerificationUnsecuredLoans(string roleId, string kind)
-        {
-            throw new NotImplementedException();
-        }
-
-        public UnSecuredLoan GetLoanbyRefno(string transRefno, string type)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveLoan(UnSecuredLoan unsLoan)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateUnsecuredLoan(UnSecuredLoan ls)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<FDPayments> GetVerificationOpenFD(string roleId)
         {
             throw new NotImplementedException();

@@ -29,6 +29,10 @@ namespace LanroMex.Models
     public class ClientInvoice { }
     public class DCABalance { }
     public class NamebyCode { }
-    public class UnsecuredLoanNumbers { }
+    public class UnsecuredLoanNumbers
+    {
+        public int UnsecuredLoadId { get; set; }
+        public string LoanNo { get; set; }
+    }
     public class centraldaybookamounts { }
 }
