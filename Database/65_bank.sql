@@ -308,3 +308,66 @@ from userroles r cross join (values
     ('Verify existing unsecured loans', 'AccountsApproval/VerifyUnsecuredLoanExisting', 'VerifyUnsecuredLoanExisting', 48),
     ('Verify unsecured loan returns', 'AccountsApproval/VerifyUnsecuredLoanReturn', 'VerifyUnsecuredLoanReturn', 49)) as m (li, path, page, sortorder)
 where r.roleid in (100, 102, 104, 106, 108);
+
+-- Fixed deposits: what an FD entry is.
+create table fdpaymenttypes (
+    fdtran_id   varchar(20) primary key,
+    fdtran_name varchar(100) not null,
+    sortorder   int not null
+);
+
+insert into fdpaymenttypes (fdtran_id, fdtran_name, sortorder) values
+    ('Open', 'Open FD', 1), ('Partial', 'Partial Close', 2), ('Close', 'Close FD', 3), ('Interest', 'FD Interest', 4);
+
+-- Where FD interest deductions are booked by default (one row; none until configured).
+create table fdintdeductiondata (
+    cc     varchar(20),
+    dca    varchar(20),
+    subdca varchar(20)
+);
+
+-- One entry of a fixed deposit (refno "FD-" and its id): opening it (paid from a bank), closing part of it or all of it
+-- (principal and interest credited to a bank, less deductions), or interest credited. An FD's balance is its approved
+-- opening amount less its approved partial and full closings.
+create table fdtransactions (
+    id                   serial primary key,
+    banktransactionrefno varchar(20) generated always as ('FD-' || id) stored,
+    fdtype               varchar(20) not null references fdpaymenttypes (fdtran_id),
+    fdrno                varchar(50) not null,
+    fdrfromdate          date,
+    fdrtodate            date,
+    fdrroi               numeric(6,2) not null default 0,
+    fdramount            numeric(18,2) not null default 0,
+    fdrclosingdate       date,
+    intdate              date,
+    intamount            numeric(18,2) not null default 0,
+    paymentbankname      varchar(200),
+    paymentmodeofpay     varchar(30),
+    fdrpaymentdate       date,
+    paymentno            varchar(50),
+    paymentremarks       text,
+    parintcc             varchar(20),
+    parintdca            varchar(20),
+    parintsdca           varchar(20),
+    deddcas              varchar(20),
+    dedsdcas             varchar(20),
+    dedamounts           numeric(18,2) not null default 0,
+    approvalstatus       varchar(20),
+    createdby            varchar(100),
+    createddate          timestamp not null default now()
+);
+
+insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
+    (1218, 'OpenFD', 'Fixed Deposit Opening', 'AccountsApproval/VerifyOpenFD'),
+    (1220, 'CloseFD', 'Fixed Deposit Partial or Full Closing', 'AccountsApproval/VerifyPartialFD'),
+    (1222, 'FDInterest', 'Fixed Deposit Interest', 'AccountsApproval/VerifyFDInterest')
+on conflict (moid) do nothing;
+
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
+select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', m.li, m.path, m.page, m.sortorder
+from userroles r cross join (values
+    ('Verify FD openings', 'AccountsApproval/VerifyOpenFD', 'VerifyOpenFD', 50),
+    ('Verify FD partial closings', 'AccountsApproval/VerifyPartialFD', 'VerifyPartialFD', 51),
+    ('Verify FD closings', 'AccountsApproval/VerifyCloseFD', 'VerifyCloseFD', 52),
+    ('Verify FD interest', 'AccountsApproval/VerifyFDInterest', 'VerifyFDInterest', 53)) as m (li, path, page, sortorder)
+where r.roleid in (100, 102, 104, 106, 108);

@@ -406,4 +406,89 @@ public class BankPaymentsTests
             Levels(1216);
         }
     }
+
+    private static string FDRef(Site approver, string grid, string fdrno) =>
+        Regex.Match(approver.Page("/AccountsApproval/" + grid), @"<td>(FD-\d+)</td><td>" + fdrno + "</td>").Groups[1].Value;
+
+    private static string DecideFD(Site approver, string handler, string refno, string action) =>
+        approver.Json("/AccountsApproval/" + handler, ("BankTransactionRefNo", refno), ("Status", action)).GetProperty("status").GetString();
+
+    private static bool Offered(Site site, string fdrno) =>
+        site.Json("/Accounts/GetParFDnos").EnumerateArray().Any(f => f.GetProperty("FDRNo").GetString() == fdrno);
+
+    [Fact]
+    public void FixedDepositIsOpenedClosedInPartsAndInFullEachOnceApproved()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        string bank = NewBank(), fdrno = "FDR" + Guid.NewGuid().ToString("N")[..6];
+        Assert.Contains(">Partial Close</a>", admin.Page("/Accounts/FDPayments"));
+        Levels(1218, 102);
+        Levels(1220, 102);
+        try
+        {
+            Assert.Equal("Submitted", admin.Json("/Accounts/SaveOpenFD", ("Action", "New"), ("FDRNo", fdrno), ("FDRFromDate", "2026-01-01"), ("FDRToDate", "2027-01-01"),
+                ("FDRROI", "7.25"), ("FDRAmount", "100000"), ("PaymentBankName", bank), ("PaymentModeofPay", "RTGS/E-Trans"), ("FDRPaymentDate", "2026-01-01"))
+                .GetProperty("result").GetString());
+            Assert.False(Offered(admin, fdrno));
+            string open = FDRef(chief, "VerifyOpenFDGrid", fdrno);
+            Assert.Contains("at 7.25", chief.Page("/AccountsApproval/VerifyOpenFDView?TransactionRefno=" + open));
+            Assert.Equal("Active", DecideFD(chief, "ApproveOpenFD", open, "Approved"));
+            Assert.True(Offered(admin, fdrno));
+            Assert.Contains(">" + fdrno + "</option>", admin.Page("/Accounts/ViewFdPartialClose?TransactionRefno=000"));
+
+            admin.Json("/Accounts/SaveParitalFD", ("Action", "New"), ("Fdtype", "Partial"), ("FDRNo", fdrno), ("FDRClosingDate", "2026-06-01"), ("FDRAmount", "40000"),
+                ("IntAmount", "1500"), ("DedAmounts", "150"), ("PaymentBankName", bank), ("FDRPaymentDate", "2026-06-01"));
+            string partial = FDRef(chief, "VerifyPartialFDGrid", fdrno);
+            Assert.Contains("amount 41350.00", chief.Page("/AccountsApproval/VerifyPartialFDView?TransactionRefno=" + partial));
+            Assert.Equal("Active", DecideFD(chief, "ApprovePartialFD", partial, "Approved"));
+            Assert.Equal(60000m, admin.Json("/Accounts/GetFDDetailsbyFdno", ("fdno", fdrno))[0].GetProperty("FDRBalanceAmount").GetDecimal());
+
+            admin.Json("/Accounts/SaveParitalFD", ("Action", "New"), ("Fdtype", "Close"), ("FDRNo", fdrno), ("FDRClosingDate", "2027-01-01"), ("PaymentBankName", bank));
+            string close = FDRef(chief, "VerifyCloseFDGrid", fdrno);
+            Assert.Contains("<td>60000.00</td>", chief.Page("/AccountsApproval/VerifyCloseFDGrid"));
+            Assert.Contains("Decision", chief.Page("/AccountsApproval/VerifyCloseFDView?TransactionRefno=" + close));
+            Assert.Equal("Active", DecideFD(chief, "ApprovePartialFD", close, "Approved"));
+            Assert.False(Offered(admin, fdrno));
+            Assert.Equal(close, admin.Json("/Accounts/GetFDLastTransactionDetails", ("fdno", fdrno))[0].GetProperty("BankTransactionRefNo").GetString());
+        }
+        finally
+        {
+            Levels(1218);
+            Levels(1220);
+        }
+    }
+
+    [Fact]
+    public void FDInterestIsReturnedCorrectedAndBookedOnItsDca()
+    {
+        var admin = SignedIn(100);
+        var chief = SignedIn(102);
+        string bank = NewBank(), fdrno = "FDR" + Guid.NewGuid().ToString("N")[..6];
+        var (cc, dca, sdca) = NewAccountHeads();
+        Levels(1218);
+        admin.Json("/Accounts/SaveOpenFD", ("Action", "New"), ("FDRNo", fdrno), ("FDRAmount", "5000"), ("PaymentBankName", bank));
+        Assert.Contains(">" + fdrno + "</option>", admin.Page("/Accounts/ViewFdInterest?TransactionRefno=000"));
+        Assert.Equal("Site " + cc[2..], admin.Json("/Accounts/GetNamebyCode", ("Code", cc), ("Type", "CC")).GetProperty("Name").GetString());
+        Assert.Equal(JsonValueKind.Null, admin.Json("/Accounts/GetAppSetting").GetProperty("DCA").ValueKind);
+        Levels(1222, 102);
+        try
+        {
+            (string, string)[] interest = { ("Action", "New"), ("FDRNo", fdrno), ("IntDate", "2026-03-31"), ("IntAmount", "120"), ("ParIntcc", cc), ("ParIntdca", dca),
+                ("ParIntsdca", sdca), ("DedAmounts", "12"), ("PaymentBankName", bank), ("FDRPaymentDate", "2026-03-31") };
+            Assert.Equal("Submitted", admin.Json("/Accounts/SaveFDInterest", interest).GetProperty("result").GetString());
+            string refno = FDRef(chief, "VerifyFDInterestGrid", fdrno);
+            Assert.Equal("Returned", DecideFD(chief, "ApproveFDInterest", refno, "Returned"));
+            Assert.Contains("value=\"120.00\"", admin.Page("/AccountsApproval/VerifyFDInterestView?TransactionRefno=" + refno));
+            Assert.Contains("value=\"120.00\"", admin.Page("/Accounts/ViewFdInterest?TransactionRefno=" + refno));
+            var corrected = interest.Select(f => f.Item1 == "IntAmount" ? (f.Item1, "150") : f).Append(("BankTransactionRefNo", refno)).ToArray();
+            Assert.Equal("Submitted", admin.Json("/AccountsApproval/UpdateFDInterest", corrected).GetProperty("status").GetString());
+            Assert.Equal("Active", DecideFD(chief, "ApproveFDInterest", refno, "Approved"));
+            Assert.Equal(150m, admin.Json("/Accounts/CheckBalanceofIntFdDca", ("Intdate", "2026-04-01"), ("IntDCACode", dca), ("IntCC", cc))[0].GetProperty("Balance").GetDecimal());
+        }
+        finally
+        {
+            Levels(1222);
+        }
+    }
 }

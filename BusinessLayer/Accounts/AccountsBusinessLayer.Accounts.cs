@@ -26,11 +26,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<DCABalance> CheckBalanceofIntFdDca(DateTime intdate, string intDCACode, string intCC)
-        {
-            throw new NotImplementedException();
-        }
-
         public bool Checkexistpending(PageConfiguration1 codetype)
         {
             throw new NotImplementedException();
@@ -266,11 +261,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public FDPayments GetCloseFDbyTransno(string transactionRefno)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<Codes> GetCodes(string code)
         {
             throw new NotImplementedException();
@@ -331,36 +321,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<FDPayments> GetFDDetailsbyFdno(string fdno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public FDIntDeductionData GetFDIntDeductionData()
-        {
-            throw new NotImplementedException();
-        }
-
-        public FDPayments GetFDInterestbyTransno(string transactionRefno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<FDPayments> GetFDLastTransaction(string fdno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<FDNumber> GetFDNumbers()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<FdpaymentType> GetFDPaymentTypes()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<GeneralInvoiceCreation> GetGeneralInvoice(string ccCode)
         {
             throw new NotImplementedException();
@@ -412,21 +372,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<Ledgers> GetLedgerWithLID(int lid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public NamebyCode GetNamebyCode(string code, string type)
-        {
-            throw new NotImplementedException();
-        }
-
-        public FDPayments GetPartialFDbyTransno(string transactionRefno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DCA> GetPartialFdDca(DateTime closingdate)
         {
             throw new NotImplementedException();
         }
@@ -616,11 +561,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveFDInterest(FDPayments fDPayments)
-        {
-            throw new NotImplementedException();
-        }
-
         public string SaveGeneralCashPaymentDetails(GeneralPayablebyCash generalpayment)
         {
             throw new NotImplementedException();
@@ -647,16 +587,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string Savejournal(JournalVoucherCreation jDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveOpenFD(FDPayments fDPayments)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveParitalFD(FDPayments fDPayments)
         {
             throw new NotImplementedException();
         }

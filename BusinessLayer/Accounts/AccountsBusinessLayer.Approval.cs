@@ -416,61 +416,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<FDPayments> GetVerificationOpenFD(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public FDPayments GetOpenFDbyTransno(string transactionRefno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveOpenFD(FDPayments apprval)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateOpenFD(FDPayments apprval)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<FDPayments> GetVerificationPartialFD(string roldid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<FDPayments> GetVerificationCloseFD(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApprovePartialFD(FDPayments apprPfdVal)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateParitalFD(FDPayments apprtfdVal)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<FDPayments> GetVerificationFDInterest(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveFDInterest(FDPayments apprfditVal)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateFDInterest(FDPayments apprtfdVal)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<VerifyCostCenter> GetVerifyCostCenter(string roleid)
         {
             throw new NotImplementedException();

@@ -2,5 +2,6 @@ namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
 {
     public class FDNumber
     {
+        public string FDRNo { get; set; }
     }
 }

@@ -2,5 +2,7 @@ namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
 {
     public class NamebyCode
     {
+        public string Code { get; set; }
+        public string Name { get; set; }
     }
 }

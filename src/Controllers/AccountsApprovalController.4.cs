@@ -192,7 +192,7 @@ namespace LanroMex.Controllers
             string strUpdateResult = null;
             try
             {
-                fdPay.Createdby = Session["UID"].ToString();
+                fdPay.Createdby = Session["Createdby"].ToString();
                 fdPay.Roleid = Convert.ToInt32(Session["Roleid"].ToString());
                 BusinessLayer.DomainEntities.FDPayments apprtfdVal = new BusinessLayer.DomainEntities.FDPayments();
                 apprtfdVal = Mapper.Map<FDPayments, BusinessLayer.DomainEntities.FDPayments>(fdPay);

@@ -27,8 +27,16 @@ namespace LanroMex.Models
     public class CashpaymentAccountHead { }
     public class CashpaymentSubAccountHead { }
     public class ClientInvoice { }
-    public class DCABalance { }
-    public class NamebyCode { }
+    public class DCABalance
+    {
+        public string DCACode { get; set; }
+        public decimal Balance { get; set; }
+    }
+    public class NamebyCode
+    {
+        public string Code { get; set; }
+        public string Name { get; set; }
+    }
     public class UnsecuredLoanNumbers
     {
         public int UnsecuredLoadId { get; set; }

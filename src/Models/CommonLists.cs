@@ -115,7 +115,10 @@ namespace LanroMex.Models
         public string SubClientCode { get; set; }
         public string SubClientName { get; set; }
     }
-    public class FDNumber { }
+    public class FDNumber
+    {
+        public string FDRNo { get; set; }
+    }
     public class Days { }
     public class Months { }
     public class CCTypesGeneral { }
