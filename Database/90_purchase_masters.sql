@@ -173,3 +173,22 @@ create table vendorgst (
     taxno      varchar(20) not null,
     primary key (vendorcode, statename)
 );
+
+-- GST numbers of clients and sub-clients (#7 owns them; borrowed until theirs lands).
+create table if not exists clientgst (
+    clientgstid   serial primary key,
+    clientcode    varchar(20) not null,
+    subclientcode varchar(20),
+    stateid       int,
+    gstno         varchar(50) not null,
+    status        varchar(20) not null default 'Active'
+);
+
+-- Where an invoice's GST goes, per configuration type (Purchase, Service, Sales): the account head and its sub heads.
+create table gstconfigs (
+    configtype varchar(20) primary key,
+    dcacode    varchar(20) not null,
+    cgstsubdca varchar(20),
+    sgstsubdca varchar(20),
+    igstsubdca varchar(20)
+);

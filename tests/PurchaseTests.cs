@@ -22,6 +22,15 @@ public static class Purchase
             SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
     }
 
+    /// <summary>An approved item code (name "Item " + code) at the price.</summary>
+    public static string Item(decimal price = 100)
+    {
+        string code = "T" + Code(9);
+        Db.Execute("insert into itemcodes (itemcode, itemname, itemcategorycode, majorgroupcode, subgroupcode, specificationcode, units, basicprice, status) values (@c, 'Item ' || @c, '9', '01', '01', '001', 'Nos', @p, 'Active')",
+            ("c", code), ("p", price));
+        return code;
+    }
+
     public static string Code(int length = 8) => Guid.NewGuid().ToString("N")[..length];
 
     /// <summary>The href of the grid row holding the text.</summary>
@@ -186,6 +195,7 @@ public class PurchaseMastersTests
             Assert.Equal("Not waiting for this role", chief.Json("/Purchase/ApproveVendor", ("VendorCode", code), ("Action", "Verified")).GetProperty("success").GetString());
             Assert.Equal("Active", admin.Json("/Purchase/GetVendorbyCode", ("VendorCode", code)).GetProperty("Status").GetString());
             Assert.Contains("Chief Director:", admin.Json("/Purchase/GetVendorbyCode", ("VendorCode", code)).GetProperty("ApprovalNote").GetString());
+            Assert.Contains("29ABCDE1234F1Z5 (Karnataka)", admin.Json("/Purchase/GetVendorClientGSTNos", ("Taxtype", "Vendor"), ("Taxfor", code)).ToString());
         }
         finally
         {
@@ -214,5 +224,19 @@ public class PurchaseMastersTests
         {
             Purchase.Levels(290);
         }
+    }
+
+    [Fact]
+    public void InvoiceGstGoesToTheConfiguredHeadsAndIsIntraStateWhenTheStateCodesMatch()
+    {
+        var admin = Purchase.SignedIn(100);
+        Db.Execute("insert into gstconfigs (configtype, dcacode, cgstsubdca, sgstsubdca, igstsubdca) values ('Purchase', 'DCA-GST', 'S-C', 'S-S', 'S-I') on conflict do nothing");
+        var same = admin.Json("/Purchase/GetInvoiceGSTConfigDCASDCA", ("CompanyGST", "27AAA"), ("VendorClientGSTNo", "27BBB"), ("Configtyp", "Purchase"));
+        Assert.True(same.GetProperty("SameState").GetBoolean());
+        Assert.Equal("S-C", same.GetProperty("CGSTSubDCA").GetString());
+        Assert.Equal(1, same.GetProperty("ConfigCount").GetInt32());
+        var other = admin.Json("/Purchase/GetInvoiceGSTConfigDCASDCA", ("CompanyGST", "27AAA"), ("VendorClientGSTNo", "29BBB"), ("Configtyp", "Purchase"));
+        Assert.False(other.GetProperty("SameState").GetBoolean());
+        Assert.Equal(0, admin.Json("/Purchase/GetInvoiceGSTConfigDCASDCA", ("Configtyp", "Nothing")).GetProperty("ConfigCount").GetInt32());
     }
 }
