@@ -31,6 +31,31 @@ public static class Purchase
         return code;
     }
 
+    /// <summary>An approved vendor of the type; returns its code.</summary>
+    public static string Vendor(string type = "Service Provider")
+    {
+        string code = "W" + Code(9);
+        Db.Execute("insert into vendors (vendorcode, type, vendorname, state, status) values (@c, @t, 'Vendor ' || @c, 'Maharashtra', 'Active')", ("c", code), ("t", type));
+        return code;
+    }
+
+    public static string Fy
+    {
+        get { var d = DateTime.Today; int y = d.Month >= 4 ? d.Year : d.Year - 1; return y + "-" + ((y + 1) % 100).ToString("00"); }
+    }
+
+    /// <summary>A new account head with this year's budget of the amount for the cost centre; returns its code.</summary>
+    public static string Budget(string cc, decimal amount)
+    {
+        string dca = "D" + Code(9);
+        Db.Execute("insert into dcas (dcacode, dcaname) values (@d, 'Head ' || @d)", ("d", dca));
+        Db.Execute("insert into dcabudgets (cccode, dcacode, fyyear, dcabudgetvalue, dcabudgetbalance) values (@c, @d, @f, @a, @a)", ("c", cc), ("d", dca), ("f", Fy), ("a", amount));
+        return dca;
+    }
+
+    public static decimal BudgetLeft(string cc, string dca) =>
+        (decimal)Db.Scalar("select dcabudgetbalance from dcabudgets where cccode = @c and dcacode = @d", ("c", cc), ("d", dca));
+
     public static string Code(int length = 8) => Guid.NewGuid().ToString("N")[..length];
 
     /// <summary>The href of the grid row holding the text.</summary>

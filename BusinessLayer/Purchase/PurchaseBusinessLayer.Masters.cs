@@ -30,10 +30,11 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         /// <summary>Starts (or restarts) a record's approval and stores the status on it.</summary>
-        private static void Start(int moid, string table, string key, string id, string by, Npgsql.NpgsqlTransaction tx)
+        private static string Start(int moid, string table, string key, string id, string by, Npgsql.NpgsqlTransaction tx)
         {
             string status = Approvals.Start(moid, id, by, tx);
             Db.Execute("update " + table + " set status = @status where " + key + " = @id", new { status, id }, tx);
+            return status;
         }
 
         /// <summary>The last remark given on a record (the return reason).</summary>

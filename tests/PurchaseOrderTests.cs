@@ -1,0 +1,161 @@
+using System.Text.RegularExpressions;
+
+namespace LanroMex.Tests;
+
+public class PurchaseOrderTests
+{
+    private static string SaveSppo(Site site, string vendor, string dca, string qtys = "10,5") =>
+        site.Json("/Purchase/SaveNewServiceProvider", ("VendorCode", vendor), ("CCCode", "CC-02"), ("DCACode", dca), ("SPPOStartDate", "2026-04-01"),
+            ("SPPOEndDate", "2026-12-31"), ("ItemDescs", "Plastering|Painting"), ("ItemUnits", "Sqm,Sqm"), ("ItemQtys", qtys), ("ItemRates", "100,40"),
+            ("Remarks", "Advance 10%|Retention 5%")).GetProperty("success").GetString();
+
+    private static string Decide(Site site, string handler, string key, string id, string action, string result = "success") =>
+        site.Json(handler, (key, id), ("Action", action), ("ApprovalNote", "r " + action)).GetProperty(result).GetString();
+
+    /// <summary>An approved PO of 1200 on a budget of 5000 (no hierarchy).</summary>
+    private static (string Po, string Dca, string Vendor) ActivePo(Site admin)
+    {
+        string vendor = Purchase.Vendor(), dca = Purchase.Budget("CC-02", 5000);
+        Purchase.Levels(292);
+        return (SaveSppo(admin, vendor, dca), dca, vendor);
+    }
+
+    [Fact]
+    public void ServicePoWaitsWithinItsBudgetAndTakesItWhenApproved()
+    {
+        var admin = Purchase.SignedIn(100);
+        string vendor = Purchase.Vendor(), dca = Purchase.Budget("CC-02", 2000);
+        string form = admin.Page("/Purchase/SPPOCreation");
+        Assert.Contains(vendor, form);
+        Assert.Contains("CC-02", form);
+        Assert.Contains(dca, admin.Json("/Purchase/GetDCAByCCForSPPO", ("CCCode", "CC-02")).ToString());
+        Assert.NotNull(admin.Json("/Purchase/GetDatebyVendorCode", ("VendorCode", vendor)).GetProperty("BillingDate").GetString());
+        Assert.Equal("Insufficient Budget", SaveSppo(admin, vendor, dca, "30,5"));
+        Purchase.Levels(292, 102, 108);
+        try
+        {
+            string po = SaveSppo(admin, vendor, dca);
+            Assert.StartsWith("SPPO/CC-02/", po);
+            var chief = Purchase.SignedIn(102);
+            var hr = Purchase.SignedIn(108);
+            Assert.Contains("VerifySPPOGrid", chief.Page("/Purchase/VerifySPPO"));
+            Assert.DoesNotContain(po, hr.Page("/Purchase/VerifySPPOGrid"));
+            string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifySPPOGrid"), po));
+            Assert.Contains("Painting", view);
+            Assert.Contains("<li>Retention 5%</li>", view);
+            Assert.Equal("Verified", Decide(chief, "/Purchase/ApproveSPPO", "SPPONo", po, "Verified"));
+            Assert.Equal(2000m, Purchase.BudgetLeft("CC-02", dca));
+            Assert.Contains("Chief Director", hr.Page(Purchase.Link(hr.Page("/Purchase/VerifySPPOGrid"), po)));
+            Assert.Equal("Active", Decide(hr, "/Purchase/ApproveSPPO", "SPPONo", po, "Approved"));
+            Assert.Equal(800m, Purchase.BudgetLeft("CC-02", dca));
+        }
+        finally
+        {
+            Purchase.Levels(292);
+        }
+    }
+
+    [Fact]
+    public void ReturnedServicePoIsEditedAndSubmittedAgain()
+    {
+        var admin = Purchase.SignedIn(100);
+        string vendor = Purchase.Vendor(), dca = Purchase.Budget("CC-02", 5000);
+        Purchase.Levels(292, 102);
+        try
+        {
+            string po = SaveSppo(admin, vendor, dca);
+            var chief = Purchase.SignedIn(102);
+            Assert.Equal("Returned", Decide(chief, "/Purchase/ApproveSPPO", "SPPONo", po, "Returned"));
+            Assert.Contains("Returned service PO " + po, admin.Page(Purchase.Link(admin.Page("/Purchase/VerifySPPOGrid"), po)));
+            Assert.Equal("Submitted", admin.Json("/Purchase/UpdateServiceProvider", ("SPPONo", po), ("VendorCode", vendor), ("CCCode", "CC-02"), ("DCACode", dca),
+                ("ItemDescs", "Plastering"), ("ItemQtys", "20"), ("ItemRates", "100"), ("Remarks", "No advance")).GetProperty("success").GetString());
+            Assert.Contains("<td>2000</td>", chief.Page("/Purchase/VerifySPPOGrid"));
+        }
+        finally
+        {
+            Purchase.Levels(292);
+        }
+    }
+
+    [Fact]
+    public void AmendmentAddsAndTakesOffLinesAndChangesThePoAndItsBudget()
+    {
+        var admin = Purchase.SignedIn(100);
+        var (po, dca, vendor) = ActivePo(admin);
+        Assert.Equal(3800m, Purchase.BudgetLeft("CC-02", dca));
+        Assert.Contains(vendor, admin.Page("/Purchase/SPPOAmend"));
+        Assert.Contains(po, admin.Json("/Purchase/GetPOForSPPOAmend", ("VendorCode", vendor), ("CCCode", "CC-02")).ToString());
+        var lines = admin.Json("/Purchase/GetSPPObyNoForAmend", ("ServicePONo", po), ("CCCode", "CC-02"), ("VendorCode", vendor)).GetProperty("ItemDescList");
+        string painting = lines[1].GetProperty("SPPOItemId").GetInt32().ToString();
+        Assert.Equal("Painting already exists", admin.Json("/Purchase/CheckSPPOAmendDescriptions", ("SPPONo", po), ("NewItemDescriptions", "Painting")).GetProperty("data").GetString());
+        Purchase.Levels(294, 102);
+        try
+        {
+            Assert.Equal("Submitted", admin.Json("/Purchase/SaveNewSPPOAmend", ("SPPONo", po), ("OldItemIds", painting), ("OldItemQtys", "2"),
+                ("NewItemDescriptions", "Waterproofing"), ("NewItemQtys", "4"), ("NewItemRates", "250"), ("Terms", "Retention 5%")).GetProperty("data").GetString());
+            var chief = Purchase.SignedIn(102);
+            string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifySPPOAmendGrid"), po));
+            Assert.Contains("Waterproofing", view);
+            Assert.Contains("Old: Advance 10%", view);
+            string amend = Regex.Match(view, @"name=""AmendId"" type=""hidden"" value=""(\d+)""").Groups[1].Value;
+            Assert.Equal("Active", Decide(chief, "/Purchase/ApproveSPPOAmend", "AmendId", amend, "Approved", "data"));
+            Assert.Equal(1200m + 1000 - 120, (decimal)Db.Scalar("select totalvalue from sppos where sppono = @p", ("p", po)));
+            Assert.Equal(3800m - 880, Purchase.BudgetLeft("CC-02", dca));
+        }
+        finally
+        {
+            Purchase.Levels(294);
+        }
+    }
+
+    [Fact]
+    public void ReturnedAmendmentIsEditedAndSubmittedAgain()
+    {
+        var admin = Purchase.SignedIn(100);
+        var (po, _, _) = ActivePo(admin);
+        Purchase.Levels(294, 102);
+        try
+        {
+            admin.Json("/Purchase/SaveNewSPPOAmend", ("SPPONo", po), ("NewItemDescriptions", "Tiling"), ("NewItemQtys", "1"), ("NewItemRates", "10"));
+            var chief = Purchase.SignedIn(102);
+            string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifySPPOAmendGrid"), po));
+            string amend = Regex.Match(view, @"name=""AmendId"" type=""hidden"" value=""(\d+)""").Groups[1].Value;
+            Assert.Equal("Returned", Decide(chief, "/Purchase/ApproveSPPOAmend", "AmendId", amend, "Returned", "data"));
+            Assert.Contains("Tiling", admin.Page(Purchase.Link(admin.Page("/Purchase/VerifySPPOAmendGrid"), po)));
+            Assert.Equal("Submitted", admin.Json("/Purchase/UpdateSPPOAmemd", ("AmendId", amend), ("NewItemDescriptions", "Tiling"), ("NewItemQtys", "3"), ("NewItemRates", "10"))
+                .GetProperty("data").GetString());
+            Assert.Contains("<td>30</td>", chief.Page("/Purchase/VerifySPPOAmendGrid"));
+        }
+        finally
+        {
+            Purchase.Levels(294);
+        }
+    }
+
+    [Fact]
+    public void ClosedPoGivesItsBalanceBackToTheBudget()
+    {
+        var admin = Purchase.SignedIn(100);
+        var (po, dca, vendor) = ActivePo(admin);
+        Assert.Contains("SPPOCloseGrid", admin.Page("/Purchase/SPPOClose"));
+        Assert.Contains("Painting", admin.Page(Purchase.Link(admin.Page("/Purchase/SPPOCloseGrid"), po)));
+        string confirm = admin.Page($"/Purchase/SPPOCloseconfirmation?ServicePONo={Uri.EscapeDataString(po)}&CCCode=CC-02&VendorCode={vendor}");
+        Assert.Contains("name=\"Action\" value=\"Close\"", confirm);
+        Purchase.Levels(296, 102);
+        try
+        {
+            Assert.Equal("Close Requested", admin.Json("/Purchase/CloseSPPO", ("SPPONo", po), ("Action", "Close")).GetProperty("Data").GetString());
+            Assert.Equal("PO not open", admin.Json("/Purchase/CloseSPPO", ("SPPONo", po), ("Action", "Close")).GetProperty("Data").GetString());
+            var chief = Purchase.SignedIn(102);
+            Assert.Contains("VerifySPPOCloseGrid", chief.Page("/Purchase/VerifySPPOClose"));
+            Assert.Contains("Plastering", chief.Page(Purchase.Link(chief.Page("/Purchase/VerifySPPOCloseGrid"), po)));
+            Assert.Equal("Active", Decide(chief, "/Purchase/CloseSPPO", "SPPONo", po, "Approved", "Data"));
+            Assert.Equal("Closed", Db.Scalar("select postatus from sppos where sppono = @p", ("p", po)));
+            Assert.Equal(5000m, Purchase.BudgetLeft("CC-02", dca));
+        }
+        finally
+        {
+            Purchase.Levels(296);
+        }
+    }
+}
