@@ -86,3 +86,48 @@ from userroles r cross join (values
     ('Service PO invoice', 'Purchase/SPPOInvoice', 'SPPOInvoice', 7),
     ('Verify service PO invoices', 'Purchase/VerifySPPOInvoice', 'VerifySPPOInvoice', 8)) as m (li, path, page, sortorder)
 where r.roleid in (100, 102, 104, 106, 108);
+
+-- A vendor's service invoice against a PO (moid 298, recordid = invoiceno). invoicevalue = basic + taxes + charges;
+-- netamount = invoicevalue - deductions - retention - hold - advance. Once approved the basic value comes off the PO's
+-- balance, taxes and charges off their heads' budgets; balance, retentionbalance and holdbalance are then left to pay.
+create table sppoinvoices (
+    invoiceid             serial primary key,
+    invoiceno             varchar(40) unique,
+    sppono                varchar(40) not null references sppos (sppono),
+    vendorcode            varchar(20) not null,
+    cccode                varchar(20) not null,
+    dcacode               varchar(20),
+    subdcacode            varchar(20),
+    sppoinvoiceno         varchar(50) not null,
+    sppoinvoicedate       date,
+    sppoinvoicemakingdate date,
+    sppobasicvalue        numeric(18,2) not null,
+    invoicevalue          numeric(18,2) not null default 0,
+    netamount             numeric(18,2) not null default 0,
+    retention             numeric(18,2) not null default 0,
+    hold                  numeric(18,2) not null default 0,
+    advance               numeric(18,2) not null default 0,
+    description           text,
+    vendorgst             varchar(30),
+    companygst            varchar(30),
+    gsttype               varchar(20),
+    taxapplicable         varchar(5),
+    balance               numeric(18,2) not null default 0,
+    retentionbalance      numeric(18,2) not null default 0,
+    holdbalance           numeric(18,2) not null default 0,
+    roleid                int,
+    status                varchar(20) not null,
+    createdby             varchar(100),
+    createddate           timestamp not null default now()
+);
+
+-- An invoice's taxes, other charges and deductions (kind 'Tax', 'Charge', 'Deduction').
+create table sppoinvoicelines (
+    invoiceno  varchar(40) not null references sppoinvoices (invoiceno),
+    kind       varchar(10) not null,
+    taxtype    varchar(30),
+    dcacode    varchar(20),
+    subdcacode varchar(20),
+    taxno      varchar(50),
+    amount     numeric(18,2) not null
+);

@@ -158,4 +158,66 @@ public class PurchaseOrderTests
             Purchase.Levels(296);
         }
     }
+
+    private static (string Name, string Value)[] Invoice(string po, string taxDca, string basic = "1000", string tax = "90") => new[]
+    {
+        ("SPPONo", po), ("CCCode", "CC-02"), ("SPPOInvoiceNo", "VB-" + Purchase.Code(4)), ("SPPOInvoiceDate", "2026-05-10"), ("SPPOBasicValue", basic),
+        ("Retention", "50"), ("Taxtypes", "IGST"), ("Taxdcas", taxDca), ("Taxnos", "27AAA"), ("Taxamounts", tax), ("Deductiondcas", taxDca), ("Deductionamounts", "20")
+    };
+
+    [Fact]
+    public void ServiceInvoiceWithinBudgetAndPoBalanceIsApprovedAndLeftToPay()
+    {
+        var admin = Purchase.SignedIn(100);
+        var (po, _, vendor) = ActivePo(admin);
+        string taxDca = Purchase.Budget("CC-02", 100);
+        Assert.Contains(vendor, admin.Page("/Purchase/SPPOInvoice"));
+        Assert.Contains(po, admin.Json("/Purchase/GetPOForSPPOInvoice", ("VendorCode", vendor)).ToString());
+        Assert.Equal(1200, admin.Json("/Purchase/GetPODetailsForSPPOInvoice", ("PNo", po)).GetProperty("Balance").GetDouble());
+        Assert.Contains(taxDca, admin.Json("/Purchase/GetSPPOInvTaxDCA", ("CCCode", "CC-02"), ("TaxType", "IGST"), ("Invdate", "")).ToString());
+        Assert.Equal("Insufficient budget for " + taxDca, admin.Json("/Purchase/CheckSPPOInvoiceBudget", Invoice(po, taxDca, tax: "150")).GetProperty("success").GetString());
+        Assert.Equal("Sufficient", admin.Json("/Purchase/CheckSPPOInvoiceBudget", Invoice(po, taxDca)).GetProperty("success").GetString());
+        Assert.Equal("Invoice value exceeds the PO balance", admin.Json("/Purchase/SaveNewSPPOInvoice", Invoice(po, taxDca, basic: "1300")).GetProperty("success").GetString());
+        Purchase.Levels(298, 102);
+        try
+        {
+            string inv = admin.Json("/Purchase/SaveNewSPPOInvoice", Invoice(po, taxDca)).GetProperty("success").GetString();
+            var chief = Purchase.SignedIn(102);
+            Assert.Contains("VerifySPPOInvoiceGrid", chief.Page("/Purchase/VerifySPPOInvoice"));
+            string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifySPPOInvoiceGrid"), inv));
+            Assert.Contains("<td>Net</td><td>1020.00</td>", view);
+            Assert.Contains("<td>Taxes</td><td>90.00</td>", view);
+            Assert.Equal("Active", chief.Json("/Purchase/ApproveSPPOInvoice", ("InvoiceNo", inv), ("Action", "Approved")).GetProperty("success").GetString());
+            Assert.Equal(200m, (decimal)Db.Scalar("select balance from sppos where sppono = @p", ("p", po)));
+            Assert.Equal(1020m, (decimal)Db.Scalar("select balance from sppoinvoices where invoiceno = @i", ("i", inv)));
+            Assert.Equal(10m, Purchase.BudgetLeft("CC-02", taxDca));
+        }
+        finally
+        {
+            Purchase.Levels(298);
+        }
+    }
+
+    [Fact]
+    public void ReturnedServiceInvoiceIsEditedAndSubmittedAgain()
+    {
+        var admin = Purchase.SignedIn(100);
+        var (po, _, _) = ActivePo(admin);
+        string taxDca = Purchase.Budget("CC-02", 100);
+        Purchase.Levels(298, 102);
+        try
+        {
+            string inv = admin.Json("/Purchase/SaveNewSPPOInvoice", Invoice(po, taxDca)).GetProperty("success").GetString();
+            var chief = Purchase.SignedIn(102);
+            Assert.Equal("Returned", chief.Json("/Purchase/ApproveSPPOInvoice", ("InvoiceNo", inv), ("Action", "Returned"), ("ApprovalNote", "wrong tax")).GetProperty("success").GetString());
+            Assert.Contains("Submit again", admin.Page(Purchase.Link(admin.Page("/Purchase/VerifySPPOInvoiceGrid"), inv)));
+            Assert.Equal("Submitted", admin.Json("/Purchase/UpdateSPPOInvoice", Invoice(po, taxDca, basic: "500", tax: "0").Append(("InvoiceNo", inv)).ToArray())
+                .GetProperty("success").GetString());
+            Assert.Contains("<td>430.00</td>", chief.Page("/Purchase/VerifySPPOInvoiceGrid"));
+        }
+        finally
+        {
+            Purchase.Levels(298);
+        }
+    }
 }

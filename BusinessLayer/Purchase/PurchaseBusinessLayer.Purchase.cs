@@ -6,56 +6,6 @@ namespace TalvaroLocalApplication.BusinessLayer
 {
     public partial class PurchaseBusinessLayer
     {
-        public List<PONumbers> GetPOForSPPOInvoice(string vendorCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public PODetails GetPODetailsForSPPOInvoice(string pNo)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DomainEntities.DCA> GetSPPOInvTaxDCA(string ccCode, string taxType, string invdate)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DomainEntities.DCA> GetSPPOInvOtherDeductionDCA(string ccCode, string taxType, string invdate)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string CheckSPPOInvoiceBudget(SPPOInvoice sir)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewSPPOInvoice(SPPOInvoice sir)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SPPOInvoice> GetVerificationSPPOInvoice(int roleid, int uid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public SPPOInvoice GetSPPOInvoiceByNo(string invoiceNo)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveSPPOInvoice(SPPOInvoice po)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateSPPOInvoice(SPPOInvoice po)
-        {
-            throw new NotImplementedException();
-        }
-
         public SupplierPO GetSupplierIndent()
         {
             throw new NotImplementedException();
