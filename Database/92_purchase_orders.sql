@@ -131,3 +131,67 @@ create table sppoinvoicelines (
     taxno      varchar(50),
     amount     numeric(18,2) not null
 );
+
+-- Supplier POs raised on an approved indent's lines to purchase (moid 300, recordid = pono "PO/CC/n"). Saving one
+-- reserves the lines' quantities (indentitems.purchasedqty); approval takes the value from the lines' account-head
+-- budgets; a return or rejection frees the quantities. poexpiredate: the delivery (transit) period's end.
+insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
+    (300, 'SupplierPO', 'Supplier PO Creation', 'Purchase/VerifySupplierPO')
+on conflict (moid) do nothing;
+
+create table supplierpos (
+    poid                 serial primary key,
+    pono                 varchar(40) unique,
+    indentno             varchar(40) not null references indents (indentno),
+    vendorcode           varchar(20) not null references vendors (vendorcode),
+    cccode               varchar(20) not null,
+    podate               date not null default current_date,
+    refno                varchar(50),
+    refdate              date,
+    invaddress1          varchar(200),
+    invaddress2          varchar(200),
+    gstno                varchar(30),
+    mobileno             varchar(20),
+    siteaddress1         varchar(200),
+    siteaddress2         varchar(200),
+    contact              varchar(100),
+    sitemobileno         varchar(20),
+    poexpiredate         date,
+    mrrtype              varchar(5),
+    paymenttype          varchar(20),
+    remarks              text not null default '',
+    standardpricepototal numeric(18,2) not null default 0,
+    newpricepototal      numeric(18,2) not null default 0,
+    roleid               int,
+    status               varchar(20) not null,
+    createdby            varchar(100),
+    createddate          timestamp not null default now()
+);
+
+create table supplierpoitems (
+    poitemid      serial primary key,
+    pono          varchar(40) not null references supplierpos (pono),
+    indentlistid  int not null references indentitems (indentlistid),
+    itemcode      varchar(20) not null,
+    quantity      numeric(18,3) not null,
+    standardprice numeric(18,2) not null,
+    purchaseprice numeric(18,2) not null,
+    amount        numeric(18,2) not null,
+    receivedqty   numeric(18,3) not null default 0
+);
+
+-- Extensions of a PO's transit period.
+create table transitextensions (
+    pono        varchar(40) not null references supplierpos (pono),
+    days        int not null,
+    createdby   varchar(100),
+    createddate timestamp not null default now()
+);
+
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
+select r.roleid, 'Main', 5, 'Purchase', 'Purchase', 'Purchase', m.li, m.path, m.page, 60 + m.sortorder
+from userroles r cross join (values
+    ('Supplier PO', 'Purchase/SupplierPOCreation', 'SupplierPOCreation', 1),
+    ('Verify supplier PO', 'Purchase/VerifySupplierPO', 'VerifySupplierPO', 2),
+    ('Transit days', 'Purchase/TransitDays', 'TransitDays', 3)) as m (li, path, page, sortorder)
+where r.roleid in (100, 102, 104, 106, 108, 112);

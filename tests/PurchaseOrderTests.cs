@@ -220,4 +220,73 @@ public class PurchaseOrderTests
             Purchase.Levels(298);
         }
     }
+
+    private static string SavePo(Site site, string indent, string line, string item, string vendor, string qty, string expire = "2030-01-01") =>
+        site.Json("/Purchase/SaveSupplierPO", ("IndentNo", indent), ("VendorCode", vendor), ("PaymentType", "Direct"), ("Indentlistids", line), ("Itemcodes", item),
+            ("POQtys", qty), ("Purchaseprices", "90"), ("Standardprices", "100"), ("POExpireDate", expire), ("Remarks", "Delivery at site")).GetProperty("Response").GetString();
+
+    [Fact]
+    public void SupplierPoBuysPartOfAnIndentWithinBudgetAndIsApproved()
+    {
+        var admin = Purchase.SignedIn(100);
+        string dca = Purchase.Budget("CC-02", 700), item = Purchase.Item(100, dca), vendor = Purchase.Vendor("Supplier");
+        var (indent, line) = Purchase.ActiveIndent("CC-02", item, 10);
+        string form = admin.Page("/Purchase/SupplierPOCreation");
+        Assert.Contains(indent, form);
+        Assert.Contains(vendor, form);
+        Assert.Contains("<td>10.000</td><td>10.000</td>", admin.Page("/Purchase/GetSupplerPOGridData?IndentNo=" + Uri.EscapeDataString(indent)));
+        var part = admin.Json("/Purchase/CheckIfPartIndentExistForIndentNo", ("IndentNo", indent));
+        Assert.True(part.GetProperty("QtyExist").GetBoolean());
+        Assert.False(part.GetProperty("POExist").GetBoolean());
+        Assert.Equal("Insufficient budget for " + dca, admin.Json("/Purchase/CheckBudgetForSupplierPO", ("IndentNo", indent), ("Itemcodes", item), ("POQtys", "8"), ("Purchaseprices", "90"))
+            .GetProperty("Response").GetString());
+        Assert.Equal("PO quantity exceeds the indent quantity of " + item, SavePo(admin, indent, line, item, vendor, "11"));
+        Purchase.Levels(300, 102);
+        try
+        {
+            string po = SavePo(admin, indent, line, item, vendor, "6");
+            Assert.StartsWith("PO/CC-02/", po);
+            Assert.True(admin.Json("/Purchase/CheckIfPartIndentExistForIndentNo", ("IndentNo", indent)).GetProperty("POExist").GetBoolean());
+            var chief = Purchase.SignedIn(102);
+            Assert.Contains("VerifySupplierPOGrid", chief.Page("/Purchase/VerifySupplierPO"));
+            string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifySupplierPOGrid"), po));
+            Assert.Contains("Total: 540.00", view);
+            Assert.Contains("<li>Delivery at site</li>", view);
+            Assert.Equal("Active", chief.Json("/Purchase/ApproveSupplierPO", ("PONo", po), ("Action", "Approved")).GetProperty("Result").GetString());
+            Assert.Equal(160m, Purchase.BudgetLeft("CC-02", dca));
+            Assert.Contains(po, admin.Page("/Purchase/GetPreviousePODetails?Itemcode=" + item));
+            Assert.Contains("<td>10.000</td><td>4.000</td>", admin.Page("/Purchase/GetSupplerPOGridData?IndentNo=" + Uri.EscapeDataString(indent)));
+            Assert.Equal("Cancelled", admin.Json("/Purchase/CancelIndent", ("IndentNo", indent)).GetProperty("Response").GetString());
+            Assert.False(admin.Json("/Purchase/CheckIfPartIndentExistForIndentNo", ("IndentNo", indent)).GetProperty("QtyExist").GetBoolean());
+            Assert.DoesNotContain(indent, admin.Page("/Purchase/SupplierPOCreation"));
+        }
+        finally
+        {
+            Purchase.Levels(300);
+        }
+    }
+
+    [Fact]
+    public void RejectedSupplierPoFreesTheIndentAndAnExpiringPoIsExtended()
+    {
+        var admin = Purchase.SignedIn(100);
+        string dca = Purchase.Budget("CC-03", 5000), item = Purchase.Item(100, dca), vendor = Purchase.Vendor("Supplier");
+        var (indent, line) = Purchase.ActiveIndent("CC-03", item, 10);
+        Purchase.Levels(300, 102);
+        try
+        {
+            string po = SavePo(admin, indent, line, item, vendor, "10");
+            Assert.Equal("Rejected", Purchase.SignedIn(102).Json("/Purchase/ApproveSupplierPO", ("PONo", po), ("Action", "Rejected")).GetProperty("Result").GetString());
+            Assert.True(admin.Json("/Purchase/CheckIfPartIndentExistForIndentNo", ("IndentNo", indent)).GetProperty("QtyExist").GetBoolean());
+        }
+        finally
+        {
+            Purchase.Levels(300);
+        }
+        string expiring = SavePo(admin, indent, line, item, vendor, "10", DateTime.Today.ToString("yyyy-MM-dd"));
+        Assert.Contains("TransitDaysGrid", admin.Page("/Purchase/TransitDays"));
+        Assert.Contains(expiring, admin.Page(Purchase.Link(admin.Page("/Purchase/TransitDaysGrid"), expiring)));
+        Assert.Equal("Extended", admin.Json("/Purchase/SaveTransitDays", ("PONO", expiring), ("NoofExtendDays", "5")).GetProperty("Data").GetString());
+        Assert.DoesNotContain(expiring, admin.Page("/Purchase/TransitDaysGrid"));
+    }
 }

@@ -23,12 +23,22 @@ public static class Purchase
     }
 
     /// <summary>An approved item code (name "Item " + code) at the price.</summary>
-    public static string Item(decimal price = 100)
+    public static string Item(decimal price = 100, string dca = null)
     {
         string code = "T" + Code(9);
-        Db.Execute("insert into itemcodes (itemcode, itemname, itemcategorycode, majorgroupcode, subgroupcode, specificationcode, units, basicprice, status) values (@c, 'Item ' || @c, '9', '01', '01', '001', 'Nos', @p, 'Active')",
-            ("c", code), ("p", price));
+        Db.Execute("insert into itemcodes (itemcode, itemname, itemcategorycode, majorgroupcode, subgroupcode, specificationcode, units, basicprice, itemdca, status) values (@c, 'Item ' || @c, '9', '01', '01', '001', 'Nos', @p, @d, 'Active')",
+            ("c", code), ("p", price), ("d", dca));
         return code;
+    }
+
+    /// <summary>An approved indent of the cost centre for the quantity of the item at its price; returns its number and line id.</summary>
+    public static (string Indent, string Line) ActiveIndent(string cc, string item, decimal qty)
+    {
+        string indent = cc + "/IND/" + Code(6);
+        Db.Execute("insert into indents (indentno, costcenter, moid, status) values (@i, @c, 278, 'Active')", ("i", indent), ("c", cc));
+        string line = Db.Scalar("insert into indentitems (indentno, costcenter, itemcode, quantity, basicprice, amount) select @i, @c, itemcode, @q, basicprice, basicprice * @q from itemcodes where itemcode = @t returning indentlistid",
+            ("i", indent), ("c", cc), ("q", qty), ("t", item)).ToString();
+        return (indent, line);
     }
 
     /// <summary>An approved vendor of the type; returns its code.</summary>
