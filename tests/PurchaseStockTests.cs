@@ -114,4 +114,63 @@ public class PurchaseStockTests
         Assert.Equal(10m, Stock("CC-02", item));
         Assert.DoesNotContain(mrr, admin.Page("/Purchase/TransferRecieptMultiGrid"));
     }
+
+    [Fact]
+    public void ApprovedLossesAndDamageLeaveTheStock()
+    {
+        var admin = Purchase.SignedIn(100);
+        string item = Purchase.Item(50);
+        Db.Execute("insert into stock (cc_code, itemcode, quantity) values ('CC-02', @i, 10)", ("i", item));
+        Db.Execute("delete from lostdamageditems where refno is null and cccode = 'CC-02'");
+        Assert.Contains("CC-02", admin.Page("/Purchase/LostOrDamagedItems"));
+        Assert.Equal("Insufficient stock", admin.Json("/Purchase/InsertLostorDamageSingleItem", ("CCCode", "CC-02"), ("itemcode", item), ("Lost", "8"), ("Damaged", "3"))
+            .GetProperty("result").GetString());
+        Assert.Equal("Saved", admin.Json("/Purchase/InsertLostorDamageSingleItem", ("CCCode", "CC-02"), ("itemcode", item), ("Lost", "2"), ("Damaged", "1")).GetProperty("result").GetString());
+        Assert.Contains("<td>150.00</td>", admin.Page("/Purchase/LostOrDamadgedItemsGrid?CCCode=CC-02"));
+        Purchase.Levels(304, 102);
+        try
+        {
+            string refno = admin.Json("/Purchase/InsertLostorDamageMultipleItem", ("CCCode", "CC-02"), ("Reporttype", "Lost"), ("Remarks", "theft")).GetProperty("result").GetString();
+            Assert.StartsWith("LD/CC-02/", refno);
+            var chief = Purchase.SignedIn(102);
+            Assert.Contains("VerifyLostorDamagedItemsGrid", chief.Page("/Purchase/VerifyLostorDamagedItems"));
+            Assert.Contains("theft", chief.Page(Purchase.Link(chief.Page("/Purchase/VerifyLostorDamagedItemsGrid"), refno)));
+            Assert.Equal(10m, Stock("CC-02", item));
+            Assert.Equal("Active", chief.Json("/Purchase/ApproveLostDamagedItems", ("Refno", refno), ("Action", "Approved")).GetProperty("result").GetString());
+            Assert.Equal(7m, Stock("CC-02", item));
+        }
+        finally
+        {
+            Purchase.Levels(304);
+        }
+    }
+
+    [Fact]
+    public void ApprovedDailyIssueLeavesTheStock()
+    {
+        var admin = Purchase.SignedIn(100);
+        string item = Purchase.Item(50);
+        Db.Execute("insert into stock (cc_code, itemcode, quantity) values ('CC-03', @i, 10)", ("i", item));
+        Db.Execute("delete from dailyissueitems where tranno is null and cccode = 'CC-03'");
+        Assert.Contains("CC-03", admin.Page("/Purchase/DailyIssue"));
+        Assert.Equal("Insufficient stock", admin.Json("/Purchase/SaveIssueItems", ("FromCC", "CC-03"), ("ItemCode", item), ("Qty", "11")).GetProperty("Data").GetString());
+        Assert.Equal("Saved", admin.Json("/Purchase/SaveIssueItems", ("FromCC", "CC-03"), ("ItemCode", item), ("Qty", "4")).GetProperty("Data").GetString());
+        Assert.Contains("<td>4.000</td><td>10.000</td>", admin.Page("/Purchase/ItemsDailyIssueSK?cccode=CC-03"));
+        Purchase.Levels(306, 102);
+        try
+        {
+            string tranno = admin.Json("/Purchase/SaveDailyIssueItems", ("FromCC", "CC-03"), ("Remarks", "slab")).GetProperty("Data").GetString();
+            Assert.StartsWith("DI/CC-03/", tranno);
+            var chief = Purchase.SignedIn(102);
+            Assert.Contains("VerifyDailyIssueGrid", chief.Page("/Purchase/VerifyDailyIssue"));
+            string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifyDailyIssueGrid"), tranno));
+            Assert.Contains("<td>4.000</td>", chief.Page(Regex.Match(view, @"load\('lines', '([^']*)'\)").Groups[1].Value.Replace("&amp;", "&")));
+            Assert.Equal("Active", chief.Json("/Purchase/ApproveDailyIssue", ("Tranno", tranno), ("appstatus", "Approved")).GetProperty("Data").GetString());
+            Assert.Equal(6m, Stock("CC-03", item));
+        }
+        finally
+        {
+            Purchase.Levels(306);
+        }
+    }
 }
