@@ -81,11 +81,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<Client> GetAllClients()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<AllCodes> GetAllcodes(string code, string codetext, string codefor)
         {
             throw new NotImplementedException();
@@ -356,16 +351,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CC_SubTypes> GetCostCenterSubTypes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CCTypes> GetCostCenterTypes()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<DCA> GetDCAByCC(string ccCode)
         {
             throw new NotImplementedException();
@@ -562,11 +547,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<SubDCA> GetSDCAFormisc(string dca)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<State> GetStatesList()
         {
             throw new NotImplementedException();
         }

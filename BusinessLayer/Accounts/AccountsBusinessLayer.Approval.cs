@@ -6,36 +6,6 @@ namespace TalvaroLocalApplication.BusinessLayer
 {
     public partial class AccountsBusinessLayer
     {
-        public List<AddCostCenter> GetApprovalCostCenterDetails(string roleid, string uid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddCostCenter GetApprovalCCbyCC(string ccCode, int uid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveCostCenter(AddCostCenter approval)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ITCode> GetApprovalItCodes(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public ITCode GetApprovalItCodeDetailsbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveITCode(ITCode approval)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<AssignCCBudget> GetVerificationCCBudget(string roleid, string uid)
         {
             throw new NotImplementedException();
@@ -77,41 +47,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string UpdateCCAmendBudget(AmendCCBudget amend)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddClient> GetVerifyClientDetails(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddClient GetVerifyClientDetailsbyCode(string clientcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetVerifyClientTaxes(string clientCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveClient(AddClient apprclient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddSubClient> GetVerificationSubClient(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddSubClient GetVerificationSubClientbycode(string subclientcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveSubClient(AddSubClient apprsubbclient)
         {
             throw new NotImplementedException();
         }
@@ -207,26 +142,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string UpdateApprovalDCABudgetAmend(AmendDCABudget approve)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddBankDetails> GetVerificationBankAccounts(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddBankDetails GetVerificationBankbyid(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveBankAccounts(AddBankDetails bank)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateReturnedbankAcc(AddBankDetails bank)
         {
             throw new NotImplementedException();
         }
