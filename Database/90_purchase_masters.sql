@@ -15,6 +15,11 @@ create table if not exists subdcas (
     status     varchar(20) not null default 'Active'
 );
 
+-- Whichever borrowed version is in place, a sub head names its DCA by id (as #8 has it) or by code.
+alter table subdcas add column if not exists dcaid int references dcas (dcaid);
+alter table subdcas add column if not exists dcacode varchar(20);
+alter table subdcas alter column dcacode drop not null;
+
 create table hsncategorys (
     categoryid    serial primary key,
     categoryvalue varchar(100) not null unique
