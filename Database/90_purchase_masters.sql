@@ -110,7 +110,7 @@ from userroles r cross join (values
 where r.roleid in (100, 102, 104, 106, 108);
 
 -- Vendors (master operation 290, recordid = vendorcode). Their ledger group comes from the account groups (#8 owns
--- naturofgroups, mastergroups, subgroups; borrowed until theirs land) and their GST numbers per state (#7 owns states).
+-- naturofgroups, mastergroups, subgroups; borrowed until theirs land) and their GST numbers per state.
 create table if not exists naturofgroups (
     naturegroupid   int primary key,
     naturegroupname varchar(50) not null unique
@@ -129,11 +129,6 @@ create table if not exists subgroups (
     parentid int,
     name     varchar(100) not null,
     status   varchar(20) not null default 'Active'
-);
-
-create table if not exists states (
-    state_id   serial primary key,
-    state_name varchar(100) not null unique
 );
 
 create table tdscodes (
@@ -177,16 +172,6 @@ create table vendorgst (
     statename  varchar(100) not null,
     taxno      varchar(20) not null,
     primary key (vendorcode, statename)
-);
-
--- GST numbers of clients and sub-clients (#7 owns them; borrowed until theirs lands).
-create table if not exists clientgst (
-    clientgstid   serial primary key,
-    clientcode    varchar(20) not null,
-    subclientcode varchar(20),
-    stateid       int,
-    gstno         varchar(50) not null,
-    status        varchar(20) not null default 'Active'
 );
 
 -- Where an invoice's GST goes, per configuration type (Purchase, Service, Sales): the account head and its sub heads.

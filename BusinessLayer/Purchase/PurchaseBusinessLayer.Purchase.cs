@@ -6,66 +6,6 @@ namespace TalvaroLocalApplication.BusinessLayer
 {
     public partial class PurchaseBusinessLayer
     {
-        public List<MRRNos> GetMRRForUser(int roleId, int empid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public MRRVendorDetails GetVendorDetailsbyMRR(string mrrNo)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DomainEntities.TaxNo> GetCompanyGSTNos(string taxtype)
-        {
-            throw new NotImplementedException();
-        }
-
-        public SupplierPOInvoice GetItemsbyMRRNo(string gstno, string vendorgstno, string mrrno, string vendorType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public TransportData GetSupplierPOTransportDCA()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DomainEntities.DCA> GetSupplierOtherDeductionDCA(string mrrNo, string taxType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ExchangeITems> GetPOExchangeITems(string poNo)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string CheckSuppleirInvoiceBudget(SupplierPOInvoice outputmsg)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveSupplierPOInvoice(SupplierPOInvoice outputmsg)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SupplierPOInvoice> GetVerificationSupplierInvoice(int roleId, int empid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public SupplierPOInvoice GetSupplierInvoiceByNo(string invoiceNo)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveSupplierInvoice(SupplierPOInvoice invBusinessData)
-        {
-            throw new NotImplementedException();
-        }
-
         public PaymentAccess GetVendorPaymentCC(int roleid, int uid)
         {
             throw new NotImplementedException();
