@@ -24,7 +24,7 @@ public class PurchaseInvoiceTests
     {
         var admin = Purchase.SignedIn(100);
         var (mrr, item, vendor, _) = ReceivedMrr(admin);
-        Db.Execute("insert into taxes (taxtype, taxno, status) select 'GST', '27FIRM1234A1Z5', 'Active' where not exists (select 1 from taxes where taxno = '27FIRM1234A1Z5')");
+        Db.Execute("insert into taxes (taxtype, moid, taxno, status) select 'GST', 120, '27FIRM1234A1Z5', 'Active' where not exists (select 1 from taxes where taxno = '27FIRM1234A1Z5')");
         Assert.Contains(mrr, admin.Page("/Purchase/SupplierPOInvoice"));
         var details = admin.Json("/Purchase/GetVendorDetailsbyMRR", ("MRRNo", mrr));
         Assert.Equal("CC-02", details.GetProperty("CCCode").GetString());
