@@ -9,12 +9,12 @@ public class BankTests
     private static string Status(string accountNo) => (string)Db.Scalar("select status from bankdetails where accountno = @a", ("a", accountNo));
 
     /// <summary>Saves a new account as its form does; returns its account number.</summary>
-    private static string SaveBank(Site site)
+    private static string SaveBank(Site site, string groupId = "")
     {
         string accountNo = Guid.NewGuid().ToString("N")[..12];
         var saved = site.Json("/Home/SaveNewBankDetails", ("BankName", "Test Bank"), ("AccountHolderName", "Test firm"), ("Accountno", accountNo),
             ("AccOpeningDate", "2026-01-05"), ("AccountType", "Current"), ("OpeningBalance", "1500.50"), ("MinimumBalance", "100"), ("BalanceAsOn", "2026-02-01"),
-            ("Banklocation", "Pune"));
+            ("Banklocation", "Pune"), ("NatureGroupId", "1"), ("GroupId", groupId));
         Assert.Equal("Submitted", saved.GetProperty("Status").GetString());
         return accountNo;
     }
@@ -35,10 +35,17 @@ public class BankTests
     public void NewBankAccountWaitsAtEachLevelAndIsActiveWhenApproved()
     {
         var admin = SignedIn(100);
+        string form = admin.Page("/Home/AddBankDetails");
+        Assert.Contains(">Over Draft</option>", form);
+        Assert.Contains(">Assets</option>", form);
+        string group = "Banks " + Guid.NewGuid().ToString("N")[..6];
+        string groupId = Db.Scalar("insert into mastergroups (naturegroupid, groupname) values (1, @g) returning id", ("g", group)).ToString();
+        Assert.Contains(admin.Json("/Home/GetMasterGroupbsbyNature", ("NatureGroupId", "1")).EnumerateArray(), g => g.GetProperty("GroupName").GetString() == group);
         Levels(240, 102, 108);
         try
         {
-            string accountNo = SaveBank(admin);
+            string accountNo = SaveBank(admin, groupId);
+            Assert.Contains("Assets / " + group, admin.Page("/AccountsApproval/VerifyBankAccountsView?id=" + Id(accountNo)));
             Assert.Equal("0", Status(accountNo));
             Assert.Contains("<td>" + accountNo + "</td>", admin.Page("/Home/ViewBankGrid"));
 

@@ -48,6 +48,10 @@ public class ClientTests
     {
         var admin = SignedIn(100);
         Assert.Contains("New sub-client", admin.Page("/Home/AddClient"));
+        string form = admin.Page("/Home/AddnewClient");
+        Assert.Contains(">Trading Customer</option>", form);
+        Assert.Contains(">Liabilities</option>", form);
+        Assert.Contains(">Karnataka</option>", form);
         Levels(116, 102, 108);
         try
         {
@@ -110,6 +114,7 @@ public class ClientTests
         Levels(116);
         string client = SaveClient(admin);
         Assert.Empty(admin.Json("/Home/CheckSubClientbyClientCode", ("ClientCode", client)).EnumerateArray());
+        Assert.Contains(">Income</option>", admin.Page("/Home/AddNewSubClient"));
         Levels(176, 102);
         try
         {

@@ -15,9 +15,12 @@ namespace TalvaroLocalApplication.BusinessLayer
         private const string BankColumns =
             @"select b.bankid, b.bankname, b.accountholdername, b.accountno, b.accopeningdate, b.accounttype, b.openingbalance, b.minimumbalance,
                      b.balanceason, to_char(b.accopeningdate, 'YYYY-MM-DD') as returnaccopeningdate, to_char(b.balanceason, 'YYYY-MM-DD') as returnbalanceason,
-                     b.banklocation, b.naturegroupid, b.groupid, b.subgroupid, b.status, b.status as bankstatus, b.closingdate, b.createdby,
+                     b.banklocation, b.naturegroupid, b.groupid, b.subgroupid, n.naturegroupname, mg.groupname, sg.name as subgroupname,
+                     b.status, b.status as bankstatus, b.closingdate, b.createdby,
                      coalesce(a.workflowlevelid, 0) as workflowlevelid, 240 as moid
-              from bankdetails b left join approvals a on a.moid = 240 and a.recordid = b.bankid::text";
+              from bankdetails b left join approvals a on a.moid = 240 and a.recordid = b.bankid::text
+                   left join naturofgroups n on n.naturegroupid::text = b.naturegroupid left join mastergroups mg on mg.id::text = b.groupid
+                   left join subgroups sg on sg.id::text = b.subgroupid";
 
         public List<AddBankDetails> GetAllBankDetails()
         {

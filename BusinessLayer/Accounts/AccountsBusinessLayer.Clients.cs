@@ -19,14 +19,18 @@ namespace TalvaroLocalApplication.BusinessLayer
         private const string ClientColumns =
             @"select c.clientid, c.clientid::text as client_id, c.client_code, c.client_name, c.category, c.tinno, c.panno, c.tanno,
                      c.contact_person_name, c.person_phoneno, c.address, c.gst_applicable, c.naturegroupid, c.groupid, c.subgroupid,
+                     n.naturegroupname, mg.groupname, sg.name as subgroupname,
                      c.status, c.status as clientstatus, c.createdby, c.createddate, 116 as moid
-              from clients c";
+              from clients c
+                   left join naturofgroups n on n.naturegroupid::text = c.naturegroupid left join mastergroups mg on mg.id::text = c.groupid
+                   left join subgroups sg on sg.id::text = c.subgroupid";
 
         private const string SubClientColumns =
             @"select s.subclientid::text as subclientid, c.clientid::text as clientid, s.clientcode, c.client_name as clientname, s.subclientcode,
-                     s.branch, s.sc_person_name, s.sc_phone_no, s.sc_tinno, s.sc_panno, s.sc_tanno, s.address, s.gst_applicable, s.naturegroupid,
+                     s.branch, s.sc_person_name, s.sc_phone_no, s.sc_tinno, s.sc_panno, s.sc_tanno, s.address, s.gst_applicable, s.naturegroupid, n.naturegroupname,
                      s.status, s.status as subclientstatus, s.createdby, to_char(s.createddate, 'YYYY-MM-DD') as createddate, 176 as moid
-              from subclients s join clients c on c.client_code = s.clientcode";
+              from subclients s join clients c on c.client_code = s.clientcode
+                   left join naturofgroups n on n.naturegroupid::text = s.naturegroupid";
 
         public List<AddClient> GetAllClientDetails()
         {

@@ -13,9 +13,11 @@ namespace TalvaroLocalApplication.BusinessLayer
         private const int ITCodeCreation = 114;
 
         private const string ITCodeColumns =
-            @"select i.itid, i.itcode, i.itname, i.date, i.createdby, i.naturegroupid, i.groupid, i.subgroupid, i.status, i.status as itstatus,
+            @"select i.itid, i.itcode, i.itname, i.date, i.createdby, i.naturegroupid, i.groupid, i.subgroupid, n.naturegroupname, mg.groupname, sg.name as subgroupname, i.status, i.status as itstatus,
                      i.status as itaprstatus, 114 as moid
-              from itcodes i";
+              from itcodes i
+                   left join naturofgroups n on n.naturegroupid::text = i.naturegroupid left join mastergroups mg on mg.id::text = i.groupid
+                   left join subgroups sg on sg.id::text = i.subgroupid";
 
         /// <summary>Saves a new IT code; it waits for approval (114). "Exist" when the code is taken.</summary>
         public string SaveITCode(ITCode newItcode)
