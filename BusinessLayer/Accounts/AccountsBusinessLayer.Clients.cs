@@ -39,7 +39,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<Client> GetAllClients()
         {
-            return Db.Query<Client>("select clientid, client_code as clientcode from clients where status not in ('Rejected', 'Closed') order by client_code");
+            return Db.Query<Client>("select clientid, client_code as clientcode from clients where status = 'Active' order by client_code");
         }
 
         public List<AddClient> GetClientDetailsbyCode(string clientcode)
