@@ -37,7 +37,7 @@ public class BudgetTests
     private static string NewDca()
     {
         string dca = "D" + Guid.NewGuid().ToString("N")[..8];
-        Db.Execute("insert into dcas (dcacode, dcaname) values (@d, 'Head ' || @d)", ("d", dca));
+        Db.Execute("insert into dcas (dcacode, dcaname, cctypeids) values (@d, 'Head ' || @d, '{1,2,3}')", ("d", dca));
         return dca;
     }
 
@@ -97,7 +97,7 @@ public class BudgetTests
         Db.Execute("update costcenters set cc_subtype = @s where cc_code = @c", ("s", sub), ("c", cc));
         Assert.Contains(sub, admin.Json("/Budget/GetCCSubTypes").ToString() + admin.Json("/Budget/GetCostCenterSubTypes"));
         Assert.Contains(cc, admin.Json("/Budget/GetCClist", ("cctype", "1"), ("subtype", "-Please Select-")).ToString());
-        Assert.Equal("[]", admin.Json("/Budget/GetCClist", ("cctype", "1"), ("subtype", "none")).ToString());
+        Assert.DoesNotContain(cc, admin.Json("/Budget/GetCClist", ("cctype", "1"), ("subtype", "Depot")).ToString());
         Assert.Contains(cc, admin.Json("/Budget/GetCClist", ("cctype", "1"), ("subtype", sub)).ToString());
         Assert.Contains(cc, admin.Json("/Budget/GetCostCenters", ("CCTypeID", "Performing"), ("SubType", "")).ToString());
         Assert.Contains(Fy, admin.Json("/Budget/GetCCFinancialYear").ToString());

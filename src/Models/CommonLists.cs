@@ -81,7 +81,11 @@ namespace LanroMex.Models
         public string CC_Id { get; set; }
         public string CC_Code { get; set; }
     }
-    public class CCInvoiceType { }
+    public class CCInvoiceType
+    {
+        public string InvoiceType { get; set; }
+        public string InvoiceTypeName { get; set; }
+    }
     public class AccountantCostCenter { }
     public class UserRole
     {
@@ -90,7 +94,11 @@ namespace LanroMex.Models
         public string RoleName { get; set; }
         public string ApplicableForCC { get; set; }
     }
-    public class PaymentTypes { }
+    public class PaymentTypes
+    {
+        public int PaytypeId { get; set; }
+        public string PaymentType { get; set; }
+    }
     public class TypeOfTaxes
     {
         public int TypeOfTaxID { get; set; }
