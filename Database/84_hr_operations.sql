@@ -46,7 +46,6 @@ select r.roleid, 'Main', 20, 'HR', 'HR', 'HR', m.li, m.path, m.page, m.sortorder
 from userroles r cross join (values
     ('Attendance', 'HR/StaffAttendance', 'StaffAttendance', 30),
     ('Attendance report', 'HR/StaffAttendenceView', 'StaffAttendenceView', 32),
-    ('Leave application', 'HR/LeaveApplication', 'LeaveApplication', 33),
     ('Leave report', 'HR/LeaveReport', 'LeaveReport', 35)) as m (li, path, page, sortorder)
 where r.roleid in (100, 108);
 
@@ -54,6 +53,7 @@ insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareanam
 select r.roleid, 'Main', 20, 'HR', 'HR', 'HR', m.li, m.path, m.page, m.sortorder
 from userroles r cross join (values
     ('Verify attendance', 'HR/VerifyStaffAttendance', 'VerifyStaffAttendance', 31),
+    ('Leave application', 'HR/LeaveApplication', 'LeaveApplication', 33),
     ('Verify leave', 'HR/VerifyLeaveApplication', 'VerifyLeaveApplication', 34)) as m (li, path, page, sortorder)
 where r.roleid in (100, 102, 104, 106, 108);
 

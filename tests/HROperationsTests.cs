@@ -92,6 +92,7 @@ public class HROperationsTests
         Levels(404, 102);
         try
         {
+            Assert.Contains("HR/LeaveApplication", staff.Json("/Home/GetMenuItems").EnumerateArray().Select(m => m.GetProperty("Path").GetString()));
             Assert.Contains(">Casual Leave</option>", staff.Page("/HR/LeaveApplication"));
             Assert.Equal("10", staff.Json("/HR/GetLeaveCount", ("LeaveType", "3"))[0].GetProperty("Balanceleaves").GetString().Split('.')[0]);
             string year = DateTime.Now.Year.ToString();
