@@ -31,15 +31,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<AccountantCostCenter> GetACCCashCostCenter(string uid, string roleid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<MenuItems> GetACCCashCostCenterMenu(string uid, string roleid)
-        {
-            throw new NotImplementedException();
-        }
 
         public AdvancePayment GetAdvancePaybyId(int transactionid)
         {
@@ -146,25 +138,13 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CashpaymentCostCenter> GetCashCC(string cc, string type)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<CashpaymentCostCenter> GetCashCostCenter()
         {
             throw new NotImplementedException();
         }
 
-        public List<CashpaymentAccountHead> GetCashDCA(string cashcc)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<CashpaymentSubAccountHead> GetCashSDCA(string cashdca)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<CashBook> GetCashVocherRepostDetails(GetCashVocher getCashvocher)
         {
@@ -186,10 +166,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<GeneralPayablebyCash> GetCCCash(string cashcc)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<viewcostcenter> GetCCDetailsbyCcCode(string ccCode)
         {
@@ -631,10 +607,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveGeneralCashPaymentDetails(GeneralPayablebyCash generalpayment)
-        {
-            throw new NotImplementedException();
-        }
 
         public string SaveGeneralPayment(GeneralPayment generalPayment)
         {

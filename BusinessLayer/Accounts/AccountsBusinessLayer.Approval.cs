@@ -436,45 +436,13 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<VerifyCostCenter> GetVerifyCostCenter(string roleid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<VerifyAccountHead> GetAllCashDCAs(string cc, string roleid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<GeneralPayablebyCashDetails> GetVerificationGeneralpayablebycashDetailsFirst(string roleid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<GeneralPayablebyCashDetails> GetVerificationGeneralpayablebycashDetails(string roleid, string cc, string dca, string month, string year)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<GeneralPayablebyCashDetails> GetVerificationgeneralpayablebycashbyId(string bankTranid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public GeneralPayablebyCash GetUpdategeneralpayablebycashbyId(string voucherID)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string VerifyGeneralPayablebycash(GeneralPayablebyCashDetails nt)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string SaveUpdateGeneralCashPaymentDetails(GeneralPayablebyCash newdeposit)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<CCCashTransferDetails> GetVerificationCCcashtransferDetails(string roleid)
         {

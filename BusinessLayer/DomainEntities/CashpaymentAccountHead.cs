@@ -2,5 +2,7 @@ namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
 {
     public class CashpaymentAccountHead
     {
+        public string DCACode { get; set; }
+        public string DCAName { get; set; }
     }
 }

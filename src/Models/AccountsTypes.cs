@@ -19,8 +19,16 @@ namespace LanroMex.Models
     }
     public class BankDepositCostCenterAmount { }
     public class CashBookTotal { }
-    public class CashpaymentAccountHead { }
-    public class CashpaymentSubAccountHead { }
+    public class CashpaymentAccountHead
+    {
+        public string DCACode { get; set; }
+        public string DCAName { get; set; }
+    }
+    public class CashpaymentSubAccountHead
+    {
+        public string SDCACode { get; set; }
+        public string SDCAName { get; set; }
+    }
     public class ClientInvoice { }
     public class DCABalance { }
     public class NamebyCode { }

@@ -82,7 +82,11 @@ namespace LanroMex.Models
         public string CC_Code { get; set; }
     }
     public class CCInvoiceType { }
-    public class AccountantCostCenter { }
+    public class AccountantCostCenter
+    {
+        public string CC_Code { get; set; }
+        public string CC_Name { get; set; }
+    }
     public class UserRole
     {
         public int RoleID { get; set; }

@@ -327,10 +327,9 @@ namespace LanroMex.Controllers.Accounts
         public JsonResult GetAllSessionCC()
         {
 
-            // The cost-centre menu is read from a cache under one fixed key that is not tied to
-            // the user, so once filled, every user gets the same list until it expires after
-            // CACHE_TIME_CC hours.
-            List<MenuItems> UserMenu = (List<MenuItems>)CacheHelper.Instance.GetValue(SYSTEM_ACCESS_CACHE_KEY_CC);
+            // The cost-centre menu is cached per user and role for CACHE_TIME_CC hours.
+            string cacheKey = SYSTEM_ACCESS_CACHE_KEY_CC + "_" + Session["UID"] + "_" + Session["Roleid"];
+            List<MenuItems> UserMenu = (List<MenuItems>)CacheHelper.Instance.GetValue(cacheKey);
 
             // Only a cache miss needs the session; UID and Roleid must then be present or ToString
             // throws.
@@ -343,8 +342,8 @@ namespace LanroMex.Controllers.Accounts
 
                 // Deleting before adding clears any entry under the key, so Add does not meet an
                 // existing value.
-                CacheHelper.Instance.Delete(SYSTEM_ACCESS_CACHE_KEY_CC);
-                CacheHelper.Instance.Add(SYSTEM_ACCESS_CACHE_KEY_CC, UserMenu, DateTimeOffset.UtcNow.AddHours(CACHE_TIME_CC));
+                CacheHelper.Instance.Delete(cacheKey);
+                CacheHelper.Instance.Add(cacheKey, UserMenu, DateTimeOffset.UtcNow.AddHours(CACHE_TIME_CC));
             }
             return Json(UserMenu);
         }

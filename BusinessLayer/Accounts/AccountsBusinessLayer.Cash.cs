@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Npgsql;
+using TalvaroLocalApplication.BusinessLayer.DomainEntities;
+
+namespace TalvaroLocalApplication.BusinessLayer
+{
+    /// <summary>
+    /// Cash: the accountant's cost centres, general payments by cash (master operation 146, keyed by voucher number)
+    /// and the cash a cost centre holds (view cccash).
+    /// </summary>
+    public partial class AccountsBusinessLayer
+    {
+        private const int CashPayment = 146;
+
+        // The cost centres a login works in: its own for a CC-bound role, all active ones otherwise.
+        private const string AccountantCCs =
+            @"select c.cc_code, c.cc_name from costcenters c
+              where c.status = 'Active' and (not exists(select 1 from users u join userroles r on r.roleid = u.roleid where u.uid = @uid and r.applicableforcc = 'Yes')
+                    or exists(select 1 from usercostcenters uc where uc.uid = @uid and uc.cc_code = c.cc_code))
+              order by c.cc_code";
+
+        public List<AccountantCostCenter> GetACCCashCostCenter(string uid, string roleid)
+        {
+            return Db.Query<AccountantCostCenter>(AccountantCCs, new { uid = Convert.ToInt32(uid) });
+        }
+
+        public List<MenuItems> GetACCCashCostCenterMenu(string uid, string roleid)
+        {
+            return Db.Query<MenuItems>(
+                "select cc_code as sessionccval, cc_code || ' - ' || cc_name as sessionccText from (" + AccountantCCs + ") c",
+                new { uid = Convert.ToInt32(uid) });
+        }
+
+        /// <summary>Type "2" (debit from other CC): the other active cost centres; else the cost centre itself.</summary>
+        public List<CashpaymentCostCenter> GetCashCC(string cc, string type)
+        {
+            return Db.Query<CashpaymentCostCenter>(
+                "select cc_code as cc_id, cc_code || ' - ' || cc_name as cc_code from costcenters where status = 'Active' and (cc_code = @cc) = (@type <> '2') order by cc_code",
+                new { cc, type = type ?? "" });
+        }
+
+        public List<CashpaymentAccountHead> GetCashDCA(string cashcc)
+        {
+            return Db.Query<CashpaymentAccountHead>("select dcacode, dcaname from dcas where status = 'Active' order by dcacode");
+        }
+
+        public List<CashpaymentSubAccountHead> GetCashSDCA(string cashdca)
+        {
+            return Db.Query<CashpaymentSubAccountHead>(
+                @"select s.subdcacode as sdcacode, s.subdcaname as sdcaname from subdcas s join dcas d on d.dcaid = s.dcaid
+                  where d.dcacode = @cashdca and s.status = 'Active' order by s.subdcacode", new { cashdca });
+        }
+
+        public List<GeneralPayablebyCash> GetCCCash(string cashcc)
+        {
+            return Db.Query<GeneralPayablebyCash>(
+                "select cc_code as gpcash_cccode, balance::text as ccamount, balance::text as selfccbalance from cccash where cc_code = @cashcc", new { cashcc });
+        }
+
+        /// <summary>Books the payment against the chosen cost centre (the own one on a self debit) and sends it for approval.</summary>
+        public string SaveGeneralCashPaymentDetails(GeneralPayablebyCash p)
+        {
+            return Db.InTransaction(tx =>
+            {
+                int cid = (int)Db.Scalar(
+                    @"insert into cashpayments (transactionmode, selfcccode, paidagainstcccode, invoiceno, invoicedate, paymentdate, dcacode, subdcacode,
+                                                name, remarks, amount, status, roleid, uid, createdby)
+                      values (@GPCash_TransactionMode, @OtherCash_CCCode, @against, @GPCash_InvoiceNo, @invoicedate, @paiddate, @GPCash_DCACode, @GPCash_SDCACode,
+                              @GPCash_Name, @GPCash_Remarks, @amount, '0', @RoleID, @UID, @Createdby) returning cid",
+                    new
+                    {
+                        p.GPCash_TransactionMode, p.OtherCash_CCCode, against = p.GPCash_TransactionMode == "2" ? p.GPCash_CCCode : p.OtherCash_CCCode,
+                        p.GPCash_InvoiceNo, invoicedate = CashDate(p.GPCash_Date), paiddate = CashDate(p.GPCash_PaidDate) ?? DateTime.Today,
+                        p.GPCash_DCACode, p.GPCash_SDCACode, p.GPCash_Name, p.GPCash_Remarks, amount = decimal.Parse(p.GPCash_Amount), p.RoleID, p.UID, p.Createdby
+                    }, tx);
+                string voucherno = "CV" + cid;
+                string status = Approvals.Start(CashPayment, voucherno, p.Createdby, tx);
+                Db.Execute("update cashpayments set voucherno = @voucherno, status = @status where cid = @cid", new { voucherno, status, cid }, tx);
+                return "Submitted " + voucherno;
+            });
+        }
+
+        // Cash payments as the approval screens list them.
+        private const string CashPaymentRows =
+            @"select cp.cid, cp.voucherno, cp.selfcccode, cp.paidagainstcccode, cp.dcacode, cp.subdcacode, to_char(cp.invoicedate, 'YYYY-MM-DD') as invoicedate,
+                     to_char(cp.paymentdate, 'YYYY-MM-DD') as paymentdate, cp.name, cp.remarks, cp.amount::text as amount, cp.status as approvalstatus, 146 as moid
+              from cashpayments cp";
+
+        private const string PendingCash = " join pendingapprovals pa on pa.moid = 146 and pa.recordid = cp.voucherno and pa.roleid = @roleid";
+
+        public List<VerifyCostCenter> GetVerifyCostCenter(string roleid)
+        {
+            return Db.Query<VerifyCostCenter>(
+                "select distinct c.cc_code as cccode, c.cc_name as ccname from cashpayments cp" + PendingCash +
+                " join costcenters c on c.cc_code = cp.paidagainstcccode order by 1", new { roleid = Convert.ToInt32(roleid) });
+        }
+
+        public List<VerifyAccountHead> GetAllCashDCAs(string cc, string roleid)
+        {
+            return Db.Query<VerifyAccountHead>(
+                "select distinct d.dcacode, d.dcaname from cashpayments cp" + PendingCash +
+                " join dcas d on d.dcacode = cp.dcacode where cp.paidagainstcccode = @cc order by 1", new { cc, roleid = Convert.ToInt32(roleid) });
+        }
+
+        public List<GeneralPayablebyCashDetails> GetVerificationGeneralpayablebycashDetailsFirst(string roleid)
+        {
+            return GetVerificationGeneralpayablebycashDetails(roleid, null, null, null, null);
+        }
+
+        /// <summary>The payments waiting for the role, narrowed by cost centre, account head, month name and year where given ("0"/empty: all).</summary>
+        public List<GeneralPayablebyCashDetails> GetVerificationGeneralpayablebycashDetails(string roleid, string cc, string dca, string month, string year)
+        {
+            return Db.Query<GeneralPayablebyCashDetails>(CashPaymentRows + PendingCash +
+                @" where (@cc = '' or cp.paidagainstcccode = @cc) and (@dca = '' or cp.dcacode = @dca)
+                     and (@month = '' or to_char(cp.paymentdate, 'FMMonth') = @month) and (@year = '' or to_char(cp.paymentdate, 'YYYY') = @year)
+                   order by cp.cid",
+                new { roleid = Convert.ToInt32(roleid), cc = CashFilter(cc), dca = CashFilter(dca), month = CashFilter(month), year = CashFilter(year) });
+        }
+
+        public List<GeneralPayablebyCashDetails> GetVerificationgeneralpayablebycashbyId(string bankTranid)
+        {
+            return Db.Query<GeneralPayablebyCashDetails>(CashPaymentRows + " where cp.voucherno = @bankTranid", new { bankTranid });
+        }
+
+        public GeneralPayablebyCash GetUpdategeneralpayablebycashbyId(string voucherID)
+        {
+            return Db.Single<GeneralPayablebyCash>(
+                @"select cid, cid as id, voucherno, transactionmode as gpcash_transactionmode, paidagainstcccode as gpcash_cccode, selfcccode as othercash_cccode,
+                         paidagainstcccode, invoiceno as gpcash_invoiceno, coalesce(invoicedate, paymentdate) as gpcash_date, paymentdate as gpcash_paiddate,
+                         dcacode as gpcash_dcacode, subdcacode as gpcash_sdcacode, name as gpcash_name, remarks as gpcash_remarks,
+                         amount::text as gpcash_amount, status as approvalstatus, createdby
+                  from cashpayments where voucherno = @voucherID", new { voucherID });
+        }
+
+        /// <summary>The role's decision (Approvalstatus: Verified/Approved/Returned/Rejected) on a waiting payment; null when it does not wait for the role.</summary>
+        public string VerifyGeneralPayablebycash(GeneralPayablebyCashDetails nt)
+        {
+            return CashDecide(CashPayment, "cashpayments", "voucherno", nt.Voucherno, nt.RoleID, nt.Approvalstatus, nt.ApprovalRemarks, nt.Createdby);
+        }
+
+        /// <summary>Corrects a returned payment and sends it for approval again.</summary>
+        public string SaveUpdateGeneralCashPaymentDetails(GeneralPayablebyCash p)
+        {
+            return Db.InTransaction(tx =>
+            {
+                string createdby = (string)Db.Scalar("select createdby from cashpayments where voucherno = @Voucherno and status = 'Returned'", new { p.Voucherno }, tx);
+                if (createdby == null)
+                {
+                    return "Not returned";
+                }
+                Db.Execute(
+                    @"update cashpayments set transactionmode = @GPCash_TransactionMode, paidagainstcccode = @against, invoiceno = @GPCash_InvoiceNo,
+                             dcacode = @GPCash_DCACode, subdcacode = @GPCash_SDCACode, name = @GPCash_Name, remarks = @GPCash_Remarks, amount = @amount,
+                             status = @status, uid = @UID
+                      where voucherno = @Voucherno",
+                    new
+                    {
+                        p.GPCash_TransactionMode, against = p.GPCash_TransactionMode == "2" ? p.GPCash_CCCode : p.OtherCash_CCCode, p.GPCash_InvoiceNo,
+                        p.GPCash_DCACode, p.GPCash_SDCACode, p.GPCash_Name, p.GPCash_Remarks, amount = decimal.Parse(p.GPCash_Amount),
+                        status = Approvals.Start(CashPayment, p.Voucherno, createdby, tx), p.UID, p.Voucherno
+                    }, tx);
+                return "Submitted";
+            });
+        }
+
+        /// <summary>
+        /// One approval decision on a record of the table (key column = recordId): its status set to the result; the answer is
+        /// Approved/Verified/Returned/Rejected, or null when the record does not wait for the role.
+        /// </summary>
+        private static string CashDecide(int moid, string table, string key, string recordId, int roleId, string action, string remarks, string createdBy,
+            Action<NpgsqlTransaction> onActive = null)
+        {
+            return Db.InTransaction(tx =>
+            {
+                string status = Approvals.Decide(moid, recordId, roleId, action, remarks, createdBy, tx);
+                if (status == null)
+                {
+                    return null;
+                }
+                Db.Execute("update " + table + " set status = @status where " + key + "::text = @recordId", new { status, recordId }, tx);
+                if (status == Approvals.Active && onActive != null)
+                {
+                    onActive(tx);
+                }
+                return status == Approvals.Active ? Approvals.Approved : status == Approvals.Pending ? Approvals.Verified : status;
+            });
+        }
+
+        private static string CashFilter(string value)
+        {
+            return string.IsNullOrWhiteSpace(value) || value == "0" ? "" : value;
+        }
+
+        private static DateTime? CashDate(DateTime value)
+        {
+            return value == default(DateTime) ? (DateTime?)null : value;
+        }
+    }
+}
