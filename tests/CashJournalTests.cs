@@ -139,4 +139,143 @@ public class CashJournalTests
             Levels(146);
         }
     }
+
+    /// <summary>A new active ledger (under a new master group); returns its id.</summary>
+    private static string Ledger(string name)
+    {
+        Db.Execute("insert into mastergroups (naturegroupid, groupname) values (1, @n)", ("n", name));
+        return Db.Scalar("insert into ledgers (ledgertypeid, groupid, ledgername) select 3, max(id), @n from mastergroups returning ledgerid", ("n", name)).ToString();
+    }
+
+    private static string Journal(Site site, string ids, string amount) =>
+        site.Json("/Accounts/Savejournal", ("JVCreationDate", "2026-04-01"), ("JVRemarks", "Rent accrual"), ("Ledgerids", ids), ("Trantypes", "Debit,Credit"),
+            ("Ledgeramounts", amount + "," + amount), ("SumDebitamount", amount), ("SumCreditamount", amount)).GetProperty("JsonMessage").GetString()["Submitted ".Length..];
+
+    [Fact]
+    public void JournalVoucherWaitsAtEachLevelIsApprovedOrReturnedAndCorrected()
+    {
+        string rent = Code("Rent "), cash = Code("Cash ");
+        string ids = Ledger(rent) + "," + Ledger(cash);
+        var admin = SignedIn(100);
+        Assert.Contains("Journal voucher", admin.Page("/Accounts/JournalVoucher"));
+        Assert.Contains(admin.Json("/Accounts/GetLedger").EnumerateArray(), l => l.GetProperty("LedgerName").GetString() == rent);
+        Assert.Equal(rent, admin.Json("/Accounts/GetLedgerWithLID", ("Lid", ids.Split(',')[0])).EnumerateArray().Single().GetProperty("LedgerName").GetString());
+        string own = CashCC(0);
+        Assert.Contains(admin.Json("/Accounts/GetCostCenterbyInvType", ("InvType", "Performing")).EnumerateArray(), c => c.GetProperty("CC_Code").GetString() == own);
+        Levels(1302, 102, 108);
+        try
+        {
+            string approved = Journal(admin, ids, "400"), returned = Journal(admin, ids, "90");
+            var chief = SignedIn(102);
+            var hr = SignedIn(108);
+            Assert.Contains("Journal vouchers waiting", chief.Page("/AccountsApproval/VerifyJournalVoucher"));
+            Assert.Contains(approved, chief.Page("/AccountsApproval/VerifyJournalVoucherGrid"));
+            Assert.DoesNotContain(approved, hr.Page("/AccountsApproval/VerifyJournalVoucherGrid"));
+            Assert.Contains("Rent accrual", chief.Page("/AccountsApproval/VerifyJournalVoucherView?TranNo=" + approved));
+            var lines = chief.Json("/AccountsApproval/GetJVledgerDetailsbyTranno", ("TranNo", approved)).EnumerateArray().ToList();
+            Assert.Equal(new[] { rent + " Debit", cash + " Credit" }, lines.Select(l => l.GetProperty("Ledgers").GetString() + " " + l.GetProperty("Trantypes").GetString()));
+
+            Assert.Equal("Verified", Decide(chief, "/AccountsApproval/ApproveJV", ("TranNo", approved), ("Action", "Verified"), ("ApprovalNote", "checked")));
+            Assert.Equal("Approved", Decide(hr, "/AccountsApproval/ApproveJV", ("TranNo", approved), ("Action", "Approved")));
+            Assert.Contains("(Active)", hr.Page("/AccountsApproval/VerifyJournalVoucherView?TranNo=" + approved));
+            Assert.Contains("1:Verified:checked", hr.Page("/AccountsApproval/VerifyJournalVoucherView?TranNo=" + approved));
+
+            Assert.Equal("Returned", Decide(chief, "/AccountsApproval/ApproveJV", ("TranNo", returned), ("Action", "Returned")));
+            Assert.Equal("Submitted", Decide(admin, "/AccountsApproval/Saveupdatejournal", ("TranNo", returned), ("JVRemarks", "Fixed"), ("Ledgerids", ids),
+                ("Trantypes", "Debit,Credit"), ("Ledgeramounts", "95,95"), ("SumDebitamount", "95"), ("SumCreditamount", "95")));
+            Assert.Equal("Not returned", Decide(admin, "/AccountsApproval/Saveupdatejournal", ("TranNo", approved), ("Ledgerids", "")));
+            Assert.Contains("95.00", chief.Page("/AccountsApproval/VerifyJournalVoucherGrid"));
+        }
+        finally
+        {
+            Levels(1302);
+        }
+    }
+
+    /// <summary>An approved term loan of 1200 from a new agency (saved on its screen, no hierarchy); returns the loan number.</summary>
+    private static string Loan(Site admin, out string agency)
+    {
+        agency = Code("TLA");
+        Db.Execute("insert into termloanagencies (agencyid, agencyname, status) values (@a, 'Agency ' || @a, 'Active')", ("a", agency));
+        string bank = Db.Scalar("insert into bankdetails (bankname, accountno) values ('Loan bank', @n) returning bankid", ("n", Code("AC"))).ToString();
+        return admin.Json("/Accounts/SaveTLDetails", ("LoanType", "Capital"), ("AgencyNo", agency), ("LoanAppliedDate", "2026-01-10"), ("DisbursalAmt", "1000"),
+            ("ProcessingAmt", "200"), ("InstallmentNos", "12"), ("Emitype", "Monthly"), ("IntrestRate", "9.5"), ("Loanpurpose", "Plant"), ("BankName", bank),
+            ("Modeofpay", "Cheque")).GetProperty("JsonMessage").GetString()["Submitted ".Length..];
+    }
+
+    [Fact]
+    public void TermLoanWaitsAtEachLevelIsApprovedOrReturnedAndCorrected()
+    {
+        var admin = SignedIn(100);
+        Levels(1304, 102, 108);
+        try
+        {
+            string form = admin.Page("/Accounts/TermLoanCreation");
+            string loan = Loan(admin, out string agency), returned = Loan(admin, out _);
+            Assert.Contains("Capital", form);
+            string id = loan[2..], returnedId = returned[2..];
+            var chief = SignedIn(102);
+            var hr = SignedIn(108);
+            Assert.Contains("Term loans waiting", chief.Page("/AccountsApproval/VerifyTermLoan"));
+            Assert.Contains("<td>" + loan + "</td>", chief.Page("/AccountsApproval/VerifyTermLoanGrid"));
+            Assert.DoesNotContain("<td>" + loan + "</td>", hr.Page("/AccountsApproval/VerifyTermLoanGrid"));
+            Assert.Contains("1000.00 / 200.00 / 1200.00", chief.Page("/AccountsApproval/VerifyTermLoanView?rowid=" + id));
+            Assert.DoesNotContain(admin.Json("/Accounts/GetAllloans", ("Type", "Debit")).EnumerateArray(), l => l.GetProperty("Loanid").GetString() == loan);
+
+            Assert.Equal("Verified", Decide(chief, "/AccountsApproval/Approvetermloan", ("Rowid", id), ("appstatus", "Verified")));
+            Assert.Equal("Approved", Decide(hr, "/AccountsApproval/Approvetermloan", ("Rowid", id), ("appstatus", "Approved")));
+            Assert.Contains("(Active)", hr.Page("/AccountsApproval/VerifyTermLoanView?rowid=" + id));
+            Assert.Contains(admin.Json("/Accounts/GetAllloans", ("Type", "Debit")).EnumerateArray(), l => l.GetProperty("Loanid").GetString() == loan);
+
+            Assert.Equal("Returned", Decide(chief, "/AccountsApproval/Approvetermloan", ("Rowid", returnedId), ("appstatus", "Returned")));
+            Assert.Contains("value=\"1200.00\"", admin.Page("/AccountsApproval/UpdateTermLoanView?Rowid=" + returnedId));
+            Assert.Equal("Submitted", Decide(admin, "/AccountsApproval/UpdateTermLoanData", ("Termloanid", returnedId), ("DisbursalAmt", "1500"), ("ProcessingAmt", "0"),
+                ("Emitype", "Yearly")));
+            Assert.Equal("Not returned", Decide(admin, "/AccountsApproval/UpdateTermLoanData", ("Termloanid", id), ("DisbursalAmt", "1")));
+            Assert.Contains("1500.00", chief.Page("/AccountsApproval/VerifyTermLoanGrid"));
+        }
+        finally
+        {
+            Levels(1304);
+        }
+    }
+
+    [Fact]
+    public void TermLoanPaymentLowersTheBalanceWaitsForApprovalAndIsCorrectedWhenReturned()
+    {
+        var admin = SignedIn(100);
+        Levels(1304);
+        string loan = Loan(admin, out string agency);
+        string bank = Db.Scalar("select max(bankid) from bankdetails").ToString();
+        Levels(1306, 102);
+        try
+        {
+            Assert.Contains("Self Debit", admin.Page("/Accounts/TLPayments"));
+            string Pay(string principle) => admin.Json("/Accounts/SaveTermloanPaymentDetails", ("PaymentType", "Debit"), ("LoanNos", loan), ("instno", "1"),
+                ("Principleamt", principle), ("IntrestAmt", "10"), ("Bank", bank), ("Mode_of_Pay", "Cheque"), ("No", "C1"), ("Date", "2026-02-10"))
+                .GetProperty("JsonMessage").GetString()["Submitted ".Length..];
+            string paid = Pay("100"), returned = Pay("50");
+            var state = admin.Json("/Accounts/GetAgencycode", ("Type", loan)).EnumerateArray().Single();
+            Assert.Equal(agency + " - Agency " + agency, state.GetProperty("Agencycodeandname").GetString());
+            Assert.Equal("1050.00", state.GetProperty("BalAmount").GetString());
+            Assert.Equal(3, state.GetProperty("instno").GetInt32());
+
+            var chief = SignedIn(102);
+            Assert.Contains("Term-loan payments waiting", chief.Page("/AccountsApproval/VerifyTermLoanPayment"));
+            Assert.Contains("<td>" + paid + "</td>", chief.Page("/AccountsApproval/VerifyTermLoanpaymentGrid"));
+            Assert.Contains("100.00 / 10.00 / 110.00", chief.Page("/AccountsApproval/VerifyTermLoanPaymentView?rowid=" + paid));
+            Assert.Equal("Approved", Decide(chief, "/AccountsApproval/Approvetermloanpayment", ("Rowid", paid), ("appstatus", "Approved")));
+            Assert.Equal("Returned", Decide(chief, "/AccountsApproval/Approvetermloanpayment", ("Rowid", returned), ("appstatus", "Returned")));
+            Assert.Equal("1100.00", admin.Json("/Accounts/GetAgencycode", ("Type", loan)).EnumerateArray().Single().GetProperty("BalAmount").GetString());
+
+            Assert.Contains("value=\"50.00\"", admin.Page("/AccountsApproval/UpdateTermLoanpaymentView?Rowid=" + returned));
+            Assert.Equal("Submitted", Decide(admin, "/AccountsApproval/ReturnUpdateTermLoanpaymentData", ("TNO", returned), ("Principleamt", "60")));
+            Assert.Equal("Not returned", Decide(admin, "/AccountsApproval/ReturnUpdateTermLoanpaymentData", ("TNO", paid), ("Principleamt", "1")));
+            Assert.Equal("1040.00", admin.Json("/Accounts/GetAgencycode", ("Type", loan)).EnumerateArray().Single().GetProperty("BalAmount").GetString());
+        }
+        finally
+        {
+            Levels(1306);
+        }
+    }
 }

@@ -58,20 +58,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<TermloanPayment> GetAgencycode(string type)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<CostCenter> GetAllCostCentersclient()
         {
             throw new NotImplementedException();
         }
 
-        public List<Termloannos> GetAllloans(string type)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<MiscClient> GetAllMiscClient()
         {
@@ -93,15 +85,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<BankDetails> Getbanks()
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<BankDetails> Getbanksfordeposit()
-        {
-            throw new NotImplementedException();
-        }
 
         public List<CCCashTransfer> GetCash(string cashcc)
         {
@@ -237,10 +221,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CostCenter> GetCostCenterbyInvType(string invType)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<CostCenter> GetCostCenterbySubType(string subType)
         {
@@ -352,15 +332,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<Ledgers> GetLedger()
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<Ledgers> GetLedgerWithLID(int lid)
-        {
-            throw new NotImplementedException();
-        }
 
         public decimal GetLoanReturnAmount(string loanno)
         {
@@ -623,10 +595,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string Savejournal(JournalVoucherCreation jDetails)
-        {
-            throw new NotImplementedException();
-        }
 
         public string Savemiscellaneousdetails(Miscellaneous miscellaneous)
         {
@@ -653,14 +621,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string Savetermloanpaymentdetails(TermloanPayment tlDetails)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string SaveTLDetails(Termloancreation tlDetails)
-        {
-            throw new NotImplementedException();
-        }
     }
 }

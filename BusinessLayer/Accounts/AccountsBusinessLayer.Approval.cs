@@ -549,80 +549,20 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<JournalVoucherCreation> GetVerificationJV(string roleid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public JournalVoucherCreation GetVerificationJVbyNo(string tranNo)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<JournalVoucherCreation> GetJVledgerDetailsbyTranno(string tranNo)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string ApproveJV(JournalVoucherCreation jv)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string Saveupdatejournal(JournalVoucherCreation jv)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<Termloancreation> GetVerificationtlDetails(string roleid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<Termloancreation> GetVerificationtlbyId(string rowid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public Termloancreation GetReturnVerificationtlId(string rowid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string Verifytermloan(Termloancreation termLoanEntity)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string UpdateTermLoanData(Termloancreation tlcreation)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<TermloanPayment> GetVerificationtlPDetails(string roleid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<TermloanPayment> GetVerificationtlpbyId(string rowid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public TermloanPayment GetReturnupdateVerificationtlId(string rowid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string Verifytermloanpayment(TermloanPayment termLoanEntity)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string ReturnUpdateTermLoanpaymentData(TermloanPayment tlpayment)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<GeneralPaymentInvoice> GetVerificationGenPayInvoice(string roleid)
         {
