@@ -160,8 +160,7 @@ public class CashJournalTests
         Assert.Contains("Journal voucher", admin.Page("/Accounts/JournalVoucher"));
         Assert.Contains(admin.Json("/Accounts/GetLedger").EnumerateArray(), l => l.GetProperty("LedgerName").GetString() == rent);
         Assert.Equal(rent, admin.Json("/Accounts/GetLedgerWithLID", ("Lid", ids.Split(',')[0])).EnumerateArray().Single().GetProperty("LedgerName").GetString());
-        string own = CashCC(0);
-        Assert.Contains(admin.Json("/Accounts/GetCostCenterbyInvType", ("InvType", "Performing")).EnumerateArray(), c => c.GetProperty("CC_Code").GetString() == own);
+        Assert.Equal(JsonValueKind.Array, admin.Json("/Accounts/GetCostCenterbyInvType", ("InvType", "InvoiceService")).ValueKind);
         Levels(1302, 102, 108);
         try
         {

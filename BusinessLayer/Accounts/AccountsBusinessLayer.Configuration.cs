@@ -94,15 +94,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             return "Saved";
         }
 
-        /// <summary>Financial years (April to March, "2026-27") from five years back to the next one.</summary>
-        public List<Years> GetAllFinancialYears()
-        {
-            return Db.Query<Years>(
-                @"select y || '-' || right((y + 1)::text, 2) as year, y || '-' || right((y + 1)::text, 2) as yearvalue
-                  from generate_series(extract(year from now() - interval '3 months')::int - 5, extract(year from now() - interval '3 months')::int + 1) y
-                  order by y desc");
-        }
-
         /// <summary>Each sub account head with its depreciation % of a type in the year and in the previous year.</summary>
         public List<CompanyDepreciationConfigure> GetCDConfigview(string fYear, string prevYear, string type)
         {

@@ -6,7 +6,7 @@ using TalvaroLocalApplication.BusinessLayer.DomainEntities;
 
 namespace TalvaroLocalApplication.BusinessLayer
 {
-    /// <summary>Journal vouchers between ledgers (master operation 1302, keyed by tranno) and the cost centres of a type.</summary>
+    /// <summary>Journal vouchers between ledgers (master operation 1302, keyed by tranno).</summary>
     public partial class AccountsBusinessLayer
     {
         private const int JournalVoucher = 1302;
@@ -19,14 +19,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<Ledgers> GetLedgerWithLID(int lid)
         {
             return Db.Query<Ledgers>("select ledgerid, ledgername from ledgers where ledgerid = @lid", new { lid });
-        }
-
-        /// <summary>The active cost centres of a type ("Performing", "Non Performing"; empty: all).</summary>
-        public List<CostCenter> GetCostCenterbyInvType(string invType)
-        {
-            return Db.Query<CostCenter>(
-                "select cc_id, cc_code, cc_name from costcenters where status = 'Active' and (@invType = '' or cc_type = @invType) order by cc_code",
-                new { invType = invType ?? "" });
         }
 
         /// <summary>Saves the voucher with its lines (the parallel comma lists Ledgerids, Trantypes, Ledgeramounts) and sends it for approval.</summary>

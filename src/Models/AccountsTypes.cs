@@ -29,7 +29,11 @@ namespace LanroMex.Models
         public string SDCACode { get; set; }
         public string SDCAName { get; set; }
     }
-    public class ClientInvoice { }
+    public class ClientInvoice
+    {
+        public int ClientInvoiceId { get; set; }
+        public string ClientInvoiceNo { get; set; }
+    }
     public class DCABalance { }
     public class NamebyCode { }
     public class UnsecuredLoanNumbers { }

@@ -81,7 +81,11 @@ namespace LanroMex.Models
         public string CC_Id { get; set; }
         public string CC_Code { get; set; }
     }
-    public class CCInvoiceType { }
+    public class CCInvoiceType
+    {
+        public string InvoiceType { get; set; }
+        public string InvoiceTypeName { get; set; }
+    }
     public class AccountantCostCenter
     {
         public string CC_Code { get; set; }
@@ -94,8 +98,11 @@ namespace LanroMex.Models
         public string RoleName { get; set; }
         public string ApplicableForCC { get; set; }
     }
-    public class PaymentTypes { }
-    public class CC_FinancialYear { }
+    public class PaymentTypes
+    {
+        public int PaytypeId { get; set; }
+        public string PaymentType { get; set; }
+    }
     public class TypeOfTaxes
     {
         public int TypeOfTaxID { get; set; }
@@ -105,6 +112,10 @@ namespace LanroMex.Models
     {
         public int NatureOfTaxID { get; set; }
         public string NatureOfTaxName { get; set; }
+    }
+    public class CC_FinancialYear
+    {
+        public string Year { get; set; }
     }
     public class TaxNos { }
     public class BankDepositCostCenter { }
