@@ -277,4 +277,92 @@ public class CashJournalTests
             Levels(1306);
         }
     }
+
+    [Fact]
+    public void GeneralPaymentInvoiceWaitsForApprovalAndAReturnedOneIsCorrected()
+    {
+        string cc = CashCC(0);
+        Db.Execute("update costcenters set cc_subtype = 'Plant' where cc_code = @c", ("c", cc));
+        var admin = SignedIn(100);
+        Assert.Contains("Non Performing", admin.Page("/Accounts/GeneralPaymentInvoice"));
+        Assert.Contains(admin.Json("/Accounts/GetCostCenterbySubTypeForGPInvoice", ("SubType", "Plant")).EnumerateArray(), c => c.GetProperty("CC_Code").GetString() == cc);
+        Levels(1308, 102);
+        try
+        {
+            string Save(params (string, string)[] more) => admin.Json("/Accounts/InsertUpdateGenPayInvoice", new[] { ("CCType", "Performing"), ("CCSubType", "Plant"),
+                ("CCCode", cc), ("PartyName", "Vendor"), ("InvoiceDate", "2026-05-02"), ("InvoiceAmount", "640"), ("GSTNo", "GST1") }
+                .Where(f => more.All(m => m.Item1 != f.Item1)).Concat(more).ToArray())
+                .GetProperty("respid").GetString();
+            string approved = Save()["Submitted ".Length..], returned = Save()["Submitted ".Length..];
+            var chief = SignedIn(102);
+            Assert.Contains("General payment invoices waiting", chief.Page("/AccountsApproval/VerifyGeneralPayInvoice"));
+            Assert.Contains("<td>" + approved + "</td>", chief.Page("/AccountsApproval/VerifyGeneralPayInvoiceGrid"));
+            Assert.Contains("Vendor", chief.Page("/AccountsApproval/VerifyGeneralPayInvoiceView?Invoiceno=" + approved));
+            Assert.Equal("Approved", Decide(chief, "/AccountsApproval/ApproveGenPayInvoice", ("InvoiceNo", approved), ("Action", "Approved"), ("ApprovalNote", "fine")));
+            Assert.Contains("Chief Director:", chief.Page("/AccountsApproval/VerifyGeneralPayInvoiceView?Invoiceno=" + approved));
+            Assert.Equal("Returned", Decide(chief, "/AccountsApproval/ApproveGenPayInvoice", ("InvoiceNo", returned), ("Action", "Returned")));
+            Assert.Equal("Submitted " + returned, Save(("InvoiceNo", returned), ("InvoiceAmount", "600")));
+            Assert.Equal("Not returned", Save(("InvoiceNo", approved)));
+            Assert.Contains("600.00", chief.Page("/AccountsApproval/VerifyGeneralPayInvoiceGrid"));
+        }
+        finally
+        {
+            Levels(1308);
+        }
+    }
+
+    [Fact]
+    public void GeneralInvoiceIsApprovedThenPaidByCashOrBankEachPaymentApprovedByItsOperation()
+    {
+        string cc = CashCC(500), dca = Dca();
+        var admin = SignedIn(100);
+        Assert.Contains("New general invoice", admin.Page("/Accounts/GeneralInvoiceCreation"));
+        Assert.Contains(admin.Json("/Accounts/GetCostCentersbyType", ("CCType", "Performing"), ("SubType", "0")).EnumerateArray(), c => c.GetProperty("CC_Code").GetString() == cc);
+        Levels(1310, 102);
+        Levels(1312, 102);
+        Levels(1314, 108);
+        try
+        {
+            string invoice = admin.Json("/Accounts/InsertGeneralInvoice", ("CostCentertype", "Performing"), ("CostCenter", cc), ("DCACode", dca), ("Name", "Transporter"),
+                ("InvoiceAmount", "1000"), ("InvoiceDate", "2026-06-01")).GetProperty("respid").GetString()["Submitted ".Length..];
+            var chief = SignedIn(102);
+            var hr = SignedIn(108);
+            Assert.Contains("General invoices waiting", chief.Page("/Accounts/VerifyGeneralInvoice"));
+            Assert.Contains("<td>" + invoice + "</td>", chief.Page("/Accounts/VerifyGeneralInvoiceGrid"));
+            Assert.Empty(admin.Json("/Accounts/GetGeneralInvoice", ("CCCode", cc)).EnumerateArray());
+            Assert.Equal("Approved", Decide(chief, "/Accounts/ApproveGeneralInvoice", ("InvoiceNo", invoice), ("Action", "Approved"), ("ApprovalNote", "ok")));
+            Assert.Contains("<td>Chief Director</td>", chief.Page("/Accounts/VerifyGeneralInvoiceView?Invno=" + invoice));
+
+            var site = SignedIn(104, cc);
+            string cashForm = site.Page("/Accounts/GeneralInvoicePayment");
+            Assert.Contains("By cash", cashForm);
+            Assert.Contains(">Cash " + cc + "</option>", cashForm);
+            Assert.Equal("1000.00", site.Json("/Accounts/GetGeneralInvoice", ("CCCode", cc)).EnumerateArray().Single().GetProperty("Balance").ToString());
+            string cash = site.Json("/Accounts/SaveGenInvCashPayment", ("InvoiceNo", invoice), ("DebitType", "SelfCC"), ("SelfCC", cc), ("CashDCACode", dca),
+                ("PaidAmount", "300"), ("PaidDate", "2026-06-02")).GetProperty("result").GetString()["Submitted ".Length..];
+            Assert.Equal("200.00", Cash(site, cc));
+
+            Assert.Contains("By bank", admin.Page("/Accounts/GeneralInvoicePayment"));
+            string bank = admin.Json("/Accounts/SaveGenInvBankPayment", ("InvoiceNo", invoice), ("SelfCC", cc), ("Modeofpay", "Cheque"), ("TransactionNo", "CH9"),
+                ("TransactionDate", "2026-06-03"), ("PaidAmount", "200")).GetProperty("result").GetString()["Submitted ".Length..];
+            Assert.Equal(500m, admin.Json("/Accounts/GetInvoiceData", ("InvoiceNo", invoice)).GetProperty("Balance").GetDecimal());
+
+            string cashGrid = chief.Page("/Accounts/VerifyGenInvPayGrid?Paytype=Cash");
+            Assert.Contains("<td>" + cash + "</td>", cashGrid);
+            Assert.DoesNotContain("<td>" + bank + "</td>", cashGrid + chief.Page("/Accounts/VerifyGenInvPayGrid?Paytype=Bank"));
+            Assert.Contains("<td>" + bank + "</td>", hr.Page("/Accounts/VerifyGenInvPayGrid?Paytype=Bank"));
+            Assert.Contains("Transporter", chief.Page("/Accounts/VerifyGenInvPay?Paytype=Cash") + chief.Page($"/Accounts/VerifyGenInvPayView?Refno={cash}&Type=Cash"));
+            Assert.Equal("", Decide(chief, "/Accounts/ApproveGenInvBankPayment", ("TransactionRefNo", bank), ("Action", "Approved")));
+            Assert.Equal("Approved", Decide(chief, "/Accounts/ApproveGenInvCashPayment", ("TransactionRefNo", cash), ("Action", "Approved"), ("ApprovalNote", "paid")));
+            Assert.Equal("Rejected", Decide(hr, "/Accounts/ApproveGenInvBankPayment", ("TransactionRefNo", bank), ("Action", "Rejected")));
+            Assert.Contains("<td>paid</td>", chief.Page($"/Accounts/VerifyGenInvPayView?Refno={cash}&Type=Cash"));
+            Assert.Equal(700m, admin.Json("/Accounts/GetInvoiceData", ("InvoiceNo", invoice)).GetProperty("Balance").GetDecimal());
+        }
+        finally
+        {
+            Levels(1310);
+            Levels(1312);
+            Levels(1314);
+        }
+    }
 }

@@ -6,20 +6,8 @@ namespace TalvaroLocalApplication.BusinessLayer
 {
     public partial class AccountsBusinessLayer
     {
-        public string ApproveGeneralInvoice(GeneralInvoiceCreation intsUpload)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string ApproveGenInvBankPayment(GeneralInvoicePayment saveData)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string ApproveGenInvCashPayment(GeneralInvoicePayment saveData)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<DCABalance> CheckBalanceofIntFdDca(DateTime intdate, string intDCACode, string intCC)
         {
@@ -120,15 +108,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CostCenter> GetCostCenterbySubTypeForGPInvoice(string subType)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<CostCenter> GetCostCentersbyType(string ccType, string subType)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<DCA> GetDCAByCC(string ccCode)
         {
@@ -170,30 +150,14 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<GeneralInvoiceCreation> GetGeneralInvoice(string ccCode)
-        {
-            throw new NotImplementedException();
-        }
 
-        public GeneralInvoiceCreation GetGeneralInvoicebyNo(long invno)
-        {
-            throw new NotImplementedException();
-        }
 
-        public InvPaymentAccess GetGeneralInvPayAccess(int roleId, int userId)
-        {
-            throw new NotImplementedException();
-        }
 
         public GeneralPayment GetGeneralPaymentsbyRefno(string transactionRefno)
         {
             throw new NotImplementedException();
         }
 
-        public GeneralInvoicePayment GetGenInvPayByRefno(string refno, string type)
-        {
-            throw new NotImplementedException();
-        }
 
 
 
@@ -277,25 +241,9 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<GeneralInvoiceCreation> GetVerificationGeneralInvoice(int roleid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<GeneralInvoicePayment> GetVerificationGenInvPay(int rignId)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string InsertGeneralInvoice(GeneralInvoiceCreation intsUpload)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string InsertUpdateGenPayInvoice(GeneralPaymentInvoice intsUpload)
-        {
-            throw new NotImplementedException();
-        }
 
         public string Savebankdepositdetails(BankTransfer newcbanktransfer)
         {
@@ -338,15 +286,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveGenInvBankPayment(GeneralInvoicePayment saveData)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string SaveGenInvCashPayment(GeneralInvoicePayment saveData)
-        {
-            throw new NotImplementedException();
-        }
 
 
         public string Savemiscellaneousdetails(Miscellaneous miscellaneous)

@@ -324,19 +324,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
 
 
-        public List<GeneralPaymentInvoice> GetVerificationGenPayInvoice(string roleid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public GeneralPaymentInvoice GetGenPayInvoicebyNo(string invoiceno)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string ApproveGenPayInvoice(GeneralPaymentInvoice gpInvoice)
-        {
-            throw new NotImplementedException();
-        }
     }
 }
