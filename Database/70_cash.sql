@@ -79,5 +79,6 @@ insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareanam
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
 select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', m.li, m.path, m.page, m.sortorder
 from userroles r cross join (values
-    ('Verify cash payments', 'AccountsApproval/VerifyGeneralPayablebyCash', 'VerifyGeneralPayablebyCash', 70)) as m (li, path, page, sortorder)
+    ('Verify cash payments', 'AccountsApproval/VerifyGeneralPayablebyCash', 'VerifyGeneralPayablebyCash', 70),
+    ('Verify cash transfers', 'AccountsApproval/VerifyCCCashTransfer', 'VerifyCCCashTransfer', 70)) as m (li, path, page, sortorder)
 where r.roleid in (100, 102, 104, 106, 108);

@@ -365,4 +365,42 @@ public class CashJournalTests
             Levels(1314);
         }
     }
+
+    [Fact]
+    public void CashTransferLeavesItsCostCentreAtOnceAndReachesTheOtherWhenApproved()
+    {
+        string own = CashCC(400), other = CashCC(0);
+        var site = SignedIn(104, own);
+        Assert.Contains("Cost-centre cash transfer", site.Page("/Accounts/CashPayments"));
+        Assert.Equal("400.00", site.Json("/Accounts/GetCash", ("Cashcc", own)).EnumerateArray().Single().GetProperty("CCBalance").GetString());
+        Levels(148, 102);
+        try
+        {
+            string Transfer(string amount) => site.Json("/Accounts/NewSaveCCCashtransferDetails", ("OtherCash_CCCode", own), ("CashTransferCCCode", other),
+                ("CCTransferAmount", amount), ("CCTransferRemarks", "float")).GetProperty("result").GetString()["Submitted ".Length..];
+            string approved = Transfer("150"), returned = Transfer("100");
+            Assert.Equal("150.00", Cash(site, own));
+            Assert.Equal("0.00", Cash(site, other));
+            var chief = SignedIn(102);
+            Assert.Contains("cash transfers waiting", chief.Page("/AccountsApproval/VerifyCCCashTransfer"));
+            Assert.Contains("<td>" + approved + "</td>", chief.Page("/AccountsApproval/VerifyCCCashTransferGrid"));
+            Assert.Contains("Cash " + other, chief.Page("/AccountsApproval/VerifycccashtransferView?voucherid=" + approved));
+            string Approve(string voucher, string status) => Decide(chief, "/AccountsApproval/ApproveCCCashTransfer", ("Voucherno", voucher), ("Appstatus", status), ("RId", "102"));
+            Assert.Equal("Approved", Approve(approved, "Approved"));
+            Assert.Equal("150.00", Cash(site, other));
+            Assert.Equal("Returned", Approve(returned, "Returned"));
+            Assert.Equal("250.00", Cash(site, own));
+
+            string edit = site.Page("/AccountsApproval/UpdatecccashtransferView?VoucherID=" + returned);
+            Assert.Contains("<option selected=\"selected\" value=\"" + other + "\">", edit);
+            Assert.DoesNotContain("value=\"" + own + "\">", edit);
+            Assert.Equal("Submitted", Decide(site, "/AccountsApproval/UpdateCCCashTransfer", ("Voucherno", returned), ("CashTransferCCCode", other), ("CCTransferAmount", "120")));
+            Assert.Equal("Not returned", Decide(site, "/AccountsApproval/UpdateCCCashTransfer", ("Voucherno", approved), ("CCTransferAmount", "1")));
+            Assert.Equal("130.00", Cash(site, own));
+        }
+        finally
+        {
+            Levels(148);
+        }
+    }
 }

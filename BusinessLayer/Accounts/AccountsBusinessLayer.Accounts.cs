@@ -29,10 +29,6 @@ namespace TalvaroLocalApplication.BusinessLayer
 
 
 
-        public List<CCCashTransfer> GetCash(string cashcc)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<centraldaybookamounts> GetCashAmounts()
         {
@@ -260,10 +256,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string Savecccashtransferdetails(CCCashTransfer newCCCashtransfer)
-        {
-            throw new NotImplementedException();
-        }
 
         public string Savecdbdetails(CentralDayBook cDBDetails)
         {

@@ -204,35 +204,11 @@ namespace TalvaroLocalApplication.BusinessLayer
 
 
 
-        public List<CCCashTransferDetails> GetVerificationCCcashtransferDetails(string roleid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<CCCashTransferDetails> GetVerificationcccashtransferbyId(string voucherid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public CCCashTransfer GetUpdationcccashtransferbyId(string voucherID)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<CashtransferCostCenter> GetCashtransferCostCenter(string sessionCostCenter)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string VerifyCCCashTransfer(CCCashTransferDetails nt)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string SaveUpdatecccashtransferDetails(CCCashTransfer newdeposit)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<RefundDetails> GetVerificationRefundDetails(string roleid)
         {

@@ -7,7 +7,7 @@ using TalvaroLocalApplication.BusinessLayer.DomainEntities;
 namespace TalvaroLocalApplication.BusinessLayer
 {
     /// <summary>
-    /// Cash: the accountant's cost centres, general payments by cash (master operation 146, keyed by voucher number)
+    /// Cash: the accountant's cost centres, general payments by cash (master operation 146, keyed by voucher number), cash transfers between cost centres (148)
     /// and the cash a cost centre holds (view cccash).
     /// </summary>
     public partial class AccountsBusinessLayer
@@ -160,6 +160,90 @@ namespace TalvaroLocalApplication.BusinessLayer
                         p.GPCash_TransactionMode, against = p.GPCash_TransactionMode == "2" ? p.GPCash_CCCode : p.OtherCash_CCCode, p.GPCash_InvoiceNo,
                         p.GPCash_DCACode, p.GPCash_SDCACode, p.GPCash_Name, p.GPCash_Remarks, amount = decimal.Parse(p.GPCash_Amount),
                         status = Approvals.Start(CashPayment, p.Voucherno, createdby, tx), p.UID, p.Voucherno
+                    }, tx);
+                return "Submitted";
+            });
+        }
+
+        private const int CCCashTransferOperation = 148;
+
+        public List<CCCashTransfer> GetCash(string cashcc)
+        {
+            return Db.Query<CCCashTransfer>(
+                "select cc_code as othercash_cccode, balance as sessionccbalance, balance::text as ccbalance, balance::text as ccamount from cccash where cc_code = @cashcc",
+                new { cashcc });
+        }
+
+        /// <summary>Moves cash from the own cost centre (OtherCash_CCCode) to another (CashTransferCCCode); it goes for approval (148).</summary>
+        public string Savecccashtransferdetails(CCCashTransfer t)
+        {
+            return Db.InTransaction(tx =>
+            {
+                int id = (int)Db.Scalar(
+                    @"insert into cccashtransfers (fromcccode, tocccode, amount, remarks, transferdate, status, createdby)
+                      values (@OtherCash_CCCode, @CashTransferCCCode, @amount, @CCTransferRemarks, @date, '0', @Createdby) returning transferid",
+                    new { t.OtherCash_CCCode, t.CashTransferCCCode, amount = decimal.Parse(t.CCTransferAmount), t.CCTransferRemarks, date = CashDate(t.CCTransferDate) ?? DateTime.Today, t.Createdby }, tx);
+                string voucherno = "CT" + id;
+                string status = Approvals.Start(CCCashTransferOperation, voucherno, t.Createdby, tx);
+                Db.Execute("update cccashtransfers set voucherno = @voucherno, status = @status where transferid = @id", new { voucherno, status, id }, tx);
+                return "Submitted " + voucherno;
+            });
+        }
+
+        private const string TransferRows =
+            @"select t.voucherno, t.fromcccode as selfcccode, t.tocccode as paidagainstcccode, f.cc_code || ' - ' || f.cc_name as selfcccodename,
+                     o.cc_code || ' - ' || o.cc_name as othercccodename, to_char(t.transferdate, 'YYYY-MM-DD') as paymentdate, t.remarks, t.amount::text as amount,
+                     t.status as approvalstatus, 148 as moid, t.createdby
+              from cccashtransfers t join costcenters f on f.cc_code = t.fromcccode join costcenters o on o.cc_code = t.tocccode";
+
+        public List<CCCashTransferDetails> GetVerificationCCcashtransferDetails(string roleid)
+        {
+            return Db.Query<CCCashTransferDetails>(TransferRows +
+                " join pendingapprovals p on p.moid = 148 and p.recordid = t.voucherno and p.roleid = @roleid order by t.transferid", new { roleid = Convert.ToInt32(roleid) });
+        }
+
+        public List<CCCashTransferDetails> GetVerificationcccashtransferbyId(string voucherid)
+        {
+            return Db.Query<CCCashTransferDetails>(TransferRows + " where t.voucherno = @voucherid", new { voucherid });
+        }
+
+        public CCCashTransfer GetUpdationcccashtransferbyId(string voucherID)
+        {
+            return Db.Single<CCCashTransfer>(
+                @"select t.transferid as id, t.voucherno, t.fromcccode as othercash_cccode, t.tocccode as cashtransfercccode, t.amount::text as cctransferamount,
+                         t.remarks as cctransferremarks, t.transferdate as cctransferdate, t.status as approvalstatus, t.createdby
+                  from cccashtransfers t where t.voucherno = @voucherID", new { voucherID });
+        }
+
+        /// <summary>The cost centres cash may go to: the active ones other than the login's (a comma list).</summary>
+        public List<CashtransferCostCenter> GetCashtransferCostCenter(string sessionCC)
+        {
+            return Db.Query<CashtransferCostCenter>(
+                "select cc_code as cc_id, cc_code || ' - ' || cc_name as cc_code from costcenters where status = 'Active' and not (cc_code = any(@own)) order by cc_code",
+                new { own = (sessionCC ?? "").Split(',') });
+        }
+
+        public string VerifyCCCashTransfer(CCCashTransferDetails nt)
+        {
+            return CashDecide(CCCashTransferOperation, "cccashtransfers", "voucherno", nt.Voucherno, nt.RoleID, nt.Approvalstatus, nt.ApprovalRemarks, nt.Createdby);
+        }
+
+        /// <summary>Corrects a returned transfer and sends it for approval again.</summary>
+        public string SaveUpdatecccashtransferDetails(CCCashTransfer t)
+        {
+            return Db.InTransaction(tx =>
+            {
+                if (Db.Scalar("select 1 from cccashtransfers where voucherno = @Voucherno and status = 'Returned'", new { t.Voucherno }, tx) == null)
+                {
+                    return "Not returned";
+                }
+                Db.Execute(
+                    @"update cccashtransfers set tocccode = coalesce(@CashTransferCCCode, tocccode), amount = @amount, remarks = @CCTransferRemarks, status = @status
+                      where voucherno = @Voucherno",
+                    new
+                    {
+                        t.CashTransferCCCode, amount = decimal.Parse(t.CCTransferAmount), t.CCTransferRemarks,
+                        status = Approvals.Start(CCCashTransferOperation, t.Voucherno, t.Createdby, tx), t.Voucherno
                     }, tx);
                 return "Submitted";
             });
