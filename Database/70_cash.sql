@@ -74,11 +74,13 @@ create view cccash as
 
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder) values
     (100, 'Main', 70, 'Accounts', 'Accounts', 'Accounts', 'Accounts', 'Accounts/Index', 'Index', 70),
-    (100, 'Main', 70, 'Accounts', 'Accounts', 'Accounts', 'Cash payments', 'Accounts/CashPayments', 'CashPayments', 71);
+    (100, 'Main', 70, 'Accounts', 'Accounts', 'Accounts', 'Cash payments', 'Accounts/CashPayments', 'CashPayments', 71),
+    (100, 'Main', 70, 'Accounts', 'Accounts', 'Accounts', 'Central day book', 'Accounts/CentralDayBook', 'CentralDayBook', 78);
 
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
 select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', m.li, m.path, m.page, m.sortorder
 from userroles r cross join (values
     ('Verify cash payments', 'AccountsApproval/VerifyGeneralPayablebyCash', 'VerifyGeneralPayablebyCash', 70),
-    ('Verify cash transfers', 'AccountsApproval/VerifyCCCashTransfer', 'VerifyCCCashTransfer', 70)) as m (li, path, page, sortorder)
+    ('Verify cash transfers', 'AccountsApproval/VerifyCCCashTransfer', 'VerifyCCCashTransfer', 70),
+    ('Verify central day book', 'AccountsApproval/VerifyCentralDayBook', 'VerifyCentralDayBook', 70)) as m (li, path, page, sortorder)
 where r.roleid in (100, 102, 104, 106, 108);

@@ -403,4 +403,43 @@ public class CashJournalTests
             Levels(148);
         }
     }
+
+    [Fact]
+    public void DayBookCashReachesTheCostCentreWhenApprovedAndAReturnedEntryIsCorrected()
+    {
+        string cc = CashCC(0);
+        Db.Execute("insert into ccdaylimits (cc_code, daylimit) values (@c, 5000)", ("c", cc));
+        var admin = SignedIn(100);
+        Assert.Contains("CostCenter</option>", admin.Page("/Accounts/CentralDayBook"));
+        Levels(1316, 102);
+        try
+        {
+            string Give(string amount) => admin.Json("/Accounts/SaveCDBDetails", ("TransferType", "2"), ("CostCenter", cc), ("Amount", amount), ("Remarks", "float"))
+                .GetProperty("JsonMessage").GetString()["Submitted ".Length..];
+            string approved = Give("700"), returned = Give("300");
+            var limit = admin.Json("/Accounts/GetCClimitAmount", ("code", cc)).EnumerateArray().Single();
+            Assert.Equal("5000.00 1000.00", limit.GetProperty("DayLimit").GetString() + " " + limit.GetProperty("value").GetString());
+            Assert.NotEqual("0", admin.Json("/Accounts/GetCashAmounts").EnumerateArray().Single().GetProperty("Pendingbalance").GetString());
+
+            var chief = SignedIn(102);
+            Assert.Contains("day book entries waiting", chief.Page("/AccountsApproval/VerifyCentralDayBook"));
+            Assert.Contains("<td>" + approved + "</td>", chief.Page("/AccountsApproval/VerifyCentralDayBookGrid"));
+            Assert.Contains("Cash " + cc, chief.Page("/AccountsApproval/VerifycdbView?rowid=" + approved));
+            string Approve(string row, string status) => chief.Json("/AccountsApproval/Approvecenrtaldaybook", ("Rowid", row), ("appstatus", status), ("Remarks", "ok"))
+                .GetProperty("Data").GetString();
+            Assert.Equal("0.00", Cash(admin, cc));
+            Assert.Equal("Approved", Approve(approved, "Approved"));
+            Assert.Equal("700.00", Cash(admin, cc));
+            Assert.Equal("Returned", Approve(returned, "Returned"));
+            Assert.Contains("value=\"300.00\"", admin.Page("/AccountsApproval/UpdatecdbView?Rowid=" + returned));
+            Assert.Equal("Submitted", admin.Json("/AccountsApproval/UpdateCentralDaybookData", ("Rowid", returned), ("Amount", "250")).GetProperty("Data").GetString());
+            Assert.Equal("Not returned", admin.Json("/AccountsApproval/UpdateCentralDaybookData", ("Rowid", approved), ("Amount", "1")).GetProperty("Data").GetString());
+            Assert.Equal("Approved", Approve(returned, "Approved"));
+            Assert.Equal("950.00", Cash(admin, cc));
+        }
+        finally
+        {
+            Levels(1316);
+        }
+    }
 }

@@ -30,10 +30,6 @@ namespace TalvaroLocalApplication.BusinessLayer
 
 
 
-        public List<centraldaybookamounts> GetCashAmounts()
-        {
-            throw new NotImplementedException();
-        }
 
         public List<DCA> GetCashBookDCA(string cc, string paidAgainstCC)
         {
@@ -89,10 +85,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
 
-        public List<CostCenterDayLimitConfig> GetCClimitAmount(string code)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<BankchequeNos> GetChequeNos(string bankname)
         {
@@ -257,10 +249,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
 
-        public string Savecdbdetails(CentralDayBook cDBDetails)
-        {
-            throw new NotImplementedException();
-        }
 
         public string Savechequedetails(ChequeBook chequeDetails)
         {

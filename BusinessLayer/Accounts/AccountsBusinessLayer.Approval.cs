@@ -260,30 +260,10 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CentralDayBook> GetVerificationcdbDetails(string roleid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<CentralDayBook> GetVerificationcdbbyId(string rowid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public CentralDayBook GetReturnVerificationcdbId(string rowid)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string Verifycdb(CentralDayBook cdbdetail)
-        {
-            throw new NotImplementedException();
-        }
 
-        public string UpdateCentralDaybookData(CentralDayBook cdbdetail)
-        {
-            throw new NotImplementedException();
-        }
 
 
 

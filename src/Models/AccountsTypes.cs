@@ -37,5 +37,9 @@ namespace LanroMex.Models
     public class DCABalance { }
     public class NamebyCode { }
     public class UnsecuredLoanNumbers { }
-    public class centraldaybookamounts { }
+    public class centraldaybookamounts
+    {
+        public string Allccbalance { get; set; }
+        public string Pendingbalance { get; set; }
+    }
 }
