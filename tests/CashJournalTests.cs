@@ -442,4 +442,37 @@ public class CashJournalTests
             Levels(1316);
         }
     }
+
+    [Fact]
+    public void CashVoucherReportListsACostCentresVouchersWithRunningBalanceFiltersAndTotals()
+    {
+        string own = CashCC(1000), dca = Dca(), it = Code("IT");
+        Db.Execute("insert into itcodes (itcode, itname) values (@i, 'Tax ' || @i)", ("i", it));
+        Db.Execute("update subdcas set itcodeid = (select itid from itcodes where itcode = @i) where subdcacode = @s", ("i", it), ("s", dca + "S"));
+        var admin = SignedIn(100);
+        Levels(146);
+        string voucher = PayCash(admin, own, own, dca, "200");
+        Assert.Contains(">Cash " + own + "</option>", admin.Page("/Accounts/AccountReportsPopUp"));
+        bool Has(string path, string key, string value, params (string, string)[] fields) =>
+            admin.Json(path, fields).EnumerateArray().Any(x => x.GetProperty(key).GetString() == value);
+        Assert.True(Has("/Accounts/GetCashBookPaidAgainstCC", "CC_Code", own));
+        Assert.True(Has("/Accounts/GetCashBookPaidToCC", "CC_Code", own, ("CCCode", own)));
+        Assert.True(Has("/Accounts/GetCashBookDCA", "DCACode", dca, ("CCCode", own), ("PaidAgainstCC", own)));
+        Assert.True(Has("/Accounts/GetCashBookSDCA", "SubDCACode", dca + "S", ("CCCode", own), ("DCACode", dca), ("PaidAgainstCC", own)));
+        Assert.True(Has("/Accounts/GetCashBookITCodes", "ITCode", it, ("CCCode", ""), ("PaidAgainstCC", own)));
+
+        var lines = admin.Json("/Accounts/GetCashVocherRepostDetails", ("PaidAgainstCC", own)).EnumerateArray().ToList();
+        Assert.Equal(new[] { voucher, "DB" }, lines.Select(l => l.GetProperty("VoucherId").GetString()).Select(v => v.StartsWith("DB") ? "DB" : v));
+        Assert.Equal(new[] { 200m, 0m }, lines.Select(l => l.GetProperty("Debit").GetDecimal()));
+        Assert.Equal(800m, lines.Last().GetProperty("Balance").GetDecimal());
+        Assert.Equal(it, admin.Json("/Accounts/GetCashVocherRepostDetails", ("PaidAgainstCC", own), ("DCA", dca), ("ITCode", it)).EnumerateArray().Single().GetProperty("ITCode").GetString());
+        Assert.Empty(admin.Json("/Accounts/GetCashVocherRepostDetails", ("PaidAgainstCC", own), ("Fromdate", "2099-01-01")).EnumerateArray());
+        var total = admin.Json("/Accounts/GetCashVocherRepostTotal", ("PaidAgainstCC", own)).EnumerateArray().Single();
+        Assert.Equal("1000.00 200.00 800.00", string.Join(" ", new[] { "Credit", "Debit", "Balance" }.Select(k => total.GetProperty(k).GetDecimal().ToString("0.00"))));
+
+        string url = admin.Json("/Accounts/ControllerMethodHere", ("PaidAgainstCC", own), ("ReportBy", "PaidDate")).GetProperty("Url").GetString();
+        string report = admin.Page(url);
+        Assert.Contains("<td>" + voucher + "</td>", report);
+        Assert.Contains("<td>800.00</td>", report);
+    }
 }

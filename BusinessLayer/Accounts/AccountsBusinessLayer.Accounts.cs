@@ -31,30 +31,10 @@ namespace TalvaroLocalApplication.BusinessLayer
 
 
 
-        public List<DCA> GetCashBookDCA(string cc, string paidAgainstCC)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<ITCodes> GetCashBookITCodes(string cc, string paidAgainstCC)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<CostCenter> GetCashBookPaidAgainstCC()
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<CostCenter> GetCashBookPaidToCC(string ccCode)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<SubDCA> GetCashBookSDCA(string cc, string dca, string paidAgainstCC)
-        {
-            throw new NotImplementedException();
-        }
 
 
         public List<CashpaymentCostCenter> GetCashCostCenter()
@@ -64,15 +44,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
 
 
-        public List<CashBook> GetCashVocherRepostDetails(GetCashVocher getCashvocher)
-        {
-            throw new NotImplementedException();
-        }
 
-        public List<CashBookTotal> GetCashVocherRepostTotal(GetCashVocher getCashvocher)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<BankDepositCostCenterAmount> GetCCAmounts(string cc)
         {

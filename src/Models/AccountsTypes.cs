@@ -18,7 +18,12 @@ namespace LanroMex.Models
         public string User { get; set; }
     }
     public class BankDepositCostCenterAmount { }
-    public class CashBookTotal { }
+    public class CashBookTotal
+    {
+        public decimal Credit { get; set; }
+        public decimal Debit { get; set; }
+        public decimal Balance { get; set; }
+    }
     public class CashpaymentAccountHead
     {
         public string DCACode { get; set; }

@@ -108,7 +108,7 @@ namespace LanroMex.Controllers.Accounts
         {
             var val = _accountsBusiness.GetCashBookPaidAgainstCC();
             var CostCenterdata = Mapper.Map<List<TalvaroLocalApplication.BusinessLayer.DomainEntities.CostCenter>, List<LanroMex.Models.CostCenter>>(val);
-            return View();
+            return View(CostCenterdata);
         }
         [HttpPostAttribute]
         public JsonResult GetCashBookPaidAgainstCC(string CCCode)

@@ -1,0 +1,30 @@
+-- The cash book (issue 13): every cash voucher as a line of the cost centre whose cash it moves (paid_against), booked to
+-- cccode: payments by cash and general-invoice cash payments (debit), approved day-book entries and transfers (credit to
+-- the receiving cost centre, debit to the giving one). Returned and rejected vouchers are left out.
+create view cashbook as
+    select v.*, s.itcodeid
+    from (
+        select p.cid as id, p.voucherno as voucherid, coalesce(p.invoicedate, p.paymentdate) as voucherdate, p.paymentdate as voucherpaiddate, p.remarks,
+               p.name as paidto, p.selfcccode as cccode, p.dcacode, p.subdcacode as subdca, 0::numeric as credit, p.amount as debit,
+               p.paidagainstcccode as paid_against, 'Cash Payment' as vouchertype, p.status, p.createdby, p.createddate
+        from cashpayments p where p.status not in ('Returned', 'Rejected')
+        union all
+        select t.transferid, t.voucherno, t.transferdate, t.transferdate, t.remarks, t.tocccode, t.tocccode, null, null, 0, t.amount,
+               t.fromcccode, 'Transfer Out', t.status, t.createdby, t.createddate
+        from cccashtransfers t where t.status not in ('Returned', 'Rejected')
+        union all
+        select t.transferid, t.voucherno, t.transferdate, t.transferdate, t.remarks, t.fromcccode, t.fromcccode, null, null, t.amount, 0,
+               t.tocccode, 'Transfer In', t.status, t.createdby, t.createddate
+        from cccashtransfers t where t.status = 'Active'
+        union all
+        select d.rowid, 'DB' || d.rowid, d.transactiondate, d.transactiondate, d.remarks, d.cccode, d.cccode, null, null, d.amount, 0,
+               d.cccode, 'Day Book', d.status, d.createdby, d.createddate
+        from centraldaybook d where d.mode = '2' and d.status = 'Active'
+        union all
+        select g.transactionrefno, 'GI' || g.transactionrefno, i.invoicedate, g.paiddate, g.remarks, coalesce(g.name, i.name), i.costcenter, g.dcacode, g.subdca, 0,
+               g.paidamount, case when g.debittype = 'OtherCC' then g.othercc else g.selfcc end, 'General Invoice', g.status, g.createdby, g.createddate
+        from generalinvoicepayments g join generalinvoices i on i.invoiceno = g.invoiceno where g.transactiontype = 'Cash' and g.status not in ('Returned', 'Rejected')
+    ) v left join subdcas s on s.subdcacode = v.subdca;
+
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder) values
+    (100, 'Report', 70, 'Accounts', 'Accounts', 'Reports', 'Cash vouchers', 'Accounts/AccountReportsPopUp', 'AccountReportsPopUp', 70);
