@@ -84,6 +84,7 @@ public class CashJournalTests
         {
             string page = admin.Page("/Accounts/CashPayments");
             Assert.Contains("General payable by cash", page);
+            Assert.Contains("Supplier", admin.Page("/Accounts/SupplierCashPayment") + admin.Page("/Accounts/ServiceProviderCashPayment"));
             Assert.Contains(">Cash " + own + "</option>", page);
             Assert.Contains(admin.Json("/Accounts/GetAllCashCC", ("cc", own), ("Type", "2")).EnumerateArray(), c => c.GetProperty("CC_Id").GetString() == other);
             Assert.Contains(admin.Json("/Accounts/GetAllCashDCAs", ("Cashcc", other)).EnumerateArray(), d => d.GetProperty("DCACode").GetString() == dca);
@@ -104,6 +105,7 @@ public class CashJournalTests
             Assert.Equal("Verified", Decide(chief, "/AccountsApproval/ApproveGeneralpayablebycash", ("Voucherno", voucher), ("Approvalstatus", "Verified")));
             Assert.Equal("Approved", Decide(hr, "/AccountsApproval/ApproveGeneralpayablebycash", ("Voucherno", voucher), ("Approvalstatus", "Approved")));
             Assert.Contains("(Active)", hr.Page("/AccountsApproval/VerifyGeneralpayablebycashView?BankTranid=" + voucher));
+            Assert.Contains("Rupees Two Hundred Fifty Only", hr.Page("/Accounts/ViewCashVoucherPrint?Vid=" + voucher));
             Assert.Equal("", Decide(hr, "/AccountsApproval/ApproveGeneralpayablebycash", ("Voucherno", voucher), ("Approvalstatus", "Approved")));
         }
         finally

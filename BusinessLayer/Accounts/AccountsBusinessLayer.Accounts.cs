@@ -161,10 +161,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public PrintCashVoucher Getprintcashvoucher(string vid)
-        {
-            throw new NotImplementedException();
-        }
 
         public List<RefundpaymentType> GetRefundPaymentTypes()
         {

@@ -82,6 +82,41 @@ namespace TalvaroLocalApplication.BusinessLayer
             });
         }
 
+        /// <summary>A cash payment as its printed voucher, the amount also in words.</summary>
+        public PrintCashVoucher Getprintcashvoucher(string vid)
+        {
+            PrintCashVoucher v = Db.Single<PrintCashVoucher>(
+                @"select to_char(paymentdate, 'DD-MM-YYYY') as date, voucherno as vrno, paidagainstcccode as cccode, name as vendor, subdcacode as subdca,
+                         dcacode, name as payto, remarks, amount::text as amount
+                  from cashpayments where voucherno = @vid", new { vid });
+            if (v != null)
+            {
+                decimal amount = decimal.Parse(v.amount, System.Globalization.CultureInfo.InvariantCulture);
+                int paise = (int)((amount - Math.Floor(amount)) * 100);
+                v.Rupees = "Rupees " + Words((long)Math.Floor(amount)) + (paise > 0 ? " and " + Words(paise) + " Paise" : "") + " Only";
+            }
+            return v;
+        }
+
+        private static readonly string[] Ones =
+        {
+            "Zero", "One", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine", "Ten", "Eleven", "Twelve", "Thirteen", "Fourteen", "Fifteen",
+            "Sixteen", "Seventeen", "Eighteen", "Nineteen"
+        };
+
+        private static readonly string[] Tens = { "", "", "Twenty", "Thirty", "Forty", "Fifty", "Sixty", "Seventy", "Eighty", "Ninety" };
+
+        // A whole number in words, Indian style (thousand, lakh, crore).
+        private static string Words(long n)
+        {
+            if (n < 20) return Ones[n];
+            if (n < 100) return Tens[n / 10] + (n % 10 > 0 ? " " + Ones[n % 10] : "");
+            if (n < 1000) return Ones[n / 100] + " Hundred" + (n % 100 > 0 ? " " + Words(n % 100) : "");
+            if (n < 100000) return Words(n / 1000) + " Thousand" + (n % 1000 > 0 ? " " + Words(n % 1000) : "");
+            if (n < 10000000) return Words(n / 100000) + " Lakh" + (n % 100000 > 0 ? " " + Words(n % 100000) : "");
+            return Words(n / 10000000) + " Crore" + (n % 10000000 > 0 ? " " + Words(n % 10000000) : "");
+        }
+
         // Cash payments as the approval screens list them.
         private const string CashPaymentRows =
             @"select cp.cid, cp.voucherno, cp.selfcccode, cp.paidagainstcccode, cp.dcacode, cp.subdcacode, to_char(cp.invoicedate, 'YYYY-MM-DD') as invoicedate,
