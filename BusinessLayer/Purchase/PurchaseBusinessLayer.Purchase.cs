@@ -6,72 +6,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 {
     public partial class PurchaseBusinessLayer
     {
-        public PaymentAccess GetVendorPaymentCC(int roleid, int uid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SPPOPaymentTypes> GetSPPOPaymentTypes(string vendorType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Vendor> GetSPPOPaymentVendorbyCC(string vendorType, string ccCode, string paymentType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Vendor> GetSPPOPaymentVendor(string vendorType, string paymentType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PONumbers> GetPOForPayment(string vendorCode, string vendorType, string paymentType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PONumbers> GetPOForCashPayment(string vendorCode, string vendorType, string ccCode, string paymenttype)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Vendor> GetPendingVendorsForPayment(string vendorType, string ccCode, string transtype)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SPPOInvoice> GetInvoiceDataForPayment(string vendorCode, string poNo, string payType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SPPOInvoice> GetPOInvoiceForPayment(string vendor, string po, string type)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string CheckSupplierPOType(string tempPO)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<InvoiceTaxDeductionDetails> GetInvoiceTaxDeduction(string invoiceNo)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DomainEntities.BankDetails> GetBankDetails()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<TLLoans> GetTermloanForPayment()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DomainEntities.CostCenter> GetVendorPaymentOtherCC(string currentCC)
         {
             throw new NotImplementedException();
         }
@@ -81,47 +16,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveNewSPPOInvoicePayment(SPPOInvoicePayment invoicePayment)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewSPPOAdvancePayment(SPPOInvoicePayment invoicePayment)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewSupplierAdvancePayment(SPPOInvoicePayment invoicePayment)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewSPPORetentionPayment(SPPOInvoicePayment invoicePayment)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveNewSPPOHoldPayment(SPPOInvoicePayment invoicePayment)
-        {
-            throw new NotImplementedException();
-        }
-
         public string SaveInvThirdPartyPayment(SPPOInvoicePayment invoicePayment)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SPPOInvoicePayment> GetVerificationVendorPayments(int userRoleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public SPPOInvoicePayment GetVerificationVendorPaybyRefno(string refno, string transtype, string vendorcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveVendorPayment(SPPOInvoicePayment data)
         {
             throw new NotImplementedException();
         }

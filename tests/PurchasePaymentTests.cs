@@ -1,0 +1,78 @@
+namespace LanroMex.Tests;
+
+public class PurchasePaymentTests
+{
+    /// <summary>An approved service invoice of net 1000 with retention 50 on an approved PO of a new vendor; returns vendor, PO and invoice.</summary>
+    private static (string Vendor, string Po, string Invoice) ApprovedInvoice()
+    {
+        string vendor = Purchase.Vendor(), po = "SPPO/T/" + Purchase.Code(6), inv = "SPINV/T" + Purchase.Code(6);
+        Db.Execute("insert into sppos (sppono, vendorcode, cccode, dcacode, totalvalue, balance, status) values (@p, @v, 'CC-02', 'D', 2000, 1000, 'Active')", ("p", po), ("v", vendor));
+        Db.Execute(@"insert into sppoinvoices (invoiceno, sppono, vendorcode, cccode, sppoinvoiceno, sppobasicvalue, netamount, retention, balance, retentionbalance, status)
+                     values (@i, @p, @v, 'CC-02', 'VB-1', 1050, 1000, 50, 1000, 50, 'Active')", ("i", inv), ("p", po), ("v", vendor));
+        return (vendor, po, inv);
+    }
+
+    private static decimal Balance(string inv, string column = "balance") =>
+        (decimal)Db.Scalar($"select {column} from sppoinvoices where invoiceno = @i", ("i", inv));
+
+    [Fact]
+    public void InvoicePaidByBankWaitsAndComesOffTheBalanceWhenApproved()
+    {
+        var admin = Purchase.SignedIn(100);
+        var (vendor, po, inv) = ApprovedInvoice();
+        string bank = "Bank " + Purchase.Code(6);
+        string bankId = Db.Scalar("insert into bankdetails (bankname, accountno) values (@b, '0001') returning bankid", ("b", bank)).ToString();
+        Assert.Contains("Vendor payments (Bank)", admin.Page("/Purchase/SPPOPayments"));
+        Assert.Equal(4, admin.Json("/Purchase/GetSPPOPaymentType", ("VendorType", "Service Provider")).GetArrayLength());
+        Assert.Contains(vendor, admin.Json("/Purchase/GetSPPOPaymentVendor", ("VendorType", "Service Provider"), ("PaymentType", "Invoice")).ToString());
+        Assert.Contains(po, admin.Json("/Purchase/GetPOForPayment", ("VendorCode", vendor), ("VendorType", "Service Provider"), ("PaymentType", "Invoice")).ToString());
+        string grid = admin.Page($"/Purchase/VendorInvoicePayGrid?VendorCode={vendor}&PONo={Uri.EscapeDataString(po)}&PayType=Invoice&VendorName=x&Vendortype=Service%20Provider&polength=1&Transtype=Bank");
+        Assert.Contains($"<td>{inv}</td>", grid);
+        Assert.Contains("<td>1000.00</td>", grid);
+        Assert.Contains("Total 0", admin.Page("/Purchase/GetVendorInvoiceTaxDeductionGrid?InvoiceNo=" + Uri.EscapeDataString(inv)));
+        Assert.Contains(bank + " 0001", admin.Page($"/Purchase/VendorPayDetailsGrid?VendorName={vendor}&Paymenttype=Invoice&VendorType=Service%20Provider&Maxinvdate=&Transtype=Bank"));
+        (string, string)[] Pay(string amount) => new[] { ("InvoiceNos", inv), ("PONumber", po), ("TransactionDate", "05-Jun-2026"), ("BankId", bankId), ("BankName", bank),
+            ("ModeofPay", "Cheque"), ("Number", "000123"), ("TransactionAmount", amount), ("Remarks", "part"), ("Paytype", "Invoice"), ("VendorType", "Service Provider"),
+            ("BankorCash", "Bank"), ("VendorCode", vendor) };
+        Assert.Equal("Amount exceeds the balance", admin.Json("/Purchase/SaveNewSPPOInvoiceBankPayment", Pay("1200")).GetProperty("Message").GetString());
+        Purchase.Levels(310, 102);
+        try
+        {
+            string refno = admin.Json("/Purchase/SaveNewSPPOInvoiceBankPayment", Pay("600")).GetProperty("Message").GetString();
+            Assert.StartsWith("VP/", refno);
+            var chief = Purchase.SignedIn(102);
+            Assert.Contains("VerifyVendorPaymentGrid", chief.Page("/Purchase/VerifyVendorPayment?Paytype=Invoice"));
+            string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifyVendorPaymentGrid"), refno));
+            Assert.Contains("<li>part</li>", view);
+            Assert.Contains("<td>600.00</td>", view);
+            Assert.Equal(1000m, Balance(inv));
+            Assert.Equal("Active", chief.Json("/Purchase/ApproveVendorPayment", ("TransactionRefNo", refno), ("Action", "Approved"), ("PaymentType", "Invoice"), ("TransactionType", "Bank"))
+                .GetProperty("Response").GetString());
+            Assert.Equal(400m, Balance(inv));
+        }
+        finally
+        {
+            Purchase.Levels(310);
+        }
+    }
+
+    [Fact]
+    public void SiteRolePaysRetentionInCashAndAdvancesOnAPo()
+    {
+        var site = Purchase.SignedIn(104);
+        var (vendor, po, inv) = ApprovedInvoice();
+        Purchase.Levels(310);
+        Assert.Contains("Vendor payments (Cash)", site.Page("/Purchase/SPPOPayments"));
+        Assert.Contains(inv, site.Page($"/Purchase/VendorRetentionPayGrid?VendorCode={vendor}&PONo={Uri.EscapeDataString(po)}&PayType=Retention&VendorName=x&Vendortype=Service%20Provider&Transtype=Cash"));
+        Assert.Contains("Self Debit", site.Page($"/Purchase/VendorPayDetailsGrid?VendorName={vendor}&Paymenttype=Retention&VendorType=Service%20Provider&Maxinvdate=&Transtype=Cash"));
+        Assert.StartsWith("VP/", site.Json("/Purchase/SaveNewSPPORetentionCashPayment", ("InvoiceNos", inv), ("PONumber", po), ("TransactionDate", "05-Jun-2026"), ("TransactionAmount", "50"),
+            ("Paytype", "Retention"), ("VendorType", "Service Provider"), ("BankorCash", "Cash"), ("VendorCode", vendor), ("CCCode", "CC-02"), ("CashTransMode", "1"))
+            .GetProperty("Data").GetString());
+        Assert.Equal(0m, Balance(inv, "retentionbalance"));
+        Assert.Equal(1000m, Balance(inv));
+        Assert.Contains(po, site.Json("/Purchase/GetPOForCashPayment", ("VendorCode", vendor), ("VendorType", "Service Provider"), ("CCCode", "CC-02"), ("Paymenttype", "Advance")).ToString());
+        Assert.StartsWith("VP/", site.Json("/Purchase/SaveNewSPPOAdvanceCashPayment", ("PONumber", po), ("TransactionDate", "05-Jun-2026"), ("TransactionAmount", "300"),
+            ("Paytype", "Advance"), ("VendorType", "Service Provider"), ("BankorCash", "Cash"), ("VendorCode", vendor), ("CCCode", "CC-02"), ("CashTransMode", "1"))
+            .GetProperty("Data").GetString());
+    }
+}
