@@ -75,4 +75,79 @@ public class PurchasePaymentTests
             ("Paytype", "Advance"), ("VendorType", "Service Provider"), ("BankorCash", "Cash"), ("VendorCode", vendor), ("CCCode", "CC-02"), ("CashTransMode", "1"))
             .GetProperty("Data").GetString());
     }
+
+    [Fact]
+    public void TdsWithheldOnInvoicesIsRemittedWhenApproved()
+    {
+        var admin = Purchase.SignedIn(100);
+        var (vendor, _, inv) = ApprovedInvoice();
+        Db.Execute("update vendors set tdscode = '194C', panno = 'PAN' || @v where vendorcode = @v", ("v", vendor));
+        string line = Db.Scalar("insert into sppoinvoicelines (invoiceno, kind, taxtype, amount) values (@i, 'Deduction', 'TDS', 100) returning lineid", ("i", inv)).ToString();
+        Assert.Contains("194C", admin.Page("/Purchase/VendorTDSPayment"));
+        string report = admin.Page("/Purchase/VendorTDSPaymentGrid?CCVal=Select%20All&Catid=194C&FromDate=&ToDate=&Type=&ItSdca=");
+        Assert.Contains($"<td>{line}</td><td>{inv}</td>", report);
+        Assert.Equal("Amount exceeds the TDS balance", admin.Json("/Purchase/CheckTDSbudget", ("Ids", line), ("Amounts", "150")).GetProperty("Message").GetString());
+        Purchase.Levels(312, 102);
+        try
+        {
+            string refno = admin.Json("/Purchase/SaveTDSPayment", ("Ids", line), ("Amounts", "60"), ("CostCenter", "CC-02"), ("ModeofPay", "RTGS/E-Trans"), ("TransactionDate", "2026-06-30"))
+                .GetProperty("Message").GetString();
+            Assert.StartsWith("TDS/", refno);
+            var chief = Purchase.SignedIn(102);
+            Assert.Contains("VerifyTDSPaymentGrid", chief.Page("/Purchase/VerifyTDSPayment"));
+            Assert.Contains(inv, chief.Page(Purchase.Link(chief.Page("/Purchase/VerifyTDSPaymentGrid"), refno)));
+            Assert.Equal("Active", chief.Json("/Purchase/ApproveTDSPayment", ("TransactionRefNo", refno), ("Action", "Approved"), ("Remarks", "paid")).GetProperty("Message").GetString());
+            Assert.Contains("<td>40.00</td></tr>", admin.Page("/Purchase/VendorTDSPaymentGrid?CCVal=CC-02&Catid=0&FromDate=&ToDate=&Type=&ItSdca="));
+        }
+        finally
+        {
+            Purchase.Levels(312);
+        }
+    }
+
+    [Fact]
+    public void AssetsAreAllocatedFromStockAndTakenBack()
+    {
+        var admin = Purchase.SignedIn(100);
+        string item = Purchase.Item(500), user = Db.NewUser(106);
+        string emp = Db.Scalar("select userid::text from employees where username = @u", ("u", user)).ToString();
+        Db.Execute("insert into stock (cc_code, itemcode, quantity) values ('CC-02', @i, 2)", ("i", item));
+        Assert.Contains(user, admin.Page("/Purchase/EmployeeAssetAllocation"));
+        Assert.Contains(item, admin.Json("/Purchase/AutoCompleteEmpAsset", ("prefix", item), ("CCCode", "CC-02")).ToString());
+        (string, string)[] Line() => new[] { ("Employeeid", emp), ("ItemCode", item), ("EmpCCCode", "CC-02"), ("Validfrom", "2026-04-01") };
+        Assert.Equal("Saved", admin.Json("/Purchase/SaveAssetItems", Line()).GetProperty("Message").GetString());
+        Assert.Equal("Saved", admin.Json("/Purchase/SaveAssetItems", Line()).GetProperty("Message").GetString());
+        Assert.Equal("Insufficient stock", admin.Json("/Purchase/SaveAssetItems", Line()).GetProperty("Message").GetString());
+        Assert.Contains(item, admin.Page("/Purchase/ViewemployeeAssetitemsDetails?EmpRefno=" + emp));
+        Purchase.Levels(314, 102);
+        Purchase.Levels(316, 102);
+        try
+        {
+            string allocation = admin.Json("/Purchase/SaveEmployeeAssets", ("Employeeid", emp), ("AllocationRemarks", "site kit")).GetProperty("Message").GetString();
+            var chief = Purchase.SignedIn(102);
+            Assert.Contains("VerifyEmployeeAssetAllocationGrid", chief.Page("/Purchase/VerifyEmployeeAssetAllocation"));
+            Assert.Contains(allocation, chief.Page(Purchase.Link(chief.Page("/Purchase/VerifyEmployeeAssetAllocationGrid"), allocation)));
+            Assert.Contains(item, chief.Page("/Purchase/ViewemployeeAssetitemsDetailsVerify?AllocationRefno=" + Uri.EscapeDataString(allocation)));
+            Assert.Equal("Active", chief.Json("/Purchase/ApproveAssetAllocation", ("AllocationRefno", allocation), ("Appstatus", "Approved"), ("Empid", emp)).GetProperty("Message").GetString());
+            Assert.Equal(0m, (decimal)Db.Scalar("select quantity from stock where cc_code = 'CC-02' and itemcode = @i", ("i", item)));
+
+            Assert.Contains(user, admin.Page("/Purchase/EmployeeAssetDeAllocation"));
+            string rid = System.Text.RegularExpressions.Regex.Match(admin.Page("/Purchase/ViewemployeeAssetDeitemsDetails?EmpRefno=" + emp), @"<td>(\d+)</td>").Groups[1].Value;
+            string back = admin.Json("/Purchase/SaveEmployeeAssetsDeAllocation", ("Employeeid", emp), ("Rid", rid), ("DeAllocationRemarks", "left site")).GetProperty("Message").GetString();
+            Assert.Contains("VerifyEmployeeAssetDeAllocationGrid", chief.Page("/Purchase/VerifyEmployeeAssetDeAllocation"));
+            Assert.Contains(back, chief.Page(Purchase.Link(chief.Page("/Purchase/VerifyEmployeeAssetDeAllocationGrid"), back)));
+            Assert.Contains(item, chief.Page("/Purchase/ViewempAssetDeAllocationitemsDetailsverify?DeallocationRefno=" + Uri.EscapeDataString(back)));
+            Assert.Equal("Active", chief.Json("/Purchase/ApproveAssetDeAllocation", ("DeAllocationRefno", back), ("Appstatus", "Approved"), ("Empid", emp)).GetProperty("Message").GetString());
+            Assert.Equal(1m, (decimal)Db.Scalar("select quantity from stock where cc_code = 'CC-02' and itemcode = @i", ("i", item)));
+            Assert.Contains("Allocation", admin.Page("/Purchase/AssetAllocationandDeAllocationReport"));
+            Assert.Contains(user, admin.Json("/Purchase/GetEmployeeDetails", ("id", user)).ToString());
+            Assert.Contains(back, admin.Page($"/Purchase/ViewemployeeitemsDetails?EmpRefno={emp}&Type=2"));
+            Assert.DoesNotContain(back, admin.Page($"/Purchase/ViewemployeeitemsDetails?EmpRefno={emp}&Type=1"));
+        }
+        finally
+        {
+            Purchase.Levels(314);
+            Purchase.Levels(316);
+        }
+    }
 }
