@@ -64,6 +64,8 @@ public class PurchasePaymentTests
         Purchase.Levels(310);
         Assert.Contains("Vendor payments (Cash)", site.Page("/Purchase/SPPOPayments"));
         Assert.Contains(inv, site.Page($"/Purchase/VendorRetentionPayGrid?VendorCode={vendor}&PONo={Uri.EscapeDataString(po)}&PayType=Retention&VendorName=x&Vendortype=Service%20Provider&Transtype=Cash"));
+        Assert.Contains("<th>Invoice</th>", site.Page($"/Purchase/VendorHoldPayGrid?VendorCode={vendor}&PONo={Uri.EscapeDataString(po)}&PayType=Hold&VendorName=x&Vendortype=Service%20Provider&Transtype=Cash")
+            + site.Page($"/Purchase/VendorAdvancePayGrid?VendorCode={vendor}&PONo={Uri.EscapeDataString(po)}&PayType=Advance&VendorName=x&Vendortype=Service%20Provider&Transtype=Cash"));
         Assert.Contains("Self Debit", site.Page($"/Purchase/VendorPayDetailsGrid?VendorName={vendor}&Paymenttype=Retention&VendorType=Service%20Provider&Maxinvdate=&Transtype=Cash"));
         Assert.StartsWith("VP/", site.Json("/Purchase/SaveNewSPPORetentionCashPayment", ("InvoiceNos", inv), ("PONumber", po), ("TransactionDate", "05-Jun-2026"), ("TransactionAmount", "50"),
             ("Paytype", "Retention"), ("VendorType", "Service Provider"), ("BankorCash", "Cash"), ("VendorCode", vendor), ("CCCode", "CC-02"), ("CashTransMode", "1"))
@@ -149,5 +151,21 @@ public class PurchasePaymentTests
             Purchase.Levels(314);
             Purchase.Levels(316);
         }
+    }
+
+    [Fact]
+    public void TermLoanAgencyPaysAnInvoiceForTheFirm()
+    {
+        var admin = Purchase.SignedIn(100);
+        var (vendor, po, inv) = ApprovedInvoice();
+        string loan = "TL-" + Purchase.Code(6), agency = "TLA-" + Purchase.Code(6);
+        Db.Execute("insert into termloanagencies (agencyid, agencyname) values (@a, 'Agency ' || @a)", ("a", agency));
+        Db.Execute("insert into termloans (loanno, agencyno) values (@l, @a)", ("l", loan), ("a", agency));
+        Purchase.Levels(310);
+        Assert.Contains(loan, admin.Page($"/Purchase/VendorPayDetailsGrid?VendorName={vendor}&Paymenttype=Invoice&VendorType=Service%20Provider&Maxinvdate=&Transtype=ThirdParty"));
+        Assert.Contains("Agency " + agency, admin.Json("/Purchase/GetAgencybyTermloan", ("Loanno", loan)).ToString());
+        Assert.StartsWith("VP/", admin.Json("/Purchase/SaveThirpartyInvPayment", ("InvoiceNos", inv), ("PONumber", po), ("TransactionDate", "05-Jun-2026"), ("LoanNo", loan),
+            ("Agency", agency), ("TransactionAmount", "1000"), ("VendorType", "Service Provider"), ("VendorCode", vendor)).GetProperty("Data").GetString());
+        Assert.Equal(0m, Balance(inv));
     }
 }

@@ -72,6 +72,7 @@ public class PurchaseStockTests
         try
         {
             string refno = Transfer(admin, item, "5");
+            Assert.DoesNotContain(item, admin.Page("/Purchase/ViewItemTransferDetails?cccode=CC-03") + admin.Page("/Purchase/ItemsTransferCSK?cccode=CC-03"));
             var chief = Purchase.SignedIn(102);
             Assert.Equal("Returned", chief.Json("/Purchase/ApproveItemsTransferBelowDefineLevel", ("Refno", refno), ("appstatus", "Returned"), ("Remarks", "too many"),
                 ("Presentlevel", "1"), ("Definelevel", "1")).GetProperty("Result").GetString());

@@ -147,6 +147,24 @@ namespace TalvaroLocalApplication.BusinessLayer
             return SavePayment(invoicePayment, "Advance");
         }
 
+        /// <summary>An invoice payment made by a term loan's agency (LoanNo, Agency).</summary>
+        public string SaveInvThirdPartyPayment(SPPOInvoicePayment invoicePayment)
+        {
+            invoicePayment.BankorCash = "ThirdParty";
+            return SavePayment(invoicePayment, "Invoice");
+        }
+
+        public List<TLLoans> GetTermloanForPayment()
+        {
+            return Db.Query<TLLoans>("select loanno, loanno || ' (' || coalesce(agencyno, '') || ')' as loannodesc from termloans where status = 'Active' order by loanno");
+        }
+
+        public List<TLAgency> GetAgencybyTermloan(string loanno)
+        {
+            return Db.Query<TLAgency>(
+                "select a.agencyid as agencycode, a.agencyname as agencydesc from termloans l join termloanagencies a on a.agencyid = l.agencyno where l.loanno = @loanno", new { loanno });
+        }
+
         public string SaveNewSPPORetentionPayment(SPPOInvoicePayment invoicePayment)
         {
             return SavePayment(invoicePayment, "Retention");
@@ -191,14 +209,14 @@ namespace TalvaroLocalApplication.BusinessLayer
                 string refno = "VP/" + n;
                 Db.Execute(
                     @"insert into vendorpayments (transactionrefno, vendorcode, vendortype, paytype, bankorcash, pono, bankid, modeofpay, number, transactiondate, amount,
-                                                  cccode, othercccode, cashtransmode, remarks, roleid, status, createdby)
+                                                  cccode, othercccode, cashtransmode, remarks, loanno, agency, roleid, status, createdby)
                       values (@refno, @VendorCode, @VendorType, @payType, @bankorcash, @PONumber, @bank, @ModeofPay, @Number, coalesce(@date, current_date), @amount,
-                              @CCCode, @OtherCCCode, @CashTransMode, @Remarks, @Roleid, '0', @Createdby)",
+                              @CCCode, @OtherCCCode, @CashTransMode, @Remarks, @LoanNo, @Agency, @Roleid, '0', @Createdby)",
                     new
                     {
                         refno, p.VendorCode, p.VendorType, payType, bankorcash = p.BankorCash ?? (string.IsNullOrEmpty(p.BankId) ? "Cash" : "Bank"), p.PONumber,
                         bank = string.IsNullOrEmpty(p.BankId) ? (int?)null : Convert.ToInt32(p.BankId), p.ModeofPay, p.Number, date = Date(p.TransactionDate), amount,
-                        p.CCCode, p.OtherCCCode, p.CashTransMode, p.Remarks, p.Roleid, p.Createdby
+                        p.CCCode, p.OtherCCCode, p.CashTransMode, p.Remarks, p.LoanNo, p.Agency, p.Roleid, p.Createdby
                     }, tx);
                 foreach (var share in shares)
                 {
@@ -229,7 +247,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         private const string PaymentColumns =
             @"select p.transactionrefno, p.vendorcode, v.vendorname, v.vendorname as name, p.vendortype, p.paytype as paymenttype, p.paytype, p.bankorcash as transactiontype,
                      p.bankorcash, p.pono as ponumber, p.bankid::text as bankid, b.bankname, p.modeofpay, p.number, to_char(p.transactiondate, 'DD-Mon-YYYY') as transactiondate,
-                     p.amount::text as transactionamount, p.cccode, p.othercccode, coalesce(p.cashtransmode, 0) as cashtransmode, p.status, p.createdby
+                     p.amount::text as transactionamount, p.cccode, p.othercccode, p.loanno, p.agency, coalesce(p.cashtransmode, 0) as cashtransmode, p.status, p.createdby
               from vendorpayments p join vendors v on v.vendorcode = p.vendorcode left join bankdetails b on b.bankid = p.bankid ";
 
         public List<SPPOInvoicePayment> GetVerificationVendorPayments(int userRoleId)
