@@ -161,6 +161,9 @@ public class ConfigurationTests
         var (dca, sub) = NewSubDca();
         string cc = TaxTests.Unique("C"), code = TaxTests.Unique("X");
         Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Site', 'Performing')", ("c", cc));
+        Db.Execute("insert into itcodes (itcode, itname) values (@c, 'I')", ("c", code));
+        Db.Execute("insert into clients (client_code, client_name) values (@c, 'C')", ("c", code));
+        Db.Execute("insert into subclients (subclientcode, clientcode, branch) values (@c, @c, 'B')", ("c", code));
         var masters = new (string Screen, string Save, string Verify, (string, string)[] Fields)[]
         {
             ("ViewCloseCostCenter?CCId=0&CCType=&CCName=Site&CCCode=" + cc, "SaveCCCloseNotifications", "VerifyCloseCostCenter", new[] { ("CCCode", cc) }),
@@ -180,15 +183,18 @@ public class ConfigurationTests
         Assert.Equal("Closed", Db.Scalar("select status from costcenters where cc_code = @c", ("c", cc)));
         Assert.Equal("Closed", Db.Scalar("select status from dcas where dcacode = @c", ("c", dca)));
         Assert.Equal("Closed", Db.Scalar("select status from subdcas where subdcacode = @c", ("c", sub)));
+        Assert.Equal(3L, Db.Scalar(@"select count(*) from (select status from itcodes where itcode = @c union all select status from clients where client_code = @c
+            union all select status from subclients where subclientcode = @c) s where status = 'Closed'", ("c", code)));
         Assert.Contains("Sub client code", admin.Page("/Home/CloseSubClientForClient"));
 
-        string bank = new Random().Next(100000, 999999).ToString(), screen = "/Home/ViewCloseBankAccount?BankName=B&Accno=1&BankId=" + bank;
+        string bank = Db.Scalar("insert into bankdetails (bankname, accountno) values ('B', '1') returning bankid").ToString(), screen = "/Home/ViewCloseBankAccount?BankName=B&Accno=1&BankId=" + bank;
         Assert.Equal("Close not approved", Status(admin.Json("/Home/CloseBankAccounts", ("Bankid", bank))));
         Assert.Equal("Approved", Status(admin.Json("/Home/SaveBankCloseNotifications", ("Bankid", bank), ("BankName", "B"), ("ClosingDate", "2026-01-31"))));
         Assert.Contains("Close now", admin.Page(screen));
         Assert.Contains("Bank accounts: close requests waiting", admin.Page("/Home/VerifyCloseBank"));
         Assert.Equal("Closed", Status(admin.Json("/Home/CloseBankAccounts", ("Bankid", bank))));
         Assert.Contains("Last close request: Closed", admin.Page(screen));
+        Assert.Equal("Closed", Db.Scalar("select status from bankdetails where bankid = @b", ("b", int.Parse(bank))));
     }
 
     private static string NewCostCenter()

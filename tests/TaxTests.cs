@@ -115,13 +115,13 @@ public class TaxTests
     }
 
     private static string SaveAgency(Site site, string name) =>
-        site.Json("/Home/SaveAgency", ("AgencyName", name), ("AgencyAddress", "Main St 1"), ("NatureGroupId", "1"), ("GroupId", "2"), ("SubGroupId", "3"))
+        site.Json("/Home/SaveAgency", ("AgencyName", name), ("AgencyAddress", "Main St 1"), ("NatureGroupId", "2"), ("GroupId", ""), ("SubGroupId", ""))
             .GetProperty("Status").GetString();
 
     private static string DecideAgency(Site approver, string name, string action)
     {
         var link = Regex.Match(approver.Page("/AccountsApproval/VerifyTermLoanAgencyGrid"), @"<td>" + name + @"</td>(?:.|\n)*?href=""([^""]*/(\d+))""");
-        Assert.Contains("Decision", approver.Page(link.Groups[1].Value));
+        Assert.Contains("<td>Liabilities /  / </td>", approver.Page(link.Groups[1].Value));
         var data = approver.Json("/AccountsApproval/ApproveTLAgency", ("ID", link.Groups[2].Value), ("Action", action), ("RemarksNote", "ok")).GetProperty("responsedata");
         return data.ValueKind == JsonValueKind.Null ? null : data.GetString();
     }
@@ -133,7 +133,7 @@ public class TaxTests
         Levels(236, 102, 108);
         try
         {
-            Assert.Contains("Agency Name", admin.Page("/Home/TermLoanAgency"));
+            Assert.Contains("Nature of group", admin.Page("/Home/TermLoanAgency"));
             string name = Unique("A");
             Assert.Equal("Submitted", SaveAgency(admin, name));
             var row = Regex.Match(admin.Page("/Home/ViewTLAgencyGrid"), @"<td>(TLA-\d+)</td><td>" + name + "</td><td>Main St 1</td><td>0</td>");

@@ -15,6 +15,9 @@ namespace TalvaroLocalApplication.BusinessLayer
         private const string AgencyColumns =
             @"select a.id, a.agencyid, a.agencyname, a.agencyaddress, a.naturegroupid, a.groupid, a.subgroupid, a.status,
                      a.status as agencystatus, a.status as agencyaprstatus, a.createdby,
+                     (select n.naturegroupname from naturofgroups n where n.naturegroupid::text = a.naturegroupid) as naturegroupname,
+                     (select g.groupname from mastergroups g where g.id::text = a.groupid) as groupname,
+                     (select s.name from subgroups s where s.id::text = a.subgroupid) as subgroupname,
                      (select c.status from closerequests c where c.closingfor = 'TermLoanAgency' and c.recordcode = a.agencyid order by c.closeid desc limit 1) as closestatus
               from termloanagencies a";
 
