@@ -81,6 +81,7 @@ public class ConfigurationTests
     {
         var admin = Admin();
         var (dca, sub) = NewSubDca();
+        Db.Execute("update dcas set dcatypeid = 2, typeoftaxid = 2 where dcacode = @d", ("d", dca));
         string code = TaxTests.Unique("T");
         Assert.Equal("Saved", Respid(admin.Json("/Accounts/SaveTDSName", ("AddTdscode", code), ("AddTdsName", "Contractors " + code))));
         Assert.Equal("Exists", Respid(admin.Json("/Accounts/SaveTDSName", ("AddTdscode", code), ("AddTdsName", "Again"))));
@@ -88,6 +89,7 @@ public class ConfigurationTests
         string screen = admin.Page("/Accounts/TDSConfigure");
         Assert.Contains("<option value=\"" + code + "\">Contractors " + code + "</option>", screen);
         Assert.Contains("<option value=\"" + dca + "\">", screen);
+        Assert.DoesNotContain("<option value=\"" + NewSubDca().Dca + "\">", admin.Page("/Accounts/TDSConfigure"));
         Assert.Equal(sub, admin.Json("/Accounts/GetSDCA", ("code", dca))[0].GetProperty("TDSsdcaid").GetString());
         Assert.Equal("Saved", Respid(admin.Json("/Accounts/SaveTDSConfigDetails", ("TDSCode", code), ("DCACode", dca), ("SDCACode", sub),
             ("Date", "2026-04-01"), ("HUFRate", "1"), ("OtherRate", "2"))));

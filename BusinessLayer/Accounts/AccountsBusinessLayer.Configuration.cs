@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using TalvaroLocalApplication.BusinessLayer.DomainEntities;
 
 namespace TalvaroLocalApplication.BusinessLayer
@@ -143,9 +142,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.Query<TDSNames>("select tdsid, tdsname from tdsnames order by tdsname");
         }
 
+        /// <summary>The active tax account heads whose type of tax is TDS.</summary>
         public List<TDSDCAs> GetTDSDCANames()
         {
-            return GetAllDCA().Select(d => new TDSDCAs { TDSdcaid = d.DCACode, TDSdcaname = d.DCAIDSTR }).ToList();
+            return Db.Query<TDSDCAs>(
+                @"select d.dcacode as tdsdcaid, d.dcacode || ' - ' || d.dcaname as tdsdcaname from dcas d join typeoftaxes t on t.typeoftaxid = d.typeoftaxid
+                  where d.status = 'Active' and t.typeoftaxname = 'TDS' order by d.dcacode");
         }
 
         public List<TDSSDCAs> GetTDSSDCANames(string code)
