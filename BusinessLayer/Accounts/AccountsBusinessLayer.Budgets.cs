@@ -124,20 +124,23 @@ namespace TalvaroLocalApplication.BusinessLayer
                 new { cctypeId, subType = BudgetFilter(subType), fnYear = BudgetFilter(fnYear) });
         }
 
-        /// <summary>The account heads a cost centre's budget can be split over.</summary>
+        /// <summary>The account heads a cost centre type's budgets can be split over (0: any type).</summary>
         public List<BasicDCADetails> GetBudgetDCADetails(int ccTypeID)
         {
-            return Db.Query<BasicDCADetails>("select dcaid, dcacode, dcaname, status from dcas where status = 'Active' order by dcacode");
+            return Db.Query<BasicDCADetails>(
+                "select dcaid, dcacode, dcaname, dcatypeid, status from dcas where status = 'Active' and (@ccTypeID = 0 or @ccTypeID = any(cctypeids)) order by dcacode",
+                new { ccTypeID });
         }
 
-        /// <summary>Every active account head with its budget (if any) in the cost centre and year.</summary>
+        /// <summary>The active account heads of the cost centre's type and those with a budget in the cost centre and year.</summary>
         public List<DCABudgetDetails> GetDCABudgetDetails(string ccCode, string subtype, string year, int ccTypeId)
         {
             return Db.Query<DCABudgetDetails>(
                 @"select b.dcabudgetid, d.dcacode, d.dcaname, @ccCode::text as cccode, @year::text as fyyear, coalesce(b.dcabudgetvalue, 0) as dcabudgetvalue,
                          coalesce(b.dcabudgetbalance, 0) as dcabudgetbalance, coalesce(b.consumedbudget, 0) as consumedbudget, b.remarks, b.status as amendstatus
                   from dcas d left join dcabudgets b on b.dcacode = d.dcacode and b.cccode = @ccCode and b.fyyear = @year
-                  where d.status = 'Active' or b.dcabudgetid is not null order by d.dcacode", new { ccCode, year });
+                  where (d.status = 'Active' and (select t.cctypeid from costcenters c join cctypes t on t.cctypename = c.cc_type where c.cc_code = @ccCode) = any(d.cctypeids))
+                     or b.dcabudgetid is not null order by d.dcacode", new { ccCode, year });
         }
 
         // ---- Cost centre budgets (134)
