@@ -28,12 +28,12 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<CreateTaxes> GetAllGeneralTaxDetials()
         {
-            return Db.Query<CreateTaxes>(TaxColumns + " where t.moid = @GeneralTax order by t.taxid", new { GeneralTax });
+            return Db.Query<CreateTaxes>(TaxColumns + " where t.taxtype = 'General' order by t.taxid");
         }
 
         public List<CreateTaxes> GetAllGstTaxDetials()
         {
-            return Db.Query<CreateTaxes>(TaxColumns + " where t.moid = @GstTax order by t.taxid", new { GstTax });
+            return Db.Query<CreateTaxes>(TaxColumns + " where t.taxtype = 'GST' order by t.taxid");
         }
 
         public List<CreateTaxes> GetVerificationGstTaxes(string roleId) { return TaxesWaiting(GstTax, roleId); }
@@ -49,7 +49,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string ApproveTaxGeneral(CreateTaxes gentax) { return ApproveTax(gentax, GeneralTax); }
 
         private const string TaxColumns =
-            @"select t.taxid, t.taxtype, t.moid, coalesce(t.dcaid, 0) as dcaid, t.taxfor, t.subdca, t.taxname, t.taxno,
+            @"select t.taxid, t.taxtype, case t.taxtype when 'GST' then 120 else 118 end as moid, coalesce(t.dcaid, 0) as dcaid, t.taxfor, t.subdca, t.taxname, t.taxno,
                      coalesce(t.stateid, 0) as stateid, s.state_name as state, t.applicablefrom, to_char(t.applicablefrom, 'YYYY-MM-DD') as appfrom,
                      t.remarks, t.status, t.createdby, t.createddate
               from taxes t left join states s on s.state_id = t.stateid";
@@ -87,7 +87,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             return Db.InTransaction(tx =>
             {
-                object status = Db.Scalar("select status from taxes where taxid = @TaxId and moid = @moid", new { tax.TaxId, moid }, tx);
+                object status = Db.Scalar("select status from taxes where taxid = @TaxId and taxtype = @type", new { tax.TaxId, type = moid == GstTax ? "GST" : "General" }, tx);
                 if (status == null)
                 {
                     return "Tax not found";
@@ -110,8 +110,8 @@ namespace TalvaroLocalApplication.BusinessLayer
         private static List<CreateTaxes> TaxesWaiting(int moid, string roleId)
         {
             return Db.Query<CreateTaxes>(
-                TaxColumns + " join pendingapprovals p on p.moid = t.moid and p.recordid = t.taxid::text where t.moid = @moid and p.roleid = @role order by t.taxid",
-                new { moid, role = Convert.ToInt32(roleId) });
+                TaxColumns + " join pendingapprovals p on p.moid = @moid and p.recordid = t.taxid::text where t.taxtype = @type and p.roleid = @role order by t.taxid",
+                new { moid, type = moid == GstTax ? "GST" : "General", role = Convert.ToInt32(roleId) });
         }
 
         private static CreateTaxes TaxById(int taxid)
