@@ -92,7 +92,7 @@ public class HRTests
         var hr = HR();
         string category = Category(), dca = Unique("D"), sub = Unique("S");
         Db.Execute("insert into dcas (dcacode, dcaname) values (@d, 'Staff advances')", ("d", dca));
-        Db.Execute("insert into subdcas (subdcacode, subdcaname, dcacode) values (@s, 'Long-term', @d)", ("s", sub), ("d", dca));
+        Db.Execute("insert into subdcas (subdcacode, subdcaname, dcaid) select @s, 'Long-term', dcaid from dcas where dcacode = @d", ("s", sub), ("d", dca));
         Assert.Contains(">" + dca + "</option>", hr.Page("/HR/AdvanceRules"));
         Assert.Equal(sub, hr.Json("/HR/GetSubDCAbyDCA", ("DCACode", dca))[0].GetProperty("SubDCAIDSTR").GetString());
         var fields = new[] { ("CategoryId", category), ("EmpServiceYears", "2"), ("LTAAmountLimitExceed", "Yes"), ("LTAApplicableForNP", "No"), ("LTADCA", dca), ("LTASubDCA", sub),

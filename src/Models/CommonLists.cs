@@ -48,7 +48,11 @@ namespace LanroMex.Models
     {
         public string CC_SubType { get; set; }
     }
-    public class BankchequeNos { }
+    public class BankchequeNos
+    {
+        public string Chequeid { get; set; }
+        public string ChequeNo { get; set; }
+    }
     public class Client
     {
         public int ClientID { get; set; }
@@ -65,14 +69,27 @@ namespace LanroMex.Models
         public int ClientPOId { get; set; }
         public string PONumber { get; set; }
     }
-    public class NaturOfGroups { }
-    public class ITCodes { }
+    public class NaturOfGroups
+    {
+        public int NatureGroupId { get; set; }
+        public string NatureGroupName { get; set; }
+    }
+    public class ITCodes
+    {
+        public int ITCodeID { get; set; }
+        public string ITCode { get; set; }
+        public string ITCodeName { get; set; }
+    }
     public class CashpaymentCostCenter
     {
         public string CC_Id { get; set; }
         public string CC_Code { get; set; }
     }
-    public class CCInvoiceType { }
+    public class CCInvoiceType
+    {
+        public string InvoiceType { get; set; }
+        public string InvoiceTypeName { get; set; }
+    }
     public class AccountantCostCenter { }
     public class UserRole
     {
@@ -81,12 +98,31 @@ namespace LanroMex.Models
         public string RoleName { get; set; }
         public string ApplicableForCC { get; set; }
     }
-    public class PaymentTypes { }
-    public class CC_FinancialYear { }
-    public class TypeOfTaxes { }
-    public class NatureOfTaxes { }
+    public class PaymentTypes
+    {
+        public int PaytypeId { get; set; }
+        public string PaymentType { get; set; }
+    }
+    public class TypeOfTaxes
+    {
+        public int TypeOfTaxID { get; set; }
+        public string TypeOfTaxName { get; set; }
+    }
+    public class NatureOfTaxes
+    {
+        public int NatureOfTaxID { get; set; }
+        public string NatureOfTaxName { get; set; }
+    }
+    public class CC_FinancialYear
+    {
+        public string Year { get; set; }
+    }
     public class TaxNos { }
-    public class BankDepositCostCenter { }
+    public class BankDepositCostCenter
+    {
+        public string CC_Code { get; set; }
+        public string CC_Name { get; set; }
+    }
     public class CashtransferCostCenter
     {
         public string CC_Id { get; set; }
@@ -97,13 +133,20 @@ namespace LanroMex.Models
         public string CC_Id { get; set; }
         public string CC_Code { get; set; }
     }
-    public class MiscClient { }
+    public class MiscClient
+    {
+        public string ClientId { get; set; }
+        public string ClientName { get; set; }
+    }
     public class MiscSubClient
     {
         public string SubClientCode { get; set; }
         public string SubClientName { get; set; }
     }
-    public class FDNumber { }
+    public class FDNumber
+    {
+        public string FDRNo { get; set; }
+    }
     public class Days { }
     public class Months { }
     public class CCTypesGeneral { }

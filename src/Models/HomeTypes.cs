@@ -32,7 +32,18 @@ namespace LanroMex.Models
         public string GSTNo { get; set; }
         public string Status { get; set; }
     }
-    public class ClosingDetailsForAll { }
+    /// <summary>A close request of a master record: which master, the record, when it closes, where it stands.</summary>
+    public class ClosingDetailsForAll
+    {
+        public string ClosingFor { get; set; }
+        public string RecordCode { get; set; }
+        public string RecordName { get; set; }
+        public System.DateTime ClosingDate { get; set; }
+        public string Remarks { get; set; }
+        public string Status { get; set; }
+        public int WorkFlowLevelId { get; set; }
+        public string CreatedBy { get; set; }
+    }
     public class VerificationPending
     {
         public int MOID { get; set; }
@@ -43,5 +54,10 @@ namespace LanroMex.Models
         public string CreatedBy { get; set; }
     }
     public class roleids { }
-    public class IncomeExpAccountHead { }
+    public class IncomeExpAccountHead
+    {
+        public int IncomeExpenditureId { get; set; }
+        public string IncomeExpenditure { get; set; }
+        public int NatureGroupId { get; set; }
+    }
 }
