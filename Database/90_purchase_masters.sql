@@ -6,20 +6,6 @@ insert into masteroperations (moid, operationcode, operationdescription, notific
     (290, 'Vendor', 'Vendor Creation', 'Purchase/VerifyVendor')
 on conflict (moid) do nothing;
 
--- Sub account heads under a DCA (#8 owns them; borrowed until theirs lands).
-create table if not exists subdcas (
-    subdcaid   serial primary key,
-    dcaid      int not null references dcas (dcaid),
-    subdcacode varchar(20) not null unique,
-    subdcaname varchar(200) not null,
-    status     varchar(20) not null default 'Active'
-);
-
--- Whichever borrowed version is in place, a sub head names its DCA by id (as #8 has it) or by code.
-alter table subdcas add column if not exists dcaid int references dcas (dcaid);
-alter table subdcas add column if not exists dcacode varchar(20);
-alter table subdcas alter column dcacode drop not null;
-
 create table hsncategorys (
     categoryid    serial primary key,
     categoryvalue varchar(100) not null unique
@@ -109,28 +95,8 @@ from userroles r cross join (values
     ('Verify vendors', 'Purchase/VerifyVendor', 'VerifyVendor', 7)) as m (li, path, page, sortorder)
 where r.roleid in (100, 102, 104, 106, 108);
 
--- Vendors (master operation 290, recordid = vendorcode). Their ledger group comes from the account groups (#8 owns
--- naturofgroups, mastergroups, subgroups; borrowed until theirs land) and their GST numbers per state.
-create table if not exists naturofgroups (
-    naturegroupid   int primary key,
-    naturegroupname varchar(50) not null unique
-);
-
-create table if not exists mastergroups (
-    id            serial primary key,
-    naturegroupid int not null,
-    groupname     varchar(100) not null,
-    status        varchar(20) not null default 'Active'
-);
-
-create table if not exists subgroups (
-    id       serial primary key,
-    groupid  int not null,
-    parentid int,
-    name     varchar(100) not null,
-    status   varchar(20) not null default 'Active'
-);
-
+-- Vendors (master operation 290, recordid = vendorcode), with their ledger group (naturofgroups, mastergroups,
+-- subgroups) and their GST numbers per state.
 create table tdscodes (
     tdscode varchar(10) primary key,
     tdsname varchar(100) not null

@@ -66,24 +66,6 @@ insert into masteroperations (moid, operationcode, operationdescription, notific
     (308, 'SupplierInvoice', 'Supplier Invoice', 'Purchase/VerifySupplierInvoice')
 on conflict (moid) do nothing;
 
--- The firm's GST numbers (#9 owns the taxes; borrowed until theirs lands).
-create table if not exists taxes (
-    taxid          serial primary key,
-    taxtype        varchar(10) not null,
-    moid           int,
-    dcaid          int,
-    taxfor         varchar(20),
-    subdca         varchar(50),
-    taxname        varchar(200),
-    taxno          varchar(100),
-    stateid        int,
-    applicablefrom date,
-    remarks        text,
-    status         varchar(20) not null,
-    createdby      varchar(100),
-    createddate    timestamp not null default now()
-);
-
 create table supplierinvoices (
     invoiceid         serial primary key,
     invoiceno         varchar(40) unique,

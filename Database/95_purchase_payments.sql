@@ -123,16 +123,9 @@ from userroles r cross join (values
     ('Asset allocation report', 'Purchase/AssetAllocationandDeAllocationReport', 'AssetAllocationandDeAllocationReport', 7)) as m (li, path, page, sortorder)
 where r.roleid in (100, 102, 104, 106, 108, 112);
 
--- Third-party payments: a term loan's agency pays the vendor (loanno, agency). Term loans (#13) and their agencies
--- (#9) are borrowed until theirs land.
+-- Third-party payments: a term loan's agency pays the vendor (loanno, agency). Term loans (#13) are borrowed until
+-- theirs land.
 alter table vendorpayments add column loanno varchar(40), add column agency varchar(20);
-
-create table if not exists termloanagencies (
-    id         serial primary key,
-    agencyid   varchar(20) not null unique,
-    agencyname varchar(200) not null,
-    status     varchar(20) not null default 'Active'
-);
 
 create table if not exists termloans (
     termloanid serial primary key,

@@ -159,7 +159,7 @@ public class PurchasePaymentTests
         var admin = Purchase.SignedIn(100);
         var (vendor, po, inv) = ApprovedInvoice();
         string loan = "TL-" + Purchase.Code(6), agency = "TLA-" + Purchase.Code(6);
-        Db.Execute("insert into termloanagencies (agencyid, agencyname) values (@a, 'Agency ' || @a)", ("a", agency));
+        Db.Execute("insert into termloanagencies (agencyid, agencyname, status) values (@a, 'Agency ' || @a, 'Active')", ("a", agency));
         Db.Execute("insert into termloans (loanno, agencyno) values (@l, @a)", ("l", loan), ("a", agency));
         Purchase.Levels(310);
         Assert.Contains(loan, admin.Page($"/Purchase/VendorPayDetailsGrid?VendorName={vendor}&Paymenttype=Invoice&VendorType=Service%20Provider&Maxinvdate=&Transtype=ThirdParty"));

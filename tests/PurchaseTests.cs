@@ -215,6 +215,11 @@ public class PurchaseMastersTests
     {
         var admin = Purchase.SignedIn(100);
         Assert.Contains("194C", admin.Page("/Purchase/AddNewVendor"));
+        Assert.Contains(">Liabilities</option>", admin.Page("/Purchase/AddNewVendor"));
+        string group = Db.Scalar("insert into mastergroups (naturegroupid, groupname) values (2, 'Creditors ' || @c) returning id", ("c", Purchase.Code())).ToString();
+        Db.Execute("insert into subgroups (groupid, name) values (@g::int, 'Suppliers')", ("g", group));
+        Assert.Contains("Creditors", admin.Json("/Purchase/GetMasterGroupbsbyNature", ("NatureGroupId", "2")).ToString());
+        Assert.Contains("Suppliers", admin.Json("/Purchase/GetAllSubGroupsbyGroupid", ("GropupId", group)).ToString());
         Assert.Contains("ViewVendorGrid", admin.Page("/Purchase/VendorCreation") + admin.Page("/Purchase/VerifyVendor"));
         Purchase.Levels(290, 102, 108);
         try

@@ -169,7 +169,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<SubDCAS> GetSDcas(string id)
         {
             return Db.Query<SubDCAS>(
-                @"select s.subdcaid, s.subdcacode, s.subdcacode || ' - ' || s.subdcaname as subdcaidstr from subdcas s join dcas d on d.dcaid = s.dcaid or d.dcacode = s.dcacode
+                @"select s.subdcaid, s.subdcacode, s.subdcacode || ' - ' || s.subdcaname as subdcaidstr from subdcas s join dcas d on d.dcaid = s.dcaid
                   where d.dcacode = @id and s.status = 'Active' order by s.subdcacode", new { id });
         }
 

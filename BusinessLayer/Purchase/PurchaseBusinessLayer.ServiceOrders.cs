@@ -87,7 +87,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<DomainEntities.SubDCA> GetSubDCAbyDCA(string dcaCode)
         {
             return Db.Query<DomainEntities.SubDCA>(
-                @"select s.subdcaid, s.subdcacode, s.subdcaname, s.subdcacode || ' - ' || s.subdcaname as subdcaidstr, d.dcacode from subdcas s join dcas d on d.dcaid = s.dcaid or d.dcacode = s.dcacode
+                @"select s.subdcaid, s.subdcacode, s.subdcaname, s.subdcacode || ' - ' || s.subdcaname as subdcaidstr, d.dcacode from subdcas s join dcas d on d.dcaid = s.dcaid
                   where d.dcacode = @dcaCode and s.status = 'Active' order by s.subdcacode", new { dcaCode });
         }
 

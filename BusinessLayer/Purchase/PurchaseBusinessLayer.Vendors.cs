@@ -47,7 +47,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<DomainEntities.SubGroup> GetAllSubGroupsbyGroupid(string groupId)
         {
             return Db.Query<DomainEntities.SubGroup>(
-                "select id, groupid::text as groupid, name from subgroups where groupid::text = @groupId and status = 'Active' order by name", new { groupId });
+                "select id, groupid::text as groupid, name from subgroups where groupid::text = @groupId and parentid is null and status = 'Active' order by name", new { groupId });
         }
 
         /// <summary>A new vendor (code V0001...) waiting for approval.</summary>
