@@ -39,11 +39,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.Query<ClientPO>("select clientpoid, pono as ponumber from clientpos where status = 'Active' and costcenter = @ccCode order by pono", new { ccCode });
         }
 
-        public List<BankDetails> GetBankDetails()
-        {
-            return Db.Query<BankDetails>("select bankid, bankname from bankdetails where status = 'Active' order by bankname");
-        }
-
         public List<PaymentTypes> GetPaymentTypes()
         {
             return Db.Query<PaymentTypes>("select paytypeid, paymenttype from paymenttypes order by paytypeid");

@@ -4,21 +4,11 @@ using TalvaroLocalApplication.BusinessLayer.DomainEntities;
 
 namespace TalvaroLocalApplication.BusinessLayer
 {
-    /// <summary>Term loans (master operation 1304, keyed by termloanid) and their instalment payments (1306, keyed by tno); the firm's banks.</summary>
+    /// <summary>Term loans (master operation 1304, keyed by termloanid) and their instalment payments (1306, keyed by tno).</summary>
     public partial class AccountsBusinessLayer
     {
         private const int TermLoan = 1304;
         private const int TermLoanPaymentOperation = 1306;
-
-        public List<BankDetails> Getbanks()
-        {
-            return Db.Query<BankDetails>("select bankid, bankname || ' - ' || accountno as bankname from bankdetails where status = 'Active' order by bankname");
-        }
-
-        public List<BankDetails> Getbanksfordeposit()
-        {
-            return Getbanks();
-        }
 
         public string SaveTLDetails(Termloancreation t)
         {

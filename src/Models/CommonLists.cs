@@ -48,7 +48,11 @@ namespace LanroMex.Models
     {
         public string CC_SubType { get; set; }
     }
-    public class BankchequeNos { }
+    public class BankchequeNos
+    {
+        public string Chequeid { get; set; }
+        public string ChequeNo { get; set; }
+    }
     public class Client
     {
         public int ClientID { get; set; }
@@ -118,7 +122,11 @@ namespace LanroMex.Models
         public string Year { get; set; }
     }
     public class TaxNos { }
-    public class BankDepositCostCenter { }
+    public class BankDepositCostCenter
+    {
+        public string CC_Code { get; set; }
+        public string CC_Name { get; set; }
+    }
     public class CashtransferCostCenter
     {
         public string CC_Id { get; set; }
@@ -129,13 +137,20 @@ namespace LanroMex.Models
         public string CC_Id { get; set; }
         public string CC_Code { get; set; }
     }
-    public class MiscClient { }
+    public class MiscClient
+    {
+        public string ClientId { get; set; }
+        public string ClientName { get; set; }
+    }
     public class MiscSubClient
     {
         public string SubClientCode { get; set; }
         public string SubClientName { get; set; }
     }
-    public class FDNumber { }
+    public class FDNumber
+    {
+        public string FDRNo { get; set; }
+    }
     public class Days { }
     public class Months { }
     public class CCTypesGeneral { }
