@@ -454,6 +454,8 @@ public class CashJournalTests
         var admin = SignedIn(100);
         Levels(146);
         string voucher = PayCash(admin, own, own, dca, "200");
+        Db.Execute("insert into bankdeposits (transfer_cost_center, transfer_bank, transfer_date, transfer_amount, approvalstatus) values (@c, 'Bank', '2026-03-06', 100, 'Active')",
+            ("c", own));
         Assert.Contains(">Cash " + own + "</option>", admin.Page("/Accounts/AccountReportsPopUp"));
         bool Has(string path, string key, string value, params (string, string)[] fields) =>
             admin.Json(path, fields).EnumerateArray().Any(x => x.GetProperty(key).GetString() == value);
@@ -464,17 +466,18 @@ public class CashJournalTests
         Assert.True(Has("/Accounts/GetCashBookITCodes", "ITCode", it, ("CCCode", ""), ("PaidAgainstCC", own)));
 
         var lines = admin.Json("/Accounts/GetCashVocherRepostDetails", ("PaidAgainstCC", own)).EnumerateArray().ToList();
-        Assert.Equal(new[] { voucher, "DB" }, lines.Select(l => l.GetProperty("VoucherId").GetString()).Select(v => v.StartsWith("DB") ? "DB" : v));
-        Assert.Equal(new[] { 200m, 0m }, lines.Select(l => l.GetProperty("Debit").GetDecimal()));
-        Assert.Equal(800m, lines.Last().GetProperty("Balance").GetDecimal());
+        Assert.Equal(new[] { "Cash Payment", "Bank Deposit", "Day Book" }, lines.Select(l => l.GetProperty("VoucherType").GetString()));
+        Assert.Equal(new[] { 200m, 100m, 0m }, lines.Select(l => l.GetProperty("Debit").GetDecimal()));
+        Assert.Equal(700m, lines.Last().GetProperty("Balance").GetDecimal());
+        Assert.Equal("700.00", Cash(admin, own));
         Assert.Equal(it, admin.Json("/Accounts/GetCashVocherRepostDetails", ("PaidAgainstCC", own), ("DCA", dca), ("ITCode", it)).EnumerateArray().Single().GetProperty("ITCode").GetString());
         Assert.Empty(admin.Json("/Accounts/GetCashVocherRepostDetails", ("PaidAgainstCC", own), ("Fromdate", "2099-01-01")).EnumerateArray());
         var total = admin.Json("/Accounts/GetCashVocherRepostTotal", ("PaidAgainstCC", own)).EnumerateArray().Single();
-        Assert.Equal("1000.00 200.00 800.00", string.Join(" ", new[] { "Credit", "Debit", "Balance" }.Select(k => total.GetProperty(k).GetDecimal().ToString("0.00"))));
+        Assert.Equal("1000.00 300.00 700.00", string.Join(" ", new[] { "Credit", "Debit", "Balance" }.Select(k => total.GetProperty(k).GetDecimal().ToString("0.00"))));
 
         string url = admin.Json("/Accounts/ControllerMethodHere", ("PaidAgainstCC", own), ("ReportBy", "PaidDate")).GetProperty("Url").GetString();
         string report = admin.Page(url);
         Assert.Contains("<td>" + voucher + "</td>", report);
-        Assert.Contains("<td>800.00</td>", report);
+        Assert.Contains("<td>700.00</td>", report);
     }
 }
