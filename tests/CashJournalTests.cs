@@ -355,9 +355,9 @@ public class CashJournalTests
             Assert.Contains("<td>" + bank + "</td>", hr.Page("/Accounts/VerifyGenInvPayGrid?Paytype=Bank"));
             Assert.Contains("Transporter", chief.Page("/Accounts/VerifyGenInvPay?Paytype=Cash") + chief.Page($"/Accounts/VerifyGenInvPayView?Refno={cash}&Type=Cash"));
             Assert.Equal("", Decide(chief, "/Accounts/ApproveGenInvBankPayment", ("TransactionRefNo", bank), ("Action", "Approved")));
-            Assert.Equal("Approved", Decide(chief, "/Accounts/ApproveGenInvCashPayment", ("TransactionRefNo", cash), ("Action", "Approved"), ("ApprovalNote", "paid")));
+            Assert.Equal("Approved", Decide(chief, "/Accounts/ApproveGenInvCashPayment", ("TransactionRefNo", cash), ("Action", "Approved"), ("ApprovalNote", "paid: in full")));
             Assert.Equal("Rejected", Decide(hr, "/Accounts/ApproveGenInvBankPayment", ("TransactionRefNo", bank), ("Action", "Rejected")));
-            Assert.Contains("<td>paid</td>", chief.Page($"/Accounts/VerifyGenInvPayView?Refno={cash}&Type=Cash"));
+            Assert.Contains("<td>paid: in full</td>", chief.Page($"/Accounts/VerifyGenInvPayView?Refno={cash}&Type=Cash"));
             Assert.Equal(700m, admin.Json("/Accounts/GetInvoiceData", ("InvoiceNo", invoice)).GetProperty("Balance").GetDecimal());
         }
         finally
