@@ -36,11 +36,11 @@ public class CashJournalTests
         return cc;
     }
 
-    /// <summary>A new active DCA with one sub-DCA; returns the DCA code (the sub-DCA is the code + "S").</summary>
+    /// <summary>A new active DCA of performing cost centres with one sub-DCA; returns the DCA code (the sub-DCA is the code + "S").</summary>
     private static string Dca()
     {
         string dca = Code("D");
-        Db.Execute("insert into dcas (dcacode, dcaname) values (@d, 'Head ' || @d)", ("d", dca));
+        Db.Execute("insert into dcas (dcacode, dcaname, cctypeids) values (@d, 'Head ' || @d, '{1}')", ("d", dca));
         Db.Execute("insert into subdcas (dcaid, subdcacode, subdcaname) select dcaid, @d || 'S', 'Sub ' || @d from dcas where dcacode = @d", ("d", dca));
         return dca;
     }
@@ -88,6 +88,9 @@ public class CashJournalTests
             Assert.Contains(">Cash " + own + "</option>", page);
             Assert.Contains(admin.Json("/Accounts/GetAllCashCC", ("cc", own), ("Type", "2")).EnumerateArray(), c => c.GetProperty("CC_Id").GetString() == other);
             Assert.Contains(admin.Json("/Accounts/GetAllCashDCAs", ("Cashcc", other)).EnumerateArray(), d => d.GetProperty("DCACode").GetString() == dca);
+            string office = Code("CC");
+            Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Office', 'Non Performing')", ("c", office));
+            Assert.DoesNotContain(admin.Json("/Accounts/GetAllCashDCAs", ("Cashcc", office)).EnumerateArray(), d => d.GetProperty("DCACode").GetString() == dca);
             Assert.Equal(dca + "S", admin.Json("/Accounts/GetCashSDCA", ("Cashdca", dca)).EnumerateArray().Single().GetProperty("SDCACode").GetString());
 
             string voucher = PayCash(admin, own, other, dca, "250");

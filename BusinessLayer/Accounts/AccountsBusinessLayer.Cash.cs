@@ -41,9 +41,12 @@ namespace TalvaroLocalApplication.BusinessLayer
                 new { cc, type = type ?? "" });
         }
 
+        /// <summary>The active account heads that apply to the cost centre's type.</summary>
         public List<CashpaymentAccountHead> GetCashDCA(string cashcc)
         {
-            return Db.Query<CashpaymentAccountHead>("select dcacode, dcaname from dcas where status = 'Active' order by dcacode");
+            return Db.Query<CashpaymentAccountHead>(
+                @"select d.dcacode, d.dcaname from dcas d join costcenters c on c.cc_code = @cashcc join cctypes t on t.cctypename = c.cc_type
+                  where d.status = 'Active' and t.cctypeid = any(d.cctypeids) order by d.dcacode", new { cashcc });
         }
 
         public List<CashpaymentSubAccountHead> GetCashSDCA(string cashdca)
