@@ -84,10 +84,15 @@ public class ClientAccountsTests
     {
         var admin = SignedIn(100);
         var main = admin.Json("/Home/GetMenuItems").EnumerateArray().Select(m => m.GetProperty("Path").GetString()).ToArray();
-        string[] mine = main.Where(m => m.Contains("Client") || m.Contains("Payment") || m.Contains("Recievable")).ToArray();
-        Assert.Equal(13, mine.Length);
+        string[] mine = { "Accounts/ClientNewAndAmendPO", "Accounts/ClientInvoiceCreation", "Accounts/ClientRecievables", "Accounts/ClientAdvancePayment",
+            "Accounts/ClientRetentionPayment?TransRefno=000", "Accounts/HoldPayment?TransRefno=000", "AccountsApproval/VerifyClientPO", "AccountsApproval/VerifyClientPOAmend",
+            "AccountsApproval/VerifyClientInvoice", "AccountsApproval/VerifyClientRecievable", "AccountsApproval/VerifyAdvancePayment",
+            "AccountsApproval/VerifyRetentionPayment", "AccountsApproval/VerifyHoldPayment" };
         foreach (string path in mine)
+        {
+            Assert.Contains(path, main);
             Assert.Contains("<h2>", admin.Page("/" + path));
+        }
         Assert.Contains("AccountsApproval/VerifyHoldPayment", SignedIn(106).Json("/Home/GetMenuItems").EnumerateArray().Select(m => m.GetProperty("Path").GetString()));
     }
 

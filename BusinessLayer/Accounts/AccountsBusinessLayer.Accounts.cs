@@ -26,11 +26,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public bool Checkexistpending(PageConfiguration1 codetype)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<AccountantCostCenter> GetACCCashCostCenter(string uid, string roleid)
         {
             throw new NotImplementedException();
@@ -42,41 +37,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<TermloanPayment> GetAgencycode(string type)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AgencyCode> GetAllAgencycodes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AllCodes> GetAllcodes(string code, string codetext, string codefor)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PGConfig> GetAllConfigs()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DCA> GetAllDCA()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Years> GetAllFinancialYears()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetAllGeneralTaxDetials()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetAllGstTaxDetials()
         {
             throw new NotImplementedException();
         }
@@ -191,16 +151,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CompanyDepreciationConfigure> GetCDConfigview(string fYear, string prevYear, string type)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PageConfiguration1> GetCheckconfigtype(string code, string codetext, string codefor)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<BankchequeNos> GetChequeNos(string bankname)
         {
             throw new NotImplementedException();
@@ -211,42 +161,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<Codes> GetCodes(string code)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenterDayLimitConfig> GetConfigCCdetails()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PageConfiguration1> GetConfigdetails(string code)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CostCenter> GetCostCenterbySubTypeForGPInvoice(string subType)
         {
             throw new NotImplementedException();
         }
 
-        public List<CCodes> GetCostCenters()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CostCenter> GetCostCentersbyType(string ccType, string subType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CC_SubTypes> GetCostCenterSubTypes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CCTypes> GetCostCenterTypes()
         {
             throw new NotImplementedException();
         }
@@ -257,11 +177,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public List<DCA> GetDCAFormisc(string cc, string date)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AssetDepPercentageConfigure> GetDepPercentage()
         {
             throw new NotImplementedException();
         }
@@ -386,32 +301,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<State> GetStatesList()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<MiscSubClient> GetSubclientMisc(string clientid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSConfigure> GetTDSConfigdetails(string code)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSDCAs> GetTDSDCANames()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSNames> GetTDSNames()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSSDCAs> GetTDSSDCANames(string code)
         {
             throw new NotImplementedException();
         }
@@ -466,11 +356,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveCCAssetDepDetails(AssetDepPercentageConfigure creditdebitbalance)
-        {
-            throw new NotImplementedException();
-        }
-
         public string Saveccbanktransferdetails(Deposit newCCCashbankdeposit)
         {
             throw new NotImplementedException();
@@ -481,22 +366,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveCCDayLimitDetails(CostCenterDayLimitConfig ratenote)
-        {
-            throw new NotImplementedException();
-        }
-
         public string Savecdbdetails(CentralDayBook cDBDetails)
         {
             throw new NotImplementedException();
         }
 
         public string Savechequedetails(ChequeBook chequeDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveCompanyDepreciationConfig(CompanyDepreciationConfigure plc)
         {
             throw new NotImplementedException();
         }
@@ -516,22 +391,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveGeneralTax(CreateTaxes generaltaxes)
-        {
-            throw new NotImplementedException();
-        }
-
         public string SaveGenInvBankPayment(GeneralInvoicePayment saveData)
         {
             throw new NotImplementedException();
         }
 
         public string SaveGenInvCashPayment(GeneralInvoicePayment saveData)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveGstTax(CreateTaxes generaltaxes)
         {
             throw new NotImplementedException();
         }
@@ -561,22 +426,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string Saveplcdetails(PageConfiguration1 ratenote)
-        {
-            throw new NotImplementedException();
-        }
-
         public string Saverefunddetails(Refund rDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveTDSConfigDetails(TDSConfigure creditdebitbalance)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveTDSName(TDSConfigure plc)
         {
             throw new NotImplementedException();
         }
@@ -587,16 +437,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string SaveTLDetails(Termloancreation tlDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateGeneralTax(CreateTaxes generaltaxes)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateGstTax(CreateTaxes generaltaxes)
         {
             throw new NotImplementedException();
         }

@@ -6,286 +6,10 @@ namespace TalvaroLocalApplication.BusinessLayer
 {
     public partial class AccountsBusinessLayer
     {
-        public List<AddCostCenter> GetApprovalCostCenterDetails(string roleid, string uid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddCostCenter GetApprovalCCbyCC(string ccCode, int uid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveCostCenter(AddCostCenter approval)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ITCode> GetApprovalItCodes(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public ITCode GetApprovalItCodeDetailsbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveITCode(ITCode approval)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AssignCCBudget> GetVerificationCCBudget(string roleid, string uid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AssignCCBudget GetCCBudgetbyId(int budgetid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CC_FinancialYear> GetCCFinancialYear()
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveCostCenterBudget(AssignCCBudget approval)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateCCBudget(AssignCCBudget updation)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AmendCCBudget> GetApprovalCCAmendBudgetCDetails(string roleid, string uid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AmendCCBudget GetApprovalCCAmendBudgetById(int amedBudgetid, string amendType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveCostCenterBudgetAmend(AmendCCBudget ccAmend)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateCCAmendBudget(AmendCCBudget amend)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddClient> GetVerifyClientDetails(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddClient GetVerifyClientDetailsbyCode(string clientcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetVerifyClientTaxes(string clientCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveClient(AddClient apprclient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddSubClient> GetVerificationSubClient(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddSubClient GetVerificationSubClientbycode(string subclientcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveSubClient(AddSubClient apprsubbclient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CCDetails> GetVerificationDCABudgets(string roleid, string uid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DCABudgetDetails> GetVerifyDCABudgetbyId(string ccCode, string year, string ccType, int roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AssignDCABudget GetDCABudgetUpdationbyId(string ccCode, string year, string ccType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveDCABudget(DCABudgetDetails approve)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateDCAAssignedBudget(UpdateDCABudget updateAssignBudget)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveDCAAssignedBudget(DCABudgetDetails dcaBudgetAssigned)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AmendDCABudget> GetVerificationDCAAmends(string roleid, string uid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AmendDCABudget GetVerifyDCABudgetAmendbyId(string ccCode, string fyear, string ctype, string status)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AmendDCABudgetGrid> GetDCABudgetAmendgrid(string ccCode, string fyear, string status)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveDCABudgetAmend(AmendDCABudget approve)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateApprovalDCABudgetAmend(AmendDCABudget approve)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddBankDetails> GetVerificationBankAccounts(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddBankDetails GetVerificationBankbyid(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveBankAccounts(AddBankDetails bank)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateReturnedbankAcc(AddBankDetails bank)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetVerificationGstTaxes(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public CreateTaxes GetVerificationGstTaxebyid(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveTaxGST(CreateTaxes gst)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetVerificationGeneralTaxes(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public CreateTaxes GetVerificationGeneralTaxesbyid(int taxid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveTaxGeneral(CreateTaxes gentax)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<MasterGroup> GetVerificationMasterGroups(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public MasterGroup GetVerificationMasterGroupsbyid(string groupId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveMasterGroup(MasterGroup mastergroup)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubGroup> GetVerificationSubGroupDetials(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public SubGroup GetVerificationSubGroupbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveSubGroup(SubGroup subgroup)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubGroup> GetVerificationChildGroups(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public SubGroup GetVerificationChildGroupbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<LedgerDetails> GetVerificationLedgerDetails(string roleId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public LedgerDetails GetVerificationLedgerbyId(int id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveLedger(LedgerCreation ledger)
-        {
-            throw new NotImplementedException();
-        }
-
-
-
-
-
-
         public List<GeneralPayment> GetVerificationGeneralPayments(string roleId)
         {
             throw new NotImplementedException();
         }
-
 
         public string ApproveGeneralPayment(GeneralPayment generalPayment)
         {
@@ -347,8 +71,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
-
         public string ApprovePartialFD(FDPayments apprPfdVal)
         {
             throw new NotImplementedException();
@@ -363,7 +85,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
 
         public string ApproveFDInterest(FDPayments apprfditVal)
         {
@@ -415,8 +136,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-
-
         public string Verifydeposit(DepositDetails apprdepositVal)
         {
             throw new NotImplementedException();
@@ -466,7 +185,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             throw new NotImplementedException();
         }
-
 
         public string VerifyMisc(MiscDetails nt)
         {
@@ -598,41 +316,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<BasicDCADetails> GetVerificationDCA(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public DCAdetails GetDcabyId(int dcaId, int dcatypeid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TypeOfTaxes> GetTypeOfTaxes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<NatureOfTaxes> GetNatureOfTaxes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveDCA(AddEditDCA appDCA)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubDCA> GetVerificationSubDCA(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveSubDCA(SubDCA appsubDCA)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CentralDayBook> GetVerificationcdbDetails(string roleid)
         {
             throw new NotImplementedException();
@@ -679,21 +362,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string Saveupdatejournal(JournalVoucherCreation jv)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AddTermLoan> GetApprovalTLAgency(string roleid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public AddTermLoan GetApproveTLAgencyCodebyid(string id)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string ApproveTLAgency(AddTermLoan tl)
         {
             throw new NotImplementedException();
         }
@@ -759,15 +427,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string ApproveGenPayInvoice(GeneralPaymentInvoice gpInvoice)
-        {
-            throw new NotImplementedException();
-        }
-
-
-
-
-
-        public List<ITCodes> GetITCodes()
         {
             throw new NotImplementedException();
         }

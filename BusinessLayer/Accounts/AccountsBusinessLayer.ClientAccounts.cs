@@ -19,11 +19,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             ClientAdvanceOp = 1106, RetentionOp = 1108, HoldOp = 1110;
 
         // ---- Lookups
-        public List<Client> GetAllClients()
-        {
-            return Db.Query<Client>("select clientid, client_code as clientcode from clients where status = 'Active' order by client_code");
-        }
-
         public List<SubClient> GetSubClientsbyClientID(string clientcode)
         {
             return Db.Query<SubClient>(CaSubClientColumns + " where s.status = 'Active' and s.clientcode = @clientcode order by s.subclientcode", new { clientcode });
@@ -54,9 +49,10 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.Query<PaymentTypes>("select paytypeid, paymenttype from paymenttypes order by paytypeid");
         }
 
+        /// <summary>Invoice types: the sub-types of the cost centres a client is invoiced from.</summary>
         public List<CCInvoiceType> GetClientInvType()
         {
-            return Db.Query<CCInvoiceType>("select invoicetype, invoicetypename from ccinvoicetypes order by invoicetype");
+            return Db.Query<CCInvoiceType>("select cc_subtype as invoicetype, cc_subtype as invoicetypename from ccsubtypes order by cc_subtype");
         }
 
         public List<CostCenter> GetCostCenterbySubType(string subType)
