@@ -31,7 +31,7 @@ public class ClientAccountsTests
         var p = new Parties(Code("CL"), Code("SC"), Code("CC"), Code("Bank "), 0);
         Db.Execute("insert into clients (client_code, client_name) values (@c, 'Client ' || @c)", ("c", p.Client));
         Db.Execute("insert into subclients (clientcode, subclientcode, branch) values (@c, @s, 'Branch')", ("c", p.Client), ("s", p.Sub));
-        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type, cc_subtype) values (@c, 'Site ' || @c, 'Performing', 'Plant')", ("c", p.CC));
+        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type, cc_subtype, ccinchargename) values (@c, 'Site ' || @c, 'Performing', 'Plant', 'Head ' || @c)", ("c", p.CC));
         int bank = (int)Db.Scalar("insert into bankdetails (bankname, accountno) values (@b, @b) returning bankid", ("b", p.Bank));
         return p with { BankId = bank };
     }
@@ -249,7 +249,7 @@ public class ClientAccountsTests
         int invId = (int)Db.Scalar("select clientinvoiceid from clientinvoices where clientinvoiceno = @i", ("i", inv));
         Assert.Contains(">" + p.Bank + "</option>", admin.Page("/Accounts/ClientRecievables"));
         Assert.Contains(p.CC, Values(admin.Json("/Accounts/BindClientRec_Cccodes", ("SubType", "Plant")), "CC_Code"));
-        Assert.Contains("Site " + p.CC, admin.Page("/Accounts/viewcostcenter?CCcode=" + p.CC));
+        Assert.Contains("<td>Head " + p.CC, admin.Page("/Accounts/viewcostcenter?CCcode=" + p.CC));
         Assert.Equal(inv, admin.Json("/Accounts/ClientRec_GetInvoiceDetials", ("invid", invId.ToString()))[0].GetProperty("ClientInvoiceNo").GetString());
         var (dca, sdca) = Dca();
         Assert.Contains(p.CC, Values(admin.Json("/Accounts/BindClientRec_Deduction_CCcodes", ("CC_code", p.CC)), "CC_Code"));

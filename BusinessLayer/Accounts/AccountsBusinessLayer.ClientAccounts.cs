@@ -159,7 +159,10 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<viewcostcenter> GetCCDetailsbyCcCode(string ccCode)
         {
-            return Db.Query<viewcostcenter>("select cc_code, cc_name, cc_type, cc_subtype from costcenters where cc_code = @ccCode", new { ccCode });
+            return Db.Query<viewcostcenter>(
+                @"select cc_code, cc_name, cc_type, cc_subtype, zenletrofinalofferno as final_offerno, finalofferdate as final_offerdate, clientacceptancereferenceno as ref_no,
+                         clientacceptancedate as ref_date, phoneno as cc_phoneno, ccinchargename as cc_inchargename, siteaddress as address, inchargephno as cc_incharge_phno
+                  from costcenters where cc_code = @ccCode", new { ccCode });
         }
 
         /// <summary>Deductions of a receipt or an advance (by its transaction ref no) or of an invoice (by its number).</summary>
