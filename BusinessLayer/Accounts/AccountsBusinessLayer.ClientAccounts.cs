@@ -118,10 +118,11 @@ namespace TalvaroLocalApplication.BusinessLayer
                 "select d.dcacode as tcsdca, t.subdca as tcssdca from taxes t join dcas d on d.dcaid = t.dcaid where t.status = 'Active' and t.taxname = 'TCS' order by 1, 2");
         }
 
+        /// <summary>Active cost centres of the type or sub-type (all of them for none).</summary>
         public List<CostCenter> GetCostCenterbyInvType(string invType)
         {
-            return Db.Query<CostCenter>(CaCostCentersWhere + " exists(select 1 from clientinvoices i where i.cccode = c.cc_code and i.invoicetype = @invType and i.status = 'Active') order by c.cc_code",
-                new { invType });
+            return Db.Query<CostCenter>(CaCostCentersWhere + " c.status = 'Active' and (@invType = '' or c.cc_type = @invType or c.cc_subtype = @invType) order by c.cc_code",
+                new { invType = invType ?? "" });
         }
 
         public List<ClientPO> GetClientInvPObyCC(string cc)
