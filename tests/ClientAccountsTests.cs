@@ -85,14 +85,12 @@ public class ClientAccountsTests
         var admin = SignedIn(100);
         var main = admin.Json("/Home/GetMenuItems").EnumerateArray().Select(m => m.GetProperty("Path").GetString()).ToArray();
         string[] mine = { "Accounts/ClientNewAndAmendPO", "Accounts/ClientInvoiceCreation", "Accounts/ClientRecievables", "Accounts/ClientAdvancePayment",
-            "Accounts/ClientRetentionPayment?TransRefno=000", "Accounts/HoldPayment?TransRefno=000", "AccountsApproval/VerifyClientPO", "AccountsApproval/VerifyClientPOAmend",
-            "AccountsApproval/VerifyClientInvoice", "AccountsApproval/VerifyClientRecievable", "AccountsApproval/VerifyAdvancePayment",
-            "AccountsApproval/VerifyRetentionPayment", "AccountsApproval/VerifyHoldPayment" };
+            "Accounts/ClientRetentionPayment?TransRefno=000", "Accounts/HoldPayment?TransRefno=000", "AccountsApproval/VerifyClientPO",
+            "AccountsApproval/VerifyClientPOAmend", "AccountsApproval/VerifyClientInvoice", "AccountsApproval/VerifyClientRecievable",
+            "AccountsApproval/VerifyAdvancePayment", "AccountsApproval/VerifyRetentionPayment", "AccountsApproval/VerifyHoldPayment" };
+        Assert.Empty(mine.Except(main));
         foreach (string path in mine)
-        {
-            Assert.Contains(path, main);
             Assert.Contains("<h2>", admin.Page("/" + path));
-        }
         Assert.Contains("AccountsApproval/VerifyHoldPayment", SignedIn(106).Json("/Home/GetMenuItems").EnumerateArray().Select(m => m.GetProperty("Path").GetString()));
     }
 

@@ -17,7 +17,12 @@ namespace LanroMex.Models
         public string SessionCC { get; set; }
         public string User { get; set; }
     }
-    public class BankDepositCostCenterAmount { }
+    public class BankDepositCostCenterAmount
+    {
+        public string CC_Code { get; set; }
+        public decimal CC_Amount { get; set; }
+        public decimal PendingAmount { get; set; }
+    }
     public class CashBookTotal { }
     public class CashpaymentAccountHead { }
     public class CashpaymentSubAccountHead { }
@@ -26,8 +31,20 @@ namespace LanroMex.Models
         public int ClientInvoiceId { get; set; }
         public string ClientInvoiceNo { get; set; }
     }
-    public class DCABalance { }
-    public class NamebyCode { }
-    public class UnsecuredLoanNumbers { }
+    public class DCABalance
+    {
+        public string DCACode { get; set; }
+        public decimal Balance { get; set; }
+    }
+    public class NamebyCode
+    {
+        public string Code { get; set; }
+        public string Name { get; set; }
+    }
+    public class UnsecuredLoanNumbers
+    {
+        public int UnsecuredLoadId { get; set; }
+        public string LoanNo { get; set; }
+    }
     public class centraldaybookamounts { }
 }
