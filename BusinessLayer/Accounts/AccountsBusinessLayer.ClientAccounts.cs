@@ -44,9 +44,10 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.Query<PaymentTypes>("select paytypeid, paymenttype from paymenttypes order by paytypeid");
         }
 
+        /// <summary>Invoice types: the sub-types of the cost centres a client is invoiced from.</summary>
         public List<CCInvoiceType> GetClientInvType()
         {
-            return Db.Query<CCInvoiceType>("select invoicetype, invoicetypename from ccinvoicetypes order by invoicetype");
+            return Db.Query<CCInvoiceType>("select cc_subtype as invoicetype, cc_subtype as invoicetypename from ccsubtypes order by cc_subtype");
         }
 
         public List<CostCenter> GetCostCenterbySubType(string subType)
@@ -112,10 +113,11 @@ namespace TalvaroLocalApplication.BusinessLayer
                 "select d.dcacode as tcsdca, t.subdca as tcssdca from taxes t join dcas d on d.dcaid = t.dcaid where t.status = 'Active' and t.taxname = 'TCS' order by 1, 2");
         }
 
+        /// <summary>Active cost centres of the type or sub-type (all of them for none).</summary>
         public List<CostCenter> GetCostCenterbyInvType(string invType)
         {
-            return Db.Query<CostCenter>(CaCostCentersWhere + " exists(select 1 from clientinvoices i where i.cccode = c.cc_code and i.invoicetype = @invType and i.status = 'Active') order by c.cc_code",
-                new { invType });
+            return Db.Query<CostCenter>(CaCostCentersWhere + " c.status = 'Active' and (@invType = '' or c.cc_type = @invType or c.cc_subtype = @invType) order by c.cc_code",
+                new { invType = invType ?? "" });
         }
 
         public List<ClientPO> GetClientInvPObyCC(string cc)
@@ -153,7 +155,10 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<viewcostcenter> GetCCDetailsbyCcCode(string ccCode)
         {
-            return Db.Query<viewcostcenter>("select cc_code, cc_name, cc_type, cc_subtype from costcenters where cc_code = @ccCode", new { ccCode });
+            return Db.Query<viewcostcenter>(
+                @"select cc_code, cc_name, cc_type, cc_subtype, zenletrofinalofferno as final_offerno, finalofferdate as final_offerdate, clientacceptancereferenceno as ref_no,
+                         clientacceptancedate as ref_date, phoneno as cc_phoneno, ccinchargename as cc_inchargename, siteaddress as address, inchargephno as cc_incharge_phno
+                  from costcenters where cc_code = @ccCode", new { ccCode });
         }
 
         /// <summary>Deductions of a receipt or an advance (by its transaction ref no) or of an invoice (by its number).</summary>
