@@ -6,11 +6,6 @@ namespace TalvaroLocalApplication.BusinessLayer
 {
     public partial class AccountsBusinessLayer
     {
-        public bool AddNewPO(ClientNewAndAmendPO clientAmendPo)
-        {
-            throw new NotImplementedException();
-        }
-
         public string ApproveGeneralInvoice(GeneralInvoiceCreation intsUpload)
         {
             throw new NotImplementedException();
@@ -26,11 +21,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public bool Checkexistpending(PageConfiguration1 codetype)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<AccountantCostCenter> GetACCCashCostCenter(string uid, string roleid)
         {
             throw new NotImplementedException();
@@ -41,87 +31,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public AdvancePayment GetAdvancePaybyId(int transactionid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientPO> GetAdvPayPO(string client, string subClient, string cc)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetAdvPayPOCC(string subClient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Client> GetAdvPayPOClients()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubClient> GetAdvPayPOSubClients(string client)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<TermloanPayment> GetAgencycode(string type)
         {
             throw new NotImplementedException();
         }
 
-        public List<AgencyCode> GetAllAgencycodes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Client> GetAllClients()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AllCodes> GetAllcodes(string code, string codetext, string codefor)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PGConfig> GetAllConfigs()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetAllCostCentersclient()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DCA> GetAllDCA()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Years> GetAllFinancialYears()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetAllGeneralTaxDetials()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CreateTaxes> GetAllGstTaxDetials()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<Termloannos> GetAllloans(string type)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetAmendCostCenters()
         {
             throw new NotImplementedException();
         }
@@ -191,97 +106,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<viewcostcenter> GetCCDetailsbyCcCode(string ccCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetCCForCleintInvDeduction(string ccCode)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CostCenterDayLimitConfig> GetCClimitAmount(string code)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CompanyDepreciationConfigure> GetCDConfigview(string fYear, string prevYear, string type)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PageConfiguration1> GetCheckconfigtype(string code, string codetext, string codefor)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Client> GetClientbyCostCenter(string invType, string cc)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientDeductions> GetClientDeductions(string bankTransactionRefNo)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientInvoiceCreation> GetClientInvDetailsbyId(int invid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientInvoice> GetClientInvNobyCCPO(string cc, string po)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientPO> GetClientInvPObyCC(string cc)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DCA> GetClientInvTaxDCACodes(string cc, string taxType, string invdate)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientTaxes> GetClientInvTaxDetails(int invid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TaxNo> GetClientInvTaxNos(string dca, string taxType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CCInvoiceType> GetClientInvType()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Codes> GetCodes(string code)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenterDayLimitConfig> GetConfigCCdetails()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<PageConfiguration1> GetConfigdetails(string code)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetCostCenterbyInvType(string invType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetCostCenterbySubType(string subType)
         {
             throw new NotImplementedException();
         }
@@ -291,32 +116,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CCodes> GetCostCenters()
-        {
-            throw new NotImplementedException();
-        }
-
         public List<CostCenter> GetCostCentersbyType(string ccType, string subType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CC_SubTypes> GetCostCenterSubTypes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CCTypes> GetCostCenterTypes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<DCA> GetDCAForCleintInvDeduction(string ccCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<AssetDepPercentageConfigure> GetDepPercentage()
         {
             throw new NotImplementedException();
         }
@@ -341,31 +141,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<CostCenter> GetHoldPayInvCCbyClients(string client, string subClient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Client> GetHoldPayInvClients()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientInvoiceCreation> GetHoldPayInvDetails(string client, string subClient, string cc, string po)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientPO> GetHoldPayInvPO(string client, string subClient, string cc)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubClient> GetHoldPayInvSubClients(string clientCode)
-        {
-            throw new NotImplementedException();
-        }
-
         public List<Ledgers> GetLedger()
         {
             throw new NotImplementedException();
@@ -376,102 +151,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public List<PaymentTypes> GetPaymentTypes()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientPO> GetPobyCC(string ccCode)
-        {
-            throw new NotImplementedException();
-        }
-
         public PrintCashVoucher Getprintcashvoucher(string vid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<CostCenter> GetRetentPayInvCCbyClients(string client, string subClient)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<Client> GetRetentPayInvClients()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientInvoiceCreation> GetRetentPayInvDetails(string client, string subClient, string cc, string po)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientPO> GetRetentPayInvPO(string client, string subClient, string cc)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubClient> GetRetentPayInvSubClients(string clientCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<State> GetStatesList()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientPO> GetSubClientPOForInvoice(string subClient, string cc, string client)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubClient> GetSubClientsbyClient(string invType, string cc, string client)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubClient> GetSubClientsbyClientID(string clientcode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubDCA> GetSubDCAbyDCA(string dcaCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubDCA> GetSubDCAForCleintInvDeduction(string dcaid)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<SubDCA> GetSubDCAForCleintInvDeductionbycode(string dcaCode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<ClientInvoiceCreation> GetTCSDCASDCAS()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSConfigure> GetTDSConfigdetails(string code)
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSDCAs> GetTDSDCANames()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSNames> GetTDSNames()
-        {
-            throw new NotImplementedException();
-        }
-
-        public List<TDSSDCAs> GetTDSSDCANames(string code)
         {
             throw new NotImplementedException();
         }
@@ -486,16 +166,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public HoldPayment GetVerificationHoldDetailsbyRefno(string transRefno)
-        {
-            throw new NotImplementedException();
-        }
-
-        public RetentionPayment GetVerificationRetentionDetailsbyRefno(string transRefno)
-        {
-            throw new NotImplementedException();
-        }
-
         public string InsertGeneralInvoice(GeneralInvoiceCreation intsUpload)
         {
             throw new NotImplementedException();
@@ -506,22 +176,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveAmendPO(ClientNewAndAmendPO clientAmendPo)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveCCAssetDepDetails(AssetDepPercentageConfigure creditdebitbalance)
-        {
-            throw new NotImplementedException();
-        }
-
         public string Savecccashtransferdetails(CCCashTransfer newCCCashtransfer)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveCCDayLimitDetails(CostCenterDayLimitConfig ratenote)
         {
             throw new NotImplementedException();
         }
@@ -531,42 +186,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveClientAdvancePayment(AdvancePayment savePay)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveClientHoldPayment(HoldPayment savePay)
-        {
-            throw new NotImplementedException();
-        }
-
-        public bool SaveClientInvoiceCreation(ClientInvoiceCreation clientInvArgs)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveClientInvoiceRecievable(ClientRecievables clientInvRecRgs)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveClientRetentionPayment(RetentionPayment savePay)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveCompanyDepreciationConfig(CompanyDepreciationConfigure plc)
-        {
-            throw new NotImplementedException();
-        }
-
         public string SaveGeneralCashPaymentDetails(GeneralPayablebyCash generalpayment)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveGeneralTax(CreateTaxes generaltaxes)
         {
             throw new NotImplementedException();
         }
@@ -581,27 +201,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             throw new NotImplementedException();
         }
 
-        public string SaveGstTax(CreateTaxes generaltaxes)
-        {
-            throw new NotImplementedException();
-        }
-
         public string Savejournal(JournalVoucherCreation jDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string Saveplcdetails(PageConfiguration1 ratenote)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveTDSConfigDetails(TDSConfigure creditdebitbalance)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string SaveTDSName(TDSConfigure plc)
         {
             throw new NotImplementedException();
         }
@@ -612,16 +212,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         public string SaveTLDetails(Termloancreation tlDetails)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateGeneralTax(CreateTaxes generaltaxes)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string UpdateGstTax(CreateTaxes generaltaxes)
         {
             throw new NotImplementedException();
         }

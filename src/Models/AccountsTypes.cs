@@ -26,7 +26,11 @@ namespace LanroMex.Models
     public class CashBookTotal { }
     public class CashpaymentAccountHead { }
     public class CashpaymentSubAccountHead { }
-    public class ClientInvoice { }
+    public class ClientInvoice
+    {
+        public int ClientInvoiceId { get; set; }
+        public string ClientInvoiceNo { get; set; }
+    }
     public class DCABalance
     {
         public string DCACode { get; set; }

@@ -69,14 +69,27 @@ namespace LanroMex.Models
         public int ClientPOId { get; set; }
         public string PONumber { get; set; }
     }
-    public class NaturOfGroups { }
-    public class ITCodes { }
+    public class NaturOfGroups
+    {
+        public int NatureGroupId { get; set; }
+        public string NatureGroupName { get; set; }
+    }
+    public class ITCodes
+    {
+        public int ITCodeID { get; set; }
+        public string ITCode { get; set; }
+        public string ITCodeName { get; set; }
+    }
     public class CashpaymentCostCenter
     {
         public string CC_Id { get; set; }
         public string CC_Code { get; set; }
     }
-    public class CCInvoiceType { }
+    public class CCInvoiceType
+    {
+        public string InvoiceType { get; set; }
+        public string InvoiceTypeName { get; set; }
+    }
     public class AccountantCostCenter { }
     public class UserRole
     {
@@ -85,10 +98,25 @@ namespace LanroMex.Models
         public string RoleName { get; set; }
         public string ApplicableForCC { get; set; }
     }
-    public class PaymentTypes { }
-    public class CC_FinancialYear { }
-    public class TypeOfTaxes { }
-    public class NatureOfTaxes { }
+    public class PaymentTypes
+    {
+        public int PaytypeId { get; set; }
+        public string PaymentType { get; set; }
+    }
+    public class TypeOfTaxes
+    {
+        public int TypeOfTaxID { get; set; }
+        public string TypeOfTaxName { get; set; }
+    }
+    public class NatureOfTaxes
+    {
+        public int NatureOfTaxID { get; set; }
+        public string NatureOfTaxName { get; set; }
+    }
+    public class CC_FinancialYear
+    {
+        public string Year { get; set; }
+    }
     public class TaxNos { }
     public class BankDepositCostCenter
     {

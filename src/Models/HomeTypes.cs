@@ -23,8 +23,27 @@ namespace LanroMex.Models
         public string StatusText { get; set; }
     }
     public class Check { }
-    public class ClientTax { }
-    public class ClosingDetailsForAll { }
+    public class ClientTax
+    {
+        public string ClientCode { get; set; }
+        public string SubClientCode { get; set; }
+        public int StateId { get; set; }
+        public string State { get; set; }
+        public string GSTNo { get; set; }
+        public string Status { get; set; }
+    }
+    /// <summary>A close request of a master record: which master, the record, when it closes, where it stands.</summary>
+    public class ClosingDetailsForAll
+    {
+        public string ClosingFor { get; set; }
+        public string RecordCode { get; set; }
+        public string RecordName { get; set; }
+        public System.DateTime ClosingDate { get; set; }
+        public string Remarks { get; set; }
+        public string Status { get; set; }
+        public int WorkFlowLevelId { get; set; }
+        public string CreatedBy { get; set; }
+    }
     public class VerificationPending
     {
         public int MOID { get; set; }
@@ -35,5 +54,10 @@ namespace LanroMex.Models
         public string CreatedBy { get; set; }
     }
     public class roleids { }
-    public class IncomeExpAccountHead { }
+    public class IncomeExpAccountHead
+    {
+        public int IncomeExpenditureId { get; set; }
+        public string IncomeExpenditure { get; set; }
+        public int NatureGroupId { get; set; }
+    }
 }
