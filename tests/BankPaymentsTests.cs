@@ -254,7 +254,10 @@ public class BankPaymentsTests
         Assert.Contains(">Client " + client + "</option>", form);
         Assert.Contains(">Intrest From Others</option>", form);
         Assert.Equal("North", admin.Json("/Accounts/BindMiscsubclient", ("Clientid", client))[0].GetProperty("SubClientName").GetString());
-        Assert.Contains(admin.Json("/Accounts/BindMiscDCA", ("CC_code", cc)).EnumerateArray(), d => d.GetProperty("DCACode").GetString() == dca);
+        Db.Execute("insert into dcas (dcacode, dcaname, cctypeids) values (@c || 'X', 'Capital only', '{3}')", ("c", dca));
+        var dcas = admin.Json("/Accounts/BindMiscDCA", ("CC_code", cc)).EnumerateArray().Select(d => d.GetProperty("DCACode").GetString()).ToList();
+        Assert.Contains(dca, dcas);
+        Assert.DoesNotContain(dca + "X", dcas);
         Assert.Equal(sdca, admin.Json("/Accounts/BindMiscSDCA", ("DCA", dca))[0].GetProperty("SubDCACode").GetString());
         Assert.Contains(admin.Json("/Accounts/BindMiscDedCC", ("Value", cc)).EnumerateArray(), c => c.GetProperty("CC_Code").GetString() == cc);
         Assert.Contains(admin.Json("/Accounts/BinddednormalCC").EnumerateArray(), c => c.GetProperty("CC_Id").GetString() == cc);

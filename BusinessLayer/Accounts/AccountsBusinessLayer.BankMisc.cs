@@ -21,9 +21,14 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.Query<MiscDedCC>("select cc_code as cc_id, cc_code from costcenters where status = 'Active' order by cc_code");
         }
 
+        /// <summary>The active DCAs; for a cost centre, those of its type (or of every type).</summary>
         public List<DCA> GetDCAFormisc(string cc, string date)
         {
-            return Db.Query<DCA>("select dcaid, dcacode, dcacode || ' - ' || dcaname as dcaidstr from dcas where status = 'Active' order by dcacode");
+            return Db.Query<DCA>(
+                @"select d.dcaid, d.dcacode, d.dcacode || ' - ' || d.dcaname as dcaidstr from dcas d
+                  where d.status = 'Active' and (@cc::text is null or cardinality(d.cctypeids) = 0
+                        or (select t.cctypeid from costcenters c join cctypes t on t.cctypename = c.cc_type where c.cc_code = @cc) = any(d.cctypeids))
+                  order by d.dcacode", new { cc = Chosen(cc) });
         }
 
         public List<SubDCA> GetSDCAFormisc(string dca)
