@@ -51,6 +51,7 @@ public class BankPaymentsTests
         string hub = admin.Page("/Accounts/BankPayments");
         Assert.Contains("<td>152</td>", hub);
         Assert.Contains("/Accounts/Withdrawal", hub);
+        Assert.Contains("/Accounts/GeneralPayable?TransactionRefno=000", hub);
         Assert.Contains("Vendor invoices payable", admin.Page("/Accounts/VendorInvoicePayable"));
     }
 
