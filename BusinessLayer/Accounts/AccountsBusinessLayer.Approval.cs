@@ -6,7 +6,6 @@ namespace TalvaroLocalApplication.BusinessLayer
 {
     public partial class AccountsBusinessLayer
     {
-
         public List<VerifyCostCenter> GetVerifyCostCenter(string roleid)
         {
             throw new NotImplementedException();

@@ -8,6 +8,11 @@ namespace TalvaroLocalApplication.BusinessLayer
     {
         private const int GeneralPaymentOperation = 1212;
 
+        public List<BankDetails> GetBankDetails()
+        {
+            return Db.Query<BankDetails>("select bankid, bankname from bankdetails where status = 'Active' order by bankname");
+        }
+
         public List<DCA> GetDCAByCC(string ccCode)
         {
             return GetDCAFormisc(ccCode, null);
