@@ -1,15 +1,6 @@
 -- Accounts configuration screens (AccountsController): page-level configuration, cost-centre day limits, company and
 -- asset depreciation rates, TDS names and their account heads.
 
--- Sub account heads (issue 'Ledgers, account groups, DCA and sub-DCA' owns them; here only what these screens read).
-create table if not exists subdcas (
-    subdcaid   serial primary key,
-    dcaid      int not null references dcas (dcaid),
-    subdcacode varchar(20) not null unique,
-    subdcaname varchar(200) not null,
-    status     varchar(20) not null default 'Active'
-);
-
 -- Page-level configuration: the pages that can be configured (configuration for), the kinds of code each is set per
 -- (type), and the value set for one code of that kind.
 create table pageconfigpages (

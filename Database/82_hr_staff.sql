@@ -4,9 +4,6 @@
 insert into masteroperations (moid, operationcode, operationdescription, notificationpath)
 values (400, 'StaffRegistration', 'Staff Registration', 'HR/VerifyStaffRegistration') on conflict (moid) do nothing;
 
--- The state a cost centre is in picks the salary structure of its staff (borrowed until the cost-centre issue brings it).
-alter table costcenters add column if not exists stateid int references states (state_id);
-
 create table empdegrees (degreename varchar(100) primary key);
 insert into empdegrees values ('SSC'), ('Intermediate'), ('Diploma'), ('B.Tech'), ('B.Com'), ('MBA'), ('M.Tech');
 

@@ -129,14 +129,6 @@ from userroles r cross join (values
     ('Transfer report', 'HR/EmployeeTransferReport', 'EmployeeTransferReport', 47)) as m (li, path, page, sortorder)
 where r.roleid in (100, 108);
 
--- The firm's bank accounts salaries are paid from (borrowed until the bank-account issue brings its own).
-create table if not exists bankdetails (
-    bankid    serial primary key,
-    bankname  varchar(100) not null,
-    accountno varchar(50),
-    status    varchar(20) not null default 'Active'
-);
-
 -- A month's payroll: generated as a draft ('Generated'), then submitted to operation 408; paid from a bank account
 -- when approved. Per employee: the days paid and the amounts, and the heads they come from.
 create table payrolls (

@@ -123,15 +123,6 @@ from userroles r cross join (values
     ('Asset allocation report', 'Purchase/AssetAllocationandDeAllocationReport', 'AssetAllocationandDeAllocationReport', 7)) as m (li, path, page, sortorder)
 where r.roleid in (100, 102, 104, 106, 108, 112);
 
--- Third-party payments: a term loan's agency pays the vendor (loanno, agency). Term loans (#13) are borrowed until
--- theirs land.
+-- Third-party payments: a term loan's agency pays the vendor (loanno, agency).
 alter table vendorpayments add column loanno varchar(40), add column agency varchar(20);
 
-create table if not exists termloans (
-    termloanid serial primary key,
-    loantype   varchar(30),
-    loanno     varchar(40) not null unique,
-    agencyno   varchar(20),
-    totalamt   numeric(18,2),
-    status     varchar(20) not null default 'Active'
-);
