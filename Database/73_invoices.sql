@@ -84,7 +84,10 @@ create or replace view cccash as
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder) values
     (100, 'Main', 70, 'Accounts', 'Accounts', 'Accounts', 'General payment invoice', 'Accounts/GeneralPaymentInvoice', 'GeneralPaymentInvoice', 75),
     (100, 'Main', 70, 'Accounts', 'Accounts', 'Accounts', 'General invoices', 'Accounts/GeneralInvoiceCreation', 'GeneralInvoiceCreation', 76),
-    (100, 'Main', 70, 'Accounts', 'Accounts', 'Accounts', 'General invoice payment', 'Accounts/GeneralInvoicePayment', 'GeneralInvoicePayment', 77);
+    (100, 'Main', 70, 'Accounts', 'Accounts', 'Accounts', 'General invoice payment', 'Accounts/GeneralInvoicePayment', 'GeneralInvoicePayment', 77),
+    -- the cash branch of the payment screen is for roles that keep cost-centre cash (userroles.applicableforcc)
+    (104, 'Main', 70, 'Accounts', 'Accounts', 'Accounts', 'General invoice payment', 'Accounts/GeneralInvoicePayment', 'GeneralInvoicePayment', 77),
+    (106, 'Main', 70, 'Accounts', 'Accounts', 'Accounts', 'General invoice payment', 'Accounts/GeneralInvoicePayment', 'GeneralInvoicePayment', 77);
 
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
 select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', m.li, m.path, m.page, m.sortorder
