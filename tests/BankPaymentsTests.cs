@@ -169,12 +169,13 @@ public class BankPaymentsTests
     }
 
     [Fact]
-    public void CostCentreCashDepositWaitsForApprovalAndCountsOnceApproved()
+    public void CostCentreCashDepositLeavesItsCashAndWaitsForApproval()
     {
         var admin = SignedIn(100);
         var chief = SignedIn(102);
         string bank = NewBank(), cc = "CC" + Guid.NewGuid().ToString("N")[..6];
         Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Site ' || @c, 'Performing')", ("c", cc));
+        Db.Execute("insert into centraldaybook (mode, cccode, amount, status) values ('2', @c, 1000, 'Active')", ("c", cc));
         string form = admin.Page("/Accounts/Deposit");
         Assert.Contains(">" + bank + "</option>", form);
         Assert.Contains("value=\"" + cc + "\"", form);
@@ -183,7 +184,9 @@ public class BankPaymentsTests
         {
             Assert.Equal("Submitted", admin.Json("/Accounts/NewSaveCCCashbankdepositDetails", ("Transfer_Cost_Center", cc), ("Transfer_Bank", bank),
                 ("Transfer_Date", "2026-06-01"), ("Transfer_Amount", "700"), ("Description", "takings")).GetProperty("result").GetString());
-            Assert.Equal(700m, admin.Json("/Accounts/GetCCAmount", ("CC", cc))[0].GetProperty("PendingAmount").GetDecimal());
+            var cash = admin.Json("/Accounts/GetCCAmount", ("CC", cc))[0];
+            Assert.Equal(300m, cash.GetProperty("CC_Amount").GetDecimal());
+            Assert.Equal(700m, cash.GetProperty("PendingAmount").GetDecimal());
             string id = IdIn(chief.Page("/AccountsApproval/VerifyBankDepositGrid"), cc, "Id");
             Assert.Contains("takings", chief.Page("/AccountsApproval/VerifyBankDepositView/" + id));
             Assert.Equal("Returned", chief.Json("/AccountsApproval/ApproveBankDeposit", ("Id", id), ("Approvalstatus", "Returned")).GetProperty("status").GetString());
@@ -191,8 +194,8 @@ public class BankPaymentsTests
             Assert.Equal("Submitted", admin.Json("/AccountsApproval/UpdateBankDeposit", ("Id", id), ("Transfer_Cost_Center", cc), ("Transfer_Bank", bank),
                 ("Transfer_Date", "2026-06-02"), ("Transfer_Amount", "650")).GetProperty("status").GetString());
             Assert.Equal("Active", chief.Json("/AccountsApproval/ApproveBankDeposit", ("Id", id), ("Approvalstatus", "Approved")).GetProperty("status").GetString());
-            Assert.Equal(650m, admin.Json("/Accounts/GetCCAmount", ("CC", cc))[0].GetProperty("CC_Amount").GetDecimal());
-            Assert.Equal(0m, admin.Json("/Accounts/GetCCAmountUpdate", ("CC", cc), ("BankTranID", id))[0].GetProperty("CC_Amount").GetDecimal());
+            Assert.Equal(350m, admin.Json("/Accounts/GetCCAmount", ("CC", cc))[0].GetProperty("CC_Amount").GetDecimal());
+            Assert.Equal(1000m, admin.Json("/Accounts/GetCCAmountUpdate", ("CC", cc), ("BankTranID", id))[0].GetProperty("CC_Amount").GetDecimal());
         }
         finally
         {

@@ -23,15 +23,20 @@ namespace TalvaroLocalApplication.BusinessLayer
             return GetCCAmountsNew(cc, null);
         }
 
-        /// <summary>The cost centre's deposits: approved and waiting, leaving out the deposit being corrected (bankTranId).</summary>
+        /// <summary>
+        /// The cost centre's cash in hand (the cash book's cccash, which deposits not returned or rejected have left), with the
+        /// deposit being corrected (bankTranId) counted back in; PendingAmount: its deposits waiting for approval.
+        /// </summary>
         public List<BankDepositCostCenterAmount> GetCCAmountsNew(string cc, string bankTranId)
         {
             int id;
             int.TryParse(bankTranId, out id);
             return Db.Query<BankDepositCostCenterAmount>(
-                @"select @cc as cc_code, coalesce(sum(transfer_amount) filter (where approvalstatus = 'Active'), 0) as cc_amount,
-                         coalesce(sum(transfer_amount) filter (where approvalstatus = '0'), 0) as pendingamount
-                  from bankdeposits where transfer_cost_center = @cc and id <> @id", new { cc, id });
+                @"select @cc as cc_code,
+                         coalesce((select balance from cccash where cc_code = @cc), 0)
+                       + coalesce((select transfer_amount from bankdeposits where id = @id and coalesce(approvalstatus, '') not in ('Returned', 'Rejected')), 0) as cc_amount,
+                         coalesce((select sum(transfer_amount) from bankdeposits where transfer_cost_center = @cc and approvalstatus = '0' and id <> @id), 0) as pendingamount",
+                new { cc, id });
         }
 
         public string Saveccbanktransferdetails(Deposit newCCCashbankdeposit)

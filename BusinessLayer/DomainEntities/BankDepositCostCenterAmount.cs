@@ -1,6 +1,6 @@
 namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
 {
-    /// <summary>A cost centre's cash deposits into banks: CC_Amount approved, PendingAmount waiting for approval.</summary>
+    /// <summary>A cost centre's cash in hand (CC_Amount) and its deposits into banks waiting for approval (PendingAmount).</summary>
     public class BankDepositCostCenterAmount
     {
         public string CC_Code { get; set; }
