@@ -130,6 +130,7 @@ public class CashJournalTests
             Assert.Equal("Returned", Decide(chief, "/AccountsApproval/ApproveGeneralpayablebycash", ("Voucherno", returned), ("Approvalstatus", "Returned")));
             Assert.Equal("Rejected", Decide(chief, "/AccountsApproval/ApproveGeneralpayablebycash", ("Voucherno", rejected), ("Approvalstatus", "Rejected")));
             Assert.Equal("500.00", Cash(admin, own));
+            Assert.Contains(">" + returned + "<", admin.Page("/AccountsApproval/GetVerificationGeneralpayablebycashDetailsFirst"));
 
             Assert.Contains("value=\"100.00\"", admin.Page("/AccountsApproval/UpdateGeneralpayablebycashView?VoucherID=" + returned));
             Assert.Equal("Submitted", admin.Json("/AccountsApproval/NewUpdateGeneralCashPaymentDetails", ("Voucherno", returned), ("GPCash_TransactionMode", "1"),
@@ -185,6 +186,7 @@ public class CashJournalTests
             Assert.Contains("1:Verified:checked", hr.Page("/AccountsApproval/VerifyJournalVoucherView?TranNo=" + approved));
 
             Assert.Equal("Returned", Decide(chief, "/AccountsApproval/ApproveJV", ("TranNo", returned), ("Action", "Returned")));
+            Assert.Contains(">" + returned + "<", admin.Page("/AccountsApproval/VerifyJournalVoucherGrid"));
             Assert.Equal("Submitted", Decide(admin, "/AccountsApproval/Saveupdatejournal", ("TranNo", returned), ("JVRemarks", "Fixed"), ("Ledgerids", ids),
                 ("Trantypes", "Debit,Credit"), ("Ledgeramounts", "95,95"), ("SumDebitamount", "95"), ("SumCreditamount", "95")));
             Assert.Equal("Not returned", Decide(admin, "/AccountsApproval/Saveupdatejournal", ("TranNo", approved), ("Ledgerids", "")));

@@ -150,8 +150,8 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>The payments waiting for the role, narrowed by cost centre, account head, month name and year where given ("0"/empty: all).</summary>
         public List<GeneralPayablebyCashDetails> GetVerificationGeneralpayablebycashDetails(string roleid, string cc, string dca, string month, string year)
         {
-            return Db.Query<GeneralPayablebyCashDetails>(CashPaymentRows + PendingCash +
-                @" where (@cc = '' or cp.paidagainstcccode = @cc) and (@dca = '' or cp.dcacode = @dca)
+            return Db.Query<GeneralPayablebyCashDetails>(CashPaymentRows + " left" + PendingCash +
+                @" where (pa.recordid is not null or cp.status = 'Returned') and (@cc = '' or cp.paidagainstcccode = @cc) and (@dca = '' or cp.dcacode = @dca)
                      and (@month = '' or to_char(cp.paymentdate, 'FMMonth') = @month) and (@year = '' or to_char(cp.paymentdate, 'YYYY') = @year)
                    order by cp.cid",
                 new { roleid = Convert.ToInt32(roleid), cc = CashFilter(cc), dca = CashFilter(dca), month = CashFilter(month), year = CashFilter(year) });
@@ -237,7 +237,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<CCCashTransferDetails> GetVerificationCCcashtransferDetails(string roleid)
         {
             return Db.Query<CCCashTransferDetails>(TransferRows +
-                " join pendingapprovals p on p.moid = 148 and p.recordid = t.voucherno and p.roleid = @roleid order by t.transferid", new { roleid = Convert.ToInt32(roleid) });
+                " left join pendingapprovals p on p.moid = 148 and p.recordid = t.voucherno and p.roleid = @roleid where p.recordid is not null or t.status = 'Returned' order by t.transferid", new { roleid = Convert.ToInt32(roleid) });
         }
 
         public List<CCCashTransferDetails> GetVerificationcccashtransferbyId(string voucherid)

@@ -54,7 +54,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<CentralDayBook> GetVerificationcdbDetails(string roleid)
         {
             return Db.Query<CentralDayBook>(DayBookRows +
-                " join pendingapprovals p on p.moid = 1316 and p.recordid = d.rowid::text and p.roleid = @roleid order by d.rowid", new { roleid = Convert.ToInt32(roleid) });
+                " left join pendingapprovals p on p.moid = 1316 and p.recordid = d.rowid::text and p.roleid = @roleid where p.recordid is not null or d.status = 'Returned' order by d.rowid", new { roleid = Convert.ToInt32(roleid) });
         }
 
         public List<CentralDayBook> GetVerificationcdbbyId(string rowid)

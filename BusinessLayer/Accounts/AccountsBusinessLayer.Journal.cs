@@ -60,7 +60,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<JournalVoucherCreation> GetVerificationJV(string roleid)
         {
             return Db.Query<JournalVoucherCreation>(JournalRows +
-                " join pendingapprovals p on p.moid = 1302 and p.recordid = j.tranno and p.roleid = @roleid order by j.jvid",
+                " left join pendingapprovals p on p.moid = 1302 and p.recordid = j.tranno and p.roleid = @roleid where p.recordid is not null or j.status = 'Returned' order by j.jvid",
                 new { roleid = Convert.ToInt32(roleid) });
         }
 

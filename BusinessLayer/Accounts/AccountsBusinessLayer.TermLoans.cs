@@ -53,7 +53,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<Termloancreation> GetVerificationtlDetails(string roleid)
         {
             return Db.Query<Termloancreation>(TermLoanRows +
-                " join pendingapprovals p on p.moid = 1304 and p.recordid = t.termloanid::text and p.roleid = @roleid order by t.termloanid",
+                " left join pendingapprovals p on p.moid = 1304 and p.recordid = t.termloanid::text and p.roleid = @roleid where p.recordid is not null or t.status = 'Returned' order by t.termloanid",
                 new { roleid = Convert.ToInt32(roleid) });
         }
 
@@ -140,7 +140,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<TermloanPayment> GetVerificationtlPDetails(string roleid)
         {
             return Db.Query<TermloanPayment>(TermLoanPaymentRows +
-                " join pendingapprovals pa on pa.moid = 1306 and pa.recordid = p.tno::text and pa.roleid = @roleid order by p.tno",
+                " left join pendingapprovals pa on pa.moid = 1306 and pa.recordid = p.tno::text and pa.roleid = @roleid where pa.recordid is not null or p.status = 'Returned' order by p.tno",
                 new { roleid = Convert.ToInt32(roleid) });
         }
 
