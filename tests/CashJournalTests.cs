@@ -308,6 +308,8 @@ public class CashJournalTests
             Assert.Equal("Approved", Decide(chief, "/AccountsApproval/ApproveGenPayInvoice", ("InvoiceNo", approved), ("Action", "Approved"), ("ApprovalNote", "fine")));
             Assert.Contains("Chief Director:", chief.Page("/AccountsApproval/VerifyGeneralPayInvoiceView?Invoiceno=" + approved));
             Assert.Equal("Returned", Decide(chief, "/AccountsApproval/ApproveGenPayInvoice", ("InvoiceNo", returned), ("Action", "Returned")));
+            Assert.Contains("<td>" + returned + "</td>", chief.Page("/AccountsApproval/VerifyGeneralPayInvoiceGrid"));
+            Assert.Contains("InsertUpdateGenPayInvoice", chief.Page("/AccountsApproval/VerifyGeneralPayInvoiceView?Invoiceno=" + returned));
             Assert.Equal("Submitted " + returned, Save(("InvoiceNo", returned), ("InvoiceAmount", "600")));
             Assert.Equal("Not returned", Save(("InvoiceNo", approved)));
             Assert.Contains("600.00", chief.Page("/AccountsApproval/VerifyGeneralPayInvoiceGrid"));

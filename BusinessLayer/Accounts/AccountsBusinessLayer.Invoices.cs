@@ -64,7 +64,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<GeneralPaymentInvoice> GetVerificationGenPayInvoice(string roleid)
         {
             return Db.Query<GeneralPaymentInvoice>(GpInvoiceRows +
-                " join pendingapprovals p on p.moid = 1308 and p.recordid = g.invoiceno and p.roleid = @roleid order by g.id", new { roleid = Convert.ToInt32(roleid) });
+                " left join pendingapprovals p on p.moid = 1308 and p.recordid = g.invoiceno and p.roleid = @roleid where p.recordid is not null or g.status = 'Returned' order by g.id", new { roleid = Convert.ToInt32(roleid) });
         }
 
         public GeneralPaymentInvoice GetGenPayInvoicebyNo(string invoiceno)
