@@ -199,6 +199,18 @@ public class PurchaseOrderTests
     }
 
     [Fact]
+    public void DeductionUnderATdsHeadIsTdsToRemit()
+    {
+        var admin = Purchase.SignedIn(100);
+        var (po, _, _) = ActivePo(admin);
+        string taxDca = Purchase.Budget("CC-02", 100);
+        Db.Execute("update dcas set typeoftaxid = 2 where dcacode = @d", ("d", taxDca));
+        Purchase.Levels(298);
+        string inv = admin.Json("/Purchase/SaveNewSPPOInvoice", Invoice(po, taxDca)).GetProperty("success").GetString();
+        Assert.Contains($"<td>{inv}</td>", admin.Page("/Purchase/VendorTDSPaymentGrid?CCVal=CC-02&Catid=0&FromDate=&ToDate=&Type=&ItSdca="));
+    }
+
+    [Fact]
     public void ReturnedServiceInvoiceIsEditedAndSubmittedAgain()
     {
         var admin = Purchase.SignedIn(100);

@@ -84,7 +84,8 @@ namespace TalvaroLocalApplication.BusinessLayer
                 for (int n = 0; n < amounts.Length; n++)
                 {
                     Db.Execute(
-                        "insert into sppoinvoicelines (invoiceno, kind, taxtype, dcacode, subdcacode, taxno, amount) values (@invoiceno, @kind, @type, @dca, @sdca, @no, @amount)",
+                        @"insert into sppoinvoicelines (invoiceno, kind, taxtype, dcacode, subdcacode, taxno, amount) values (@invoiceno, @kind, coalesce(@type,
+                          (select t.typeoftaxname from dcas d join typeoftaxes t on t.typeoftaxid = d.typeoftaxid where d.dcacode = @dca and @kind = 'Deduction')), @dca, @sdca, @no, @amount)",
                         new
                         {
                             invoiceno, kind = k.Kind, type = n < types.Length ? types[n] : null, dca = n < dcas.Length ? dcas[n] : null,
