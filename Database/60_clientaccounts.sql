@@ -2,59 +2,6 @@
 -- client advances, and the release of retention and hold money. Each record goes through the approval hierarchy of
 -- its master operation (status '0' waiting, 'Active', 'Returned', 'Rejected').
 
--- Borrowed until their owners' tables land (clients, sub-clients, bank accounts: #7; sub-DCAs: #8; taxes: #9).
-create table if not exists clients (
-    clientid    serial primary key,
-    client_code varchar(30) not null unique,
-    client_name varchar(200),
-    status      varchar(20) not null default 'Active'
-);
-
-create table if not exists subclients (
-    subclientid   serial primary key,
-    clientcode    varchar(30) not null,
-    subclientcode varchar(30) not null unique,
-    branch        varchar(200),
-    status        varchar(20) not null default 'Active'
-);
-
-create table if not exists bankdetails (
-    bankid    serial primary key,
-    bankname  varchar(200) not null,
-    accountno varchar(50),
-    status    varchar(20) not null default 'Active'
-);
-
-create table if not exists subdcas (
-    subdcaid    serial primary key,
-    dcaid       int not null references dcas (dcaid),
-    subdcacode  varchar(20) not null unique,
-    subdcaname  varchar(200) not null,
-    status      varchar(20) not null default 'Active'
-);
-
--- taxtype 'General' or 'GST', against an account head (dcaid) and sub account head.
-create table if not exists taxes (
-    taxid          serial primary key,
-    taxtype        varchar(10) not null,
-    moid           int not null,
-    dcaid          int,
-    taxfor         varchar(20),
-    subdca         varchar(50),
-    taxname        varchar(200),
-    taxno          varchar(100),
-    stateid        int,
-    applicablefrom date,
-    status         varchar(20) not null
-);
-
--- Invoice types: the sub-type of the cost centres a client is invoiced from (costcenters.cc_subtype).
-create table ccinvoicetypes (
-    invoicetype     varchar(30) primary key,
-    invoicetypename varchar(100) not null
-);
-insert into ccinvoicetypes values ('Plant', 'Plant'), ('Depot', 'Depot');
-
 create table paymenttypes (
     paytypeid   int primary key,
     paymenttype varchar(30) not null
@@ -234,7 +181,7 @@ insert into masteroperations (moid, operationcode, operationdescription, notific
 on conflict (moid) do nothing;
 
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
-select 100, 'Main', 3, 'Accounts', 'Client accounts', 'Client accounts', m.li, m.path, m.page, 20 + m.n
+select 100, 'Main', 6, 'Accounts', 'Client accounts', 'Client accounts', m.li, m.path, m.page, 20 + m.n
 from (values
     (1, 'Client POs', 'Accounts/ClientNewAndAmendPO', 'ClientNewAndAmendPO'),
     (2, 'Client invoice', 'Accounts/ClientInvoiceCreation', 'ClientInvoiceCreation'),

@@ -2,16 +2,6 @@
 -- general payments, refunds, unsecured loans and fixed deposits. Each record carries its approval status
 -- (approvalstatus: '0' waiting, 'Active', 'Returned', 'Rejected'), keyed in the approval tables by its id.
 
--- Borrowed from the bank accounts issue (#7) until its table lands.
-create table if not exists bankdetails (
-    bankid      serial primary key,
-    bankname    varchar(200) not null,
-    accountno   varchar(50) not null,
-    status      varchar(20) not null default 'Active',
-    createdby   varchar(100),
-    createddate timestamp not null default now()
-);
-
 create table chequebooks (
     chequeid          serial primary key,
     bankname          varchar(200) not null,
@@ -112,36 +102,6 @@ from userroles r cross join (values
     ('Verify bank deposits', 'AccountsApproval/VerifyBankDeposit', 'VerifyBankDeposit', 42),
     ('Verify bank transfers', 'AccountsApproval/VerifyBankTransfer', 'VerifyBankTransfer', 43)) as m (li, path, page, sortorder)
 where r.roleid in (100, 102, 104, 106, 108);
-
--- Borrowed from the clients issue (#7) and the DCA issue (#8) until their tables land.
-create table if not exists clients (
-    clientid    serial primary key,
-    client_code varchar(20) not null unique,
-    client_name varchar(200) not null,
-    status      varchar(20) not null default 'Active',
-    createdby   varchar(100),
-    createddate timestamp not null default now()
-);
-
-create table if not exists subclients (
-    subclientid   serial primary key,
-    subclientcode varchar(20) not null unique,
-    clientcode    varchar(20) not null references clients (client_code),
-    branch        varchar(200) not null,
-    status        varchar(20) not null default 'Active',
-    createdby     varchar(100),
-    createddate   timestamp not null default now()
-);
-
-create table if not exists subdcas (
-    subdcaid    serial primary key,
-    dcaid       int not null references dcas (dcaid),
-    subdcacode  varchar(20) not null unique,
-    subdcaname  varchar(200) not null,
-    status      varchar(20) not null default 'Active',
-    createdby   varchar(100),
-    createddate timestamp not null default now()
-);
 
 -- What a miscellaneous bank receipt is for.
 create table miscinteresttypes (

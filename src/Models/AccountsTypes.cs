@@ -23,9 +23,22 @@ namespace LanroMex.Models
         public decimal CC_Amount { get; set; }
         public decimal PendingAmount { get; set; }
     }
-    public class CashBookTotal { }
-    public class CashpaymentAccountHead { }
-    public class CashpaymentSubAccountHead { }
+    public class CashBookTotal
+    {
+        public decimal Credit { get; set; }
+        public decimal Debit { get; set; }
+        public decimal Balance { get; set; }
+    }
+    public class CashpaymentAccountHead
+    {
+        public string DCACode { get; set; }
+        public string DCAName { get; set; }
+    }
+    public class CashpaymentSubAccountHead
+    {
+        public string SDCACode { get; set; }
+        public string SDCAName { get; set; }
+    }
     public class ClientInvoice
     {
         public int ClientInvoiceId { get; set; }
@@ -46,5 +59,9 @@ namespace LanroMex.Models
         public int UnsecuredLoadId { get; set; }
         public string LoanNo { get; set; }
     }
-    public class centraldaybookamounts { }
+    public class centraldaybookamounts
+    {
+        public string Allccbalance { get; set; }
+        public string Pendingbalance { get; set; }
+    }
 }

@@ -90,7 +90,11 @@ namespace LanroMex.Models
         public string InvoiceType { get; set; }
         public string InvoiceTypeName { get; set; }
     }
-    public class AccountantCostCenter { }
+    public class AccountantCostCenter
+    {
+        public string CC_Code { get; set; }
+        public string CC_Name { get; set; }
+    }
     public class UserRole
     {
         public int RoleID { get; set; }
