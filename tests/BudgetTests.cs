@@ -4,23 +4,6 @@ namespace LanroMex.Tests;
 
 public class BudgetTests
 {
-    private static Site SignedIn(int roleId)
-    {
-        string user = Db.NewUser(roleId);
-        Db.EnsureFirm();
-        var site = new Site();
-        site.RoleSignIn(user, "pass123");
-        return site;
-    }
-
-    /// <summary>The approval hierarchy of an operation, saved on the hierarchy screen (no roles: none, records are active at once).</summary>
-    private static void Levels(int moid, params int[] roles)
-    {
-        Db.Execute("delete from workflowlevels where moid = @m", ("m", moid));
-        if (roles.Length > 0)
-            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
-    }
-
     /// <summary>The financial year the dashboard shows ("2026-27").</summary>
     private static string Fy
     {

@@ -19,14 +19,6 @@ public class CashJournalTests
         return site;
     }
 
-    /// <summary>The approval hierarchy of an operation saved on the hierarchy screen (no roles: none).</summary>
-    private static void Levels(int moid, params int[] roles)
-    {
-        Db.Execute("delete from workflowlevels where moid = @m", ("m", moid));
-        if (roles.Length > 0)
-            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
-    }
-
     /// <summary>A new active cost centre holding the cash given (an approved day-book entry).</summary>
     private static string CashCC(decimal cash)
     {

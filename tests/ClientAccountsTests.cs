@@ -5,22 +5,6 @@ namespace LanroMex.Tests;
 
 public class ClientAccountsTests
 {
-    private static Site SignedIn(int roleId)
-    {
-        string user = Db.NewUser(roleId);
-        Db.EnsureFirm();
-        var site = new Site();
-        site.RoleSignIn(user, "pass123");
-        return site;
-    }
-
-    private static void Levels(int moid, params int[] roles)
-    {
-        Db.Execute("delete from workflowlevels where moid = @m", ("m", moid));
-        if (roles.Length > 0)
-            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
-    }
-
     private static string Code(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
     /// <summary>A client with a sub-client, a 'Plant' cost centre and a bank account (the tables of other areas).</summary>

@@ -4,7 +4,7 @@ namespace LanroMex.Tests;
 
 public class ConfigurationTests
 {
-    private static Site Admin() => TaxTests.SignedIn(100);
+    private static Site Admin() => SignedIn(100);
 
     private static string Respid(JsonElement e) => e.GetProperty("respid").ToString();
 
@@ -103,19 +103,19 @@ public class ConfigurationTests
     public void AgencyCloseWaitsAtEachLevelAndTheLastApprovalClosesIt()
     {
         var admin = Admin();
-        TaxTests.Levels(236);
+        Levels(236);
         string name = TaxTests.Unique("A");
         admin.Json("/Home/SaveAgency", ("AgencyName", name));
         string code = Db.Scalar("select agencyid from termloanagencies where agencyname = @n", ("n", name)).ToString();
         string screen = "/Home/ViewCloseAgency?AgencyId=0&AgencyCode=" + code + "&AgencyName=" + name;
-        TaxTests.Levels(907, 102, 108);
+        Levels(907, 102, 108);
         try
         {
             Assert.Contains("Closing date", admin.Page(screen));
             Assert.Equal("Submitted", Status(admin.Json("/Home/CloseAgencyNotifications", ("AgencyId", code), ("AgencyName", name), ("ClosingDate", "2026-12-31"), ("CloseRemarks", "repaid"))));
             Assert.Contains("Close requested for 2026-12-31: repaid (status 0, level 1 of 2)", admin.Page(screen));
-            var chief = TaxTests.SignedIn(102);
-            var hr = TaxTests.SignedIn(108);
+            var chief = SignedIn(102);
+            var hr = SignedIn(108);
             Assert.DoesNotContain(code, hr.Page("/Home/VerifyCloseTLAgency"));
             Assert.Contains("<td>" + code + "</td><td>" + name + "</td><td>2026-12-31</td><td>repaid</td>", chief.Page("/Home/VerifyCloseTLAgency"));
             Assert.Contains("Decision", chief.Page(screen));
@@ -127,7 +127,7 @@ public class ConfigurationTests
         }
         finally
         {
-            TaxTests.Levels(907);
+            Levels(907);
         }
     }
 
@@ -135,10 +135,10 @@ public class ConfigurationTests
     public void ReturnedCloseIsRequestedAgainRejectedLeavesTheRecordOpen()
     {
         var admin = Admin();
-        var chief = TaxTests.SignedIn(102);
+        var chief = SignedIn(102);
         string cc = TaxTests.Unique("C");
         Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Site', 'Performing')", ("c", cc));
-        TaxTests.Levels(901, 102);
+        Levels(901, 102);
         try
         {
             (string, string)[] request = { ("CCCode", cc), ("CCName", "Site"), ("ClosingDate", "2026-06-30") };
@@ -152,7 +152,7 @@ public class ConfigurationTests
         }
         finally
         {
-            TaxTests.Levels(901);
+            Levels(901);
         }
     }
 

@@ -6,22 +6,6 @@ namespace LanroMex.Tests;
 /// <summary>Cost centres (Home) and their approval (AccountsApproval, master operation 106).</summary>
 public class CostCenterTests
 {
-    internal static Site SignedIn(int roleId)
-    {
-        Db.EnsureFirm();
-        var site = new Site();
-        site.RoleSignIn(Db.NewUser(roleId), "pass123");
-        return site;
-    }
-
-    /// <summary>The approval hierarchy of an operation, saved on the hierarchy screen (no roles: none).</summary>
-    internal static void Levels(int moid, params int[] roles)
-    {
-        Db.Execute("delete from workflowlevels where moid = @m", ("m", moid));
-        if (roles.Length > 0)
-            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
-    }
-
     private static string Status(string code) => (string)Db.Scalar("select status from costcenters where cc_code = @c", ("c", code));
 
     /// <summary>Saves a new cost centre as its form does; returns its code.</summary>

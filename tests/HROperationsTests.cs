@@ -5,22 +5,6 @@ namespace LanroMex.Tests;
 /// <summary>HR operations: attendance (402), leave (404), advances (406), payroll (408), transfers (410), payslips, bank file.</summary>
 public class HROperationsTests
 {
-    private static Site SignedIn(int roleId, string user = null)
-    {
-        user ??= Db.NewUser(roleId);
-        Db.EnsureFirm();
-        var site = new Site();
-        site.RoleSignIn(user, "pass123");
-        return site;
-    }
-
-    private static void Levels(int moid, params int[] roles)
-    {
-        Db.Execute("delete from workflowlevels where moid = @m", ("m", moid));
-        if (roles.Length > 0)
-            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
-    }
-
     private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
     /// <summary>A new cost centre in Maharashtra; its code.</summary>

@@ -7,15 +7,6 @@ public class HRStaffTests
 {
     private const string Photo = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==";
 
-    private static Site SignedIn(int roleId)
-    {
-        string user = Db.NewUser(roleId);
-        Db.EnsureFirm();
-        var site = new Site();
-        site.RoleSignIn(user, "pass123");
-        return site;
-    }
-
     private static void Levels(params int[] roles)
     {
         Db.Execute("delete from workflowlevels where moid = 400");

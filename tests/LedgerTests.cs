@@ -4,24 +4,6 @@ namespace LanroMex.Tests;
 
 public class LedgerTests
 {
-    /// <summary>A role sign-in of a new login of the role.</summary>
-    internal static Site SignedIn(int roleId)
-    {
-        string user = Db.NewUser(roleId);
-        Db.EnsureFirm();
-        var site = new Site();
-        site.RoleSignIn(user, "pass123");
-        return site;
-    }
-
-    /// <summary>The approval hierarchy of an operation, saved on the hierarchy screen: the roles in level order (none: no hierarchy).</summary>
-    internal static void Levels(int moid, params int[] roles)
-    {
-        Db.Execute("delete from workflowlevels where moid = @m", ("m", moid));
-        if (roles.Length > 0)
-            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
-    }
-
     internal static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
     private static string Result(JsonElement r) => r.GetProperty("JsonResResult").GetString();

@@ -18,13 +18,13 @@ public class PurchaseIndentTests
     [Fact]
     public void IndentIsVerifiedAndTheCentralStoreSplitsItIntoTransferAndPurchase()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         string steel = Purchase.Item(), cement = Purchase.Item();
         Assert.Contains("CC-02", admin.Page("/Purchase/IndentCreation"));
         Assert.Contains("Item " + steel, admin.Json("/Purchase/AutoComplete", ("prefix", steel), ("Type", "1"), ("Cat", "0")).ToString());
         Db.Execute("delete from indentitems where indentno is null and costcenter = 'CC-02'");
         Db.Execute("insert into stock (cc_code, itemcode, quantity) values ('CC-03', @i, 5)", ("i", steel));
-        Purchase.Levels(278, 102, 112);
+        Levels(278, 102, 112);
         try
         {
             admin.Json("/Purchase/SaveIndentItems", ("Costcenter", "CC-02"), ("ItemCode", cement), ("Quantity", "3"), ("BasicPrice", "10"));
@@ -37,8 +37,8 @@ public class PurchaseIndentTests
             Assert.Contains("VerifyIndentCreationGrid", admin.Page("/Purchase/VerifyIndentCreation"));
             Assert.DoesNotContain("<td>" + steel, admin.Page("/Purchase/ViewIndentCSKDetails?cccode=CC-02") + admin.Page("/Purchase/ViewOthersIndentDetailsGridView?Indentno=" + Uri.EscapeDataString(indent)));
 
-            var chief = Purchase.SignedIn(102);
-            var store = Purchase.SignedIn(112);
+            var chief = SignedIn(102);
+            var store = SignedIn(112);
             Assert.DoesNotContain(indent, store.Page("/Purchase/VerifyIndentCreationGrid"));
             Assert.Contains("for slab", chief.Page(Purchase.Link(chief.Page("/Purchase/VerifyIndentCreationGrid"), indent)));
             Assert.Contains("500.00", chief.Page("/Purchase/ViewIndentDetailsGrid?Indentno=" + Uri.EscapeDataString(indent)));
@@ -55,21 +55,21 @@ public class PurchaseIndentTests
         }
         finally
         {
-            Purchase.Levels(278);
+            Levels(278);
         }
     }
 
     [Fact]
     public void ReturnedIndentIsCorrectedAndSubmittedAgain()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         string item = Purchase.Item(), extra = Purchase.Item();
         Db.Execute("delete from indentitems where indentno is null and costcenter = 'CC-03'");
-        Purchase.Levels(278, 102);
+        Levels(278, 102);
         try
         {
             string indent = RaiseIndent(admin, "CC-03", (item, "2"));
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Equal("Returned", Approve(chief, indent, "Returned"));
             Assert.DoesNotContain(indent, chief.Page("/Purchase/VerifyIndentCreationGrid"));
             Assert.Contains("Returned indent " + indent, admin.Page(Purchase.Link(admin.Page("/Purchase/VerifyIndentCreationGrid"), indent)));
@@ -81,7 +81,7 @@ public class PurchaseIndentTests
         }
         finally
         {
-            Purchase.Levels(278);
+            Levels(278);
         }
     }
 }

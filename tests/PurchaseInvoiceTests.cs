@@ -10,8 +10,8 @@ public class PurchaseInvoiceTests
         Db.Execute("update itemcodes set hsncode = @h where itemcode = @i", ("h", hsn), ("i", item));
         Db.Execute("insert into vendorgst (vendorcode, statename, taxno) values (@v, 'Maharashtra', '27VEND1234A1Z5')", ("v", vendor));
         var (indent, line) = Purchase.ActiveIndent("CC-02", item, 10);
-        Purchase.Levels(300);
-        Purchase.Levels(302);
+        Levels(300);
+        Levels(302);
         string po = admin.Json("/Purchase/SaveSupplierPO", ("IndentNo", indent), ("VendorCode", vendor), ("Indentlistids", line), ("Itemcodes", item), ("POQtys", "10"),
             ("Purchaseprices", "90"), ("Standardprices", "100")).GetProperty("Response").GetString();
         string mrr = admin.Json("/Purchase/SaveVendorTransferReciept", ("Pono", po), ("ItemCodes", item), ("Basics", "90"), ("RaisedQtys", "10"), ("RecievedQtys", "10"))
@@ -22,7 +22,7 @@ public class PurchaseInvoiceTests
     [Fact]
     public void SupplierInvoiceOnAnMrrCarriesItsGstAndIsLeftToPayWhenApproved()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         var (mrr, item, vendor, _) = ReceivedMrr(admin);
         Db.Execute("insert into taxes (taxtype, moid, taxno, status) select 'GST', 120, '27FIRM1234A1Z5', 'Active' where not exists (select 1 from taxes where taxno = '27FIRM1234A1Z5')");
         Assert.Contains(mrr, admin.Page("/Purchase/SupplierPOInvoice"));
@@ -36,7 +36,7 @@ public class PurchaseInvoiceTests
         string transportDca = Purchase.Budget("CC-02", 20);
         Assert.Equal("Insufficient budget for " + transportDca, admin.Json("/Purchase/CheckSuppleirInvoiceBudget", ("MRR", mrr), ("TransportDCA", transportDca), ("TransportAmount", "50"))
             .GetProperty("result").GetString());
-        Purchase.Levels(308, 102);
+        Levels(308, 102);
         try
         {
             string inv = admin.Json("/Purchase/SaveSupplierPOInvoice", ("MRR", mrr), ("InvoiceNo", "B-77"), ("InvoiceDate", "2026-06-01"), ("Itemids", item), ("ItemAmts", "900"),
@@ -44,7 +44,7 @@ public class PurchaseInvoiceTests
                 ("Deductiondcas", transportDca), ("Deductionamounts", "10")).GetProperty("result").GetString();
             Assert.StartsWith("SINV/", inv);
             Assert.DoesNotContain(mrr, admin.Page("/Purchase/SupplierPOInvoice"));
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Contains("VerifySupplierInvoiceGrid", chief.Page("/Purchase/VerifySupplierInvoice"));
             string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifySupplierInvoiceGrid"), inv));
             Assert.Contains("<td>Net</td><td>1072.00</td>", view);
@@ -54,7 +54,7 @@ public class PurchaseInvoiceTests
         }
         finally
         {
-            Purchase.Levels(308);
+            Levels(308);
         }
     }
 }

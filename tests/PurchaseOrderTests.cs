@@ -16,14 +16,14 @@ public class PurchaseOrderTests
     private static (string Po, string Dca, string Vendor) ActivePo(Site admin)
     {
         string vendor = Purchase.Vendor(), dca = Purchase.Budget("CC-02", 5000);
-        Purchase.Levels(292);
+        Levels(292);
         return (SaveSppo(admin, vendor, dca), dca, vendor);
     }
 
     [Fact]
     public void ServicePoWaitsWithinItsBudgetAndTakesItWhenApproved()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         string vendor = Purchase.Vendor(), dca = Purchase.Budget("CC-02", 2000);
         string form = admin.Page("/Purchase/SPPOCreation");
         Assert.Contains(vendor, form);
@@ -31,13 +31,13 @@ public class PurchaseOrderTests
         Assert.Contains(dca, admin.Json("/Purchase/GetDCAByCCForSPPO", ("CCCode", "CC-02")).ToString());
         Assert.NotNull(admin.Json("/Purchase/GetDatebyVendorCode", ("VendorCode", vendor)).GetProperty("BillingDate").GetString());
         Assert.Equal("Insufficient Budget", SaveSppo(admin, vendor, dca, "30,5"));
-        Purchase.Levels(292, 102, 108);
+        Levels(292, 102, 108);
         try
         {
             string po = SaveSppo(admin, vendor, dca);
             Assert.StartsWith("SPPO/CC-02/", po);
-            var chief = Purchase.SignedIn(102);
-            var hr = Purchase.SignedIn(108);
+            var chief = SignedIn(102);
+            var hr = SignedIn(108);
             Assert.Contains("VerifySPPOGrid", chief.Page("/Purchase/VerifySPPO"));
             Assert.DoesNotContain(po, hr.Page("/Purchase/VerifySPPOGrid"));
             string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifySPPOGrid"), po));
@@ -51,20 +51,20 @@ public class PurchaseOrderTests
         }
         finally
         {
-            Purchase.Levels(292);
+            Levels(292);
         }
     }
 
     [Fact]
     public void ReturnedServicePoIsEditedAndSubmittedAgain()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         string vendor = Purchase.Vendor(), dca = Purchase.Budget("CC-02", 5000);
-        Purchase.Levels(292, 102);
+        Levels(292, 102);
         try
         {
             string po = SaveSppo(admin, vendor, dca);
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Equal("Returned", Decide(chief, "/Purchase/ApproveSPPO", "SPPONo", po, "Returned"));
             Assert.Contains("Returned service PO " + po, admin.Page(Purchase.Link(admin.Page("/Purchase/VerifySPPOGrid"), po)));
             Assert.Equal("Submitted", admin.Json("/Purchase/UpdateServiceProvider", ("SPPONo", po), ("VendorCode", vendor), ("CCCode", "CC-02"), ("DCACode", dca),
@@ -73,14 +73,14 @@ public class PurchaseOrderTests
         }
         finally
         {
-            Purchase.Levels(292);
+            Levels(292);
         }
     }
 
     [Fact]
     public void AmendmentAddsAndTakesOffLinesAndChangesThePoAndItsBudget()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         var (po, dca, vendor) = ActivePo(admin);
         Assert.Equal(3800m, Purchase.BudgetLeft("CC-02", dca));
         Assert.Contains(vendor, admin.Page("/Purchase/SPPOAmend"));
@@ -88,12 +88,12 @@ public class PurchaseOrderTests
         var lines = admin.Json("/Purchase/GetSPPObyNoForAmend", ("ServicePONo", po), ("CCCode", "CC-02"), ("VendorCode", vendor)).GetProperty("ItemDescList");
         string painting = lines[1].GetProperty("SPPOItemId").GetInt32().ToString();
         Assert.Equal("Painting already exists", admin.Json("/Purchase/CheckSPPOAmendDescriptions", ("SPPONo", po), ("NewItemDescriptions", "Painting")).GetProperty("data").GetString());
-        Purchase.Levels(294, 102);
+        Levels(294, 102);
         try
         {
             Assert.Equal("Submitted", admin.Json("/Purchase/SaveNewSPPOAmend", ("SPPONo", po), ("OldItemIds", painting), ("OldItemQtys", "2"),
                 ("NewItemDescriptions", "Waterproofing"), ("NewItemQtys", "4"), ("NewItemRates", "250"), ("Terms", "Retention 5%")).GetProperty("data").GetString());
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifySPPOAmendGrid"), po));
             Assert.Contains("Waterproofing", view);
             Assert.Contains("Old: Advance 10%", view);
@@ -104,20 +104,20 @@ public class PurchaseOrderTests
         }
         finally
         {
-            Purchase.Levels(294);
+            Levels(294);
         }
     }
 
     [Fact]
     public void ReturnedAmendmentIsEditedAndSubmittedAgain()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         var (po, _, _) = ActivePo(admin);
-        Purchase.Levels(294, 102);
+        Levels(294, 102);
         try
         {
             admin.Json("/Purchase/SaveNewSPPOAmend", ("SPPONo", po), ("NewItemDescriptions", "Tiling"), ("NewItemQtys", "1"), ("NewItemRates", "10"));
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifySPPOAmendGrid"), po));
             string amend = Regex.Match(view, @"name=""AmendId"" type=""hidden"" value=""(\d+)""").Groups[1].Value;
             Assert.Equal("Returned", Decide(chief, "/Purchase/ApproveSPPOAmend", "AmendId", amend, "Returned", "data"));
@@ -128,25 +128,25 @@ public class PurchaseOrderTests
         }
         finally
         {
-            Purchase.Levels(294);
+            Levels(294);
         }
     }
 
     [Fact]
     public void ClosedPoGivesItsBalanceBackToTheBudget()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         var (po, dca, vendor) = ActivePo(admin);
         Assert.Contains("SPPOCloseGrid", admin.Page("/Purchase/SPPOClose"));
         Assert.Contains("Painting", admin.Page(Purchase.Link(admin.Page("/Purchase/SPPOCloseGrid"), po)));
         string confirm = admin.Page($"/Purchase/SPPOCloseconfirmation?ServicePONo={Uri.EscapeDataString(po)}&CCCode=CC-02&VendorCode={vendor}");
         Assert.Contains("name=\"Action\" value=\"Close\"", confirm);
-        Purchase.Levels(296, 102);
+        Levels(296, 102);
         try
         {
             Assert.Equal("Close Requested", admin.Json("/Purchase/CloseSPPO", ("SPPONo", po), ("Action", "Close")).GetProperty("Data").GetString());
             Assert.Equal("PO not open", admin.Json("/Purchase/CloseSPPO", ("SPPONo", po), ("Action", "Close")).GetProperty("Data").GetString());
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Contains("VerifySPPOCloseGrid", chief.Page("/Purchase/VerifySPPOClose"));
             Assert.Contains("Plastering", chief.Page(Purchase.Link(chief.Page("/Purchase/VerifySPPOCloseGrid"), po)));
             Assert.Equal("Active", Decide(chief, "/Purchase/CloseSPPO", "SPPONo", po, "Approved", "Data"));
@@ -155,7 +155,7 @@ public class PurchaseOrderTests
         }
         finally
         {
-            Purchase.Levels(296);
+            Levels(296);
         }
     }
 
@@ -168,7 +168,7 @@ public class PurchaseOrderTests
     [Fact]
     public void ServiceInvoiceWithinBudgetAndPoBalanceIsApprovedAndLeftToPay()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         var (po, _, vendor) = ActivePo(admin);
         string taxDca = Purchase.Budget("CC-02", 100);
         Assert.Contains(vendor, admin.Page("/Purchase/SPPOInvoice"));
@@ -178,11 +178,11 @@ public class PurchaseOrderTests
         Assert.Equal("Insufficient budget for " + taxDca, admin.Json("/Purchase/CheckSPPOInvoiceBudget", Invoice(po, taxDca, tax: "150")).GetProperty("success").GetString());
         Assert.Equal("Sufficient", admin.Json("/Purchase/CheckSPPOInvoiceBudget", Invoice(po, taxDca)).GetProperty("success").GetString());
         Assert.Equal("Invoice value exceeds the PO balance", admin.Json("/Purchase/SaveNewSPPOInvoice", Invoice(po, taxDca, basic: "1300")).GetProperty("success").GetString());
-        Purchase.Levels(298, 102);
+        Levels(298, 102);
         try
         {
             string inv = admin.Json("/Purchase/SaveNewSPPOInvoice", Invoice(po, taxDca)).GetProperty("success").GetString();
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Contains("VerifySPPOInvoiceGrid", chief.Page("/Purchase/VerifySPPOInvoice"));
             string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifySPPOInvoiceGrid"), inv));
             Assert.Contains("<td>Net</td><td>1020.00</td>", view);
@@ -194,18 +194,18 @@ public class PurchaseOrderTests
         }
         finally
         {
-            Purchase.Levels(298);
+            Levels(298);
         }
     }
 
     [Fact]
     public void DeductionUnderATdsHeadIsTdsToRemit()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         var (po, _, _) = ActivePo(admin);
         string taxDca = Purchase.Budget("CC-02", 100);
         Db.Execute("update dcas set typeoftaxid = 2 where dcacode = @d", ("d", taxDca));
-        Purchase.Levels(298);
+        Levels(298);
         string inv = admin.Json("/Purchase/SaveNewSPPOInvoice", Invoice(po, taxDca)).GetProperty("success").GetString();
         Assert.Contains($"<td>{inv}</td>", admin.Page("/Purchase/VendorTDSPaymentGrid?CCVal=CC-02&Catid=0&FromDate=&ToDate=&Type=&ItSdca="));
     }
@@ -213,14 +213,14 @@ public class PurchaseOrderTests
     [Fact]
     public void ReturnedServiceInvoiceIsEditedAndSubmittedAgain()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         var (po, _, _) = ActivePo(admin);
         string taxDca = Purchase.Budget("CC-02", 100);
-        Purchase.Levels(298, 102);
+        Levels(298, 102);
         try
         {
             string inv = admin.Json("/Purchase/SaveNewSPPOInvoice", Invoice(po, taxDca)).GetProperty("success").GetString();
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Equal("Returned", chief.Json("/Purchase/ApproveSPPOInvoice", ("InvoiceNo", inv), ("Action", "Returned"), ("ApprovalNote", "wrong tax")).GetProperty("success").GetString());
             Assert.Contains("Submit again", admin.Page(Purchase.Link(admin.Page("/Purchase/VerifySPPOInvoiceGrid"), inv)));
             Assert.Equal("Submitted", admin.Json("/Purchase/UpdateSPPOInvoice", Invoice(po, taxDca, basic: "500", tax: "0").Append(("InvoiceNo", inv)).ToArray())
@@ -229,7 +229,7 @@ public class PurchaseOrderTests
         }
         finally
         {
-            Purchase.Levels(298);
+            Levels(298);
         }
     }
 
@@ -240,7 +240,7 @@ public class PurchaseOrderTests
     [Fact]
     public void SupplierPoBuysPartOfAnIndentWithinBudgetAndIsApproved()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         string dca = Purchase.Budget("CC-02", 700), item = Purchase.Item(100, dca), vendor = Purchase.Vendor("Supplier");
         var (indent, line) = Purchase.ActiveIndent("CC-02", item, 10);
         string form = admin.Page("/Purchase/SupplierPOCreation");
@@ -253,13 +253,13 @@ public class PurchaseOrderTests
         Assert.Equal("Insufficient budget for " + dca, admin.Json("/Purchase/CheckBudgetForSupplierPO", ("IndentNo", indent), ("Itemcodes", item), ("POQtys", "8"), ("Purchaseprices", "90"))
             .GetProperty("Response").GetString());
         Assert.Equal("PO quantity exceeds the indent quantity of " + item, SavePo(admin, indent, line, item, vendor, "11"));
-        Purchase.Levels(300, 102);
+        Levels(300, 102);
         try
         {
             string po = SavePo(admin, indent, line, item, vendor, "6");
             Assert.StartsWith("PO/CC-02/", po);
             Assert.True(admin.Json("/Purchase/CheckIfPartIndentExistForIndentNo", ("IndentNo", indent)).GetProperty("POExist").GetBoolean());
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Contains("VerifySupplierPOGrid", chief.Page("/Purchase/VerifySupplierPO"));
             string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifySupplierPOGrid"), po));
             Assert.Contains("Total: 540.00", view);
@@ -274,26 +274,26 @@ public class PurchaseOrderTests
         }
         finally
         {
-            Purchase.Levels(300);
+            Levels(300);
         }
     }
 
     [Fact]
     public void RejectedSupplierPoFreesTheIndentAndAnExpiringPoIsExtended()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         string dca = Purchase.Budget("CC-03", 5000), item = Purchase.Item(100, dca), vendor = Purchase.Vendor("Supplier");
         var (indent, line) = Purchase.ActiveIndent("CC-03", item, 10);
-        Purchase.Levels(300, 102);
+        Levels(300, 102);
         try
         {
             string po = SavePo(admin, indent, line, item, vendor, "10");
-            Assert.Equal("Rejected", Purchase.SignedIn(102).Json("/Purchase/ApproveSupplierPO", ("PONo", po), ("Action", "Rejected")).GetProperty("Result").GetString());
+            Assert.Equal("Rejected", SignedIn(102).Json("/Purchase/ApproveSupplierPO", ("PONo", po), ("Action", "Rejected")).GetProperty("Result").GetString());
             Assert.True(admin.Json("/Purchase/CheckIfPartIndentExistForIndentNo", ("IndentNo", indent)).GetProperty("QtyExist").GetBoolean());
         }
         finally
         {
-            Purchase.Levels(300);
+            Levels(300);
         }
         string expiring = SavePo(admin, indent, line, item, vendor, "10", DateTime.Today.ToString("yyyy-MM-dd"));
         Assert.Contains("TransitDaysGrid", admin.Page("/Purchase/TransitDays"));

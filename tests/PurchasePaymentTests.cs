@@ -18,7 +18,7 @@ public class PurchasePaymentTests
     [Fact]
     public void InvoicePaidByBankWaitsAndComesOffTheBalanceWhenApproved()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         var (vendor, po, inv) = ApprovedInvoice();
         string bank = "Bank " + Purchase.Code(6);
         string bankId = Db.Scalar("insert into bankdetails (bankname, accountno) values (@b, '0001') returning bankid", ("b", bank)).ToString();
@@ -35,12 +35,12 @@ public class PurchasePaymentTests
             ("ModeofPay", "Cheque"), ("Number", "000123"), ("TransactionAmount", amount), ("Remarks", "part"), ("Paytype", "Invoice"), ("VendorType", "Service Provider"),
             ("BankorCash", "Bank"), ("VendorCode", vendor) };
         Assert.Equal("Amount exceeds the balance", admin.Json("/Purchase/SaveNewSPPOInvoiceBankPayment", Pay("1200")).GetProperty("Message").GetString());
-        Purchase.Levels(310, 102);
+        Levels(310, 102);
         try
         {
             string refno = admin.Json("/Purchase/SaveNewSPPOInvoiceBankPayment", Pay("600")).GetProperty("Message").GetString();
             Assert.StartsWith("VP/", refno);
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Contains("VerifyVendorPaymentGrid", chief.Page("/Purchase/VerifyVendorPayment?Paytype=Invoice"));
             string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifyVendorPaymentGrid"), refno));
             Assert.Contains("<li>part</li>", view);
@@ -52,16 +52,16 @@ public class PurchasePaymentTests
         }
         finally
         {
-            Purchase.Levels(310);
+            Levels(310);
         }
     }
 
     [Fact]
     public void SiteRolePaysRetentionInCashAndAdvancesOnAPo()
     {
-        var site = Purchase.SignedIn(104);
+        var site = SignedIn(104);
         var (vendor, po, inv) = ApprovedInvoice();
-        Purchase.Levels(310);
+        Levels(310);
         Assert.Contains("Vendor payments (Cash)", site.Page("/Purchase/SPPOPayments"));
         Assert.Contains(inv, site.Page($"/Purchase/VendorRetentionPayGrid?VendorCode={vendor}&PONo={Uri.EscapeDataString(po)}&PayType=Retention&VendorName=x&Vendortype=Service%20Provider&Transtype=Cash"));
         Assert.Contains("<th>Invoice</th>", site.Page($"/Purchase/VendorHoldPayGrid?VendorCode={vendor}&PONo={Uri.EscapeDataString(po)}&PayType=Hold&VendorName=x&Vendortype=Service%20Provider&Transtype=Cash")
@@ -81,7 +81,7 @@ public class PurchasePaymentTests
     [Fact]
     public void TdsWithheldOnInvoicesIsRemittedWhenApproved()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         var (vendor, _, inv) = ApprovedInvoice();
         Db.Execute("update vendors set tdscode = '194C', panno = 'PAN' || @v where vendorcode = @v", ("v", vendor));
         string line = Db.Scalar("insert into sppoinvoicelines (invoiceno, kind, taxtype, amount) values (@i, 'Deduction', 'TDS', 100) returning lineid", ("i", inv)).ToString();
@@ -89,13 +89,13 @@ public class PurchasePaymentTests
         string report = admin.Page("/Purchase/VendorTDSPaymentGrid?CCVal=Select%20All&Catid=194C&FromDate=&ToDate=&Type=&ItSdca=");
         Assert.Contains($"<td>{line}</td><td>{inv}</td>", report);
         Assert.Equal("Amount exceeds the TDS balance", admin.Json("/Purchase/CheckTDSbudget", ("Ids", line), ("Amounts", "150")).GetProperty("Message").GetString());
-        Purchase.Levels(312, 102);
+        Levels(312, 102);
         try
         {
             string refno = admin.Json("/Purchase/SaveTDSPayment", ("Ids", line), ("Amounts", "60"), ("CostCenter", "CC-02"), ("ModeofPay", "RTGS/E-Trans"), ("TransactionDate", "2026-06-30"))
                 .GetProperty("Message").GetString();
             Assert.StartsWith("TDS/", refno);
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Contains("VerifyTDSPaymentGrid", chief.Page("/Purchase/VerifyTDSPayment"));
             Assert.Contains(inv, chief.Page(Purchase.Link(chief.Page("/Purchase/VerifyTDSPaymentGrid"), refno)));
             Assert.Equal("Active", chief.Json("/Purchase/ApproveTDSPayment", ("TransactionRefNo", refno), ("Action", "Approved"), ("Remarks", "paid")).GetProperty("Message").GetString());
@@ -103,14 +103,14 @@ public class PurchasePaymentTests
         }
         finally
         {
-            Purchase.Levels(312);
+            Levels(312);
         }
     }
 
     [Fact]
     public void AssetsAreAllocatedFromStockAndTakenBack()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         string item = Purchase.Item(500), user = Db.NewUser(106);
         string emp = Db.Scalar("select userid::text from employees where username = @u", ("u", user)).ToString();
         Db.Execute("insert into stock (cc_code, itemcode, quantity) values ('CC-02', @i, 2)", ("i", item));
@@ -121,12 +121,12 @@ public class PurchasePaymentTests
         Assert.Equal("Saved", admin.Json("/Purchase/SaveAssetItems", Line()).GetProperty("Message").GetString());
         Assert.Equal("Insufficient stock", admin.Json("/Purchase/SaveAssetItems", Line()).GetProperty("Message").GetString());
         Assert.Contains(item, admin.Page("/Purchase/ViewemployeeAssetitemsDetails?EmpRefno=" + emp));
-        Purchase.Levels(314, 102);
-        Purchase.Levels(316, 102);
+        Levels(314, 102);
+        Levels(316, 102);
         try
         {
             string allocation = admin.Json("/Purchase/SaveEmployeeAssets", ("Employeeid", emp), ("AllocationRemarks", "site kit")).GetProperty("Message").GetString();
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Contains("VerifyEmployeeAssetAllocationGrid", chief.Page("/Purchase/VerifyEmployeeAssetAllocation"));
             Assert.Contains(allocation, chief.Page(Purchase.Link(chief.Page("/Purchase/VerifyEmployeeAssetAllocationGrid"), allocation)));
             Assert.Contains(item, chief.Page("/Purchase/ViewemployeeAssetitemsDetailsVerify?AllocationRefno=" + Uri.EscapeDataString(allocation)));
@@ -148,20 +148,20 @@ public class PurchasePaymentTests
         }
         finally
         {
-            Purchase.Levels(314);
-            Purchase.Levels(316);
+            Levels(314);
+            Levels(316);
         }
     }
 
     [Fact]
     public void TermLoanAgencyPaysAnInvoiceForTheFirm()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         var (vendor, po, inv) = ApprovedInvoice();
         string loan = "TL-" + Purchase.Code(6), agency = "TLA-" + Purchase.Code(6);
         Db.Execute("insert into termloanagencies (agencyid, agencyname, status) values (@a, 'Agency ' || @a, 'Active')", ("a", agency));
         Db.Execute("insert into termloans (loanno, agencyno) values (@l, @a)", ("l", loan), ("a", agency));
-        Purchase.Levels(310);
+        Levels(310);
         Assert.Contains(loan, admin.Page($"/Purchase/VendorPayDetailsGrid?VendorName={vendor}&Paymenttype=Invoice&VendorType=Service%20Provider&Maxinvdate=&Transtype=ThirdParty"));
         Assert.Contains("Agency " + agency, admin.Json("/Purchase/GetAgencybyTermloan", ("Loanno", loan)).ToString());
         Assert.StartsWith("VP/", admin.Json("/Purchase/SaveThirpartyInvPayment", ("InvoiceNos", inv), ("PONumber", po), ("TransactionDate", "05-Jun-2026"), ("LoanNo", loan),

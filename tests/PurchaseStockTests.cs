@@ -17,7 +17,7 @@ public class PurchaseStockTests
     [Fact]
     public void TransferLeavesTheSenderWhenApprovedAndItsReceiptWithLossesIsVerified()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         string item = Purchase.Item(100);
         Db.Execute("insert into stock (cc_code, itemcode, quantity) values ('CC-03', @i, 20)", ("i", item));
         Assert.Contains("CC-03", admin.Page("/Purchase/ItemsTransfer"));
@@ -25,13 +25,13 @@ public class PurchaseStockTests
         Assert.DoesNotContain("CC-03", admin.Json("/Purchase/GetCostCenterTOCC", ("CC", "CC-03")).ToString());
         Assert.Equal("Insufficient stock", admin.Json("/Purchase/SaveItemsTransferItems", ("FromCC", "CC-03"), ("ToCC", "CC-02"), ("ItemCode", item), ("IssQuantity", "25"))
             .GetProperty("Result").GetString());
-        Purchase.Levels(282, 102);
-        Purchase.Levels(302, 108);
+        Levels(282, 102);
+        Levels(302, 108);
         try
         {
             string refno = Transfer(admin, item, "8");
             Assert.StartsWith("IT/CC-03/", refno);
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Contains("VerifyItemsTransferGrid", chief.Page("/Purchase/VerifyItemsTransfer"));
             string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifyItemsTransferGrid"), refno));
             Assert.Contains("<td>20.000</td>", chief.Page(Regex.Match(view, @"load\('lines', '([^']*)'\)").Groups[1].Value.Replace("&amp;", "&")));
@@ -49,7 +49,7 @@ public class PurchaseStockTests
             Assert.StartsWith("MRR/", mrr);
             Assert.Equal(6m, Stock("CC-02", item));
             Assert.Equal("Nothing to receive", admin.Json("/Purchase/SaveTransferReciept", ("Refno", refno), ("ItemCodes", item), ("IssuedQtys", "8")).GetProperty("result").GetString());
-            var hr = Purchase.SignedIn(108);
+            var hr = SignedIn(108);
             Assert.Contains("TransferReciptOthersGrid", hr.Page("/Purchase/TransferRecieptOthers"));
             string check = hr.Page(Purchase.Link(hr.Page("/Purchase/TransferReciptOthersGrid"), mrr));
             Assert.Contains("<td>1.000</td><td>1.000</td>", hr.Page(Regex.Match(check, @"load\('lines', '([^']*)'\)").Groups[1].Value.Replace("&amp;", "&")));
@@ -57,23 +57,23 @@ public class PurchaseStockTests
         }
         finally
         {
-            Purchase.Levels(282);
-            Purchase.Levels(302);
+            Levels(282);
+            Levels(302);
         }
     }
 
     [Fact]
     public void ReturnedTransferIsCorrectedAndSubmittedAgain()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         string item = Purchase.Item(100);
         Db.Execute("insert into stock (cc_code, itemcode, quantity) values ('CC-03', @i, 20)", ("i", item));
-        Purchase.Levels(282, 102);
+        Levels(282, 102);
         try
         {
             string refno = Transfer(admin, item, "5");
             Assert.DoesNotContain(item, admin.Page("/Purchase/ViewItemTransferDetails?cccode=CC-03") + admin.Page("/Purchase/ItemsTransferCSK?cccode=CC-03"));
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Equal("Returned", chief.Json("/Purchase/ApproveItemsTransferBelowDefineLevel", ("Refno", refno), ("appstatus", "Returned"), ("Remarks", "too many"),
                 ("Presentlevel", "1"), ("Definelevel", "1")).GetProperty("Result").GetString());
             string edit = admin.Page(Purchase.Link(admin.Page("/Purchase/VerifyItemsTransferGrid"), refno));
@@ -86,18 +86,18 @@ public class PurchaseStockTests
         }
         finally
         {
-            Purchase.Levels(282);
+            Levels(282);
         }
     }
 
     [Fact]
     public void VendorDeliveryShortOfThePoIsReceivedInParts()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         string dca = Purchase.Budget("CC-02", 5000), item = Purchase.Item(100, dca), vendor = Purchase.Vendor("Supplier");
         var (indent, line) = Purchase.ActiveIndent("CC-02", item, 10);
-        Purchase.Levels(300);
-        Purchase.Levels(302);
+        Levels(300);
+        Levels(302);
         string po = admin.Json("/Purchase/SaveSupplierPO", ("IndentNo", indent), ("VendorCode", vendor), ("Indentlistids", line), ("Itemcodes", item), ("POQtys", "10"),
             ("Purchaseprices", "90"), ("Standardprices", "100")).GetProperty("Response").GetString();
         Assert.Contains("<td>10.000</td>", admin.Page(Purchase.Link(admin.Page("/Purchase/TransferRecieptGrid"), po).Replace("TransferRecieptView", "TransferRecieptDataGrid")));
@@ -119,7 +119,7 @@ public class PurchaseStockTests
     [Fact]
     public void ApprovedLossesAndDamageLeaveTheStock()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         string item = Purchase.Item(50);
         Db.Execute("insert into stock (cc_code, itemcode, quantity) values ('CC-02', @i, 10)", ("i", item));
         Db.Execute("delete from lostdamageditems where refno is null and cccode = 'CC-02'");
@@ -128,12 +128,12 @@ public class PurchaseStockTests
             .GetProperty("result").GetString());
         Assert.Equal("Saved", admin.Json("/Purchase/InsertLostorDamageSingleItem", ("CCCode", "CC-02"), ("itemcode", item), ("Lost", "2"), ("Damaged", "1")).GetProperty("result").GetString());
         Assert.Contains("<td>150.00</td>", admin.Page("/Purchase/LostOrDamadgedItemsGrid?CCCode=CC-02"));
-        Purchase.Levels(304, 102);
+        Levels(304, 102);
         try
         {
             string refno = admin.Json("/Purchase/InsertLostorDamageMultipleItem", ("CCCode", "CC-02"), ("Reporttype", "Lost"), ("Remarks", "theft")).GetProperty("result").GetString();
             Assert.StartsWith("LD/CC-02/", refno);
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Contains("VerifyLostorDamagedItemsGrid", chief.Page("/Purchase/VerifyLostorDamagedItems"));
             Assert.Contains("theft", chief.Page(Purchase.Link(chief.Page("/Purchase/VerifyLostorDamagedItemsGrid"), refno)));
             Assert.Equal(10m, Stock("CC-02", item));
@@ -142,14 +142,14 @@ public class PurchaseStockTests
         }
         finally
         {
-            Purchase.Levels(304);
+            Levels(304);
         }
     }
 
     [Fact]
     public void ApprovedDailyIssueLeavesTheStock()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         string item = Purchase.Item(50);
         Db.Execute("insert into stock (cc_code, itemcode, quantity) values ('CC-03', @i, 10)", ("i", item));
         Db.Execute("delete from dailyissueitems where tranno is null and cccode = 'CC-03'");
@@ -157,12 +157,12 @@ public class PurchaseStockTests
         Assert.Equal("Insufficient stock", admin.Json("/Purchase/SaveIssueItems", ("FromCC", "CC-03"), ("ItemCode", item), ("Qty", "11")).GetProperty("Data").GetString());
         Assert.Equal("Saved", admin.Json("/Purchase/SaveIssueItems", ("FromCC", "CC-03"), ("ItemCode", item), ("Qty", "4")).GetProperty("Data").GetString());
         Assert.Contains("<td>4.000</td><td>10.000</td>", admin.Page("/Purchase/ItemsDailyIssueSK?cccode=CC-03"));
-        Purchase.Levels(306, 102);
+        Levels(306, 102);
         try
         {
             string tranno = admin.Json("/Purchase/SaveDailyIssueItems", ("FromCC", "CC-03"), ("Remarks", "slab")).GetProperty("Data").GetString();
             Assert.StartsWith("DI/CC-03/", tranno);
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Contains("VerifyDailyIssueGrid", chief.Page("/Purchase/VerifyDailyIssue"));
             string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifyDailyIssueGrid"), tranno));
             Assert.Contains("<td>4.000</td>", chief.Page(Regex.Match(view, @"load\('lines', '([^']*)'\)").Groups[1].Value.Replace("&amp;", "&")));
@@ -171,7 +171,7 @@ public class PurchaseStockTests
         }
         finally
         {
-            Purchase.Levels(306);
+            Levels(306);
         }
     }
 }

@@ -5,23 +5,6 @@ namespace LanroMex.Tests;
 /// <summary>Sign-ins and approval hierarchies for the purchase tests.</summary>
 public static class Purchase
 {
-    public static Site SignedIn(int roleId)
-    {
-        string user = Db.NewUser(roleId);
-        Db.EnsureFirm();
-        var site = new Site();
-        site.RoleSignIn(user, "pass123");
-        return site;
-    }
-
-    /// <summary>The approval hierarchy of an operation, saved on the hierarchy screen (no roles: none).</summary>
-    public static void Levels(int moid, params int[] roles)
-    {
-        Db.Execute("delete from workflowlevels where moid = @m", ("m", moid));
-        if (roles.Length > 0)
-            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
-    }
-
     /// <summary>An approved item code (name "Item " + code) at the price.</summary>
     public static string Item(decimal price = 100, string dca = null)
     {
@@ -89,18 +72,18 @@ public class PurchaseMastersTests
     [Fact]
     public void HsnCodeWaitsAtEachLevelAndIsOfferedWhenApproved()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         Assert.Contains("Iron and Steel", admin.Page("/Purchase/HSNCreation"));
         Assert.Contains("Purchase/HSNCreation", admin.Json("/Home/GetMenuItems").ToString());
         Assert.Contains("HSN codes", admin.Page("/Purchase/Index") + admin.Page("/Purchase/VerifyHSNCreation"));
-        Purchase.Levels(286, 102, 108);
+        Levels(286, 102, 108);
         try
         {
             string code = Purchase.Code();
             Assert.Equal("Submitted", SaveHsn(admin, code));
             Assert.Equal("HSN Code Already Exists", SaveHsn(admin, code));
-            var chief = Purchase.SignedIn(102);
-            var hr = Purchase.SignedIn(108);
+            var chief = SignedIn(102);
+            var hr = SignedIn(108);
             Assert.DoesNotContain(code, hr.Page("/Purchase/VerifyHSNCreationGrid"));
             Assert.Equal("Verified", Decide(chief, "/Purchase/VerifyHSNCreationGrid", code, "Verified", "/Purchase/ApproveHSNCode"));
             Assert.DoesNotContain(code, admin.Json("/Purchase/GetHSNCodes").ToString());
@@ -110,20 +93,20 @@ public class PurchaseMastersTests
         }
         finally
         {
-            Purchase.Levels(286);
+            Levels(286);
         }
     }
 
     [Fact]
     public void ReturnedHsnCodeIsEditedAndSubmittedAgain()
     {
-        var admin = Purchase.SignedIn(100);
-        Purchase.Levels(286, 102);
+        var admin = SignedIn(100);
+        Levels(286, 102);
         try
         {
             string code = Purchase.Code();
             SaveHsn(admin, code);
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Equal("Returned", Decide(chief, "/Purchase/VerifyHSNCreationGrid", code, "Returned", "/Purchase/ApproveHSNCode"));
             string edit = admin.Page(Purchase.Link(admin.Page("/Purchase/VerifyHSNCreationGrid"), code));
             Assert.Contains("r Returned", edit);
@@ -134,14 +117,14 @@ public class PurchaseMastersTests
         }
         finally
         {
-            Purchase.Levels(286);
+            Levels(286);
         }
     }
 
     [Fact]
     public void ItemCodeIsBuiltFromItsGroupsAndApproved()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         string cat = Db.Scalar("select coalesce(max(categorycode::int), 0) + 1 from itemcategorys").ToString();
         Db.Execute("insert into dcas (dcacode, dcaname) values (@c, 'Materials') on conflict do nothing", ("c", "DCA-P" + cat));
         Db.Execute("insert into subdcas (subdcacode, subdcaname, dcaid) select @s, 'Steel', dcaid from dcas where dcacode = @c on conflict do nothing", ("s", "SDCA-P" + cat), ("c", "DCA-P" + cat));
@@ -159,7 +142,7 @@ public class PurchaseMastersTests
         Assert.Contains("Steel", admin.Json("/Purchase/GetMajougroupcode", ("val", cat), ("txt", "")).ToString());
         Assert.Equal("001", admin.Json("/Purchase/GetSpecificationcode", ("Cat", cat), ("MGrp", "01"), ("SGrp", "01"))[0].GetProperty("Specificationcode").GetString());
         Assert.Contains("VerifyItemCodeCreationGrid", admin.Page("/Purchase/VerifyItemCodeCreation"));
-        Purchase.Levels(288, 102);
+        Levels(288, 102);
         try
         {
             Assert.Equal("Submitted", admin.Json("/Purchase/SaveItemCodeDetails", ("ItemCategoryCode", cat), ("Majorgroupcode", "01"), ("Subgrouptxtcode", "01"),
@@ -167,28 +150,28 @@ public class PurchaseMastersTests
                 ("ItemCodeType", "Vendor"), ("Itemdca", "DCA-P" + cat), ("Itemsdca", "SDCA-P" + cat)).GetProperty("Result").GetString());
             Assert.Contains("Bars", admin.Json("/Purchase/GetMajorsubgroups", ("Cat", cat), ("Grp", "01")).ToString());
             Assert.Equal("002", admin.Json("/Purchase/GetSpecificationcode", ("Cat", cat), ("MGrp", "01"), ("SGrp", "01"))[0].GetProperty("Specificationcode").GetString());
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Equal("Active", Decide(chief, "/Purchase/VerifyItemCodeCreationGrid", cat + "0101001", "Approved", "/Purchase/ApproveItemCode"));
             Assert.Equal("Active", Db.Scalar("select status from itemcodes where itemcode = @c", ("c", cat + "0101001")));
         }
         finally
         {
-            Purchase.Levels(288);
+            Levels(288);
         }
     }
 
     [Fact]
     public void ReturnedItemCodeIsEditedAndSubmittedAgain()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         string cat = Db.Scalar("select coalesce(max(categorycode::int), 0) + 1 from itemcategorys").ToString();
         admin.Json("/Purchase/SaveItemCategory", ("ItemCategoryCode", cat), ("ItemCategoryName", "Cat " + cat));
-        Purchase.Levels(288, 102);
+        Levels(288, 102);
         try
         {
             admin.Json("/Purchase/SaveItemCodeDetails", ("ItemCategoryCode", cat), ("Majorgroupcode", "02"), ("Subgrouptxtcode", "03"), ("Subgroupname", "Pipes"),
                 ("Specificationcode", "001"), ("Specification", "GI pipe"), ("Units", "Nos"), ("Basicprice", "10"));
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Equal("Returned", Decide(chief, "/Purchase/VerifyItemCodeCreationGrid", cat + "0203001", "Returned", "/Purchase/ApproveItemCode"));
             string edit = admin.Page(Purchase.Link(admin.Page("/Purchase/VerifyItemCodeCreationGrid"), cat + "0203001"));
             Assert.Contains("r Returned", edit);
@@ -198,7 +181,7 @@ public class PurchaseMastersTests
         }
         finally
         {
-            Purchase.Levels(288);
+            Levels(288);
         }
     }
 
@@ -213,7 +196,7 @@ public class PurchaseMastersTests
     [Fact]
     public void VendorWaitsAtEachLevelAndIsActiveWhenApproved()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         Assert.Contains("194C", admin.Page("/Purchase/AddNewVendor"));
         Assert.Contains(">Liabilities</option>", admin.Page("/Purchase/AddNewVendor"));
         string group = Db.Scalar("insert into mastergroups (naturegroupid, groupname) values (2, 'Creditors ' || @c) returning id", ("c", Purchase.Code())).ToString();
@@ -221,13 +204,13 @@ public class PurchaseMastersTests
         Assert.Contains("Creditors", admin.Json("/Purchase/GetMasterGroupbsbyNature", ("NatureGroupId", "2")).ToString());
         Assert.Contains("Suppliers", admin.Json("/Purchase/GetAllSubGroupsbyGroupid", ("GropupId", group)).ToString());
         Assert.Contains("ViewVendorGrid", admin.Page("/Purchase/VendorCreation") + admin.Page("/Purchase/VerifyVendor"));
-        Purchase.Levels(290, 102, 108);
+        Levels(290, 102, 108);
         try
         {
             string name = "Vendor " + Purchase.Code();
             string code = SaveVendor(admin, name);
-            var chief = Purchase.SignedIn(102);
-            var hr = Purchase.SignedIn(108);
+            var chief = SignedIn(102);
+            var hr = SignedIn(108);
             Assert.DoesNotContain(name, hr.Page("/Purchase/ViewApproveVendorGrid"));
             Assert.Contains("29ABCDE1234F1Z5", chief.Page(Purchase.Link(chief.Page("/Purchase/ViewApproveVendorGrid"), name)));
             Assert.Equal("Verified", chief.Json("/Purchase/ApproveVendor", ("VendorCode", code), ("Action", "Verified"), ("Remarks", "fine")).GetProperty("success").GetString());
@@ -239,20 +222,20 @@ public class PurchaseMastersTests
         }
         finally
         {
-            Purchase.Levels(290);
+            Levels(290);
         }
     }
 
     [Fact]
     public void ReturnedVendorIsEditedAndSubmittedAgain()
     {
-        var admin = Purchase.SignedIn(100);
-        Purchase.Levels(290, 102);
+        var admin = SignedIn(100);
+        Levels(290, 102);
         try
         {
             string name = "Vendor " + Purchase.Code();
             string code = SaveVendor(admin, name);
-            var chief = Purchase.SignedIn(102);
+            var chief = SignedIn(102);
             Assert.Equal("Returned", chief.Json("/Purchase/ApproveVendor", ("VendorCode", code), ("Action", "Returned"), ("Remarks", "bad PAN")).GetProperty("success").GetString());
             Assert.Contains("bad PAN", admin.Page(Purchase.Link(admin.Page("/Purchase/ViewApproveVendorGrid"), name)));
             Assert.Equal("Submitted", admin.Json("/Purchase/UpdateVendor", ("VendorCode", code), ("Type", "Supplier"), ("VendorName", name + " Ltd"), ("PanNo", "ABCDE9999F"))
@@ -262,14 +245,14 @@ public class PurchaseMastersTests
         }
         finally
         {
-            Purchase.Levels(290);
+            Levels(290);
         }
     }
 
     [Fact]
     public void InvoiceGstGoesToTheConfiguredHeadsAndIsIntraStateWhenTheStateCodesMatch()
     {
-        var admin = Purchase.SignedIn(100);
+        var admin = SignedIn(100);
         Db.Execute("insert into gstconfigs (configtype, dcacode, cgstsubdca, sgstsubdca, igstsubdca) values ('Purchase', 'DCA-GST', 'S-C', 'S-S', 'S-I') on conflict do nothing");
         var same = admin.Json("/Purchase/GetInvoiceGSTConfigDCASDCA", ("CompanyGST", "27AAA"), ("VendorClientGSTNo", "27BBB"), ("Configtyp", "Purchase"));
         Assert.True(same.GetProperty("SameState").GetBoolean());

@@ -1,3 +1,4 @@
+global using static LanroMex.Tests.Site;
 using System.Net;
 using System.Text.Json;
 using Npgsql;
@@ -39,6 +40,24 @@ public class Site
     /// <summary>Signs in as an employee; returns where the site sends the browser.</summary>
     public string SignIn(string username, string password) =>
         Post("/Login/AuthenticateLogin", ("EmpUsername", username), ("EmpPassword", password)).Headers.Location?.ToString();
+
+    /// <summary>A role sign-in (firm set up) of the login given, or of a new login of the role.</summary>
+    public static Site SignedIn(int roleId, string user = null)
+    {
+        user ??= Db.NewUser(roleId);
+        Db.EnsureFirm();
+        var site = new Site();
+        site.RoleSignIn(user, "pass123");
+        return site;
+    }
+
+    /// <summary>The approval hierarchy of an operation, saved on the hierarchy screen: the roles in level order (none: no hierarchy).</summary>
+    public static void Levels(int moid, params int[] roles)
+    {
+        Db.Execute("delete from workflowlevels where moid = @m", ("m", moid));
+        if (roles.Length > 0)
+            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
+    }
 
     /// <summary>Signs in as the employee, then to its role; returns the role sign-in's message.</summary>
     public string RoleSignIn(string username, string password)

@@ -5,23 +5,6 @@ namespace LanroMex.Tests;
 
 public class TaxTests
 {
-    internal static Site SignedIn(int roleId)
-    {
-        string user = Db.NewUser(roleId);
-        Db.EnsureFirm();
-        var site = new Site();
-        site.RoleSignIn(user, "pass123");
-        return site;
-    }
-
-    /// <summary>The approval hierarchy of an operation, saved on the hierarchy screen (none: no hierarchy).</summary>
-    internal static void Levels(int moid, params int[] roles)
-    {
-        Db.Execute("delete from workflowlevels where moid = @m", ("m", moid));
-        if (roles.Length > 0)
-            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
-    }
-
     internal static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
     private static int NewDca()

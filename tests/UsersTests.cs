@@ -7,24 +7,6 @@ public class UsersTests
 {
     private const string Incorrect = "Username and/or password is incorrect.";
 
-    /// <summary>A role sign-in of a new login of the role.</summary>
-    private static Site SignedIn(int roleId)
-    {
-        string user = Db.NewUser(roleId);
-        Db.EnsureFirm();
-        var site = new Site();
-        site.RoleSignIn(user, "pass123");
-        return site;
-    }
-
-    /// <summary>The approval hierarchy of an operation, saved on the hierarchy screen: the roles in level order (none: no hierarchy).</summary>
-    private static void Levels(int moid, params int[] roles)
-    {
-        Db.Execute("delete from workflowlevels where moid = @m", ("m", moid));
-        if (roles.Length > 0)
-            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", moid.ToString()), ("RoleIds", string.Join(",", roles)));
-    }
-
     private static string SaveUser(Site site, string name = null)
     {
         name ??= "n" + Guid.NewGuid().ToString("N")[..10];
