@@ -139,16 +139,10 @@ namespace TalvaroLocalApplication.BusinessLayer
                     @"insert into bankwithdrawals (name, bankname, modeofpay, date, no, remarks, amount, createdby)
                       values (@Name, @bankname, @Mode_of_Pay, @Date, @No, @Remarks, @amount, @Createdby) returning id",
                     new { bankwithdrawlrgs.Name, bankname = bankwithdrawlrgs.From ?? bankwithdrawlrgs.BankName, bankwithdrawlrgs.Mode_of_Pay, bankwithdrawlrgs.Date,
-                          bankwithdrawlrgs.No, bankwithdrawlrgs.Remarks, amount = BankAmount(bankwithdrawlrgs.Amount), bankwithdrawlrgs.Createdby }, tx);
+                          bankwithdrawlrgs.No, bankwithdrawlrgs.Remarks, amount = CaAmount(bankwithdrawlrgs.Amount), bankwithdrawlrgs.Createdby }, tx);
                 BankUseCheque("bankwithdrawals", "WD-", id, bankwithdrawlrgs.Chequeid, tx);
                 return BankSubmit(WithdrawalOperation, "bankwithdrawals", "id", id, bankwithdrawlrgs.Createdby, tx);
             });
-        }
-
-        private static decimal BankAmount(string amount)
-        {
-            decimal value;
-            return decimal.TryParse(amount, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : 0;
         }
 
         /// <summary>Takes the chosen cheque (releasing one the record held before) and stores its number on the record.</summary>
@@ -204,7 +198,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     @"update bankwithdrawals set name = @Name, bankname = @bankname, modeofpay = @Mode_of_Pay, date = @Date, no = @No, chequeid = null,
                              remarks = @Remarks, amount = @amount where id = @Id and approvalstatus = 'Returned'",
                     new { deposit.Name, bankname = deposit.From ?? deposit.BankName, deposit.Mode_of_Pay, deposit.Date, deposit.No, deposit.Remarks,
-                          amount = BankAmount(deposit.Amount), deposit.Id }, tx);
+                          amount = CaAmount(deposit.Amount), deposit.Id }, tx);
                 if (count == 0)
                     return "Not returned";
                 BankUseCheque("bankwithdrawals", "WD-", deposit.Id, deposit.Chequeid, tx);

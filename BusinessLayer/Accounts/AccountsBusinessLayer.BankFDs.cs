@@ -88,10 +88,10 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             return new
             {
-                f.FDRNo, fromdate = BankDate(f.FDRFromDate), todate = BankDate(f.FDRToDate), f.FDRROI, f.FDRAmount, closingdate = BankDate(f.FDRClosingDate),
-                intdate = BankDate(f.IntDate), intamount = BankAmount(f.IntAmount), f.PaymentBankName, f.PaymentModeofPay, paydate = BankDate(f.FDRPaymentDate),
+                f.FDRNo, fromdate = CaDateOf(f.FDRFromDate), todate = CaDateOf(f.FDRToDate), f.FDRROI, f.FDRAmount, closingdate = CaDateOf(f.FDRClosingDate),
+                intdate = CaDateOf(f.IntDate), intamount = CaAmount(f.IntAmount), f.PaymentBankName, f.PaymentModeofPay, paydate = CaDateOf(f.FDRPaymentDate),
                 f.PaymentNo, f.PaymentRemarks, ParIntcc = Chosen(f.ParIntcc), ParIntdca = Chosen(f.ParIntdca), ParIntsdca = Chosen(f.ParIntsdca),
-                DedDcas = Chosen(f.DedDcas), DedSDcas = Chosen(f.DedSDcas), dedamounts = BankAmount(f.DedAmounts), f.BankTransactionRefNo
+                DedDcas = Chosen(f.DedDcas), DedSDcas = Chosen(f.DedSDcas), dedamounts = CaAmount(f.DedAmounts), f.BankTransactionRefNo
             };
         }
 

@@ -10,7 +10,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<BankDetails> GetBankDetails()
         {
-            return Db.Query<BankDetails>("select bankid, bankname from bankdetails where status = 'Active' order by bankname");
+            return Getbanks();
         }
 
         public List<DCA> GetDCAByCC(string ccCode)
@@ -24,8 +24,8 @@ namespace TalvaroLocalApplication.BusinessLayer
             int.TryParse(g.BankId, out bankid);
             return new
             {
-                g.CCCode, g.DCACode, SubDcaCode = Chosen(g.SubDcaCode), g.Name, bankid, g.ModeofPay, g.Number, transactiondate = BankDate(g.TransactionDate),
-                amount = BankAmount(g.TransactionAmount), g.Remarks, g.BankTransactionRefNo
+                g.CCCode, g.DCACode, SubDcaCode = Chosen(g.SubDcaCode), g.Name, bankid, g.ModeofPay, g.Number, transactiondate = CaDateOf(g.TransactionDate),
+                amount = CaAmount(g.TransactionAmount), g.Remarks, g.BankTransactionRefNo
             };
         }
 

@@ -95,12 +95,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             });
         }
 
-        private static DateTime? BankDate(string date)
-        {
-            DateTime value;
-            return DateTime.TryParse(date, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out value) ? value : (DateTime?)null;
-        }
-
         public string Savebankdepositdetails(BankTransfer newcbanktransfer)
         {
             var t = newcbanktransfer;
@@ -109,7 +103,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 int id = (int)Db.Scalar(
                     @"insert into banktransfers (name, frombank, tobank, modeofpay, date, no, remarks, amount, createdby)
                       values (@Name, @From, @To, @Mode_of_Pay, @date, @No, @Remarks, @amount, @Createdby) returning id",
-                    new { t.Name, t.From, t.To, t.Mode_of_Pay, date = BankDate(t.Date), t.No, t.Remarks, amount = BankAmount(t.Amount), t.Createdby }, tx);
+                    new { t.Name, t.From, t.To, t.Mode_of_Pay, date = CaDateOf(t.Date), t.No, t.Remarks, amount = CaAmount(t.Amount), t.Createdby }, tx);
                 BankUseCheque("banktransfers", "BT-", id, t.Chequeid, tx);
                 return BankSubmit(TransferOperation, "banktransfers", "refno", "BT-" + id, t.Createdby, tx);
             });
@@ -154,7 +148,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 object id = Db.Scalar(
                     @"update banktransfers set name = @Name, frombank = @From, tobank = @To, modeofpay = @Mode_of_Pay, date = @date, no = @No, chequeid = null,
                              remarks = @Remarks, amount = @amount where refno = @Refno and approvalstatus = 'Returned' returning id",
-                    new { t.Name, t.From, t.To, t.Mode_of_Pay, date = BankDate(t.Date), t.No, t.Remarks, amount = BankAmount(t.Amount), t.Refno }, tx);
+                    new { t.Name, t.From, t.To, t.Mode_of_Pay, date = CaDateOf(t.Date), t.No, t.Remarks, amount = CaAmount(t.Amount), t.Refno }, tx);
                 if (id == null)
                     return "Not returned";
                 BankUseCheque("banktransfers", "BT-", (int)id, t.Chequeid, tx);

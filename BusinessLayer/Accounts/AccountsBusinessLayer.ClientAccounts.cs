@@ -26,7 +26,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<CostCenter> GetAllCostCentersclient()
         {
-            return Db.Query<CostCenter>("select cc_id, cc_code, cc_name from costcenters where status = 'Active' order by cc_code");
+            return GetAllCostCenters();
         }
 
         public List<CostCenter> GetAmendCostCenters()
@@ -150,7 +150,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<DCA> GetDCAForCleintInvDeduction(string ccCode)
         {
-            return Db.Query<DCA>("select dcaid, dcacode, dcaid::text as dcaidstr from dcas where status = 'Active' order by dcacode");
+            return GetAllDcaForSubDca();
         }
 
         public List<viewcostcenter> GetCCDetailsbyCcCode(string ccCode)
