@@ -37,29 +37,6 @@ create table bankwithdrawals (
     createddate    timestamp not null default now()
 );
 
-insert into masteroperations (moid, operationcode, operationdescription) values
-    (1202, 'ChequeBook', 'Cheque Book Creation'),
-    (1204, 'BankWithdrawal', 'Bank Withdrawal')
-on conflict (moid) do nothing;
-
-update masteroperations set notificationpath = p.path
-from (values
-    (1202, 'AccountsApproval/VerifyCheque'),
-    (1204, 'AccountsApproval/VerifyBankWithdrawn')) as p (moid, path)
-where masteroperations.moid = p.moid;
-
-insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder) values
-    (100, 'Main', 3, 'Accounts', 'Bank', 'Accounts', 'Bank payments', 'Accounts/BankPayments', 'BankPayments', 20),
-    (100, 'Main', 3, 'Accounts', 'Bank', 'Accounts', 'Cheque books', 'Accounts/ChequeBookCreation', 'ChequeBookCreation', 21);
-
--- The approval screens, for Super Admin and the approving roles.
-insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
-select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', m.li, m.path, m.page, m.sortorder
-from userroles r cross join (values
-    ('Verify cheque books', 'AccountsApproval/VerifyCheque', 'VerifyCheque', 40),
-    ('Verify bank withdrawals', 'AccountsApproval/VerifyBankWithdrawn', 'VerifyBankWithdrawn', 41)) as m (li, path, page, sortorder)
-where r.roleid in (100, 102, 104, 106, 108);
-
 -- A cost centre's cash deposited into a bank.
 create table bankdeposits (
     id                   serial primary key,
@@ -90,18 +67,6 @@ create table banktransfers (
     createdby      varchar(100),
     createddate    timestamp not null default now()
 );
-
-insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
-    (1206, 'BankDeposit', 'Cost Center Cash Deposit into Bank', 'AccountsApproval/VerifyBankDeposit'),
-    (1208, 'BankTransfer', 'Bank to Bank Transfer', 'AccountsApproval/VerifyBankTransfer')
-on conflict (moid) do nothing;
-
-insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
-select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', m.li, m.path, m.page, m.sortorder
-from userroles r cross join (values
-    ('Verify bank deposits', 'AccountsApproval/VerifyBankDeposit', 'VerifyBankDeposit', 42),
-    ('Verify bank transfers', 'AccountsApproval/VerifyBankTransfer', 'VerifyBankTransfer', 43)) as m (li, path, page, sortorder)
-where r.roleid in (100, 102, 104, 106, 108);
 
 -- What a miscellaneous bank receipt is for.
 create table miscinteresttypes (
@@ -140,14 +105,6 @@ create table miscellaneous (
     createddate          timestamp not null default now()
 );
 
-insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
-    (1210, 'Miscellaneous', 'Miscellaneous Bank Receipt', 'AccountsApproval/VerifyMisc')
-on conflict (moid) do nothing;
-
-insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
-select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', 'Verify miscellaneous', 'AccountsApproval/VerifyMisc', 'VerifyMisc', 44
-from userroles r where r.roleid in (100, 102, 104, 106, 108);
-
 -- A general expense paid from a bank on a CC/DCA/sub-DCA; refno ("GP-" and its id) names it.
 create table generalpayments (
     id                serial primary key,
@@ -168,14 +125,6 @@ create table generalpayments (
     createdby         varchar(100),
     createddate       timestamp not null default now()
 );
-
-insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
-    (1212, 'GeneralPayment', 'General Payment by Bank', 'AccountsApproval/VerifyGeneralPayment')
-on conflict (moid) do nothing;
-
-insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
-select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', 'Verify general payments', 'AccountsApproval/VerifyGeneralPayment', 'VerifyGeneralPayment', 45
-from userroles r where r.roleid in (100, 102, 104, 106, 108);
 
 -- Refund payment categories.
 create table refundpaymenttypes (
@@ -213,14 +162,6 @@ create table refunds (
     createddate         timestamp not null default now()
 );
 
-insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
-    (1214, 'Refund', 'Refund', 'AccountsApproval/VerifyRefund')
-on conflict (moid) do nothing;
-
-insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
-select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', 'Verify refunds', 'AccountsApproval/VerifyRefund', 'VerifyRefund', 46
-from userroles r where r.roleid in (100, 102, 104, 106, 108);
-
 -- Unsecured loans: what an entry is (a new loan, more money on an existing one, a repayment).
 create table unsecuredloantypes (
     type     varchar(20) primary key,
@@ -256,18 +197,6 @@ create table unsecuredloans (
     createdby            varchar(100),
     createddate          timestamp not null default now()
 );
-
-insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
-    (1216, 'UnsecuredLoan', 'Unsecured Loan', 'AccountsApproval/VerifyUnsecuredLoan')
-on conflict (moid) do nothing;
-
-insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
-select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', m.li, m.path, m.page, m.sortorder
-from userroles r cross join (values
-    ('Verify new unsecured loans', 'AccountsApproval/VerifyUnsecuredLoan', 'VerifyUnsecuredLoan', 47),
-    ('Verify existing unsecured loans', 'AccountsApproval/VerifyUnsecuredLoanExisting', 'VerifyUnsecuredLoanExisting', 48),
-    ('Verify unsecured loan returns', 'AccountsApproval/VerifyUnsecuredLoanReturn', 'VerifyUnsecuredLoanReturn', 49)) as m (li, path, page, sortorder)
-where r.roleid in (100, 102, 104, 106, 108);
 
 -- Fixed deposits: what an FD entry is.
 create table fdpaymenttypes (
@@ -318,14 +247,37 @@ create table fdtransactions (
 );
 
 insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
+    (1202, 'ChequeBook', 'Cheque Book Creation', 'AccountsApproval/VerifyCheque'),
+    (1204, 'BankWithdrawal', 'Bank Withdrawal', 'AccountsApproval/VerifyBankWithdrawn'),
+    (1206, 'BankDeposit', 'Cost Center Cash Deposit into Bank', 'AccountsApproval/VerifyBankDeposit'),
+    (1208, 'BankTransfer', 'Bank to Bank Transfer', 'AccountsApproval/VerifyBankTransfer'),
+    (1210, 'Miscellaneous', 'Miscellaneous Bank Receipt', 'AccountsApproval/VerifyMisc'),
+    (1212, 'GeneralPayment', 'General Payment by Bank', 'AccountsApproval/VerifyGeneralPayment'),
+    (1214, 'Refund', 'Refund', 'AccountsApproval/VerifyRefund'),
+    (1216, 'UnsecuredLoan', 'Unsecured Loan', 'AccountsApproval/VerifyUnsecuredLoan'),
     (1218, 'OpenFD', 'Fixed Deposit Opening', 'AccountsApproval/VerifyOpenFD'),
     (1220, 'CloseFD', 'Fixed Deposit Partial or Full Closing', 'AccountsApproval/VerifyPartialFD'),
     (1222, 'FDInterest', 'Fixed Deposit Interest', 'AccountsApproval/VerifyFDInterest')
 on conflict (moid) do nothing;
 
+insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder) values
+    (100, 'Main', 3, 'Accounts', 'Bank', 'Accounts', 'Bank payments', 'Accounts/BankPayments', 'BankPayments', 20),
+    (100, 'Main', 3, 'Accounts', 'Bank', 'Accounts', 'Cheque books', 'Accounts/ChequeBookCreation', 'ChequeBookCreation', 21);
+
+-- The approval screens, for Super Admin and the approving roles.
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder)
 select r.roleid, 'Main', 2, 'Approvals', 'Approvals', 'Approvals', m.li, m.path, m.page, m.sortorder
 from userroles r cross join (values
+    ('Verify cheque books', 'AccountsApproval/VerifyCheque', 'VerifyCheque', 40),
+    ('Verify bank withdrawals', 'AccountsApproval/VerifyBankWithdrawn', 'VerifyBankWithdrawn', 41),
+    ('Verify bank deposits', 'AccountsApproval/VerifyBankDeposit', 'VerifyBankDeposit', 42),
+    ('Verify bank transfers', 'AccountsApproval/VerifyBankTransfer', 'VerifyBankTransfer', 43),
+    ('Verify miscellaneous', 'AccountsApproval/VerifyMisc', 'VerifyMisc', 44),
+    ('Verify general payments', 'AccountsApproval/VerifyGeneralPayment', 'VerifyGeneralPayment', 45),
+    ('Verify refunds', 'AccountsApproval/VerifyRefund', 'VerifyRefund', 46),
+    ('Verify new unsecured loans', 'AccountsApproval/VerifyUnsecuredLoan', 'VerifyUnsecuredLoan', 47),
+    ('Verify existing unsecured loans', 'AccountsApproval/VerifyUnsecuredLoanExisting', 'VerifyUnsecuredLoanExisting', 48),
+    ('Verify unsecured loan returns', 'AccountsApproval/VerifyUnsecuredLoanReturn', 'VerifyUnsecuredLoanReturn', 49),
     ('Verify FD openings', 'AccountsApproval/VerifyOpenFD', 'VerifyOpenFD', 50),
     ('Verify FD partial closings', 'AccountsApproval/VerifyPartialFD', 'VerifyPartialFD', 51),
     ('Verify FD closings', 'AccountsApproval/VerifyCloseFD', 'VerifyCloseFD', 52),
