@@ -7,13 +7,6 @@ public class HRStaffTests
 {
     private const string Photo = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==";
 
-    private static void Levels(params int[] roles)
-    {
-        Db.Execute("delete from workflowlevels where moid = 400");
-        if (roles.Length > 0)
-            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", "400"), ("RoleIds", string.Join(",", roles)));
-    }
-
     /// <summary>A category reporting to Management with a salary rule in a new cost centre's state; (category id, cost centre).</summary>
     private static (string, string) CategoryWithSalary()
     {
@@ -71,7 +64,7 @@ public class HRStaffTests
     {
         var (category, cc) = CategoryWithSalary();
         var hr = SignedIn(108);
-        Levels(102, 108);
+        Levels(400, 102, 108);
         try
         {
             string name = Register(hr, category, cc);
@@ -97,7 +90,7 @@ public class HRStaffTests
         }
         finally
         {
-            Levels();
+            Levels(400);
         }
     }
 
@@ -107,7 +100,7 @@ public class HRStaffTests
         var (category, cc) = CategoryWithSalary();
         var hr = SignedIn(108);
         var chief = SignedIn(102);
-        Levels(102);
+        Levels(400, 102);
         try
         {
             string returned = Register(hr, category, cc), rejected = Register(hr, category, cc);
@@ -132,7 +125,7 @@ public class HRStaffTests
         }
         finally
         {
-            Levels();
+            Levels(400);
         }
     }
 

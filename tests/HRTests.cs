@@ -5,15 +5,6 @@ namespace LanroMex.Tests;
 /// <summary>HR masters and rules: categories, the HRRules tabs, designations and banks.</summary>
 public class HRTests
 {
-    private static Site HR()
-    {
-        string user = Db.NewUser(108);
-        Db.EnsureFirm();
-        var site = new Site();
-        site.RoleSignIn(user, "pass123");
-        return site;
-    }
-
     private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
     /// <summary>A new employee category (reporting to Management); its id.</summary>
@@ -27,7 +18,7 @@ public class HRTests
     [Fact]
     public void CategoryIsAddedFromTheMenuListedEditedAndADuplicateRefused()
     {
-        var hr = HR();
+        var hr = SignedIn(108);
         Assert.Contains("/HR/HRRules", hr.Page("/HR/Index"));
         Assert.Contains("GetAllEmpCategories", hr.Page("/HR/ShowEmployeeGrid"));
         Assert.Contains("StaffRegistration", hr.Page("/HR/EmployeeRegistration"));
@@ -49,7 +40,7 @@ public class HRTests
     [Fact]
     public void HolidayIsSavedForItsStatesListedOnceAndDeleted()
     {
-        var hr = HR();
+        var hr = SignedIn(108);
         Assert.Contains("HolidaysRules", hr.Page("/HR/HRRules"));
         Assert.Contains(">Karnataka</option>", hr.Page("/HR/HolidaysRules"));
         Assert.Contains(hr.Json("/HR/BindAllCostCenterStates").EnumerateArray(), s => s.GetProperty("State_Name").GetString() == "Telangana");
@@ -67,7 +58,7 @@ public class HRTests
     [Fact]
     public void LeaveRuleIsSavedPerCategoryAndStateCheckedAndDeleted()
     {
-        var hr = HR();
+        var hr = SignedIn(108);
         string category = Category(), state = State("Maharashtra");
         Assert.Contains(">Sick Leave</option>", hr.Page("/HR/ELorPaidLeave"));
         Assert.Contains(hr.Json("/HR/GetRemainingLeaves").EnumerateArray(), t => t.GetProperty("LeaveTypeName").GetString() == "Casual Leave");
@@ -89,7 +80,7 @@ public class HRTests
     [Fact]
     public void AdvanceRuleTakesItsAccountHeadsOncePerCategoryAndIsDeleted()
     {
-        var hr = HR();
+        var hr = SignedIn(108);
         string category = Category(), dca = Unique("D"), sub = Unique("S");
         Db.Execute("insert into dcas (dcacode, dcaname) values (@d, 'Staff advances')", ("d", dca));
         Db.Execute("insert into subdcas (subdcacode, subdcaname, dcaid) select @s, 'Long-term', dcaid from dcas where dcacode = @d", ("s", sub), ("d", dca));
@@ -110,7 +101,7 @@ public class HRTests
     [Fact]
     public void NoticePeriodIsSavedOncePerCategoryAndDeleted()
     {
-        var hr = HR();
+        var hr = SignedIn(108);
         string category = Category();
         Assert.Contains("value=\"" + category + "\"", hr.Page("/HR/NoticePeriod"));
         var fields = new[] { ("NoticePeriodCategoryId", category), ("ProbationAge", "6"), ("InProbServingNoticePeriod", "15"), ("AfterProbServingNoticePeriod", "60"), ("NPEffectiveDate", "2026-04-01") };
@@ -125,7 +116,7 @@ public class HRTests
     [Fact]
     public void StaffSalaryHeadsAndLabourMinimumWagesAreSavedPerStateShownAndDeleted()
     {
-        var hr = HR();
+        var hr = SignedIn(108);
         string category = Category(), state = State("Tamil Nadu");
         Assert.Contains(">Semi-Skilled</option>", hr.Page("/HR/SalaryMinWages"));
         var staff = new[] { ("StaffType", "Staff"), ("CategoryId", category), ("SWSelectedState", state), ("HeadNames", "Basic,HRA,Canteen"),
@@ -152,7 +143,7 @@ public class HRTests
     [Fact]
     public void GratuityAndPFESIRulesInForceAreTheLatestSaved()
     {
-        var hr = HR();
+        var hr = SignedIn(108);
         int years = Random.Shared.Next(3, 99);
         Assert.Equal("Saved", Text(hr.Json("/HR/SaveHRGratuityRule", ("ElgibilityInYear", years.ToString()), ("InDays", "15"), ("EffectiveDate", "2026-04-01")), "Result"));
         Assert.Contains("after " + years + " years, 15 days", hr.Page("/HR/GratuityRules"));
@@ -167,7 +158,7 @@ public class HRTests
     [Fact]
     public void ProfessionalTaxIsSavedOncePerCategoryAndStateAndDeleted()
     {
-        var hr = HR();
+        var hr = SignedIn(108);
         string category = Category(), state = State("Karnataka");
         Assert.Contains(">Karnataka</option>", hr.Page("/HR/TaxRules"));
         var fields = new[] { ("CategoryId", category), ("PTSelectedState", state), ("ApplicaleToWhome", "15000"), ("PercentageInSalary", "1.5"), ("EffectiveDate", "2026-04-01") };
@@ -182,7 +173,7 @@ public class HRTests
     [Fact]
     public void PayrollDaysAreSavedPerYearReplacedAndDeleted()
     {
-        var hr = HR();
+        var hr = SignedIn(108);
         string year = Db.Scalar("select extract(year from now())::int || '-' || right((extract(year from now())::int + 1)::text, 2)").ToString();
         Assert.Contains(">" + year + "</option>", hr.Page("/HR/Otherconfigurations"));
         Assert.Equal("Saved", Text(hr.Json("/HR/SavePayRoleDate", ("Year", year), ("PayroleDate", "25"), ("PaymentDay", "3"), ("EffectiveDate", "2026-04-01")), "status"));
@@ -197,7 +188,7 @@ public class HRTests
     [Fact]
     public void BanksAndDesignationsAreAddedAndListed()
     {
-        var hr = HR();
+        var hr = SignedIn(108);
         string bank = Unique("Bank ");
         Assert.Contains("BankName", hr.Page("/HR/AddEmployeeBank"));
         Assert.Equal("Saved", Text(hr.Json("/HR/SaveEmployeeBank", ("BankName", bank)), "JsonResponse"));
