@@ -211,10 +211,8 @@ namespace TalvaroLocalApplication.BusinessLayer
                 if (status == null)
                     return null;
                 SaveSalary(empRegdata, empRegdata.EmpRefNo, tx);
-                string note = (string)Db.Scalar("select rolename from userroles where roleid = @RoleId", new { empRegdata.RoleId }, tx) + ":" + empRegdata.Createdby + ":"
-                    + (empRegdata.ApprovalNote ?? "").Replace("|", " ").Replace(":", " ") + "|";
-                Db.Execute("update employeeregistrations set status = @status, approvalnote = approvalnote || @note where emprefno = @EmpRefNo",
-                    new { status, note, empRegdata.EmpRefNo }, tx);
+                Db.Execute("update employeeregistrations set status = @status where emprefno = @EmpRefNo", new { status, empRegdata.EmpRefNo }, tx);
+                Note("employeeregistrations", "emprefno", empRegdata.EmpRefNo, empRegdata.RoleId, empRegdata.Createdby, empRegdata.ApprovalNote, tx);
                 if (status == Approvals.Active && !string.IsNullOrEmpty(empRegdata.UserName))
                 {
                     Db.Execute(
