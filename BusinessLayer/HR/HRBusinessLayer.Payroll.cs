@@ -73,31 +73,28 @@ namespace TalvaroLocalApplication.BusinessLayer
                 "select transactionrefno, status from payrolls where payrollforthedate = @payRoleDate and status <> 'Rejected' order by transactionrefno desc limit 1", new { payRoleDate });
             if (existing != null && existing.Status != Generated)
                 return Payroll(0, type, Submitted);
-            long id = existing != null ? existing.TransactionRefNo : Db.InTransaction(tx => Generate(payRoleDate, createdBy, tx));
+            long id = existing != null ? existing.TransactionRefNo : Db.InTransaction(tx => Generate(payRoleDate, createdBy, GetPFESIRuleData(), tx));
             return Payroll(id, type, id == 0 ? "NoEmployees" : Generated);
         }
 
-        private static long Generate(string date, string createdBy, NpgsqlTransaction tx)
+        private static long Generate(string date, string createdBy, PFESIRules rule, NpgsqlTransaction tx)
         {
             DateTime day = DateTime.ParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture);
             int days = DateTime.DaysInMonth(day.Year, day.Month);
             int sundays = Enumerable.Range(1, days).Count(d => new DateTime(day.Year, day.Month, d).DayOfWeek == DayOfWeek.Sunday);
             string month = date.Substring(0, 7);
             var staff = Db.Query<PayEmployee>(
-                @"select e.emprefno, e.joiningcostcenter, e.categoryid, coalesce(c.stateid, 0) as stateid,
-                         (select count(*) filter (where d.attendancetype = 'P') from attendancedetails d join attendances a on a.attendanceid = d.attendanceid
-                           where d.empid = e.emprefno and a.status = 'Active' and left(a.attendancedate, 7) = @month) as p,
-                         (select count(*) filter (where d.attendancetype = 'L') from attendancedetails d join attendances a on a.attendanceid = d.attendanceid
-                           where d.empid = e.emprefno and a.status = 'Active' and left(a.attendancedate, 7) = @month) as l,
-                         (select count(*) filter (where d.attendancetype = 'H') from attendancedetails d join attendances a on a.attendanceid = d.attendanceid
-                           where d.empid = e.emprefno and a.status = 'Active' and left(a.attendancedate, 7) = @month) as h
+                @"select e.emprefno, e.joiningcostcenter, e.categoryid, coalesce(c.stateid, 0) as stateid, x.p, x.l, x.h
                   from employeeregistrations e left join costcenters c on c.cc_code = e.joiningcostcenter
+                       cross join lateral (select count(*) filter (where d.attendancetype = 'P') as p, count(*) filter (where d.attendancetype = 'L') as l,
+                                                  count(*) filter (where d.attendancetype = 'H') as h
+                                           from attendancedetails d join attendances a on a.attendanceid = d.attendanceid
+                                           where d.empid = e.emprefno and a.status = 'Active' and left(a.attendancedate, 7) = @month) x
                   where e.status = 'Active' and exists(select 1 from employeesalaryheads s where s.emprefno = e.emprefno) order by e.emprefno", new { month }, tx);
             if (staff.Count == 0)
                 return 0;
             long id = (long)Db.Scalar("insert into payrolls (payrollforthedate, status, createdby) values (@date, @Generated, @createdBy) returning transactionrefno",
                 new { date, Generated, createdBy }, tx);
-            var rule = Db.Single<PFESIRules>("select * from pfesirules order by ruleid desc limit 1", null, tx);
             foreach (var e in staff)
             {
                 int paid = Math.Min(days, e.P + e.L + e.H + sundays);
@@ -105,9 +102,9 @@ namespace TalvaroLocalApplication.BusinessLayer
                 heads.ForEach(h => h.Amount = Round(h.Amount * paid / days));
                 decimal basic = heads.Where(h => h.HeadName == "Basic").Sum(h => h.Amount);
                 decimal gross = heads.Where(h => h.HeadType != "Deduction").Sum(h => h.Amount);
-                if (rule != null && rule.EmployeeContribution > 0 && !heads.Any(h => h.HeadName == "PF"))
+                if (rule.EmployeeContribution > 0 && !heads.Any(h => h.HeadName == "PF"))
                     heads.Add(new Head { HeadName = "PF", HeadType = "Deduction", Amount = Round(basic * rule.EmployeeContribution / 100) });
-                if (rule != null && rule.ESIPercentage > 0 && gross <= rule.ESISalaryLimit)
+                if (rule.ESIPercentage > 0 && gross <= rule.ESISalaryLimit)
                     heads.Add(new Head { HeadName = "ESI", HeadType = "Deduction", Amount = Round(gross * rule.ESIPercentage / 100) });
                 var tax = Db.Single<ProfessionalTaxRules>("select applicaletowhome, percentageinsalary from professionaltaxrules where categoryid = @CategoryId and stateid = @StateId",
                     new { e.CategoryId, e.StateId }, tx);
