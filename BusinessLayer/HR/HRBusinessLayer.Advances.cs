@@ -172,10 +172,13 @@ namespace TalvaroLocalApplication.BusinessLayer
                 string status = Approvals.Start(TransferOperation, lid.ToString(), t.Createdby, tx);
                 Db.Execute("update employeetransfers set status = @status where lid = @lid", new { status, lid }, tx);
                 if (status == Approvals.Active)
-                    Db.Execute("update employeeregistrations set joiningcostcenter = @ToCC where emprefno = @EmployeeId", new { t.ToCC, t.EmployeeId }, tx);
+                    Db.Execute(MoveSql, new { lid = lid.ToString() }, tx);
                 return Submited;
             });
         }
+
+        /// <summary>Moves the employee of an approved transfer (lid) to its cost centre.</summary>
+        private const string MoveSql = "update employeeregistrations e set joiningcostcenter = t.tocc from employeetransfers t where t.lid::text = @lid and e.emprefno = t.employeeid";
 
         private const string TransferSql =
             @"select t.lid::text as lid, t.employeeid, t.employeeid as emprefno, e.firstname, trim(e.firstname || ' ' || coalesce(e.lastname, '')) as employeename, t.fromcc, t.tocc,
@@ -198,7 +201,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             string status = Decide("employeetransfers", "lid", TransferOperation, mapResult.lid, System.Convert.ToInt32(mapResult.RoleID), mapResult.Status, mapResult.ReturnNotes, mapResult.Createdby);
             if (status == Approvals.Active)
-                Db.Execute("update employeeregistrations e set joiningcostcenter = t.tocc from employeetransfers t where t.lid::text = @lid and e.emprefno = t.employeeid", new { mapResult.lid });
+                Db.Execute(MoveSql, new { mapResult.lid });
             return status;
         }
 
