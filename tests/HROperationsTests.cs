@@ -15,7 +15,7 @@ public class HROperationsTests
     /// <summary>An active employee of a new category (reporting to Management) in the cost centre, signing in as the given login; the ref no.</summary>
     private static string Employee(string cc, string username = null, string category = null)
     {
-        category ??= Db.Scalar("insert into empcategorys (categorycode, categoryname, reporttoid) values (@c, @c, 1) returning categoryid", ("c", Unique("C"))).ToString();
+        category ??= HRTests.Category();
         return (string)Db.Scalar(
             @"insert into employeeregistrations (categoryid, firstname, lastname, dateofbirth, joiningdate, joiningcostcenter, username, bankname, bankaccountno, ifsccode, status)
               values (@cat, @n, 'Staff', '1988-02-03', '2020-01-01', @cc, @u, 'Canara Bank', '1234567890', 'CNRB0001', 'Active') returning emprefno",

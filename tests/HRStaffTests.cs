@@ -11,7 +11,7 @@ public class HRStaffTests
     private static (string, string) CategoryWithSalary()
     {
         string code = "C" + Guid.NewGuid().ToString("N")[..8];
-        string category = Db.Scalar("insert into empcategorys (categorycode, categoryname, reporttoid) values (@c, @c, 1) returning categoryid", ("c", code)).ToString();
+        string category = HRTests.Category();
         Db.Execute("insert into costcenters (cc_code, cc_name, cc_type, stateid) values (@c, 'Site ' || @c, 'Performing', (select state_id from states where state_name = 'Telangana'))", ("c", code));
         SignedIn(108).Json("/HR/SaveHRSalaryRules", ("StaffType", "Staff"), ("CategoryId", category), ("SWSelectedState", Db.Scalar("select state_id from states where state_name = 'Telangana'").ToString()),
             ("HeadNames", "Basic,HRA,PF"), ("HeadTypes", "Earning,Earning,Deduction"), ("PercentageorAmountstypes", "Amount,Percentage,Percentage"), ("PercentageorAmounts", "20000,40,12"));

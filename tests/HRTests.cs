@@ -8,7 +8,7 @@ public class HRTests
     private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
     /// <summary>A new employee category (reporting to Management); its id.</summary>
-    private static string Category() =>
+    internal static string Category() =>
         Db.Scalar("insert into empcategorys (categorycode, categoryname, reporttoid) values (@c, @c, 1) returning categoryid", ("c", Unique("C"))).ToString();
 
     private static string State(string name) => Db.Scalar("select state_id from states where state_name = @n", ("n", name)).ToString();
