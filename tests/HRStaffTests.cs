@@ -7,18 +7,11 @@ public class HRStaffTests
 {
     private const string Photo = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==";
 
-    private static void Levels(params int[] roles)
-    {
-        Db.Execute("delete from workflowlevels where moid = 400");
-        if (roles.Length > 0)
-            SignedIn(100).Json("/Home/SaveApprovalHierarchy", ("MasterIds", "400"), ("RoleIds", string.Join(",", roles)));
-    }
-
     /// <summary>A category reporting to Management with a salary rule in a new cost centre's state; (category id, cost centre).</summary>
     private static (string, string) CategoryWithSalary()
     {
         string code = "C" + Guid.NewGuid().ToString("N")[..8];
-        string category = Db.Scalar("insert into empcategorys (categorycode, categoryname, reporttoid) values (@c, @c, 1) returning categoryid", ("c", code)).ToString();
+        string category = HRTests.Category();
         Db.Execute("insert into costcenters (cc_code, cc_name, cc_type, stateid) values (@c, 'Site ' || @c, 'Performing', (select state_id from states where state_name = 'Telangana'))", ("c", code));
         SignedIn(108).Json("/HR/SaveHRSalaryRules", ("StaffType", "Staff"), ("CategoryId", category), ("SWSelectedState", Db.Scalar("select state_id from states where state_name = 'Telangana'").ToString()),
             ("HeadNames", "Basic,HRA,PF"), ("HeadTypes", "Earning,Earning,Deduction"), ("PercentageorAmountstypes", "Amount,Percentage,Percentage"), ("PercentageorAmounts", "20000,40,12"));
@@ -71,7 +64,7 @@ public class HRStaffTests
     {
         var (category, cc) = CategoryWithSalary();
         var hr = SignedIn(108);
-        Levels(102, 108);
+        Levels(400, 102, 108);
         try
         {
             string name = Register(hr, category, cc);
@@ -97,7 +90,7 @@ public class HRStaffTests
         }
         finally
         {
-            Levels();
+            Levels(400);
         }
     }
 
@@ -107,7 +100,7 @@ public class HRStaffTests
         var (category, cc) = CategoryWithSalary();
         var hr = SignedIn(108);
         var chief = SignedIn(102);
-        Levels(102);
+        Levels(400, 102);
         try
         {
             string returned = Register(hr, category, cc), rejected = Register(hr, category, cc);
@@ -132,7 +125,7 @@ public class HRStaffTests
         }
         finally
         {
-            Levels();
+            Levels(400);
         }
     }
 
