@@ -197,9 +197,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<DailyIssue> GetDailyIssueRemarks(string tranno)
         {
-            return Db.Query<DailyIssue>(
-                @"select r.rolename as roleid, h.createdby, h.action as status, h.remarks, to_char(h.createddate, 'DD-Mon-YYYY') as date
-                  from approvalhistory h join userroles r on r.roleid = h.roleid where h.moid = 306 and h.recordid = @tranno order by h.historyid", new { tranno });
+            return Trail<DailyIssue>(tranno, "status", DailyIssuing);
         }
 
         /// <summary>A decision (in Status) on an issue; the last approval takes the stock.</summary>

@@ -153,10 +153,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>The decisions taken on the indent (role, who, action, remarks).</summary>
         public List<Indent> GetRemarksbyCCDetails(string indentno)
         {
-            return Db.Query<Indent>(
-                @"select r.rolename as roleid, h.createdby, h.action as appstatus, h.remarks, to_char(h.createddate, 'DD-Mon-YYYY') as date
-                  from approvalhistory h join userroles r on r.roleid = h.roleid where h.moid in (278, 280) and h.recordid = @indentno order by h.historyid",
-                new { indentno });
+            return Trail<Indent>(indentno, "appstatus", 278, 280);
         }
 
         /// <summary>
@@ -168,25 +165,21 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             var d = ind1;
             int moid = Convert.ToInt32(Db.Scalar("select moid from indents where indentno = @Indentno", new { d.Indentno }) ?? 0);
-            if (!string.IsNullOrEmpty(d.Qtys) && !string.IsNullOrEmpty(d.Rowid))
+            string[] ids = List(d.Rowid), qtys = List(d.Qtys), basics = List(d.Basics);
+            for (int i = 0; i < ids.Length && i < qtys.Length; i++)
             {
-                string[] ids = d.Rowid.Split(','), qtys = d.Qtys.Split(','), basics = (d.Basics ?? "").Split(',');
-                for (int i = 0; i < ids.Length && i < qtys.Length; i++)
-                {
-                    decimal qty = Convert.ToDecimal(qtys[i]);
-                    decimal? price = i < basics.Length && basics[i] != "" ? Convert.ToDecimal(basics[i]) : (decimal?)null;
-                    Db.Execute("update indentitems set quantity = @qty, basicprice = coalesce(@price, basicprice), amount = @qty * coalesce(@price, basicprice) where indentlistid::text = @id",
-                        new { qty, price, id = ids[i].Trim() });
-                }
+                decimal? price = i < basics.Length && basics[i] != "" ? Dec(basics[i]) : (decimal?)null;
+                Db.Execute("update indentitems set quantity = @qty, basicprice = coalesce(@price, basicprice), amount = @qty * coalesce(@price, basicprice) where indentlistid::text = @id",
+                    new { qty = Number(qtys, i), price, id = ids[i] });
             }
             if (!string.IsNullOrEmpty(d.TItemCodes))
             {
-                string[] items = d.TItemCodes.Split(','), ccs = d.TCCCodes.Split(','), tq = d.TQtys.Split(',');
+                string[] items = List(d.TItemCodes), ccs = List(d.TCCCodes), tq = List(d.TQtys);
                 Db.Execute("delete from indenttransfers where indentno = @Indentno", new { d.Indentno });
                 for (int i = 0; i < items.Length; i++)
                 {
                     Db.Execute("insert into indenttransfers (indentno, itemcode, fromcc, quantity) values (@Indentno, @item, @cc, @qty)",
-                        new { d.Indentno, item = items[i].Trim(), cc = ccs[i].Trim(), qty = Convert.ToDecimal(tq[i]) });
+                        new { d.Indentno, item = items[i], cc = ccs[i], qty = Number(tq, i) });
                 }
                 Db.Execute(
                     @"update indentitems l set transferqty = coalesce((select sum(t.quantity) from indenttransfers t where t.indentno = l.indentno and t.itemcode = l.itemcode), 0)

@@ -43,6 +43,14 @@ namespace TalvaroLocalApplication.BusinessLayer
             return (string)Db.Scalar("select remarks from approvalhistory where moid = @moid and recordid = @id order by historyid desc limit 1", new { moid, id });
         }
 
+        /// <summary>The decisions taken on a record of the operations (role, who, action as `actionAs`, remarks, date).</summary>
+        private static List<T> Trail<T>(string id, string actionAs, params int[] moids) where T : new()
+        {
+            return Db.Query<T>(
+                @"select r.rolename as roleid, h.createdby, h.action as " + actionAs + @", h.remarks, to_char(h.createddate, 'DD-Mon-YYYY') as date
+                  from approvalhistory h join userroles r on r.roleid = h.roleid where h.moid = any(@moids) and h.recordid = @id order by h.historyid", new { moids, id });
+        }
+
         private const string HSNColumns = "select rowid, transactiontype, category, hsncategory, hsncode, cgstrate, sgstrate, igstrate, remarks, roleid, status, createdby from hsns ";
 
         public List<HSNCategory> GetHSNCategory()

@@ -263,10 +263,8 @@ namespace TalvaroLocalApplication.BusinessLayer
             pay.InvoiceData = Db.Query<SPPOInvoice>(
                 @"select i.invoiceno, p.vendorinvoiceno as sppoinvoiceno, p.pono as sppono, p.cccode, p.netamount, i.amount as balance
                   from vendorpaymentinvoices i join vendorpayables p on p.invoiceno = i.invoiceno where i.transactionrefno = @refno order by i.invoiceno", new { refno });
-            pay.Remarks = (string)Db.Scalar(
-                @"select concat_ws('||', (select remarks from vendorpayments where transactionrefno = @refno),
-                         (select string_agg(r.rolename || ':' || h.createdby || ':' || coalesce(h.remarks, ''), '||' order by h.historyid)
-                          from approvalhistory h join userroles r on r.roleid = h.roleid where h.moid = 310 and h.recordid = @refno))", new { refno }) ?? "";
+            string remarks = (string)Db.Scalar("select remarks from vendorpayments where transactionrefno = @refno", new { refno });
+            pay.Remarks = string.Join("||", new[] { remarks, ApprovalNote(VendorPaying, refno) }.Where(s => s != null));
             return pay;
         }
 

@@ -187,9 +187,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<TransferReciept> GetItemsTransferOtherRemarks(string mrrno)
         {
-            return Db.Query<TransferReciept>(
-                @"select r.rolename as roleid, h.createdby, h.action as appstatus, h.remarks, to_char(h.createddate, 'DD-Mon-YYYY') as date
-                  from approvalhistory h join userroles r on r.roleid = h.roleid where h.moid = 302 and h.recordid = @mrrno order by h.historyid", new { mrrno });
+            return Trail<TransferReciept>(mrrno, "appstatus", ReceiptVerification);
         }
 
         public string VerifyTransferRecieptother(TransferReciept outputmsg)

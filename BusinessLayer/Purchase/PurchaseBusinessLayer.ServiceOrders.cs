@@ -48,7 +48,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         private static decimal Number(string[] values, int i)
         {
-            return i < values.Length && values[i] != "" ? decimal.Parse(values[i], CultureInfo.InvariantCulture) : 0;
+            return i < values.Length ? Dec(values[i]) : 0;
         }
 
         private static DateTime? Date(string text)

@@ -168,9 +168,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<ItemsTransfer> GetItemsTransferRemarks(string refno)
         {
-            return Db.Query<ItemsTransfer>(
-                @"select r.rolename as roleid, h.createdby, h.action as appstatus, h.remarks, to_char(h.createddate, 'DD-Mon-YYYY') as date
-                  from approvalhistory h join userroles r on r.roleid = h.roleid where h.moid in (282, 284) and h.recordid = @refno order by h.historyid", new { refno });
+            return Trail<ItemsTransfer>(refno, "appstatus", 282, 284);
         }
 
         public List<ItemsTransfer> GetItemstransferDetails(string refno, int presentLevel, int defineLevel)
