@@ -60,22 +60,18 @@ namespace TalvaroLocalApplication.BusinessLayer
                       values (@refno, @CCCode, coalesce(@date, current_date), @Reporttype, @Stocktype, @Remarks, @Roleid, '0', @Createdby)",
                     new { refno, d.CCCode, date = Date(d.Date), d.Reporttype, d.Stocktype, d.Remarks, d.Roleid, d.Createdby }, tx);
                 Db.Execute("update lostdamageditems set refno = @refno where refno is null and cccode = @CCCode", new { refno, d.CCCode }, tx);
-                if (Start(LostDamaged, "lostdamaged", "refno", refno, d.Createdby, tx) == Approvals.Active)
-                {
-                    WriteOff(refno, tx);
-                }
+                Start(LostDamaged, "lostdamaged", "refno", refno, d.Createdby, tx, next => WriteOff(refno, next));
                 return refno;
             });
         }
 
         /// <summary>Approved losses and damage leave the cost centre's stock.</summary>
-        private static int WriteOff(string refno, NpgsqlTransaction tx)
+        private static void WriteOff(string refno, NpgsqlTransaction tx)
         {
             foreach (var l in Db.Query<LostOrDamageItem>("select cccode, itemcode, (lost + damaged)::text as quantity from lostdamageditems where refno = @refno", new { refno }, tx))
             {
                 AddStock(l.CCCode, l.itemcode, -Dec(l.quantity), tx);
             }
-            return 0;
         }
 
         private const string LostDamagedColumns =
@@ -102,12 +98,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string ApproveLostDamagedItems(LostDamagedData outputmsg)
         {
             var d = outputmsg;
-            string result = Decide(LostDamaged, "lostdamaged", "refno", d.Refno, d.Roleid.ToString(), d.Action, d.ApprovalNote, d.Createdby);
-            if (result == Approvals.Active)
-            {
-                Db.InTransaction(tx => WriteOff(d.Refno, tx));
-            }
-            return result;
+            return Decide(LostDamaged, "lostdamaged", "refno", d.Refno, d.Roleid.ToString(), d.Action, d.ApprovalNote, d.Createdby, tx => WriteOff(d.Refno, tx));
         }
 
         public List<DailyIssueCC> GetCostCenterCodesDI(string uID, string roleid)
@@ -165,22 +156,18 @@ namespace TalvaroLocalApplication.BusinessLayer
                 Db.Execute("insert into dailyissues (tranno, cccode, date, remarks, roleid, status, createdby) values (@tranno, @FromCC, coalesce(@date, current_date), @Remarks, @RoleID, '0', @Createdby)",
                     new { tranno, d.FromCC, date = Date(d.Date), d.Remarks, d.RoleID, d.Createdby }, tx);
                 Db.Execute("update dailyissueitems set tranno = @tranno where tranno is null and cccode = @FromCC", new { tranno, d.FromCC }, tx);
-                if (Start(DailyIssuing, "dailyissues", "tranno", tranno, d.Createdby, tx) == Approvals.Active)
-                {
-                    Issue(tranno, tx);
-                }
+                Start(DailyIssuing, "dailyissues", "tranno", tranno, d.Createdby, tx, next => Issue(tranno, next));
                 return tranno;
             });
         }
 
         /// <summary>An approved issue leaves the cost centre's stock.</summary>
-        private static int Issue(string tranno, NpgsqlTransaction tx)
+        private static void Issue(string tranno, NpgsqlTransaction tx)
         {
             foreach (var l in Db.Query<DailyIssue>("select cccode, itemcode, qty::text as qty from dailyissueitems where tranno = @tranno", new { tranno }, tx))
             {
                 AddStock(l.CCCode, l.ItemCode, -Dec(l.Qty), tx);
             }
-            return 0;
         }
 
         public List<DailyIssue> VerifyDailyIssueGrid(string roleid, string createdby, string uID)
@@ -204,12 +191,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string ApproveDailyIssue(DailyIssue approvebusinessdata)
         {
             var d = approvebusinessdata;
-            string result = Decide(DailyIssuing, "dailyissues", "tranno", d.Tranno, d.RoleID, d.Status, d.Remarks, d.Createdby);
-            if (result == Approvals.Active)
-            {
-                Db.InTransaction(tx => Issue(d.Tranno, tx));
-            }
-            return result;
+            return Decide(DailyIssuing, "dailyissues", "tranno", d.Tranno, d.RoleID, d.Status, d.Remarks, d.Createdby, tx => Issue(d.Tranno, tx));
         }
     }
 }

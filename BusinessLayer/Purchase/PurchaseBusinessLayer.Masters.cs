@@ -15,7 +15,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         private const int ItemCode = 288;
 
         /// <summary>A role's decision on a record of a purchase table keyed by `key`; sets the record's status to the result.</summary>
-        private static string Decide(int moid, string table, string key, string id, string role, string action, string remarks, string by)
+        private static string Decide(int moid, string table, string key, string id, string role, string action, string remarks, string by, Action<Npgsql.NpgsqlTransaction> onActive = null)
         {
             return Db.InTransaction(tx =>
             {
@@ -25,15 +25,23 @@ namespace TalvaroLocalApplication.BusinessLayer
                     return "Not waiting for this role";
                 }
                 Db.Execute("update " + table + " set status = @status where " + key + " = @id", new { status, id }, tx);
+                if (status == Approvals.Active && onActive != null)
+                {
+                    onActive(tx);
+                }
                 return status == Approvals.Pending ? action : status;
             });
         }
 
         /// <summary>Starts (or restarts) a record's approval and stores the status on it.</summary>
-        private static string Start(int moid, string table, string key, string id, string by, Npgsql.NpgsqlTransaction tx)
+        private static string Start(int moid, string table, string key, string id, string by, Npgsql.NpgsqlTransaction tx, Action<Npgsql.NpgsqlTransaction> onActive = null)
         {
             string status = Approvals.Start(moid, id, by, tx);
             Db.Execute("update " + table + " set status = @status where " + key + " = @id", new { status, id }, tx);
+            if (status == Approvals.Active && onActive != null)
+            {
+                onActive(tx);
+            }
             return status;
         }
 

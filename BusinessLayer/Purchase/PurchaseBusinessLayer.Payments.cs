@@ -223,16 +223,13 @@ namespace TalvaroLocalApplication.BusinessLayer
                     Db.Execute("insert into vendorpaymentinvoices (transactionrefno, invoiceno, amount) values (@refno, @invoice, @amount)",
                         new { refno, invoice = share.Item1, amount = share.Item2 }, tx);
                 }
-                if (Start(VendorPaying, "vendorpayments", "transactionrefno", refno, p.Createdby, tx) == Approvals.Active)
-                {
-                    Pay(refno, tx);
-                }
+                Start(VendorPaying, "vendorpayments", "transactionrefno", refno, p.Createdby, tx, next => Pay(refno, next));
                 return refno;
             });
         }
 
         /// <summary>An approved payment comes off its invoices' balances of its kind.</summary>
-        private static int Pay(string refno, NpgsqlTransaction tx)
+        private static void Pay(string refno, NpgsqlTransaction tx)
         {
             string column = BalanceColumn((string)Db.Scalar("select paytype from vendorpayments where transactionrefno = @refno", new { refno }, tx));
             foreach (string table in column == "balance" ? new[] { "sppoinvoices", "supplierinvoices" } : new[] { "sppoinvoices" })
@@ -241,7 +238,6 @@ namespace TalvaroLocalApplication.BusinessLayer
                     "update " + table + " i set " + column + " = i." + column + @" - v.amount from vendorpaymentinvoices v where v.invoiceno = i.invoiceno and v.transactionrefno = @refno",
                     new { refno }, tx);
             }
-            return 0;
         }
 
         private const string PaymentColumns =
@@ -271,12 +267,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string ApproveVendorPayment(SPPOInvoicePayment data)
         {
             var d = data;
-            string result = Decide(VendorPaying, "vendorpayments", "transactionrefno", d.TransactionRefNo, d.Roleid.ToString(), d.Action, d.ApprovalNote, d.Createdby);
-            if (result == Approvals.Active)
-            {
-                Db.InTransaction(tx => Pay(d.TransactionRefNo, tx));
-            }
-            return result;
+            return Decide(VendorPaying, "vendorpayments", "transactionrefno", d.TransactionRefNo, d.Roleid.ToString(), d.Action, d.ApprovalNote, d.Createdby, tx => Pay(d.TransactionRefNo, tx));
         }
     }
 }

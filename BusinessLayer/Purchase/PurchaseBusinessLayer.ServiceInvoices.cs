@@ -125,16 +125,13 @@ namespace TalvaroLocalApplication.BusinessLayer
                 string invoiceno = "SPINV/" + id;
                 Db.Execute("update sppoinvoices set invoiceno = @invoiceno where invoiceid = @id", new { invoiceno, id }, tx);
                 SaveInvoiceLines(invoiceno, i, tx);
-                if (Start(SPPOInvoicing, "sppoinvoices", "invoiceno", invoiceno, i.CreatedBy, tx) == Approvals.Active)
-                {
-                    BookInvoice(invoiceno, tx);
-                }
+                Start(SPPOInvoicing, "sppoinvoices", "invoiceno", invoiceno, i.CreatedBy, tx, next => BookInvoice(invoiceno, next));
                 return invoiceno;
             });
         }
 
         /// <summary>An approved invoice comes off the PO's balance and its taxes and charges off their budgets; what is left is to pay.</summary>
-        private static int BookInvoice(string invoiceno, NpgsqlTransaction tx)
+        private static void BookInvoice(string invoiceno, NpgsqlTransaction tx)
         {
             var inv = Db.Single<SPPOInvoice>("select sppono, cccode, sppobasicvalue, netamount, retention, hold from sppoinvoices where invoiceno = @invoiceno", new { invoiceno }, tx);
             Db.Execute("update sppos set balance = balance - @SPPOBasicValue where sppono = @SPPONo", new { inv.SPPOBasicValue, inv.SPPONo }, tx);
@@ -144,7 +141,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             {
                 Consume(inv.CCCode, head.DCACode, head.Amount, tx);
             }
-            return 0;
         }
 
         private const string SPPOInvoiceColumns =
@@ -175,12 +171,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string ApproveSPPOInvoice(SPPOInvoice po)
         {
-            string result = Decide(SPPOInvoicing, "sppoinvoices", "invoiceno", po.InvoiceNo, po.RoleId.ToString(), po.Action, po.ApprovalNote, po.CreatedBy);
-            if (result == Approvals.Active)
-            {
-                Db.InTransaction(tx => BookInvoice(po.InvoiceNo, tx));
-            }
-            return result;
+            return Decide(SPPOInvoicing, "sppoinvoices", "invoiceno", po.InvoiceNo, po.RoleId.ToString(), po.Action, po.ApprovalNote, po.CreatedBy, tx => BookInvoice(po.InvoiceNo, tx));
         }
 
         /// <summary>Edits a returned invoice (values, taxes, charges, deductions) and submits it again.</summary>
@@ -203,10 +194,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                              retention = @Retention, hold = @Hold, advance = @Advance, description = coalesce(@Description, description) where invoiceno = @InvoiceNo",
                     new { i.SPPOInvoiceNo, date = Date(i.SPPOInvoiceDate), i.SPPOBasicValue, i.Retention, i.Hold, i.Advance, i.Description, i.InvoiceNo }, tx);
                 SaveInvoiceLines(i.InvoiceNo, i, tx);
-                if (Start(SPPOInvoicing, "sppoinvoices", "invoiceno", i.InvoiceNo, i.CreatedBy, tx) == Approvals.Active)
-                {
-                    BookInvoice(i.InvoiceNo, tx);
-                }
+                Start(SPPOInvoicing, "sppoinvoices", "invoiceno", i.InvoiceNo, i.CreatedBy, tx, next => BookInvoice(i.InvoiceNo, next));
                 return "Submitted";
             });
         }

@@ -131,10 +131,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     new { sppono, s.VendorCode, s.CCCode, s.DCACode, s.SubDcaCode, start = Date(s.SPPOStartDate), end = Date(s.SPPOEndDate), s.Remarks, s.RoleId, s.CreatedBy }, tx);
                 decimal total = SaveLines(sppono, s.ItemDescs, s.ItemUnits, s.ItemQtys, s.ItemRates, s.ItemClientRates, s.ItemPWRRate, null, tx);
                 Db.Execute("update sppos set totalvalue = @total, balance = @total where sppono = @sppono", new { total, sppono }, tx);
-                if (Start(SPPOCreation, "sppos", "sppono", sppono, s.CreatedBy, tx) == Approvals.Active)
-                {
-                    ConsumePO(sppono, tx);
-                }
+                Start(SPPOCreation, "sppos", "sppono", sppono, s.CreatedBy, tx, next => ConsumePO(sppono, next));
                 return sppono;
             });
         }
@@ -177,12 +174,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string ApproveSPPO(SPPO sppoForAppr)
         {
             var s = sppoForAppr;
-            string result = Decide(SPPOCreation, "sppos", "sppono", s.SPPONo, s.RoleId.ToString(), s.Action, s.ApprovalNote, s.CreatedBy);
-            if (result == Approvals.Active)
-            {
-                Db.InTransaction(tx => ConsumePO(s.SPPONo, tx));
-            }
-            return result;
+            return Decide(SPPOCreation, "sppos", "sppono", s.SPPONo, s.RoleId.ToString(), s.Action, s.ApprovalNote, s.CreatedBy, tx => ConsumePO(s.SPPONo, tx));
         }
 
         private static decimal LinesTotal(string qtys, string rates)
@@ -192,11 +184,10 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         /// <summary>An approved PO takes its value from the budget.</summary>
-        private static int ConsumePO(string sppono, NpgsqlTransaction tx)
+        private static void ConsumePO(string sppono, NpgsqlTransaction tx)
         {
             var po = Db.Single<SPPO>("select cccode, dcacode, totalvalue from sppos where sppono = @sppono", new { sppono }, tx);
             Consume(po.CCCode, po.DCACode, (decimal)po.TotalValue, tx);
-            return 0;
         }
 
         /// <summary>Edits a returned PO (header, lines, terms) and submits it again.</summary>
@@ -219,10 +210,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     @"update sppos set cccode = @CCCode, dcacode = @DCACode, subdcacode = @SubDcaCode, sppostartdate = coalesce(@start, sppostartdate),
                              sppoenddate = coalesce(@end, sppoenddate), remarks = coalesce(@Remarks, remarks), totalvalue = @total, balance = @total where sppono = @SPPONo",
                     new { s.CCCode, s.DCACode, s.SubDcaCode, start = Date(s.SPPOStartDate), end = Date(s.SPPOEndDate), s.Remarks, total, s.SPPONo }, tx);
-                if (Start(SPPOCreation, "sppos", "sppono", s.SPPONo, s.CreatedBy, tx) == Approvals.Active)
-                {
-                    ConsumePO(s.SPPONo, tx);
-                }
+                Start(SPPOCreation, "sppos", "sppono", s.SPPONo, s.CreatedBy, tx, next => ConsumePO(s.SPPONo, next));
                 return "Submitted";
             });
         }
@@ -288,10 +276,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     @"insert into sppoamends (sppono, oldterms, roleid, status, createdby) select sppono, remarks, @RoleId, '0', @CreatedBy from sppos where sppono = @SPPONo returning amendid",
                     new { a.RoleId, a.CreatedBy, a.SPPONo }, tx);
                 SaveAmendLines(amendid, a, tx);
-                if (Start(SPPOAmendment, "sppoamends", "amendid::text", amendid.ToString(), a.CreatedBy, tx) == Approvals.Active)
-                {
-                    ApplyAmend(amendid, tx);
-                }
+                Start(SPPOAmendment, "sppoamends", "amendid::text", amendid.ToString(), a.CreatedBy, tx, next => ApplyAmend(amendid, next));
                 return "Submitted";
             });
         }
@@ -327,16 +312,11 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string ApproveSPPOAmemd(SPPOAmend newSPPO)
         {
             var a = newSPPO;
-            string result = Decide(SPPOAmendment, "sppoamends", "amendid::text", a.AmendId.ToString(), a.RoleId.ToString(), a.Action, a.ApprovalNote, a.CreatedBy);
-            if (result == Approvals.Active)
-            {
-                Db.InTransaction(tx => ApplyAmend(a.AmendId, tx));
-            }
-            return result;
+            return Decide(SPPOAmendment, "sppoamends", "amendid::text", a.AmendId.ToString(), a.RoleId.ToString(), a.Action, a.ApprovalNote, a.CreatedBy, tx => ApplyAmend(a.AmendId, tx));
         }
 
         /// <summary>An approved amendment changes the PO's lines, value, balance and terms, and its budget.</summary>
-        private static int ApplyAmend(int amendId, NpgsqlTransaction tx)
+        private static void ApplyAmend(int amendId, NpgsqlTransaction tx)
         {
             var amend = Db.Single<SPPOAmend>("select a.sppono, a.amendamount, a.substractamount, a.terms, p.cccode, p.dcacode from sppoamends a join sppos p on p.sppono = a.sppono where a.amendid = @amendId",
                 new { amendId }, tx);
@@ -346,7 +326,6 @@ namespace TalvaroLocalApplication.BusinessLayer
             Db.Execute("update sppos set totalvalue = totalvalue + @change, balance = balance + @change, remarks = case when @Terms = '' then remarks else @Terms end where sppono = @SPPONo",
                 new { change, amend.Terms, amend.SPPONo }, tx);
             Consume(amend.CCCode, amend.DCACode, change, tx);
-            return 0;
         }
 
         /// <summary>Edits a returned amendment and submits it again.</summary>
@@ -361,10 +340,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     return "Amendment not returned";
                 }
                 SaveAmendLines(a.AmendId, a, tx);
-                if (Start(SPPOAmendment, "sppoamends", "amendid::text", a.AmendId.ToString(), a.CreatedBy, tx) == Approvals.Active)
-                {
-                    ApplyAmend(a.AmendId, tx);
-                }
+                Start(SPPOAmendment, "sppoamends", "amendid::text", a.AmendId.ToString(), a.CreatedBy, tx, next => ApplyAmend(a.AmendId, next));
                 return "Submitted";
             });
         }

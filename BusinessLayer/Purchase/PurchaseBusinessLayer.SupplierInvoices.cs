@@ -163,10 +163,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                             from supplierinvoiceitems where invoiceno = @invoiceno) t
                       where s.invoiceno = @invoiceno", new { invoiceno }, tx);
                 Db.Execute("update mrrs set invoiced = true where mrrno = @MRR", new { v.MRR }, tx);
-                if (Start(SupplierInvoicing, "supplierinvoices", "invoiceno", invoiceno, v.CreatedBy, tx) == Approvals.Active)
-                {
-                    BookSupplierInvoice(invoiceno, Approvals.Active, tx);
-                }
+                Start(SupplierInvoicing, "supplierinvoices", "invoiceno", invoiceno, v.CreatedBy, tx, next => BookSupplierInvoice(invoiceno, Approvals.Active, next));
                 return invoiceno;
             });
         }

@@ -123,10 +123,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 Db.Execute(
                     @"update supplierpos set standardpricepototal = (select sum(quantity * standardprice) from supplierpoitems where pono = @pono),
                              newpricepototal = (select sum(amount) from supplierpoitems where pono = @pono) where pono = @pono", new { pono }, tx);
-                if (Start(SupplierPOCreation, "supplierpos", "pono", pono, p.CreatedBy, tx) == Approvals.Active)
-                {
-                    BookSupplierPO(pono, Approvals.Active, tx);
-                }
+                Start(SupplierPOCreation, "supplierpos", "pono", pono, p.CreatedBy, tx, next => BookSupplierPO(pono, Approvals.Active, next));
                 return pono;
             });
         }

@@ -93,18 +93,14 @@ namespace TalvaroLocalApplication.BusinessLayer
                 {
                     Db.Execute("insert into tdspaymentlines (transactionrefno, lineid, amount) values (@refno, @id, @amount)", new { refno, id = Convert.ToInt32(ids[i]), amount = Number(amounts, i) }, tx);
                 }
-                if (Start(TDSPaying, "tdspayments", "transactionrefno", refno, t.Createdby, tx) == Approvals.Active)
-                {
-                    PayTDS(refno, tx);
-                }
+                Start(TDSPaying, "tdspayments", "transactionrefno", refno, t.Createdby, tx, next => PayTDS(refno, next));
                 return refno;
             });
         }
 
-        private static int PayTDS(string refno, NpgsqlTransaction tx)
+        private static void PayTDS(string refno, NpgsqlTransaction tx)
         {
             Db.Execute("update sppoinvoicelines l set tdspaid = l.tdspaid + p.amount from tdspaymentlines p where p.lineid = l.lineid and p.transactionrefno = @refno", new { refno }, tx);
-            return 0;
         }
 
         private const string TDSPaymentColumns =
@@ -137,12 +133,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string ApproveTDSPayment(VendorTDSPayment doamindata)
         {
             var t = doamindata;
-            string result = Decide(TDSPaying, "tdspayments", "transactionrefno", t.TransactionRefNo, t.RoleId.ToString(), t.Action, t.Remarks, t.Createdby);
-            if (result == Approvals.Active)
-            {
-                Db.InTransaction(tx => PayTDS(t.TransactionRefNo, tx));
-            }
-            return result;
+            return Decide(TDSPaying, "tdspayments", "transactionrefno", t.TransactionRefNo, t.RoleId.ToString(), t.Action, t.Remarks, t.Createdby, tx => PayTDS(t.TransactionRefNo, tx));
         }
 
         public List<Employees> Getemployees()

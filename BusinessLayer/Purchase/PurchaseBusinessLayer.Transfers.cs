@@ -129,22 +129,18 @@ namespace TalvaroLocalApplication.BusinessLayer
                       values (@refno, @FromCC, @tocc, @IndentNo, @moid, @Days, @Remarks, @RoleID, '0', @Createdby)",
                     new { refno, t.FromCC, tocc, t.IndentNo, moid, t.Days, t.Remarks, t.RoleID, t.Createdby }, tx);
                 Db.Execute("update itemstransferitems set refno = @refno, tocc = @tocc where refno is null and fromcc = @FromCC", new { refno, tocc, t.FromCC }, tx);
-                if (Start(moid, "itemstransfers", "refno", refno, t.Createdby, tx) == Approvals.Active)
-                {
-                    Dispatch(refno, tx);
-                }
+                Start(moid, "itemstransfers", "refno", refno, t.Createdby, tx, next => Dispatch(refno, next));
                 return refno;
             });
         }
 
         /// <summary>An approved transfer leaves the sender's stock.</summary>
-        private static int Dispatch(string refno, NpgsqlTransaction tx)
+        private static void Dispatch(string refno, NpgsqlTransaction tx)
         {
             foreach (var line in Db.Query<ItemsTransfer>("select fromcc, itemcode, issquantity::text as issquantity from itemstransferitems where refno = @refno", new { refno }, tx))
             {
                 AddStock(line.FromCC, line.ItemCode, -Convert.ToDecimal(line.IssQuantity), tx);
             }
-            return 0;
         }
 
         private const string TransferColumns =
@@ -194,12 +190,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 Db.Execute("update itemstransferitems set depcsk = @dep, effamount = amount * (1 - @dep / 100) where refno = @Refno", new { dep = Convert.ToDecimal(a.Depcsk), a.Refno });
             }
             int moid = Convert.ToInt32(Db.Scalar("select moid from itemstransfers where refno = @Refno", new { a.Refno }) ?? 0);
-            string result = Decide(moid, "itemstransfers", "refno", a.Refno, a.RoleID, a.Appstatus, a.Remarks, a.Createdby);
-            if (result == Approvals.Active)
-            {
-                Db.InTransaction(tx => Dispatch(a.Refno, tx));
-            }
-            return result;
+            return Decide(moid, "itemstransfers", "refno", a.Refno, a.RoleID, a.Appstatus, a.Remarks, a.Createdby, tx => Dispatch(a.Refno, tx));
         }
 
         public List<ItemsTransfer> GetItemstransferDetailsUpd(string refno, int presentLevel, int defineLevel, string cCCode)
@@ -241,10 +232,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                         new { qty = Number(qtys, i), id = ids[i], t.Refno }, tx);
                 }
                 Db.Execute("update itemstransfers set remarks = coalesce(@Remarks, remarks) where refno = @Refno", new { t.Remarks, t.Refno }, tx);
-                if (Start((int)moid, "itemstransfers", "refno", t.Refno, t.Createdby, tx) == Approvals.Active)
-                {
-                    Dispatch(t.Refno, tx);
-                }
+                Start((int)moid, "itemstransfers", "refno", t.Refno, t.Createdby, tx, next => Dispatch(t.Refno, next));
                 return "Submitted";
             });
         }
