@@ -56,7 +56,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string SaveIndentItems(Indent newItem)
         {
             var i = newItem;
-            decimal qty = Convert.ToDecimal(i.Quantity), price = string.IsNullOrEmpty(i.BasicPrice) ? 0 : Convert.ToDecimal(i.BasicPrice);
+            decimal qty = Dec(i.Quantity), price = Dec(i.BasicPrice);
             Db.Execute(
                 @"insert into indentitems (costcenter, itemcode, quantity, basicprice, amount, createdby)
                   values (@Costcenter, @ItemCode, @qty, @price, @amount, @Createdby)",
@@ -246,7 +246,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string SaveUpdateIndentItems(Indent varItem)
         {
             var i = varItem;
-            decimal qty = Convert.ToDecimal(i.Quantity), price = string.IsNullOrEmpty(i.BasicPrice) ? 0 : Convert.ToDecimal(i.BasicPrice);
+            decimal qty = Dec(i.Quantity), price = Dec(i.BasicPrice);
             Db.Execute(
                 @"insert into indentitems (indentno, costcenter, itemcode, quantity, basicprice, amount, createdby)
                   select indentno, costcenter, @ItemCode, @qty, @price, @amount, @Createdby from indents where indentno = @Indentno and status = 'Returned'",

@@ -58,14 +58,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>"Sufficient", or the first tax or charge head whose budget can't take its amount.</summary>
         public string CheckSPPOInvoiceBudget(SPPOInvoice sir)
         {
-            foreach (var head in ChargedHeads(sir))
-            {
-                if ((DcaBalance(sir.CCCode, head.Key) ?? -1) < head.Value)
-                {
-                    return "Insufficient budget for " + head.Key;
-                }
-            }
-            return "Sufficient";
+            return BudgetFor(sir.CCCode, ChargedHeads(sir));
         }
 
         /// <summary>Stores the invoice's taxes, charges and deductions and works out its totals.</summary>

@@ -33,6 +33,13 @@ namespace TalvaroLocalApplication.BusinessLayer
             return balance == null ? (decimal?)null : Convert.ToDecimal(balance);
         }
 
+        /// <summary>"Sufficient", or the first account head whose budget can't take its amount.</summary>
+        private static string BudgetFor(string cc, Dictionary<string, decimal> heads)
+        {
+            var over = heads.FirstOrDefault(h => (DcaBalance(cc, h.Key) ?? -1) < h.Value);
+            return over.Key == null ? "Sufficient" : "Insufficient budget for " + over.Key;
+        }
+
         /// <summary>Takes an amount from the budget (a negative amount gives it back).</summary>
         private static void Consume(string cc, string dca, decimal amount, NpgsqlTransaction tx)
         {

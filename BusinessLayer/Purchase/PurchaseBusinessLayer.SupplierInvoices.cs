@@ -98,14 +98,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string CheckSuppleirInvoiceBudget(SupplierPOInvoice outputmsg)
         {
             string cc = outputmsg.CCCode ?? (string)Db.Scalar("select cccode from mrrs where mrrno = @MRR", new { outputmsg.MRR });
-            foreach (var head in SupplierChargedHeads(outputmsg))
-            {
-                if ((DcaBalance(cc, head.Key) ?? -1) < head.Value)
-                {
-                    return "Insufficient budget for " + head.Key;
-                }
-            }
-            return "Sufficient";
+            return BudgetFor(cc, SupplierChargedHeads(outputmsg));
         }
 
         /// <summary>

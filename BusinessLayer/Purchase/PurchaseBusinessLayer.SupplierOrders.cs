@@ -74,14 +74,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string CheckBudgetForSupplierPO(SupplierPO suppPO)
         {
             string cc = suppPO.CCCode ?? (suppPO.IndentNo ?? "").Split('/')[0];
-            foreach (var head in POHeads(suppPO))
-            {
-                if ((DcaBalance(cc, head.Key) ?? -1) < head.Value)
-                {
-                    return "Insufficient budget for " + head.Key;
-                }
-            }
-            return "Sufficient";
+            return BudgetFor(cc, POHeads(suppPO));
         }
 
         /// <summary>A PO on the indent's lines (Indentlistids, Itemcodes, POQtys, Purchaseprices, Standardprices in step), waiting for approval.</summary>

@@ -67,12 +67,12 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string SaveItemsTransferItems(ItemsTransfer iTItems)
         {
             var i = iTItems;
-            decimal qty = Convert.ToDecimal(i.IssQuantity);
+            decimal qty = Dec(i.IssQuantity);
             if (StockOf(i.FromCC, i.ItemCode) < qty)
             {
                 return "Insufficient stock";
             }
-            decimal basic = string.IsNullOrEmpty(i.Basic) ? Convert.ToDecimal(Db.Scalar("select coalesce(basicprice, 0) from itemcodes where itemcode = @ItemCode", new { i.ItemCode })) : Convert.ToDecimal(i.Basic);
+            decimal basic = string.IsNullOrEmpty(i.Basic) ? Convert.ToDecimal(Db.Scalar("select coalesce(basicprice, 0) from itemcodes where itemcode = @ItemCode", new { i.ItemCode })) : Dec(i.Basic);
             Db.Execute(
                 @"insert into itemstransferitems (fromcc, tocc, itemcode, issquantity, basic, amount, effamount, stocktype, createdby)
                   values (@FromCC, @ToCC, @ItemCode, @qty, @basic, @amount, @amount, @StockType, @Createdby)",
@@ -187,7 +187,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             }
             if (!string.IsNullOrEmpty(a.Depcsk) && deps.Length == 0)
             {
-                Db.Execute("update itemstransferitems set depcsk = @dep, effamount = amount * (1 - @dep / 100) where refno = @Refno", new { dep = Convert.ToDecimal(a.Depcsk), a.Refno });
+                Db.Execute("update itemstransferitems set depcsk = @dep, effamount = amount * (1 - @dep / 100) where refno = @Refno", new { dep = Dec(a.Depcsk), a.Refno });
             }
             int moid = Convert.ToInt32(Db.Scalar("select moid from itemstransfers where refno = @Refno", new { a.Refno }) ?? 0);
             return Decide(moid, "itemstransfers", "refno", a.Refno, a.RoleID, a.Appstatus, a.Remarks, a.Createdby, tx => Dispatch(a.Refno, tx));
