@@ -98,14 +98,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string CheckSuppleirInvoiceBudget(SupplierPOInvoice outputmsg)
         {
             string cc = outputmsg.CCCode ?? (string)Db.Scalar("select cccode from mrrs where mrrno = @MRR", new { outputmsg.MRR });
-            foreach (var head in SupplierChargedHeads(outputmsg))
-            {
-                if ((DcaBalance(cc, head.Key) ?? -1) < head.Value)
-                {
-                    return "Insufficient budget for " + head.Key;
-                }
-            }
-            return "Sufficient";
+            return BudgetFor(cc, SupplierChargedHeads(outputmsg));
         }
 
         /// <summary>
@@ -163,10 +156,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                             from supplierinvoiceitems where invoiceno = @invoiceno) t
                       where s.invoiceno = @invoiceno", new { invoiceno }, tx);
                 Db.Execute("update mrrs set invoiced = true where mrrno = @MRR", new { v.MRR }, tx);
-                if (Start(SupplierInvoicing, "supplierinvoices", "invoiceno", invoiceno, v.CreatedBy, tx) == Approvals.Active)
-                {
-                    BookSupplierInvoice(invoiceno, Approvals.Active, tx);
-                }
+                Start(SupplierInvoicing, "supplierinvoices", "invoiceno", invoiceno, v.CreatedBy, tx, next => BookSupplierInvoice(invoiceno, Approvals.Active, next));
                 return invoiceno;
             });
         }
