@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Npgsql;
 using TalvaroLocalApplication.BusinessLayer.DomainEntities;
 
 namespace TalvaroLocalApplication.BusinessLayer
@@ -75,7 +74,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     new
                     {
                         p.GPCash_TransactionMode, p.OtherCash_CCCode, against = p.GPCash_TransactionMode == "2" ? p.GPCash_CCCode : p.OtherCash_CCCode,
-                        p.GPCash_InvoiceNo, invoicedate = CashDate(p.GPCash_Date), paiddate = CashDate(p.GPCash_PaidDate) ?? DateTime.Today,
+                        p.GPCash_InvoiceNo, invoicedate = DateOf(p.GPCash_Date, null), paiddate = DateOf(p.GPCash_PaidDate, null) ?? DateTime.Today,
                         p.GPCash_DCACode, p.GPCash_SDCACode, p.GPCash_Name, p.GPCash_Remarks, amount = decimal.Parse(p.GPCash_Amount), p.RoleID, p.UID, p.Createdby
                     }, tx);
                 string voucherno = "CV" + cid;
@@ -175,7 +174,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>The role's decision (Approvalstatus: Verified/Approved/Returned/Rejected) on a waiting payment; null when it does not wait for the role.</summary>
         public string VerifyGeneralPayablebycash(GeneralPayablebyCashDetails nt)
         {
-            return CashDecide(CashPayment, "cashpayments", "voucherno", nt.Voucherno, nt.RoleID, nt.Approvalstatus, nt.ApprovalRemarks, nt.Createdby);
+            return Decide(CashPayment, "cashpayments", "voucherno", nt.Voucherno, nt.RoleID, nt.Approvalstatus, nt.ApprovalRemarks, nt.Createdby);
         }
 
         /// <summary>Corrects a returned payment and sends it for approval again.</summary>
@@ -220,7 +219,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 int id = (int)Db.Scalar(
                     @"insert into cccashtransfers (fromcccode, tocccode, amount, remarks, transferdate, status, createdby)
                       values (@OtherCash_CCCode, @CashTransferCCCode, @amount, @CCTransferRemarks, @date, '0', @Createdby) returning transferid",
-                    new { t.OtherCash_CCCode, t.CashTransferCCCode, amount = decimal.Parse(t.CCTransferAmount), t.CCTransferRemarks, date = CashDate(t.CCTransferDate) ?? DateTime.Today, t.Createdby }, tx);
+                    new { t.OtherCash_CCCode, t.CashTransferCCCode, amount = decimal.Parse(t.CCTransferAmount), t.CCTransferRemarks, date = DateOf(t.CCTransferDate, null) ?? DateTime.Today, t.Createdby }, tx);
                 string voucherno = "CT" + id;
                 string status = Approvals.Start(CCCashTransferOperation, voucherno, t.Createdby, tx);
                 Db.Execute("update cccashtransfers set voucherno = @voucherno, status = @status where transferid = @id", new { voucherno, status, id }, tx);
@@ -263,7 +262,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string VerifyCCCashTransfer(CCCashTransferDetails nt)
         {
-            return CashDecide(CCCashTransferOperation, "cccashtransfers", "voucherno", nt.Voucherno, nt.RoleID, nt.Approvalstatus, nt.ApprovalRemarks, nt.Createdby);
+            return Decide(CCCashTransferOperation, "cccashtransfers", "voucherno", nt.Voucherno, nt.RoleID, nt.Approvalstatus, nt.ApprovalRemarks, nt.Createdby);
         }
 
         /// <summary>Corrects a returned transfer and sends it for approval again.</summary>
@@ -287,37 +286,9 @@ namespace TalvaroLocalApplication.BusinessLayer
             });
         }
 
-        /// <summary>
-        /// One approval decision on a record of the table (key column = recordId): its status set to the result; the answer is
-        /// Approved/Verified/Returned/Rejected, or null when the record does not wait for the role.
-        /// </summary>
-        private static string CashDecide(int moid, string table, string key, string recordId, int roleId, string action, string remarks, string createdBy,
-            Action<NpgsqlTransaction> onActive = null)
-        {
-            return Db.InTransaction(tx =>
-            {
-                string status = Approvals.Decide(moid, recordId, roleId, action, remarks, createdBy, tx);
-                if (status == null)
-                {
-                    return null;
-                }
-                Db.Execute("update " + table + " set status = @status where " + key + "::text = @recordId", new { status, recordId }, tx);
-                if (status == Approvals.Active && onActive != null)
-                {
-                    onActive(tx);
-                }
-                return status == Approvals.Active ? Approvals.Approved : status == Approvals.Pending ? Approvals.Verified : status;
-            });
-        }
-
         private static string CashFilter(string value)
         {
             return string.IsNullOrWhiteSpace(value) || value == "0" ? "" : value;
-        }
-
-        private static DateTime? CashDate(DateTime value)
-        {
-            return value == default(DateTime) ? (DateTime?)null : value;
         }
     }
 }

@@ -37,7 +37,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     new
                     {
                         c.TransferType, cc = c.TransferType == "2" ? c.CostCenter : null, bank = c.TransferType == "1" ? int.Parse(c.Bankname) : (int?)null,
-                        c.Amount, c.Remarks, date = CashDate(c.TransferDate) ?? DateTime.Today, c.Createdby
+                        c.Amount, c.Remarks, date = DateOf(c.TransferDate, null) ?? DateTime.Today, c.Createdby
                     }, tx);
                 string status = Approvals.Start(CentralDayBookOperation, rowid.ToString(), c.Createdby, tx);
                 Db.Execute("update centraldaybook set status = @status where rowid = @rowid", new { status, rowid }, tx);
@@ -70,7 +70,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>The role's decision (Appstatus, remarks in Remarks); an approved entry to a cost centre adds to its cash.</summary>
         public string Verifycdb(CentralDayBook c)
         {
-            return CashDecide(CentralDayBookOperation, "centraldaybook", "rowid", c.Rowid, Convert.ToInt32(c.RoleID), c.Appstatus, c.Remarks, c.Createdby);
+            return Decide(CentralDayBookOperation, "centraldaybook", "rowid", c.Rowid, Convert.ToInt32(c.RoleID), c.Appstatus, c.Remarks, c.Createdby);
         }
 
         /// <summary>Corrects a returned entry and sends it for approval again.</summary>

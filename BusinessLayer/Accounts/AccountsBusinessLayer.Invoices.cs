@@ -15,10 +15,10 @@ namespace TalvaroLocalApplication.BusinessLayer
         private const int GenInvCashPayment = 1312;
         private const int GenInvBankPayment = 1314;
 
-        private static string Trail(int moid, string recordSql)
+        private static string Trail(string moids, string recordSql)
         {
             return "(select coalesce(string_agg(coalesce(r.rolename, h.roleid::text) || ':' || coalesce(h.createdby, '') || ':' || coalesce(h.remarks, ''), '||' order by h.historyid), '')"
-                + " from approvalhistory h left join userroles r on r.roleid = h.roleid where h.moid = " + moid + " and h.recordid = " + recordSql + ")";
+                + " from approvalhistory h left join userroles r on r.roleid = h.roleid where h.moid in (" + moids + ") and h.recordid = " + recordSql + ")";
         }
 
         public List<CostCenter> GetCostCenterbySubTypeForGPInvoice(string subType)
@@ -69,14 +69,14 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public GeneralPaymentInvoice GetGenPayInvoicebyNo(string invoiceno)
         {
-            return Db.Single<GeneralPaymentInvoice>(GpInvoiceRows.Replace(", 1308 as moid", ", 1308 as moid, " + Trail(1308, "g.invoiceno") + " as approvalnote")
+            return Db.Single<GeneralPaymentInvoice>(GpInvoiceRows.Replace(", 1308 as moid", ", 1308 as moid, " + Trail("1308", "g.invoiceno") + " as approvalnote")
                 + " where g.invoiceno = @invoiceno", new { invoiceno });
         }
 
         /// <summary>The role's decision (Action, remarks in ApprovalNote); null when the invoice does not wait for the role.</summary>
         public string ApproveGenPayInvoice(GeneralPaymentInvoice g)
         {
-            return CashDecide(GeneralPaymentInvoiceOperation, "gpinvoices", "invoiceno", g.InvoiceNo, g.RoleId, g.Action, g.ApprovalNote, g.Createdby);
+            return Decide(GeneralPaymentInvoiceOperation, "gpinvoices", "invoiceno", g.InvoiceNo, g.RoleId, g.Action, g.ApprovalNote, g.Createdby);
         }
 
         public List<CostCenter> GetCostCentersbyType(string ccType, string subType)
@@ -121,13 +121,13 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public GeneralInvoiceCreation GetGeneralInvoicebyNo(long invno)
         {
-            return Db.Single<GeneralInvoiceCreation>(GeneralInvoiceRows.Replace(", 1310 as moid", ", 1310 as moid, " + Trail(1310, "g.invoiceno::text") + " as approvalnote")
+            return Db.Single<GeneralInvoiceCreation>(GeneralInvoiceRows.Replace(", 1310 as moid", ", 1310 as moid, " + Trail("1310", "g.invoiceno::text") + " as approvalnote")
                 + " where g.invoiceno = @invno", new { invno });
         }
 
         public string ApproveGeneralInvoice(GeneralInvoiceCreation g)
         {
-            return CashDecide(GeneralInvoiceOperation, "generalinvoices", "invoiceno", g.InvoiceNo.ToString(), g.RoleId, g.Action, g.ApprovalNote, g.Createdby);
+            return Decide(GeneralInvoiceOperation, "generalinvoices", "invoiceno", g.InvoiceNo.ToString(), g.RoleId, g.Action, g.ApprovalNote, g.Createdby);
         }
 
         /// <summary>The approved invoices of a cost centre with something left to pay.</summary>
@@ -200,18 +200,18 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>One payment; its Remarks carry the approval trail (the screen reads them so).</summary>
         public GeneralInvoicePayment GetGenInvPayByRefno(string refno, string type)
         {
-            return Db.Single<GeneralInvoicePayment>(GenInvPaymentRows.Replace("p.status,", "p.status, " + Trail(0, "p.transactionrefno::text").Replace("h.moid = 0", "h.moid in (1312, 1314)") + " as remarks,")
+            return Db.Single<GeneralInvoicePayment>(GenInvPaymentRows.Replace("p.status,", "p.status, " + Trail("1312, 1314", "p.transactionrefno::text") + " as remarks,")
                 + " where p.transactionrefno::text = @refno", new { refno });
         }
 
         public string ApproveGenInvCashPayment(GeneralInvoicePayment p)
         {
-            return CashDecide(GenInvCashPayment, "generalinvoicepayments", "transactionrefno", p.TransactionRefNo, p.RoleId, p.Action, p.ApprovalNote, p.Createdby);
+            return Decide(GenInvCashPayment, "generalinvoicepayments", "transactionrefno", p.TransactionRefNo, p.RoleId, p.Action, p.ApprovalNote, p.Createdby);
         }
 
         public string ApproveGenInvBankPayment(GeneralInvoicePayment p)
         {
-            return CashDecide(GenInvBankPayment, "generalinvoicepayments", "transactionrefno", p.TransactionRefNo, p.RoleId, p.Action, p.ApprovalNote, p.Createdby);
+            return Decide(GenInvBankPayment, "generalinvoicepayments", "transactionrefno", p.TransactionRefNo, p.RoleId, p.Action, p.ApprovalNote, p.Createdby);
         }
     }
 }

@@ -32,12 +32,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             decimal disbursal = decimal.Parse(t.DisbursalAmt), processing = string.IsNullOrEmpty(t.ProcessingAmt) ? 0 : decimal.Parse(t.ProcessingAmt);
             return new
             {
-                t.LoanType, t.AgencyNo, applied = CashDate(t.LoanAppliedDate), disbursal, processing,
+                t.LoanType, t.AgencyNo, applied = DateOf(t.LoanAppliedDate, null), disbursal, processing,
                 total = string.IsNullOrEmpty(t.TotalAmt) ? disbursal + processing : decimal.Parse(t.TotalAmt),
-                istart = CashDate(t.Installmentstartdate), iend = CashDate(t.InstallmentEndDate),
+                istart = DateOf(t.Installmentstartdate, null), iend = DateOf(t.InstallmentEndDate, null),
                 nos = string.IsNullOrEmpty(t.InstallmentNos) ? (int?)null : int.Parse(t.InstallmentNos),
                 rate = string.IsNullOrEmpty(t.IntrestRate) ? (decimal?)null : decimal.Parse(t.IntrestRate),
-                t.Loanpurpose, t.BankName, bankdate = CashDate(t.Bankdate), t.Modeofpay, t.Instrumentno, t.Emitype, t.Emifrequency, t.RoleId, t.Createdby,
+                t.Loanpurpose, t.BankName, bankdate = DateOf(t.Bankdate, null), t.Modeofpay, t.Instrumentno, t.Emitype, t.Emifrequency, t.RoleId, t.Createdby,
                 t.Termloanid
             };
         }
@@ -69,7 +69,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string Verifytermloan(Termloancreation t)
         {
-            return CashDecide(TermLoan, "termloans", "termloanid", t.Termloanid.ToString(), t.RoleId, t.Appstatus, t.AppRemarks, t.Createdby);
+            return Decide(TermLoan, "termloans", "termloanid", t.Termloanid.ToString(), t.RoleId, t.Appstatus, t.AppRemarks, t.Createdby);
         }
 
         /// <summary>Corrects a returned loan and sends it for approval again.</summary>
@@ -156,7 +156,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string Verifytermloanpayment(TermloanPayment p)
         {
-            return CashDecide(TermLoanPaymentOperation, "termloanpayments", "tno", p.TNO, p.RoleId, p.Apprstatus, p.ApprovalRemarks, p.Createdby);
+            return Decide(TermLoanPaymentOperation, "termloanpayments", "tno", p.TNO, p.RoleId, p.Apprstatus, p.ApprovalRemarks, p.Createdby);
         }
 
         /// <summary>Corrects a returned payment and sends it for approval again.</summary>
