@@ -1,5 +1,5 @@
 -- Cash (issue 13): general payments by cash (operation 146), cost-centre cash transfers (148), the central day book
--- (cash given to a cost centre or a bank), and each cost centre's cash balance from them.
+-- (cash given to a cost centre or a bank).
 insert into masteroperations (moid, operationcode, operationdescription) values
     (146, 'GeneralPayableByCash', 'General Payable by Cash'),
     (148, 'CCCashTransfer', 'Cost Center Cash Transfer'),
@@ -61,16 +61,6 @@ create table centraldaybook (
     createdby   varchar(100),
     createddate timestamp not null default now()
 );
-
--- A cost centre's cash: what reached it (approved day-book entries and transfers in) less what left it (payments and
--- transfers out that are not returned or rejected).
-create view cccash as
-    select c.cc_code,
-           coalesce((select sum(amount) from centraldaybook d where d.cccode = c.cc_code and d.mode = '2' and d.status = 'Active'), 0)
-         + coalesce((select sum(amount) from cccashtransfers t where t.tocccode = c.cc_code and t.status = 'Active'), 0)
-         - coalesce((select sum(amount) from cccashtransfers t where t.fromcccode = c.cc_code and t.status not in ('Returned', 'Rejected')), 0)
-         - coalesce((select sum(amount) from cashpayments p where p.paidagainstcccode = c.cc_code and p.status not in ('Returned', 'Rejected')), 0) as balance
-    from costcenters c;
 
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder) values
     (100, 'Main', 70, 'Accounts', 'Accounts', 'Accounts', 'Accounts', 'Accounts/Index', 'Index', 70),

@@ -68,19 +68,6 @@ create table generalinvoicepayments (
     createddate      timestamp not null default now()
 );
 
--- A cost centre's cash (70_cash.sql) also goes out on cash payments of general invoices and on deposits into a bank (65_bank.sql).
-create or replace view cccash as
-    select c.cc_code,
-           coalesce((select sum(amount) from centraldaybook d where d.cccode = c.cc_code and d.mode = '2' and d.status = 'Active'), 0)
-         + coalesce((select sum(amount) from cccashtransfers t where t.tocccode = c.cc_code and t.status = 'Active'), 0)
-         - coalesce((select sum(amount) from cccashtransfers t where t.fromcccode = c.cc_code and t.status not in ('Returned', 'Rejected')), 0)
-         - coalesce((select sum(amount) from cashpayments p where p.paidagainstcccode = c.cc_code and p.status not in ('Returned', 'Rejected')), 0)
-         - coalesce((select sum(paidamount) from generalinvoicepayments g where g.transactiontype = 'Cash' and g.status not in ('Returned', 'Rejected')
-                       and c.cc_code = case when g.debittype = 'OtherCC' then g.othercc else g.selfcc end), 0)
-         - coalesce((select sum(transfer_amount) from bankdeposits b where b.transfer_cost_center = c.cc_code
-                       and coalesce(b.approvalstatus, '') not in ('Returned', 'Rejected')), 0) as balance
-    from costcenters c;
-
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder) values
     (100, 'Main', 70, 'Accounts', 'Accounts', 'Accounts', 'General payment invoice', 'Accounts/GeneralPaymentInvoice', 'GeneralPaymentInvoice', 75),
     (100, 'Main', 70, 'Accounts', 'Accounts', 'Accounts', 'General invoices', 'Accounts/GeneralInvoiceCreation', 'GeneralInvoiceCreation', 76),

@@ -30,5 +30,10 @@ create view cashbook as
         from bankdeposits b where coalesce(b.approvalstatus, '') not in ('Returned', 'Rejected')
     ) v left join subdcas s on s.subdcacode = v.subdca;
 
+-- A cost centre's cash: the balance of its cash book.
+create view cccash as
+    select c.cc_code, coalesce((select sum(b.credit - b.debit) from cashbook b where b.paid_against = c.cc_code), 0) as balance
+    from costcenters c;
+
 insert into menuitems (roleid, type, firmfunctionalareaid, firmfunctionalareaname, groupname, ul, li, path, page, sortorder) values
     (100, 'Report', 70, 'Accounts', 'Accounts', 'Reports', 'Cash vouchers', 'Accounts/AccountReportsPopUp', 'AccountReportsPopUp', 70);
