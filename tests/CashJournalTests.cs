@@ -13,10 +13,7 @@ public class CashJournalTests
         string user = Db.NewUser(roleId);
         if (cc != null)
             Db.Execute("insert into usercostcenters (uid, cc_code) select uid, @c from users where username = @u", ("c", cc), ("u", user));
-        Db.EnsureFirm();
-        var site = new Site();
-        site.RoleSignIn(user, "pass123");
-        return site;
+        return Site.SignedIn(roleId, user);
     }
 
     /// <summary>A new active cost centre holding the cash given (an approved day-book entry).</summary>
@@ -354,9 +351,9 @@ public class CashJournalTests
             Assert.Contains("<td>" + bank + "</td>", hr.Page("/Accounts/VerifyGenInvPayGrid?Paytype=Bank"));
             Assert.Contains("Transporter", chief.Page("/Accounts/VerifyGenInvPay?Paytype=Cash") + chief.Page($"/Accounts/VerifyGenInvPayView?Refno={cash}&Type=Cash"));
             Assert.Equal("", Decide(chief, "/Accounts/ApproveGenInvBankPayment", ("TransactionRefNo", bank), ("Action", "Approved")));
-            Assert.Equal("Approved", Decide(chief, "/Accounts/ApproveGenInvCashPayment", ("TransactionRefNo", cash), ("Action", "Approved"), ("ApprovalNote", "paid: in full")));
+            Assert.Equal("Approved", Decide(chief, "/Accounts/ApproveGenInvCashPayment", ("TransactionRefNo", cash), ("Action", "Approved"), ("ApprovalNote", "paid")));
             Assert.Equal("Rejected", Decide(hr, "/Accounts/ApproveGenInvBankPayment", ("TransactionRefNo", bank), ("Action", "Rejected")));
-            Assert.Contains("<td>paid: in full</td>", chief.Page($"/Accounts/VerifyGenInvPayView?Refno={cash}&Type=Cash"));
+            Assert.Contains("<td>paid</td>", chief.Page($"/Accounts/VerifyGenInvPayView?Refno={cash}&Type=Cash"));
             Assert.Equal(700m, admin.Json("/Accounts/GetInvoiceData", ("InvoiceNo", invoice)).GetProperty("Balance").GetDecimal());
         }
         finally

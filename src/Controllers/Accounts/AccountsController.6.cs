@@ -375,7 +375,7 @@ namespace LanroMex.Controllers.Accounts
             {
                 if (item != "")
                 {
-                    string[] itemdata = item.Split(new[] { ':' }, 3);
+                    string[] itemdata = item.Split(':');
                     LanroMex.Models.Accounts.ApprovedData d1 = new Models.Accounts.ApprovedData();
                     d1.Rolename = itemdata[0];
                     d1.Empname = itemdata[1];

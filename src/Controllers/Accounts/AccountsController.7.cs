@@ -203,7 +203,7 @@ namespace LanroMex.Controllers.Accounts
                 {
                     if (item != "")
                     {
-                        string[] Arprovereslt = item.Split(new[] { ':' }, 3);
+                        string[] Arprovereslt = item.Split(':');
                         Models.Accounts.ApprovedData _ApprovedData = new Models.Accounts.ApprovedData();
                         _ApprovedData.Rolename = Arprovereslt[0];
                         _ApprovedData.Empname = Arprovereslt[1];
