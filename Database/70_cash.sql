@@ -28,8 +28,6 @@ create table cashpayments (
     remarks           text,
     amount            numeric(18,2) not null,
     status            varchar(20) not null,
-    roleid            int,
-    uid               int,
     createdby         varchar(100),
     createddate       timestamp not null default now()
 );

@@ -12,7 +12,6 @@ create table journalvouchers (
     sumdebitamount  numeric(18,2) not null default 0,
     sumcreditamount numeric(18,2) not null default 0,
     status         varchar(20) not null,
-    roleid         int,
     createdby      varchar(100),
     createddate    timestamp not null default now()
 );

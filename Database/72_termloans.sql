@@ -26,7 +26,6 @@ create table termloans (
     emitype              varchar(20),
     emifrequency         varchar(20),
     status               varchar(20) not null default 'Active',
-    roleid               int,
     createdby            varchar(100),
     createddate          timestamp not null default now()
 );
@@ -44,7 +43,6 @@ create table termloanpayments (
     bankdate     date,
     remarks      text,
     status       varchar(20) not null,
-    roleid       int,
     createdby    varchar(100),
     createddate  timestamp not null default now()
 );

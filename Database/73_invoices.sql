@@ -22,7 +22,6 @@ create table gpinvoices (
     invoiceamount   numeric(18,2) not null,
     gstno           varchar(50),
     status          varchar(20) not null,
-    roleid          int,
     createdby       varchar(100),
     createddate     timestamp not null default now()
 );
@@ -40,7 +39,6 @@ create table generalinvoices (
     invoiceamount     numeric(18,2) not null,
     invoicedate       date,
     status            varchar(20) not null,
-    roleid            int,
     createdby         varchar(100),
     createddate       timestamp not null default now()
 );
@@ -63,7 +61,6 @@ create table generalinvoicepayments (
     name             varchar(200),
     remarks          text,
     status           varchar(20) not null,
-    roleid           int,
     createdby        varchar(100),
     createddate      timestamp not null default now()
 );

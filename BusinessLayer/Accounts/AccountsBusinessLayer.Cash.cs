@@ -68,14 +68,14 @@ namespace TalvaroLocalApplication.BusinessLayer
             {
                 int cid = (int)Db.Scalar(
                     @"insert into cashpayments (transactionmode, selfcccode, paidagainstcccode, invoiceno, invoicedate, paymentdate, dcacode, subdcacode,
-                                                name, remarks, amount, status, roleid, uid, createdby)
+                                                name, remarks, amount, status, createdby)
                       values (@GPCash_TransactionMode, @OtherCash_CCCode, @against, @GPCash_InvoiceNo, @invoicedate, @paiddate, @GPCash_DCACode, @GPCash_SDCACode,
-                              @GPCash_Name, @GPCash_Remarks, @amount, '0', @RoleID, @UID, @Createdby) returning cid",
+                              @GPCash_Name, @GPCash_Remarks, @amount, '0', @Createdby) returning cid",
                     new
                     {
                         p.GPCash_TransactionMode, p.OtherCash_CCCode, against = p.GPCash_TransactionMode == "2" ? p.GPCash_CCCode : p.OtherCash_CCCode,
                         p.GPCash_InvoiceNo, invoicedate = DateOf(p.GPCash_Date, null), paiddate = DateOf(p.GPCash_PaidDate, null) ?? DateTime.Today,
-                        p.GPCash_DCACode, p.GPCash_SDCACode, p.GPCash_Name, p.GPCash_Remarks, amount = decimal.Parse(p.GPCash_Amount), p.RoleID, p.UID, p.Createdby
+                        p.GPCash_DCACode, p.GPCash_SDCACode, p.GPCash_Name, p.GPCash_Remarks, amount = decimal.Parse(p.GPCash_Amount), p.Createdby
                     }, tx);
                 string voucherno = "CV" + cid;
                 string status = Approvals.Start(CashPayment, voucherno, p.Createdby, tx);
@@ -190,13 +190,13 @@ namespace TalvaroLocalApplication.BusinessLayer
                 Db.Execute(
                     @"update cashpayments set transactionmode = @GPCash_TransactionMode, paidagainstcccode = @against, invoiceno = @GPCash_InvoiceNo,
                              dcacode = @GPCash_DCACode, subdcacode = @GPCash_SDCACode, name = @GPCash_Name, remarks = @GPCash_Remarks, amount = @amount,
-                             status = @status, uid = @UID
+                             status = @status
                       where voucherno = @Voucherno",
                     new
                     {
                         p.GPCash_TransactionMode, against = p.GPCash_TransactionMode == "2" ? p.GPCash_CCCode : p.OtherCash_CCCode, p.GPCash_InvoiceNo,
                         p.GPCash_DCACode, p.GPCash_SDCACode, p.GPCash_Name, p.GPCash_Remarks, amount = decimal.Parse(p.GPCash_Amount),
-                        status = Approvals.Start(CashPayment, p.Voucherno, createdby, tx), p.UID, p.Voucherno
+                        status = Approvals.Start(CashPayment, p.Voucherno, createdby, tx), p.Voucherno
                     }, tx);
                 return "Submitted";
             });

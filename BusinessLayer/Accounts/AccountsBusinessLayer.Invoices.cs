@@ -34,14 +34,14 @@ namespace TalvaroLocalApplication.BusinessLayer
                 var values = new
                 {
                     g.CCType, g.CCSubType, g.CCCode, g.DCA, g.CreditSubDCA, g.DebitSubDCA, g.PartyName,
-                    date = string.IsNullOrEmpty(g.InvoiceDate) ? (DateTime?)null : DateTime.Parse(g.InvoiceDate), g.Remarks, g.InvoiceAmount, g.GSTNo, g.RoleId, g.Createdby, g.InvoiceNo
+                    date = string.IsNullOrEmpty(g.InvoiceDate) ? (DateTime?)null : DateTime.Parse(g.InvoiceDate), g.Remarks, g.InvoiceAmount, g.GSTNo, g.Createdby, g.InvoiceNo
                 };
                 string invoiceno = g.InvoiceNo;
                 if (string.IsNullOrEmpty(invoiceno))
                 {
                     invoiceno = "GPI" + Db.Scalar(
-                        @"insert into gpinvoices (cctype, ccsubtype, cccode, dca, creditsubdca, debitsubdca, partyname, invoicedate, remarks, invoiceamount, gstno, status, roleid, createdby)
-                          values (@CCType, @CCSubType, @CCCode, @DCA, @CreditSubDCA, @DebitSubDCA, @PartyName, @date, @Remarks, @InvoiceAmount, @GSTNo, '0', @RoleId, @Createdby) returning id",
+                        @"insert into gpinvoices (cctype, ccsubtype, cccode, dca, creditsubdca, debitsubdca, partyname, invoicedate, remarks, invoiceamount, gstno, status, createdby)
+                          values (@CCType, @CCSubType, @CCCode, @DCA, @CreditSubDCA, @DebitSubDCA, @PartyName, @date, @Remarks, @InvoiceAmount, @GSTNo, '0', @Createdby) returning id",
                         values, tx);
                 }
                 else if (Db.Execute(
@@ -92,13 +92,13 @@ namespace TalvaroLocalApplication.BusinessLayer
             {
                 long invoiceno = (long)Db.Scalar(
                     @"insert into generalinvoices (costcentertype, costcentersubtype, costcenter, dcacode, creditsubdca, debitsubdca, name, remarks, invoiceamount, invoicedate,
-                                                   status, roleid, createdby)
-                      values (@CostCentertype, @CostCentersubtype, @CostCenter, @DCACode, @CreditSubDca, @DebitSubDca, @Name, @Remarks, @InvoiceAmount, @date, '0', @RoleId, @Createdby)
+                                                   status, createdby)
+                      values (@CostCentertype, @CostCentersubtype, @CostCenter, @DCACode, @CreditSubDca, @DebitSubDca, @Name, @Remarks, @InvoiceAmount, @date, '0', @Createdby)
                       returning invoiceno",
                     new
                     {
                         g.CostCentertype, g.CostCentersubtype, g.CostCenter, g.DCACode, g.CreditSubDca, g.DebitSubDca, g.Name, g.Remarks, g.InvoiceAmount,
-                        date = string.IsNullOrEmpty(g.InvoiceDate) ? DateTime.Today : DateTime.Parse(g.InvoiceDate), g.RoleId, g.Createdby
+                        date = string.IsNullOrEmpty(g.InvoiceDate) ? DateTime.Today : DateTime.Parse(g.InvoiceDate), g.Createdby
                     }, tx);
                 string status = Approvals.Start(GeneralInvoiceOperation, invoiceno.ToString(), g.Createdby, tx);
                 Db.Execute("update generalinvoices set status = @status where invoiceno = @invoiceno", new { status, invoiceno }, tx);
@@ -165,15 +165,15 @@ namespace TalvaroLocalApplication.BusinessLayer
             {
                 int refno = (int)Db.Scalar(
                     @"insert into generalinvoicepayments (invoiceno, transactiontype, debittype, selfcc, othercc, dcacode, subdca, bankid, modeofpay, transactionno, paiddate,
-                                                          paidamount, name, remarks, status, roleid, createdby)
-                      values (@InvoiceNo, @type, @DebitType, @SelfCC, @OtherCC, @dca, @sdca, @bank, @Modeofpay, @TransactionNo, @date, @amount, @Name, @Remarks, '0', @RoleId, @Createdby)
+                                                          paidamount, name, remarks, status, createdby)
+                      values (@InvoiceNo, @type, @DebitType, @SelfCC, @OtherCC, @dca, @sdca, @bank, @Modeofpay, @TransactionNo, @date, @amount, @Name, @Remarks, '0', @Createdby)
                       returning transactionrefno",
                     new
                     {
                         p.InvoiceNo, type, p.DebitType, p.SelfCC, p.OtherCC, dca = type == "Cash" ? p.CashDCACode : p.DCACode, sdca = type == "Cash" ? p.CashSubDca : p.SubDca,
                         bank = p.BankId == 0 ? (int?)null : p.BankId, p.Modeofpay, p.TransactionNo,
                         date = DateTime.Parse(string.IsNullOrEmpty(p.PaidDate) ? (string.IsNullOrEmpty(p.TransactionDate) ? DateTime.Today.ToString("yyyy-MM-dd") : p.TransactionDate) : p.PaidDate),
-                        amount = p.PaidAmount != 0 ? p.PaidAmount : p.TransactionAmount, p.Name, p.Remarks, p.RoleId, p.Createdby
+                        amount = p.PaidAmount != 0 ? p.PaidAmount : p.TransactionAmount, p.Name, p.Remarks, p.Createdby
                     }, tx);
                 string status = Approvals.Start(moid, refno.ToString(), p.Createdby, tx);
                 Db.Execute("update generalinvoicepayments set status = @status where transactionrefno = @refno", new { status, refno }, tx);

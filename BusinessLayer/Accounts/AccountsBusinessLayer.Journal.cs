@@ -27,9 +27,9 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.InTransaction(tx =>
             {
                 int jvid = (int)Db.Scalar(
-                    @"insert into journalvouchers (jvcreationdate, jvremarks, sumdebitamount, sumcreditamount, status, roleid, createdby)
-                      values (@date, @JVRemarks, @SumDebitamount, @SumCreditamount, '0', @Roleid, @CreatedBy) returning jvid",
-                    new { date = j.JVCreationDate == default(DateTime) ? DateTime.Today : j.JVCreationDate, j.JVRemarks, j.SumDebitamount, j.SumCreditamount, j.Roleid, j.CreatedBy }, tx);
+                    @"insert into journalvouchers (jvcreationdate, jvremarks, sumdebitamount, sumcreditamount, status, createdby)
+                      values (@date, @JVRemarks, @SumDebitamount, @SumCreditamount, '0', @CreatedBy) returning jvid",
+                    new { date = j.JVCreationDate == default(DateTime) ? DateTime.Today : j.JVCreationDate, j.JVRemarks, j.SumDebitamount, j.SumCreditamount, j.CreatedBy }, tx);
                 string tranno = "JV" + jvid;
                 JournalLines(jvid, j, tx);
                 string status = Approvals.Start(JournalVoucher, tranno, j.CreatedBy, tx);

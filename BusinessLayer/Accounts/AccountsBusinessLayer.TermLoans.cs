@@ -16,9 +16,9 @@ namespace TalvaroLocalApplication.BusinessLayer
             {
                 int id = (int)Db.Scalar(
                     @"insert into termloans (loantype, agencyno, loanapplieddate, disbursalamt, processingamt, totalamt, installmentstartdate, installmentenddate,
-                                             installmentnos, intrestrate, loanpurpose, bankname, bankdate, modeofpay, instrumentno, emitype, emifrequency, status, roleid, createdby)
+                                             installmentnos, intrestrate, loanpurpose, bankname, bankdate, modeofpay, instrumentno, emitype, emifrequency, status, createdby)
                       values (@LoanType, @AgencyNo, @applied, @disbursal, @processing, @total, @istart, @iend, @nos, @rate, @Loanpurpose, @BankName, @bankdate,
-                              @Modeofpay, @Instrumentno, @Emitype, @Emifrequency, '0', @RoleId, @Createdby) returning termloanid",
+                              @Modeofpay, @Instrumentno, @Emitype, @Emifrequency, '0', @Createdby) returning termloanid",
                     TermLoanValues(t), tx);
                 string loanno = "TL" + id;
                 string status = Approvals.Start(TermLoan, id.ToString(), t.Createdby, tx);
@@ -37,7 +37,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 istart = DateOf(t.Installmentstartdate, null), iend = DateOf(t.InstallmentEndDate, null),
                 nos = string.IsNullOrEmpty(t.InstallmentNos) ? (int?)null : int.Parse(t.InstallmentNos),
                 rate = string.IsNullOrEmpty(t.IntrestRate) ? (decimal?)null : decimal.Parse(t.IntrestRate),
-                t.Loanpurpose, t.BankName, bankdate = DateOf(t.Bankdate, null), t.Modeofpay, t.Instrumentno, t.Emitype, t.Emifrequency, t.RoleId, t.Createdby,
+                t.Loanpurpose, t.BankName, bankdate = DateOf(t.Bankdate, null), t.Modeofpay, t.Instrumentno, t.Emitype, t.Emifrequency, t.Createdby,
                 t.Termloanid
             };
         }
@@ -116,12 +116,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.InTransaction(tx =>
             {
                 int tno = (int)Db.Scalar(
-                    @"insert into termloanpayments (loanno, paymenttype, instno, principleamt, intrestamt, bank, modeofpay, instrumentno, bankdate, remarks, status, roleid, createdby)
-                      values (@LoanNos, @PaymentType, @instno, @principle, @interest, @Bank, @Mode_of_Pay, @No, @date, @Remarks, '0', @RoleId, @Createdby) returning tno",
+                    @"insert into termloanpayments (loanno, paymenttype, instno, principleamt, intrestamt, bank, modeofpay, instrumentno, bankdate, remarks, status, createdby)
+                      values (@LoanNos, @PaymentType, @instno, @principle, @interest, @Bank, @Mode_of_Pay, @No, @date, @Remarks, '0', @Createdby) returning tno",
                     new
                     {
                         p.LoanNos, p.PaymentType, p.instno, principle = decimal.Parse(p.Principleamt), interest = string.IsNullOrEmpty(p.IntrestAmt) ? 0 : decimal.Parse(p.IntrestAmt),
-                        p.Bank, p.Mode_of_Pay, p.No, date = string.IsNullOrEmpty(p.Date) ? (DateTime?)null : DateTime.Parse(p.Date), p.Remarks, p.RoleId, p.Createdby
+                        p.Bank, p.Mode_of_Pay, p.No, date = string.IsNullOrEmpty(p.Date) ? (DateTime?)null : DateTime.Parse(p.Date), p.Remarks, p.Createdby
                     }, tx);
                 string status = Approvals.Start(TermLoanPaymentOperation, tno.ToString(), p.Createdby, tx);
                 Db.Execute("update termloanpayments set status = @status where tno = @tno", new { status, tno }, tx);
