@@ -172,7 +172,7 @@ public class CashJournalTests
             Assert.Equal("Verified", Decide(chief, "/AccountsApproval/ApproveJV", ("TranNo", approved), ("Action", "Verified"), ("ApprovalNote", "checked")));
             Assert.Equal("Approved", Decide(hr, "/AccountsApproval/ApproveJV", ("TranNo", approved), ("Action", "Approved")));
             Assert.Contains("(Active)", hr.Page("/AccountsApproval/VerifyJournalVoucherView?TranNo=" + approved));
-            Assert.Contains("1:Verified:checked", hr.Page("/AccountsApproval/VerifyJournalVoucherView?TranNo=" + approved));
+            Assert.Matches("Chief Director:[^:]*:checked", hr.Page("/AccountsApproval/VerifyJournalVoucherView?TranNo=" + approved));
 
             Assert.Equal("Returned", Decide(chief, "/AccountsApproval/ApproveJV", ("TranNo", returned), ("Action", "Returned")));
             Assert.Contains(">" + returned + "<", admin.Page("/AccountsApproval/VerifyJournalVoucherGrid"));

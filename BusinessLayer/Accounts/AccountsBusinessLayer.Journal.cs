@@ -64,13 +64,11 @@ namespace TalvaroLocalApplication.BusinessLayer
                 new { roleid = Convert.ToInt32(roleid) });
         }
 
-        /// <summary>One voucher with its approval trail as the note ("level:action:remarks" per decision, ';' between).</summary>
+        /// <summary>One voucher with its approval trail as the note (as Trail gives it).</summary>
         public JournalVoucherCreation GetVerificationJVbyNo(string tranNo)
         {
-            return Db.Single<JournalVoucherCreation>(JournalRows.Replace("from journalvouchers j",
-                @", (select string_agg(h.levelofapproval || ':' || h.action || ':' || coalesce(h.remarks, ''), ';' order by h.historyid)
-                     from approvalhistory h where h.moid = 1302 and h.recordid = j.tranno) as approvalnote
-                  from journalvouchers j") + " where j.tranno = @tranNo", new { tranNo });
+            return Db.Single<JournalVoucherCreation>(JournalRows.Replace(", 1302 as moid", ", 1302 as moid, " + Trail("1302", "j.tranno") + " as approvalnote")
+                + " where j.tranno = @tranNo", new { tranNo });
         }
 
         public List<JournalVoucherCreation> GetJVledgerDetailsbyTranno(string tranNo)
