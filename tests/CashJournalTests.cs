@@ -162,7 +162,7 @@ public class CashJournalTests
             string approved = Journal(admin, ids, "400"), returned = Journal(admin, ids, "90");
             var chief = SignedIn(102);
             var hr = SignedIn(108);
-            Assert.Contains("Journal vouchers waiting", chief.Page("/AccountsApproval/VerifyJournalVoucher"));
+            Assert.Contains(approved, chief.Page("/AccountsApproval/VerifyJournalVoucher"));
             Assert.Contains(approved, chief.Page("/AccountsApproval/VerifyJournalVoucherGrid"));
             Assert.DoesNotContain(approved, hr.Page("/AccountsApproval/VerifyJournalVoucherGrid"));
             Assert.Contains("Rent accrual", chief.Page("/AccountsApproval/VerifyJournalVoucherView?TranNo=" + approved));
@@ -349,7 +349,8 @@ public class CashJournalTests
             Assert.Contains("<td>" + cash + "</td>", cashGrid);
             Assert.DoesNotContain("<td>" + bank + "</td>", cashGrid + chief.Page("/Accounts/VerifyGenInvPayGrid?Paytype=Bank"));
             Assert.Contains("<td>" + bank + "</td>", hr.Page("/Accounts/VerifyGenInvPayGrid?Paytype=Bank"));
-            Assert.Contains("Transporter", chief.Page("/Accounts/VerifyGenInvPay?Paytype=Cash") + chief.Page($"/Accounts/VerifyGenInvPayView?Refno={cash}&Type=Cash"));
+            Assert.Contains("<td>" + cash + "</td>", chief.Page("/Accounts/VerifyGenInvPay?Paytype=Cash"));
+            Assert.Contains("Transporter", chief.Page($"/Accounts/VerifyGenInvPayView?Refno={cash}&Type=Cash"));
             Assert.Equal("", Decide(chief, "/Accounts/ApproveGenInvBankPayment", ("TransactionRefNo", bank), ("Action", "Approved")));
             Assert.Equal("Approved", Decide(chief, "/Accounts/ApproveGenInvCashPayment", ("TransactionRefNo", cash), ("Action", "Approved"), ("ApprovalNote", "paid")));
             Assert.Equal("Rejected", Decide(hr, "/Accounts/ApproveGenInvBankPayment", ("TransactionRefNo", bank), ("Action", "Rejected")));
