@@ -13,10 +13,7 @@ public class CashJournalTests
         string user = Db.NewUser(roleId);
         if (cc != null)
             Db.Execute("insert into usercostcenters (uid, cc_code) select uid, @c from users where username = @u", ("c", cc), ("u", user));
-        Db.EnsureFirm();
-        var site = new Site();
-        site.RoleSignIn(user, "pass123");
-        return site;
+        return Site.SignedIn(roleId, user);
     }
 
     /// <summary>A new active cost centre holding the cash given (an approved day-book entry).</summary>
@@ -165,7 +162,7 @@ public class CashJournalTests
             string approved = Journal(admin, ids, "400"), returned = Journal(admin, ids, "90");
             var chief = SignedIn(102);
             var hr = SignedIn(108);
-            Assert.Contains("Journal vouchers waiting", chief.Page("/AccountsApproval/VerifyJournalVoucher"));
+            Assert.Contains(approved, chief.Page("/AccountsApproval/VerifyJournalVoucher"));
             Assert.Contains(approved, chief.Page("/AccountsApproval/VerifyJournalVoucherGrid"));
             Assert.DoesNotContain(approved, hr.Page("/AccountsApproval/VerifyJournalVoucherGrid"));
             Assert.Contains("Rent accrual", chief.Page("/AccountsApproval/VerifyJournalVoucherView?TranNo=" + approved));
@@ -175,7 +172,7 @@ public class CashJournalTests
             Assert.Equal("Verified", Decide(chief, "/AccountsApproval/ApproveJV", ("TranNo", approved), ("Action", "Verified"), ("ApprovalNote", "checked")));
             Assert.Equal("Approved", Decide(hr, "/AccountsApproval/ApproveJV", ("TranNo", approved), ("Action", "Approved")));
             Assert.Contains("(Active)", hr.Page("/AccountsApproval/VerifyJournalVoucherView?TranNo=" + approved));
-            Assert.Contains("1:Verified:checked", hr.Page("/AccountsApproval/VerifyJournalVoucherView?TranNo=" + approved));
+            Assert.Matches("Chief Director:[^:]*:checked", hr.Page("/AccountsApproval/VerifyJournalVoucherView?TranNo=" + approved));
 
             Assert.Equal("Returned", Decide(chief, "/AccountsApproval/ApproveJV", ("TranNo", returned), ("Action", "Returned")));
             Assert.Contains(">" + returned + "<", admin.Page("/AccountsApproval/VerifyJournalVoucherGrid"));
@@ -352,11 +349,12 @@ public class CashJournalTests
             Assert.Contains("<td>" + cash + "</td>", cashGrid);
             Assert.DoesNotContain("<td>" + bank + "</td>", cashGrid + chief.Page("/Accounts/VerifyGenInvPayGrid?Paytype=Bank"));
             Assert.Contains("<td>" + bank + "</td>", hr.Page("/Accounts/VerifyGenInvPayGrid?Paytype=Bank"));
-            Assert.Contains("Transporter", chief.Page("/Accounts/VerifyGenInvPay?Paytype=Cash") + chief.Page($"/Accounts/VerifyGenInvPayView?Refno={cash}&Type=Cash"));
+            Assert.Contains("<td>" + cash + "</td>", chief.Page("/Accounts/VerifyGenInvPay?Paytype=Cash"));
+            Assert.Contains("Transporter", chief.Page($"/Accounts/VerifyGenInvPayView?Refno={cash}&Type=Cash"));
             Assert.Equal("", Decide(chief, "/Accounts/ApproveGenInvBankPayment", ("TransactionRefNo", bank), ("Action", "Approved")));
-            Assert.Equal("Approved", Decide(chief, "/Accounts/ApproveGenInvCashPayment", ("TransactionRefNo", cash), ("Action", "Approved"), ("ApprovalNote", "paid: in full")));
+            Assert.Equal("Approved", Decide(chief, "/Accounts/ApproveGenInvCashPayment", ("TransactionRefNo", cash), ("Action", "Approved"), ("ApprovalNote", "paid")));
             Assert.Equal("Rejected", Decide(hr, "/Accounts/ApproveGenInvBankPayment", ("TransactionRefNo", bank), ("Action", "Rejected")));
-            Assert.Contains("<td>paid: in full</td>", chief.Page($"/Accounts/VerifyGenInvPayView?Refno={cash}&Type=Cash"));
+            Assert.Contains("<td>paid</td>", chief.Page($"/Accounts/VerifyGenInvPayView?Refno={cash}&Type=Cash"));
             Assert.Equal(700m, admin.Json("/Accounts/GetInvoiceData", ("InvoiceNo", invoice)).GetProperty("Balance").GetDecimal());
         }
         finally

@@ -15,10 +15,10 @@ namespace TalvaroLocalApplication.BusinessLayer
         private const int GenInvCashPayment = 1312;
         private const int GenInvBankPayment = 1314;
 
-        private static string Trail(int moid, string recordSql)
+        private static string Trail(string moids, string recordSql)
         {
             return "(select coalesce(string_agg(coalesce(r.rolename, h.roleid::text) || ':' || coalesce(h.createdby, '') || ':' || coalesce(h.remarks, ''), '||' order by h.historyid), '')"
-                + " from approvalhistory h left join userroles r on r.roleid = h.roleid where h.moid = " + moid + " and h.recordid = " + recordSql + ")";
+                + " from approvalhistory h left join userroles r on r.roleid = h.roleid where h.moid in (" + moids + ") and h.recordid = " + recordSql + ")";
         }
 
         public List<CostCenter> GetCostCenterbySubTypeForGPInvoice(string subType)
@@ -34,14 +34,14 @@ namespace TalvaroLocalApplication.BusinessLayer
                 var values = new
                 {
                     g.CCType, g.CCSubType, g.CCCode, g.DCA, g.CreditSubDCA, g.DebitSubDCA, g.PartyName,
-                    date = string.IsNullOrEmpty(g.InvoiceDate) ? (DateTime?)null : DateTime.Parse(g.InvoiceDate), g.Remarks, g.InvoiceAmount, g.GSTNo, g.RoleId, g.Createdby, g.InvoiceNo
+                    date = string.IsNullOrEmpty(g.InvoiceDate) ? (DateTime?)null : DateTime.Parse(g.InvoiceDate), g.Remarks, g.InvoiceAmount, g.GSTNo, g.Createdby, g.InvoiceNo
                 };
                 string invoiceno = g.InvoiceNo;
                 if (string.IsNullOrEmpty(invoiceno))
                 {
                     invoiceno = "GPI" + Db.Scalar(
-                        @"insert into gpinvoices (cctype, ccsubtype, cccode, dca, creditsubdca, debitsubdca, partyname, invoicedate, remarks, invoiceamount, gstno, status, roleid, createdby)
-                          values (@CCType, @CCSubType, @CCCode, @DCA, @CreditSubDCA, @DebitSubDCA, @PartyName, @date, @Remarks, @InvoiceAmount, @GSTNo, '0', @RoleId, @Createdby) returning id",
+                        @"insert into gpinvoices (cctype, ccsubtype, cccode, dca, creditsubdca, debitsubdca, partyname, invoicedate, remarks, invoiceamount, gstno, status, createdby)
+                          values (@CCType, @CCSubType, @CCCode, @DCA, @CreditSubDCA, @DebitSubDCA, @PartyName, @date, @Remarks, @InvoiceAmount, @GSTNo, '0', @Createdby) returning id",
                         values, tx);
                 }
                 else if (Db.Execute(
@@ -69,14 +69,14 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public GeneralPaymentInvoice GetGenPayInvoicebyNo(string invoiceno)
         {
-            return Db.Single<GeneralPaymentInvoice>(GpInvoiceRows.Replace(", 1308 as moid", ", 1308 as moid, " + Trail(1308, "g.invoiceno") + " as approvalnote")
+            return Db.Single<GeneralPaymentInvoice>(GpInvoiceRows.Replace(", 1308 as moid", ", 1308 as moid, " + Trail("1308", "g.invoiceno") + " as approvalnote")
                 + " where g.invoiceno = @invoiceno", new { invoiceno });
         }
 
         /// <summary>The role's decision (Action, remarks in ApprovalNote); null when the invoice does not wait for the role.</summary>
         public string ApproveGenPayInvoice(GeneralPaymentInvoice g)
         {
-            return CashDecide(GeneralPaymentInvoiceOperation, "gpinvoices", "invoiceno", g.InvoiceNo, g.RoleId, g.Action, g.ApprovalNote, g.Createdby);
+            return Decide(GeneralPaymentInvoiceOperation, "gpinvoices", "invoiceno", g.InvoiceNo, g.RoleId, g.Action, g.ApprovalNote, g.Createdby);
         }
 
         public List<CostCenter> GetCostCentersbyType(string ccType, string subType)
@@ -92,13 +92,13 @@ namespace TalvaroLocalApplication.BusinessLayer
             {
                 long invoiceno = (long)Db.Scalar(
                     @"insert into generalinvoices (costcentertype, costcentersubtype, costcenter, dcacode, creditsubdca, debitsubdca, name, remarks, invoiceamount, invoicedate,
-                                                   status, roleid, createdby)
-                      values (@CostCentertype, @CostCentersubtype, @CostCenter, @DCACode, @CreditSubDca, @DebitSubDca, @Name, @Remarks, @InvoiceAmount, @date, '0', @RoleId, @Createdby)
+                                                   status, createdby)
+                      values (@CostCentertype, @CostCentersubtype, @CostCenter, @DCACode, @CreditSubDca, @DebitSubDca, @Name, @Remarks, @InvoiceAmount, @date, '0', @Createdby)
                       returning invoiceno",
                     new
                     {
                         g.CostCentertype, g.CostCentersubtype, g.CostCenter, g.DCACode, g.CreditSubDca, g.DebitSubDca, g.Name, g.Remarks, g.InvoiceAmount,
-                        date = string.IsNullOrEmpty(g.InvoiceDate) ? DateTime.Today : DateTime.Parse(g.InvoiceDate), g.RoleId, g.Createdby
+                        date = string.IsNullOrEmpty(g.InvoiceDate) ? DateTime.Today : DateTime.Parse(g.InvoiceDate), g.Createdby
                     }, tx);
                 string status = Approvals.Start(GeneralInvoiceOperation, invoiceno.ToString(), g.Createdby, tx);
                 Db.Execute("update generalinvoices set status = @status where invoiceno = @invoiceno", new { status, invoiceno }, tx);
@@ -121,13 +121,13 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public GeneralInvoiceCreation GetGeneralInvoicebyNo(long invno)
         {
-            return Db.Single<GeneralInvoiceCreation>(GeneralInvoiceRows.Replace(", 1310 as moid", ", 1310 as moid, " + Trail(1310, "g.invoiceno::text") + " as approvalnote")
+            return Db.Single<GeneralInvoiceCreation>(GeneralInvoiceRows.Replace(", 1310 as moid", ", 1310 as moid, " + Trail("1310", "g.invoiceno::text") + " as approvalnote")
                 + " where g.invoiceno = @invno", new { invno });
         }
 
         public string ApproveGeneralInvoice(GeneralInvoiceCreation g)
         {
-            return CashDecide(GeneralInvoiceOperation, "generalinvoices", "invoiceno", g.InvoiceNo.ToString(), g.RoleId, g.Action, g.ApprovalNote, g.Createdby);
+            return Decide(GeneralInvoiceOperation, "generalinvoices", "invoiceno", g.InvoiceNo.ToString(), g.RoleId, g.Action, g.ApprovalNote, g.Createdby);
         }
 
         /// <summary>The approved invoices of a cost centre with something left to pay.</summary>
@@ -165,15 +165,15 @@ namespace TalvaroLocalApplication.BusinessLayer
             {
                 int refno = (int)Db.Scalar(
                     @"insert into generalinvoicepayments (invoiceno, transactiontype, debittype, selfcc, othercc, dcacode, subdca, bankid, modeofpay, transactionno, paiddate,
-                                                          paidamount, name, remarks, status, roleid, createdby)
-                      values (@InvoiceNo, @type, @DebitType, @SelfCC, @OtherCC, @dca, @sdca, @bank, @Modeofpay, @TransactionNo, @date, @amount, @Name, @Remarks, '0', @RoleId, @Createdby)
+                                                          paidamount, name, remarks, status, createdby)
+                      values (@InvoiceNo, @type, @DebitType, @SelfCC, @OtherCC, @dca, @sdca, @bank, @Modeofpay, @TransactionNo, @date, @amount, @Name, @Remarks, '0', @Createdby)
                       returning transactionrefno",
                     new
                     {
                         p.InvoiceNo, type, p.DebitType, p.SelfCC, p.OtherCC, dca = type == "Cash" ? p.CashDCACode : p.DCACode, sdca = type == "Cash" ? p.CashSubDca : p.SubDca,
                         bank = p.BankId == 0 ? (int?)null : p.BankId, p.Modeofpay, p.TransactionNo,
                         date = DateTime.Parse(string.IsNullOrEmpty(p.PaidDate) ? (string.IsNullOrEmpty(p.TransactionDate) ? DateTime.Today.ToString("yyyy-MM-dd") : p.TransactionDate) : p.PaidDate),
-                        amount = p.PaidAmount != 0 ? p.PaidAmount : p.TransactionAmount, p.Name, p.Remarks, p.RoleId, p.Createdby
+                        amount = p.PaidAmount != 0 ? p.PaidAmount : p.TransactionAmount, p.Name, p.Remarks, p.Createdby
                     }, tx);
                 string status = Approvals.Start(moid, refno.ToString(), p.Createdby, tx);
                 Db.Execute("update generalinvoicepayments set status = @status where transactionrefno = @refno", new { status, refno }, tx);
@@ -200,18 +200,18 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>One payment; its Remarks carry the approval trail (the screen reads them so).</summary>
         public GeneralInvoicePayment GetGenInvPayByRefno(string refno, string type)
         {
-            return Db.Single<GeneralInvoicePayment>(GenInvPaymentRows.Replace("p.status,", "p.status, " + Trail(0, "p.transactionrefno::text").Replace("h.moid = 0", "h.moid in (1312, 1314)") + " as remarks,")
+            return Db.Single<GeneralInvoicePayment>(GenInvPaymentRows.Replace("p.status,", "p.status, " + Trail("1312, 1314", "p.transactionrefno::text") + " as remarks,")
                 + " where p.transactionrefno::text = @refno", new { refno });
         }
 
         public string ApproveGenInvCashPayment(GeneralInvoicePayment p)
         {
-            return CashDecide(GenInvCashPayment, "generalinvoicepayments", "transactionrefno", p.TransactionRefNo, p.RoleId, p.Action, p.ApprovalNote, p.Createdby);
+            return Decide(GenInvCashPayment, "generalinvoicepayments", "transactionrefno", p.TransactionRefNo, p.RoleId, p.Action, p.ApprovalNote, p.Createdby);
         }
 
         public string ApproveGenInvBankPayment(GeneralInvoicePayment p)
         {
-            return CashDecide(GenInvBankPayment, "generalinvoicepayments", "transactionrefno", p.TransactionRefNo, p.RoleId, p.Action, p.ApprovalNote, p.Createdby);
+            return Decide(GenInvBankPayment, "generalinvoicepayments", "transactionrefno", p.TransactionRefNo, p.RoleId, p.Action, p.ApprovalNote, p.Createdby);
         }
     }
 }

@@ -27,9 +27,9 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.InTransaction(tx =>
             {
                 int jvid = (int)Db.Scalar(
-                    @"insert into journalvouchers (jvcreationdate, jvremarks, sumdebitamount, sumcreditamount, status, roleid, createdby)
-                      values (@date, @JVRemarks, @SumDebitamount, @SumCreditamount, '0', @Roleid, @CreatedBy) returning jvid",
-                    new { date = j.JVCreationDate == default(DateTime) ? DateTime.Today : j.JVCreationDate, j.JVRemarks, j.SumDebitamount, j.SumCreditamount, j.Roleid, j.CreatedBy }, tx);
+                    @"insert into journalvouchers (jvcreationdate, jvremarks, sumdebitamount, sumcreditamount, status, createdby)
+                      values (@date, @JVRemarks, @SumDebitamount, @SumCreditamount, '0', @CreatedBy) returning jvid",
+                    new { date = j.JVCreationDate == default(DateTime) ? DateTime.Today : j.JVCreationDate, j.JVRemarks, j.SumDebitamount, j.SumCreditamount, j.CreatedBy }, tx);
                 string tranno = "JV" + jvid;
                 JournalLines(jvid, j, tx);
                 string status = Approvals.Start(JournalVoucher, tranno, j.CreatedBy, tx);
@@ -64,13 +64,11 @@ namespace TalvaroLocalApplication.BusinessLayer
                 new { roleid = Convert.ToInt32(roleid) });
         }
 
-        /// <summary>One voucher with its approval trail as the note ("level:action:remarks" per decision, ';' between).</summary>
+        /// <summary>One voucher with its approval trail as the note (as Trail gives it).</summary>
         public JournalVoucherCreation GetVerificationJVbyNo(string tranNo)
         {
-            return Db.Single<JournalVoucherCreation>(JournalRows.Replace("from journalvouchers j",
-                @", (select string_agg(h.levelofapproval || ':' || h.action || ':' || coalesce(h.remarks, ''), ';' order by h.historyid)
-                     from approvalhistory h where h.moid = 1302 and h.recordid = j.tranno) as approvalnote
-                  from journalvouchers j") + " where j.tranno = @tranNo", new { tranNo });
+            return Db.Single<JournalVoucherCreation>(JournalRows.Replace(", 1302 as moid", ", 1302 as moid, " + Trail("1302", "j.tranno") + " as approvalnote")
+                + " where j.tranno = @tranNo", new { tranNo });
         }
 
         public List<JournalVoucherCreation> GetJVledgerDetailsbyTranno(string tranNo)
@@ -84,7 +82,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>The role's decision (Action) with ApprovalNote as remarks; null when the voucher does not wait for the role.</summary>
         public string ApproveJV(JournalVoucherCreation jv)
         {
-            return CashDecide(JournalVoucher, "journalvouchers", "tranno", jv.TranNo, jv.Roleid, jv.Action, jv.ApprovalNote, jv.CreatedBy);
+            return Decide(JournalVoucher, "journalvouchers", "tranno", jv.TranNo, jv.Roleid, jv.Action, jv.ApprovalNote, jv.CreatedBy);
         }
 
         /// <summary>Corrects a returned voucher (its lines replaced) and sends it for approval again.</summary>

@@ -16,9 +16,9 @@ namespace TalvaroLocalApplication.BusinessLayer
             {
                 int id = (int)Db.Scalar(
                     @"insert into termloans (loantype, agencyno, loanapplieddate, disbursalamt, processingamt, totalamt, installmentstartdate, installmentenddate,
-                                             installmentnos, intrestrate, loanpurpose, bankname, bankdate, modeofpay, instrumentno, emitype, emifrequency, status, roleid, createdby)
+                                             installmentnos, intrestrate, loanpurpose, bankname, bankdate, modeofpay, instrumentno, emitype, emifrequency, status, createdby)
                       values (@LoanType, @AgencyNo, @applied, @disbursal, @processing, @total, @istart, @iend, @nos, @rate, @Loanpurpose, @BankName, @bankdate,
-                              @Modeofpay, @Instrumentno, @Emitype, @Emifrequency, '0', @RoleId, @Createdby) returning termloanid",
+                              @Modeofpay, @Instrumentno, @Emitype, @Emifrequency, '0', @Createdby) returning termloanid",
                     TermLoanValues(t), tx);
                 string loanno = "TL" + id;
                 string status = Approvals.Start(TermLoan, id.ToString(), t.Createdby, tx);
@@ -32,12 +32,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             decimal disbursal = decimal.Parse(t.DisbursalAmt), processing = string.IsNullOrEmpty(t.ProcessingAmt) ? 0 : decimal.Parse(t.ProcessingAmt);
             return new
             {
-                t.LoanType, t.AgencyNo, applied = CashDate(t.LoanAppliedDate), disbursal, processing,
+                t.LoanType, t.AgencyNo, applied = DateOf(t.LoanAppliedDate, null), disbursal, processing,
                 total = string.IsNullOrEmpty(t.TotalAmt) ? disbursal + processing : decimal.Parse(t.TotalAmt),
-                istart = CashDate(t.Installmentstartdate), iend = CashDate(t.InstallmentEndDate),
+                istart = DateOf(t.Installmentstartdate, null), iend = DateOf(t.InstallmentEndDate, null),
                 nos = string.IsNullOrEmpty(t.InstallmentNos) ? (int?)null : int.Parse(t.InstallmentNos),
                 rate = string.IsNullOrEmpty(t.IntrestRate) ? (decimal?)null : decimal.Parse(t.IntrestRate),
-                t.Loanpurpose, t.BankName, bankdate = CashDate(t.Bankdate), t.Modeofpay, t.Instrumentno, t.Emitype, t.Emifrequency, t.RoleId, t.Createdby,
+                t.Loanpurpose, t.BankName, bankdate = DateOf(t.Bankdate, null), t.Modeofpay, t.Instrumentno, t.Emitype, t.Emifrequency, t.Createdby,
                 t.Termloanid
             };
         }
@@ -69,7 +69,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string Verifytermloan(Termloancreation t)
         {
-            return CashDecide(TermLoan, "termloans", "termloanid", t.Termloanid.ToString(), t.RoleId, t.Appstatus, t.AppRemarks, t.Createdby);
+            return Decide(TermLoan, "termloans", "termloanid", t.Termloanid.ToString(), t.RoleId, t.Appstatus, t.AppRemarks, t.Createdby);
         }
 
         /// <summary>Corrects a returned loan and sends it for approval again.</summary>
@@ -116,12 +116,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.InTransaction(tx =>
             {
                 int tno = (int)Db.Scalar(
-                    @"insert into termloanpayments (loanno, paymenttype, instno, principleamt, intrestamt, bank, modeofpay, instrumentno, bankdate, remarks, status, roleid, createdby)
-                      values (@LoanNos, @PaymentType, @instno, @principle, @interest, @Bank, @Mode_of_Pay, @No, @date, @Remarks, '0', @RoleId, @Createdby) returning tno",
+                    @"insert into termloanpayments (loanno, paymenttype, instno, principleamt, intrestamt, bank, modeofpay, instrumentno, bankdate, remarks, status, createdby)
+                      values (@LoanNos, @PaymentType, @instno, @principle, @interest, @Bank, @Mode_of_Pay, @No, @date, @Remarks, '0', @Createdby) returning tno",
                     new
                     {
                         p.LoanNos, p.PaymentType, p.instno, principle = decimal.Parse(p.Principleamt), interest = string.IsNullOrEmpty(p.IntrestAmt) ? 0 : decimal.Parse(p.IntrestAmt),
-                        p.Bank, p.Mode_of_Pay, p.No, date = string.IsNullOrEmpty(p.Date) ? (DateTime?)null : DateTime.Parse(p.Date), p.Remarks, p.RoleId, p.Createdby
+                        p.Bank, p.Mode_of_Pay, p.No, date = string.IsNullOrEmpty(p.Date) ? (DateTime?)null : DateTime.Parse(p.Date), p.Remarks, p.Createdby
                     }, tx);
                 string status = Approvals.Start(TermLoanPaymentOperation, tno.ToString(), p.Createdby, tx);
                 Db.Execute("update termloanpayments set status = @status where tno = @tno", new { status, tno }, tx);
@@ -156,7 +156,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string Verifytermloanpayment(TermloanPayment p)
         {
-            return CashDecide(TermLoanPaymentOperation, "termloanpayments", "tno", p.TNO, p.RoleId, p.Apprstatus, p.ApprovalRemarks, p.Createdby);
+            return Decide(TermLoanPaymentOperation, "termloanpayments", "tno", p.TNO, p.RoleId, p.Apprstatus, p.ApprovalRemarks, p.Createdby);
         }
 
         /// <summary>Corrects a returned payment and sends it for approval again.</summary>
