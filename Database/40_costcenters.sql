@@ -27,14 +27,14 @@ create table npccofficetypes (
 
 insert into npccofficetypes (npcctypeid, cctypename) values (1, 'Head Office'), (2, 'Regional Office'), (3, 'Branch Office');
 
--- value CentralStore is offered only where a cost centre already has it (the screens add it back).
+-- A new cost centre's store types; CentralStore is offered only where a cost centre already has it (the edit screen adds it).
 create table storetypes (
     value     varchar(30) primary key,
     typename  varchar(50) not null,
     sortorder int not null default 0
 );
 
-insert into storetypes (value, typename, sortorder) values ('CentralStore', 'CentralStore', 1), ('SiteStore', 'Site Store', 2), ('NoStore', 'No Store', 3);
+insert into storetypes (value, typename, sortorder) values ('SiteStore', 'Site Store', 1), ('NoStore', 'No Store', 2);
 
 -- status: '0' waiting for approval (approvals, moid 106, recordid cc_code), 'Active', 'Returned', 'Rejected', 'Closed';
 -- cc_status: the running state UpdateCCStatus sets.

@@ -58,10 +58,9 @@ namespace TalvaroLocalApplication.BusinessLayer
             return new FirmRegionDetails { isRegionExist = groups.Count > 0, Groups = groups };
         }
 
-        /// <summary>Store types for a new cost centre: all but the central store.</summary>
         public List<StoreTypes> GetCCStoreTypes()
         {
-            return Db.Query<StoreTypes>("select value, typename from storetypes where value <> 'CentralStore' order by sortorder");
+            return Db.Query<StoreTypes>("select value, typename from storetypes order by sortorder");
         }
 
         public AddCostCenter GetCCDetailsForGridbyId(int ccid)
