@@ -127,8 +127,8 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<CheckSubClient> CheckSubClientbyClientCodebyRoleid(string clientCode, int roleid)
         {
             return Db.Query<CheckSubClient>(
-                @"select (select count(*) from workflowlevels where moid = 176)::int as wfexist,
-                         (select count(*) from subclients where clientcode = @clientCode)::int as subclientcexist", new { clientCode });
+                "select @wfexist as wfexist, (select count(*) from subclients where clientcode = @clientCode)::int as subclientcexist",
+                new { wfexist = Approvals.LevelCount(SubClientCreation), clientCode });
         }
 
         public List<AddSubClient> GetSubClientDtails(string clientCode, string subclient)
