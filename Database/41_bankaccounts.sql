@@ -15,7 +15,6 @@ create table bankdetails (
     groupid           varchar(20),
     subgroupid        varchar(20),
     status            varchar(20) not null default 'Active',
-    closingdate       date,
     createdby         varchar(100),
     createddate       timestamp not null default now(),
     modifiedby        varchar(100),

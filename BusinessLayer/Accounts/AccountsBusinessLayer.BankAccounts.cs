@@ -16,7 +16,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             @"select b.bankid, b.bankname, b.accountholdername, b.accountno, b.accopeningdate, b.accounttype, b.openingbalance, b.minimumbalance,
                      b.balanceason, to_char(b.accopeningdate, 'YYYY-MM-DD') as returnaccopeningdate, to_char(b.balanceason, 'YYYY-MM-DD') as returnbalanceason,
                      b.banklocation, b.naturegroupid, b.groupid, b.subgroupid, n.naturegroupname, mg.groupname, sg.name as subgroupname,
-                     b.status, b.status as bankstatus, b.closingdate, b.createdby,
+                     b.status, b.status as bankstatus, b.createdby,
                      coalesce(a.workflowlevelid, 0) as workflowlevelid, 240 as moid
               from bankdetails b left join approvals a on a.moid = 240 and a.recordid = b.bankid::text
                    left join naturofgroups n on n.naturegroupid::text = b.naturegroupid left join mastergroups mg on mg.id::text = b.groupid
