@@ -73,9 +73,9 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<BasicDCADetails> GetVerificationDCA(string roleid)
         {
-            return Db.Query<DcaRow>(
+            return Db.Query<BasicDCADetails>(
                 DcaColumns + " join pendingapprovals p on p.moid = 108 and p.recordid = d.dcaid::text where p.roleid = cast(@roleid as int) order by d.dcaid",
-                new { roleid }).Select(r => r.Basic()).ToList();
+                new { roleid });
         }
 
         /// <summary>The approver's decision; a posted name means the approver corrected the DCA on the update screen first.</summary>
