@@ -81,7 +81,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             return Db.Query<DCA>(
                 @"select distinct d.dcaid, d.dcacode, d.dcaid::text as dcaidstr from taxes t join dcas d on d.dcaid = t.dcaid
                   where t.status = 'Active' and t.taxtype = @taxType and (t.applicablefrom is null or t.applicablefrom <= coalesce(@date, current_date)) order by d.dcacode",
-                new { taxType, date = CaDateOf(invdate) });
+                new { taxType, date = BankDate(invdate) });
         }
 
         public List<TaxNo> GetClientInvTaxNos(string dca, string taxType)
@@ -186,7 +186,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                               @rabill, @rabilldues, @advancesettelment, '0', @RoleId, @Createdby)",
                     new
                     {
-                        po.pono, po.CostCenter, po.clientid, subclientid = Chosen(po.subclientid), start = CaDateOf(po.postartdate), end = CaDateOf(po.pocompletiondate),
+                        po.pono, po.CostCenter, po.clientid, subclientid = Chosen(po.subclientid), start = CashDate(po.postartdate), end = CashDate(po.pocompletiondate),
                         po.povalue, po.gst, po.total, po.Mobilizeadvance, po.rabill, po.rabilldues, po.advancesettelment, po.RoleId, po.Createdby
                     }, tx);
                 CaSubmit(ClientPONew, "clientpos", "pono", po.pono, po.Createdby, tx, null);
@@ -221,7 +221,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                       where pono = @pono and status = 'Returned'",
                     new
                     {
-                        start = CaDateOf(po.postartdate), end = CaDateOf(po.pocompletiondate), po.povalue, po.gst, po.total, po.Mobilizeadvance,
+                        start = CashDate(po.postartdate), end = CashDate(po.pocompletiondate), po.povalue, po.gst, po.total, po.Mobilizeadvance,
                         po.rabill, po.rabilldues, po.advancesettelment, po.pono
                     }, tx);
                 if (count == 0)
@@ -241,7 +241,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 Db.Execute(
                     @"insert into clientpoamends (amendpono, oldpono, amendcostcenter, amendpocompletiondate, presentpovalue, amendpovalue, amendegst, amendtotalvalue, status, roleid, createdby)
                       select @Amendpono, pono, costcenter, @date, povalue, @Amendpovalue, @Amendegst, @Amendtotalvalue, '0', @RoleId, @Createdby from clientpos where pono = @oldPONO",
-                    new { amend.Amendpono, date = CaDateOf(amend.amendpocompletiondate), amend.Amendpovalue, amend.Amendegst, amend.Amendtotalvalue, amend.RoleId, amend.Createdby, amend.oldPONO }, tx);
+                    new { amend.Amendpono, date = CashDate(amend.amendpocompletiondate), amend.Amendpovalue, amend.Amendegst, amend.Amendtotalvalue, amend.RoleId, amend.Createdby, amend.oldPONO }, tx);
                 CaSubmit(ClientPOAmendment, "clientpoamends", "amendpono", amend.Amendpono, amend.Createdby, tx, t => CaApplyAmendment(amend.Amendpono, t));
                 return "Submitted";
             });
@@ -270,7 +270,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 int count = Db.Execute(
                     @"update clientpoamends set amendpocompletiondate = coalesce(@date, amendpocompletiondate), amendpovalue = @Amendpovalue, amendegst = @Amendegst,
                              amendtotalvalue = @Amendtotalvalue where amendpono = @Amendpono and status = 'Returned'",
-                    new { date = CaDateOf(amend.amendpocompletiondate), amend.Amendpovalue, amend.Amendegst, amend.Amendtotalvalue, amend.Amendpono }, tx);
+                    new { date = CashDate(amend.amendpocompletiondate), amend.Amendpovalue, amend.Amendegst, amend.Amendtotalvalue, amend.Amendpono }, tx);
                 if (count == 0)
                 {
                     return "Not returned";
@@ -358,7 +358,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             return new
             {
                 inv.ClientInvoiceNo, inv.InvoiceType, inv.InvoiceSubType, inv.CCCode, inv.Clientcode, sub = Chosen(inv.SubClientcode), inv.PONumber, inv.RANO,
-                date = CaDateOf(inv.InvoiceDate), making = CaDateOf(inv.InvoiceMakingDate), inv.BasicValue, inv.Total, inv.InvoiceRemarks, inv.IsGstApplicable,
+                date = CashDate(inv.InvoiceDate), making = CashDate(inv.InvoiceMakingDate), inv.BasicValue, inv.Total, inv.InvoiceRemarks, inv.IsGstApplicable,
                 inv.CompanyGST, inv.ClientGST, inv.GSTType, inv.IsTCSApplicable, inv.TCSDCA, inv.TCSSDCA, inv.TCSAmount, inv.Roleid, inv.CreatedBy
             };
         }
@@ -373,7 +373,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     continue;
                 }
                 Db.Execute("insert into clienttaxes (refno, typesoftaxname, cccode, dcacode, subdcacode, taxno, taxvalue) values (@refno, @t, @cc, @d, @s, @n, @v)",
-                    new { refno, t = type[i], cc, d = CaAt(dca, i), s = CaAt(sdca, i), n = CaAt(no, i), v = CaAmount(CaAt(amount, i)) }, tx);
+                    new { refno, t = type[i], cc, d = CaAt(dca, i), s = CaAt(sdca, i), n = CaAt(no, i), v = BankAmount(CaAt(amount, i)) }, tx);
             }
         }
 
@@ -469,7 +469,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     continue;
                 }
                 Db.Execute("insert into clientdeductions (refno, clientinvoiceno, cccode, dcacode, subdcacode, deducationvalue) values (@refno, @invoiceNo, @c, @d, @s, @v)",
-                    new { refno, invoiceNo, c = CaAt(cc, i), d = CaAt(dca, i), s = CaAt(sdca, i), v = CaAmount(amount[i]) }, tx);
+                    new { refno, invoiceNo, c = CaAt(cc, i), d = CaAt(dca, i), s = CaAt(sdca, i), v = BankAmount(amount[i]) }, tx);
             }
         }
 
@@ -564,8 +564,8 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             return new
             {
-                pay.Client, SubClient = Chosen(pay.SubClient), pay.CCCode, pay.PONo, request = CaDateOf(pay.RequestDate), pay.RANo, pay.BasicValue, pay.InvTotalValue,
-                PaytypeId = pay.PaytypeId == 0 ? (int?)null : pay.PaytypeId, BankId = pay.BankId == 0 ? (int?)null : pay.BankId, date = CaDateOf(pay.TransactionDate),
+                pay.Client, SubClient = Chosen(pay.SubClient), pay.CCCode, pay.PONo, request = BankDate(pay.RequestDate), pay.RANo, pay.BasicValue, pay.InvTotalValue,
+                PaytypeId = pay.PaytypeId == 0 ? (int?)null : pay.PaytypeId, BankId = pay.BankId == 0 ? (int?)null : pay.BankId, date = BankDate(pay.TransactionDate),
                 pay.Number, pay.Amount, pay.Remarks, pay.Roleid, pay.Createdby, pay.BankTransactionId
             };
         }
@@ -587,7 +587,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             int id = pay.Action == "Update" ? CaId(pay.BankTransactionRefNo, pay.BankTransactionId) : 0;
             return CaSaveRelease(RetentionOp, "retentionpayments", "retentionbalance", id, pay.Createdby,
-                new { pay.ClientCode, pay.SubClientCode, pay.CCCode, pay.PO, pay.BankID, pay.ModeOfPay, pay.No, PaymentDate = CaDateOf(pay.PaymentDate), pay.PaymentAmount,
+                new { pay.ClientCode, pay.SubClientCode, pay.CCCode, pay.PO, pay.BankID, pay.ModeOfPay, pay.No, PaymentDate = CashDate(pay.PaymentDate), pay.PaymentAmount,
                       pay.Remarks, pay.InvoiceNos, Paid = pay.PaidRetAmounts, pay.Roleid, pay.Createdby, ReleaseId = id });
         }
 
@@ -624,7 +624,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             int id = pay.Action == "Update" ? (pay.BankTransactionRefNo != 0 ? pay.BankTransactionRefNo : pay.BankTransactionId) : 0;
             return CaSaveRelease(HoldOp, "holdpayments", "holdbalance", id, pay.Createdby,
-                new { pay.ClientCode, pay.SubClientCode, pay.CCCode, pay.PO, pay.BankID, pay.ModeOfPay, pay.No, PaymentDate = CaDateOf(pay.PaymentDate), pay.PaymentAmount,
+                new { pay.ClientCode, pay.SubClientCode, pay.CCCode, pay.PO, pay.BankID, pay.ModeOfPay, pay.No, PaymentDate = CashDate(pay.PaymentDate), pay.PaymentAmount,
                       pay.Remarks, pay.InvoiceNos, Paid = pay.PaidHoldAmounts, pay.Roleid, pay.Createdby, ReleaseId = id });
         }
 
@@ -689,7 +689,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             string[] nos = CaCsv(row.InvoiceNos), paid = CaCsv(row.PaidAmounts);
             for (int i = 0; i < nos.Length; i++)
             {
-                Db.Execute($"update clientinvoices set {balance} = {balance} - @amount where clientinvoiceno = @no", new { amount = CaAmount(CaAt(paid, i)), no = nos[i] }, tx);
+                Db.Execute($"update clientinvoices set {balance} = {balance} - @amount where clientinvoiceno = @no", new { amount = BankAmount(CaAt(paid, i)), no = nos[i] }, tx);
             }
         }
 
@@ -836,23 +836,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         private static string CaAt(string[] values, int i)
         {
             return i < values.Length && values[i] != "" ? values[i] : null;
-        }
-
-        private static decimal CaAmount(string value)
-        {
-            decimal amount;
-            return decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out amount) ? amount : 0;
-        }
-
-        private static DateTime? CaDateOf(DateTime date)
-        {
-            return date == default(DateTime) ? (DateTime?)null : date;
-        }
-
-        private static DateTime? CaDateOf(string date)
-        {
-            DateTime parsed;
-            return DateTime.TryParse(date, CultureInfo.InvariantCulture, DateTimeStyles.None, out parsed) ? parsed : (DateTime?)null;
         }
 
         private static int CaId(string refno, int id)

@@ -24,7 +24,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             List<CCTypes> ccTypes = GetCCTypes();
             foreach (UserRoles role in roles)
             {
-                List<int> ids = CCTypeIds(role.ApplicableForCCType);
+                List<int> ids = HierarchyCsvIds(role.ApplicableForCCType);
                 role.CCTypeIDs = ids;
                 role.CCTypeNames = ccTypes.Where(t => ids.Contains(t.CCTypeID)).Select(t => t.CCTypeName).ToList();
             }
@@ -34,7 +34,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public UserRoles GetRoleCCTypes(string applicableCCTypes)
         {
             List<CCTypes> selected = Db.Query<CCTypes>("select cctypeid, cctypename from cctypes where cctypeid = any(@ids) order by cctypeid",
-                new { ids = CCTypeIds(applicableCCTypes).ToArray() });
+                new { ids = HierarchyCsvIds(applicableCCTypes).ToArray() });
             return new UserRoles
             {
                 ApplicableForCCType = applicableCCTypes,
@@ -110,14 +110,8 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>The role's known CC types as a CSV of ids (from the multi-select, else ApplicableCCTypes); null when none.</summary>
         private static string SelectedCCTypes(BusinessRoles role)
         {
-            int[] ids = (role.CCTypeIDs != null && role.CCTypeIDs.Count > 0 ? role.CCTypeIDs : CCTypeIds(role.ApplicableCCTypes)).ToArray();
+            int[] ids = (role.CCTypeIDs != null && role.CCTypeIDs.Count > 0 ? role.CCTypeIDs : HierarchyCsvIds(role.ApplicableCCTypes)).ToArray();
             return (string)Db.Scalar("select string_agg(cctypeid::text, ',' order by cctypeid) from cctypes where cctypeid = any(@ids)", new { ids });
-        }
-
-        private static List<int> CCTypeIds(string csv)
-        {
-            int id;
-            return (csv ?? "").Split(',').Select(s => int.TryParse(s.Trim(), out id) ? id : 0).Where(i => i > 0).ToList();
         }
 
         private static int? ReportingRoleId(string reportingTo)

@@ -70,7 +70,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     new
                     {
                         users.Username, password, users.Firstname, users.Middlename, users.Lastname, users.Gender,
-                        dob = DateOf(users.Dob, users.UpDob), users.Mobile, users.workemail, users.Category, users.Department,
+                        dob = DateOrNull(users.Dob, users.UpDob), users.Mobile, users.workemail, users.Category, users.Department,
                         designationid = users.DesignationId == 0 ? (int?)null : users.DesignationId, reportto = Chosen(users.ReportTo),
                         joiningcostcenter = Chosen(users.JoiningCostCenter), Pending = Approvals.Pending, users.Createdby
                     }, tx);
@@ -103,7 +103,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                       where username = @Username",
                     new
                     {
-                        users.Firstname, users.Middlename, users.Lastname, users.Gender, dob = DateOf(users.Dob, users.UpDob), users.Mobile,
+                        users.Firstname, users.Middlename, users.Lastname, users.Gender, dob = DateOrNull(users.Dob, users.UpDob), users.Mobile,
                         users.workemail, users.Department, designationid = users.DesignationId == 0 ? (int?)null : users.DesignationId,
                         reportto = Chosen(users.ReportTo), joiningcostcenter = Chosen(users.JoiningCostCenter), users.Username
                     }, tx);
@@ -273,16 +273,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         private static string Chosen(string value)
         {
             return string.IsNullOrWhiteSpace(value) || value == "0" ? null : value;
-        }
-
-        private static DateTime? DateOf(DateTime dob, string upDob)
-        {
-            DateTime parsed;
-            if (!string.IsNullOrWhiteSpace(upDob) && DateTime.TryParse(upDob, out parsed))
-            {
-                return parsed;
-            }
-            return dob == default(DateTime) ? (DateTime?)null : dob;
         }
     }
 }
