@@ -175,7 +175,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>The role's decision (Approvalstatus: Verified/Approved/Returned/Rejected) on a waiting payment; null when it does not wait for the role.</summary>
         public string VerifyGeneralPayablebycash(GeneralPayablebyCashDetails nt)
         {
-            return CashDecide(CashPayment, "cashpayments", "voucherno", nt.Voucherno, nt.RoleID, nt.Approvalstatus, nt.ApprovalRemarks, nt.Createdby);
+            return Decide(CashPayment, "cashpayments", "voucherno", nt.Voucherno, nt.RoleID, nt.Approvalstatus, nt.ApprovalRemarks, nt.Createdby);
         }
 
         /// <summary>Corrects a returned payment and sends it for approval again.</summary>
@@ -263,7 +263,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string VerifyCCCashTransfer(CCCashTransferDetails nt)
         {
-            return CashDecide(CCCashTransferOperation, "cccashtransfers", "voucherno", nt.Voucherno, nt.RoleID, nt.Approvalstatus, nt.ApprovalRemarks, nt.Createdby);
+            return Decide(CCCashTransferOperation, "cccashtransfers", "voucherno", nt.Voucherno, nt.RoleID, nt.Approvalstatus, nt.ApprovalRemarks, nt.Createdby);
         }
 
         /// <summary>Corrects a returned transfer and sends it for approval again.</summary>
@@ -284,29 +284,6 @@ namespace TalvaroLocalApplication.BusinessLayer
                         status = Approvals.Start(CCCashTransferOperation, t.Voucherno, t.Createdby, tx), t.Voucherno
                     }, tx);
                 return "Submitted";
-            });
-        }
-
-        /// <summary>
-        /// One approval decision on a record of the table (key column = recordId): its status set to the result; the answer is
-        /// Approved/Verified/Returned/Rejected, or null when the record does not wait for the role.
-        /// </summary>
-        private static string CashDecide(int moid, string table, string key, string recordId, int roleId, string action, string remarks, string createdBy,
-            Action<NpgsqlTransaction> onActive = null)
-        {
-            return Db.InTransaction(tx =>
-            {
-                string status = Approvals.Decide(moid, recordId, roleId, action, remarks, createdBy, tx);
-                if (status == null)
-                {
-                    return null;
-                }
-                Db.Execute("update " + table + " set status = @status where " + key + "::text = @recordId", new { status, recordId }, tx);
-                if (status == Approvals.Active && onActive != null)
-                {
-                    onActive(tx);
-                }
-                return status == Approvals.Active ? Approvals.Approved : status == Approvals.Pending ? Approvals.Verified : status;
             });
         }
 

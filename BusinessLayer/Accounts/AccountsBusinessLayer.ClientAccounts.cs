@@ -206,7 +206,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string ApproveClientPO(ClientNewAndAmendPO clientPO)
         {
-            return CaDecide(ClientPONew, "clientpos", "pono", clientPO.pono, clientPO.RoleId, clientPO.Action, clientPO.ApprovalNote, clientPO.Createdby, null);
+            return Decide(ClientPONew, "clientpos", "pono", clientPO.pono, clientPO.RoleId, clientPO.Action, clientPO.ApprovalNote, clientPO.Createdby);
         }
 
         /// <summary>A returned PO corrected and submitted again.</summary>
@@ -259,7 +259,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string ApproveClientPOAmend(ClientNewAndAmendPO clientPO)
         {
-            return CaDecide(ClientPOAmendment, "clientpoamends", "amendpono", clientPO.Amendpono, clientPO.RoleId, clientPO.Action, clientPO.ApprovalNote, clientPO.Createdby,
+            return Decide(ClientPOAmendment, "clientpoamends", "amendpono", clientPO.Amendpono, clientPO.RoleId, clientPO.Action, clientPO.ApprovalNote, clientPO.Createdby,
                 t => CaApplyAmendment(clientPO.Amendpono, t));
         }
 
@@ -328,7 +328,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string ApproveClientInvoice(ClientInvoiceCreation invoice)
         {
-            return CaDecide(ClientInvoiceOp, "clientinvoices", "clientinvoiceno", invoice.ClientInvoiceNo, invoice.Roleid, invoice.Action, invoice.ApprovalNote, invoice.CreatedBy, null);
+            return Decide(ClientInvoiceOp, "clientinvoices", "clientinvoiceno", invoice.ClientInvoiceNo, invoice.Roleid, invoice.Action, invoice.ApprovalNote, invoice.CreatedBy);
         }
 
         public bool UpdateClientInvoiceCreation(ClientInvoiceCreation inv)
@@ -414,7 +414,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string ApproveClientRecievable(ClientRecievables rec)
         {
-            return CaDecide(ClientRecievableOp, "clientrecievables", "banktransactionid", rec.BankTransactionId.ToString(), rec.Roleid, rec.Action, rec.ApprovalNote, rec.Createdby,
+            return Decide(ClientRecievableOp, "clientrecievables", "banktransactionid", rec.BankTransactionId.ToString(), rec.Roleid, rec.Action, rec.ApprovalNote, rec.Createdby,
                 t => CaApplyRecievable(rec.BankTransactionId, t));
         }
 
@@ -533,7 +533,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string ApproveAdvancePayment(AdvancePayment pay)
         {
-            return CaDecide(ClientAdvanceOp, "advancepayments", "banktransactionid", pay.BankTransactionId.ToString(), pay.Roleid, pay.Action, pay.ApprovalNote, pay.Createdby, null);
+            return Decide(ClientAdvanceOp, "advancepayments", "banktransactionid", pay.BankTransactionId.ToString(), pay.Roleid, pay.Action, pay.ApprovalNote, pay.Createdby);
         }
 
         public string UpdateClientAdvancePayment(AdvancePayment pay)
@@ -610,7 +610,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string ApproveRetentionPayment(RetentionPayment pay)
         {
             int id = CaId(pay.BankTransactionRefNo, pay.BankTransactionId);
-            return CaDecide(RetentionOp, "retentionpayments", "banktransactionid", id.ToString(), pay.Roleid, pay.Action, pay.ApprovalNote, pay.Createdby,
+            return Decide(RetentionOp, "retentionpayments", "banktransactionid", id.ToString(), pay.Roleid, pay.Action, pay.ApprovalNote, pay.Createdby,
                 t => CaApplyRelease("retentionpayments", "retentionbalance", id, t));
         }
 
@@ -647,7 +647,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string ApproveHoldPayment(HoldPayment pay)
         {
             int id = pay.BankTransactionRefNo != 0 ? pay.BankTransactionRefNo : pay.BankTransactionId;
-            return CaDecide(HoldOp, "holdpayments", "banktransactionid", id.ToString(), pay.Roleid, pay.Action, pay.ApprovalNote, pay.Createdby,
+            return Decide(HoldOp, "holdpayments", "banktransactionid", id.ToString(), pay.Roleid, pay.Action, pay.ApprovalNote, pay.Createdby,
                 t => CaApplyRelease("holdpayments", "holdbalance", id, t));
         }
 
@@ -753,25 +753,6 @@ namespace TalvaroLocalApplication.BusinessLayer
                 whenActive?.Invoke(tx);
             }
             return status;
-        }
-
-        /// <summary>The role's decision on a record at its level: Verified, Approved (the last level; the record is active), Returned or Rejected; null when not waiting for the role.</summary>
-        private static string CaDecide(int moid, string table, string key, string id, int roleId, string action, string remarks, string by, Action<NpgsqlTransaction> whenActive)
-        {
-            return Db.InTransaction(tx =>
-            {
-                string status = Approvals.Decide(moid, id, roleId, action, remarks, by, tx);
-                if (status == null)
-                {
-                    return null;
-                }
-                Db.Execute($"update {table} set status = @status where {key}::text = @id", new { status, id }, tx);
-                if (status == Approvals.Active)
-                {
-                    whenActive?.Invoke(tx);
-                }
-                return status == Approvals.Active ? Approvals.Approved : status == Approvals.Pending ? Approvals.Verified : status;
-            });
         }
 
         /// <summary>Records waiting at the role's level, and the role's own records returned to it for correction.</summary>

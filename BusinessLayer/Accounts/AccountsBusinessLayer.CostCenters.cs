@@ -202,7 +202,8 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// A role's decision on a record waiting at its level; the record takes the approval's status. Returns "Verified" (moved on),
         /// "Approved" (active), "Returned" or "Rejected"; null when the record is not waiting for the role.
         /// </summary>
-        private static string Decide(int moid, string table, string key, string recordId, int roleId, string action, string remarks, string createdBy)
+        private static string Decide(int moid, string table, string key, string recordId, int roleId, string action, string remarks, string createdBy,
+            Action<NpgsqlTransaction> onActive = null)
         {
             return Db.InTransaction(tx =>
             {
@@ -212,6 +213,10 @@ namespace TalvaroLocalApplication.BusinessLayer
                     return null;
                 }
                 Db.Execute("update " + table + " set status = @status where " + key + "::text = @recordId", new { status, recordId }, tx);
+                if (status == Approvals.Active && onActive != null)
+                {
+                    onActive(tx);
+                }
                 return status == Approvals.Active ? Approvals.Approved : status == Approvals.Pending ? Approvals.Verified : status;
             });
         }

@@ -70,7 +70,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>The role's decision (Appstatus, remarks in Remarks); an approved entry to a cost centre adds to its cash.</summary>
         public string Verifycdb(CentralDayBook c)
         {
-            return CashDecide(CentralDayBookOperation, "centraldaybook", "rowid", c.Rowid, Convert.ToInt32(c.RoleID), c.Appstatus, c.Remarks, c.Createdby);
+            return Decide(CentralDayBookOperation, "centraldaybook", "rowid", c.Rowid, Convert.ToInt32(c.RoleID), c.Appstatus, c.Remarks, c.Createdby);
         }
 
         /// <summary>Corrects a returned entry and sends it for approval again.</summary>

@@ -42,7 +42,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                       values (@DCACode, @DCAName, @type, nullif(@TypeOfTax, 0), nullif(@NatureOfTax, 0), nullif(@ITCodeID, 0), @ITCheck,
                               @ccTypes, coalesce(@taxNos, '{}'::int[]), '0', @Createdby) returning dcaid",
                     DcaValues(dca), tx);
-                return Submitted(DcasMoid, "dcas", "dcaid", id, dca.Createdby, tx);
+                return Submit(DcasMoid, "dcas", "dcaid", id.ToString(), dca.Createdby, tx);
             });
         }
 
@@ -85,7 +85,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             {
                 Db.InTransaction(tx => UpdateDca(appDCA, tx));
             }
-            return Decided(DcasMoid, "dcas", "dcaid", appDCA.DCACodeID, appDCA.RoleId, appDCA.Action, appDCA.RemarksNote, appDCA.Createdby);
+            return Decide(DcasMoid, "dcas", "dcaid", appDCA.DCACodeID.ToString(), appDCA.RoleId, appDCA.Action, appDCA.RemarksNote, appDCA.Createdby);
         }
 
         public List<SubDCA> GetSubDCADetails()
@@ -101,7 +101,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     @"insert into subdcas (dcaid, subdcacode, subdcaname, itcodeid, status, createdby)
                       values (@DCACodeID, @SubDCACode, @SubDCAName, nullif(@ITCodeID, 0), '0', @Createdby) returning subdcaid",
                     new { subDca.DCACodeID, subDca.SubDCACode, subDca.SubDCAName, subDca.ITCodeID, subDca.Createdby }, tx);
-                return Submitted(SubDcasMoid, "subdcas", "subdcaid", id, subDca.Createdby, tx);
+                return Submit(SubDcasMoid, "subdcas", "subdcaid", id.ToString(), subDca.Createdby, tx);
             });
         }
 
@@ -129,7 +129,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             {
                 Db.InTransaction(tx => UpdateSubDca(appsubDCA, id, tx));
             }
-            return Decided(SubDcasMoid, "subdcas", "subdcaid", id, appsubDCA.RoleId, appsubDCA.Action, appsubDCA.RemarksNote, appsubDCA.Createdby);
+            return Decide(SubDcasMoid, "subdcas", "subdcaid", id.ToString(), appsubDCA.RoleId, appsubDCA.Action, appsubDCA.RemarksNote, appsubDCA.Createdby);
         }
 
         private static int UpdateDca(AddEditDCA dca, Npgsql.NpgsqlTransaction tx)

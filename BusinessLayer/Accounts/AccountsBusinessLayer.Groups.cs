@@ -55,7 +55,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                       values (cast(@NatureGroupId as int), @GroupName, @GroupDesc, @GrossProfitCalc, nullif(@IncomeExpenditureId, 0), '0', @Createdby)
                       returning id",
                     new { group.NatureGroupId, group.GroupName, group.GroupDesc, group.GrossProfitCalc, group.IncomeExpenditureId, group.Createdby }, tx);
-                return Submitted(GroupsMoid, "mastergroups", "id", id, group.Createdby, tx);
+                return Submit(GroupsMoid, "mastergroups", "id", id.ToString(), group.Createdby, tx);
             });
         }
 
@@ -87,7 +87,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string ApproveMasterGroup(MasterGroup mastergroup)
         {
             int id = mastergroup.Id != 0 ? mastergroup.Id : int.Parse(mastergroup.GroupId);
-            return Decided(GroupsMoid, "mastergroups", "id", id, mastergroup.RoleId, mastergroup.Action, mastergroup.ApprovalNote, mastergroup.Createdby);
+            return Decide(GroupsMoid, "mastergroups", "id", id.ToString(), mastergroup.RoleId, mastergroup.Action, mastergroup.ApprovalNote, mastergroup.Createdby);
         }
 
         // Sub groups (no parent) and child groups.
@@ -132,7 +132,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     @"insert into subgroups (groupid, name, description, status, createdby)
                       values (cast(coalesce(@GroupId, @MasterGroupId) as int), @Name, @Description, '0', @Createdby) returning id",
                     new { subGroup.GroupId, subGroup.MasterGroupId, subGroup.Name, subGroup.Description, subGroup.Createdby }, tx);
-                return Submitted(SubGroupsMoid, "subgroups", "id", id, subGroup.Createdby, tx);
+                return Submit(SubGroupsMoid, "subgroups", "id", id.ToString(), subGroup.Createdby, tx);
             });
         }
 
@@ -145,7 +145,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     @"insert into subgroups (groupid, parentid, name, description, status, createdby)
                       select p.groupid, p.id, @Name, @Description, '0', @Createdby from subgroups p where p.id = cast(@ParentId as int) returning id",
                     new { subGroup.ParentId, subGroup.Name, subGroup.Description, subGroup.Createdby }, tx);
-                return Submitted(ChildGroupsMoid, "subgroups", "id", id, subGroup.Createdby, tx);
+                return Submit(ChildGroupsMoid, "subgroups", "id", id.ToString(), subGroup.Createdby, tx);
             });
         }
 
@@ -200,7 +200,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string ApproveSubGroup(SubGroup subgroup)
         {
             int moid = subgroup.MOID == ChildGroupsMoid ? ChildGroupsMoid : SubGroupsMoid;
-            return Decided(moid, "subgroups", "id", subgroup.Id, subgroup.RoleId, subgroup.Action, subgroup.ApprovalNote, subgroup.Createdby);
+            return Decide(moid, "subgroups", "id", subgroup.Id.ToString(), subgroup.RoleId, subgroup.Action, subgroup.ApprovalNote, subgroup.Createdby);
         }
 
         private static List<SubGroup> PendingSubGroups(int moid, string roleId)
@@ -228,34 +228,11 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         // The approval steps shared by the groups, ledgers and DCA records (table and key are fixed names from this code).
 
-        /// <summary>Starts a new record at the first level of its operation.</summary>
-        private static string Submitted(int moid, string table, string key, int id, string createdBy, NpgsqlTransaction tx)
-        {
-            string status = Approvals.Start(moid, id.ToString(), createdBy, tx);
-            Db.Execute("update " + table + " set status = @status where " + key + " = @id", new { status, id }, tx);
-            return "Submitted";
-        }
-
         /// <summary>After an edit: a returned record is submitted again (back to the first level); others stay as they are.</summary>
         private static string Resubmitted(int moid, string table, string key, int id, string createdBy, NpgsqlTransaction tx)
         {
             string status = (string)Db.Scalar("select status from " + table + " where " + key + " = @id", new { id }, tx);
-            return status == Approvals.Returned ? Submitted(moid, table, key, id, createdBy, tx) : "Updated";
-        }
-
-        /// <summary>The role's decision on a record; null when the record is not waiting for the role.</summary>
-        private static string Decided(int moid, string table, string key, int id, int roleId, string action, string remarks, string createdBy)
-        {
-            return Db.InTransaction(tx =>
-            {
-                string status = Approvals.Decide(moid, id.ToString(), roleId, action, remarks, createdBy, tx);
-                if (status == null)
-                {
-                    return null;
-                }
-                Db.Execute("update " + table + " set status = @status where " + key + " = @id", new { status, id }, tx);
-                return status == Approvals.Active ? Approvals.Approved : status == Approvals.Pending ? Approvals.Verified : status;
-            });
+            return status == Approvals.Returned ? Submit(moid, table, key, id.ToString(), createdBy, tx) : "Updated";
         }
     }
 }

@@ -76,7 +76,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>The role's decision (Action, remarks in ApprovalNote); null when the invoice does not wait for the role.</summary>
         public string ApproveGenPayInvoice(GeneralPaymentInvoice g)
         {
-            return CashDecide(GeneralPaymentInvoiceOperation, "gpinvoices", "invoiceno", g.InvoiceNo, g.RoleId, g.Action, g.ApprovalNote, g.Createdby);
+            return Decide(GeneralPaymentInvoiceOperation, "gpinvoices", "invoiceno", g.InvoiceNo, g.RoleId, g.Action, g.ApprovalNote, g.Createdby);
         }
 
         public List<CostCenter> GetCostCentersbyType(string ccType, string subType)
@@ -127,7 +127,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string ApproveGeneralInvoice(GeneralInvoiceCreation g)
         {
-            return CashDecide(GeneralInvoiceOperation, "generalinvoices", "invoiceno", g.InvoiceNo.ToString(), g.RoleId, g.Action, g.ApprovalNote, g.Createdby);
+            return Decide(GeneralInvoiceOperation, "generalinvoices", "invoiceno", g.InvoiceNo.ToString(), g.RoleId, g.Action, g.ApprovalNote, g.Createdby);
         }
 
         /// <summary>The approved invoices of a cost centre with something left to pay.</summary>
@@ -206,12 +206,12 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string ApproveGenInvCashPayment(GeneralInvoicePayment p)
         {
-            return CashDecide(GenInvCashPayment, "generalinvoicepayments", "transactionrefno", p.TransactionRefNo, p.RoleId, p.Action, p.ApprovalNote, p.Createdby);
+            return Decide(GenInvCashPayment, "generalinvoicepayments", "transactionrefno", p.TransactionRefNo, p.RoleId, p.Action, p.ApprovalNote, p.Createdby);
         }
 
         public string ApproveGenInvBankPayment(GeneralInvoicePayment p)
         {
-            return CashDecide(GenInvBankPayment, "generalinvoicepayments", "transactionrefno", p.TransactionRefNo, p.RoleId, p.Action, p.ApprovalNote, p.Createdby);
+            return Decide(GenInvBankPayment, "generalinvoicepayments", "transactionrefno", p.TransactionRefNo, p.RoleId, p.Action, p.ApprovalNote, p.Createdby);
         }
     }
 }

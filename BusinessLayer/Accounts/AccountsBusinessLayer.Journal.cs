@@ -84,7 +84,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>The role's decision (Action) with ApprovalNote as remarks; null when the voucher does not wait for the role.</summary>
         public string ApproveJV(JournalVoucherCreation jv)
         {
-            return CashDecide(JournalVoucher, "journalvouchers", "tranno", jv.TranNo, jv.Roleid, jv.Action, jv.ApprovalNote, jv.CreatedBy);
+            return Decide(JournalVoucher, "journalvouchers", "tranno", jv.TranNo, jv.Roleid, jv.Action, jv.ApprovalNote, jv.CreatedBy);
         }
 
         /// <summary>Corrects a returned voucher (its lines replaced) and sends it for approval again.</summary>

@@ -51,7 +51,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                       values (@LedgerTypeId, nullif(@AccountHead, '0'), @AccountHeadRef, @groupId, @subGroupId,
                               @LedgerValueType, @LedgerName, @OpeningBalance, @date, '0', @Createdby) returning ledgerid",
                     LedgerValues(ledger), tx);
-                return Submitted(LedgersMoid, "ledgers", "ledgerid", id, ledger.Createdby, tx);
+                return Submit(LedgersMoid, "ledgers", "ledgerid", id.ToString(), ledger.Createdby, tx);
             });
         }
 
@@ -89,7 +89,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string ApproveLedger(LedgerCreation ledger)
         {
-            return Decided(LedgersMoid, "ledgers", "ledgerid", ledger.LedgerId, ledger.RoleId, ledger.Action, ledger.ApprovalNote, ledger.Createdby);
+            return Decide(LedgersMoid, "ledgers", "ledgerid", ledger.LedgerId.ToString(), ledger.RoleId, ledger.Action, ledger.ApprovalNote, ledger.Createdby);
         }
 
         private static object LedgerValues(LedgerCreation l)

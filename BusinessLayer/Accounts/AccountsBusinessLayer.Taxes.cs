@@ -122,16 +122,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>The approver's decision (Action) on a tax: Verified/Approved moves it on, Returned, Rejected; null when it does not wait for the role.</summary>
         private static string ApproveTax(CreateTaxes tax, int moid)
         {
-            return Db.InTransaction(tx =>
-            {
-                string status = Approvals.Decide(moid, tax.TaxId.ToString(), tax.RoleId, tax.Action, tax.ApprovalNote, tax.CreatedBy, tx);
-                if (status == null)
-                {
-                    return null;
-                }
-                Db.Execute("update taxes set status = @status where taxid = @TaxId", new { status, tax.TaxId }, tx);
-                return status == Approvals.Active ? Approvals.Approved : status == Approvals.Pending ? Approvals.Verified : status;
-            });
+            return Decide(moid, "taxes", "taxid", tax.TaxId.ToString(), tax.RoleId, tax.Action, tax.ApprovalNote, tax.CreatedBy);
         }
     }
 }

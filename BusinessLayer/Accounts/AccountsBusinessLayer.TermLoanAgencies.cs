@@ -89,16 +89,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>The approver's decision (Action) on an agency: Verified/Approved moves it on, Returned, Rejected; null when it does not wait for the role.</summary>
         public string ApproveTLAgency(AddTermLoan tl)
         {
-            return Db.InTransaction(tx =>
-            {
-                string status = Approvals.Decide(TermLoanAgency, tl.ID.ToString(), tl.RoleId, tl.Action, tl.RemarksNote, tl.Createdby, tx);
-                if (status == null)
-                {
-                    return null;
-                }
-                Db.Execute("update termloanagencies set status = @status where id = @ID", new { status, tl.ID }, tx);
-                return status == Approvals.Active ? Approvals.Approved : status == Approvals.Pending ? Approvals.Verified : status;
-            });
+            return Decide(TermLoanAgency, "termloanagencies", "id", tl.ID.ToString(), tl.RoleId, tl.Action, tl.RemarksNote, tl.Createdby);
         }
     }
 }

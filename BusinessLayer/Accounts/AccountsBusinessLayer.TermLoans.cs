@@ -69,7 +69,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string Verifytermloan(Termloancreation t)
         {
-            return CashDecide(TermLoan, "termloans", "termloanid", t.Termloanid.ToString(), t.RoleId, t.Appstatus, t.AppRemarks, t.Createdby);
+            return Decide(TermLoan, "termloans", "termloanid", t.Termloanid.ToString(), t.RoleId, t.Appstatus, t.AppRemarks, t.Createdby);
         }
 
         /// <summary>Corrects a returned loan and sends it for approval again.</summary>
@@ -156,7 +156,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string Verifytermloanpayment(TermloanPayment p)
         {
-            return CashDecide(TermLoanPaymentOperation, "termloanpayments", "tno", p.TNO, p.RoleId, p.Apprstatus, p.ApprovalRemarks, p.Createdby);
+            return Decide(TermLoanPaymentOperation, "termloanpayments", "tno", p.TNO, p.RoleId, p.Apprstatus, p.ApprovalRemarks, p.Createdby);
         }
 
         /// <summary>Corrects a returned payment and sends it for approval again.</summary>
