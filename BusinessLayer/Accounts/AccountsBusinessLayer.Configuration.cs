@@ -167,9 +167,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string SaveTDSConfigDetails(TDSConfigure creditdebitbalance)
         {
-            DateTime parsed;
-            DateTime? date = DateTime.TryParse(creditdebitbalance.Date, out parsed) ? parsed
-                : creditdebitbalance.TDSDate == default(DateTime) ? (DateTime?)null : creditdebitbalance.TDSDate;
+            DateTime? date = DateOrNull(creditdebitbalance.TDSDate, creditdebitbalance.Date);
             Db.Execute(
                 @"insert into tdsconfigurations (tdscode, dcacode, sdcacode, tdsdate, hufrate, otherrate, createdby)
                   values (@code, @DCACode, @SDCACode, @date, @HUFRate, @OtherRate, @Createdby)",

@@ -72,7 +72,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             int count = Db.Execute(
                 @"update ccoverheads set value = @Value, deptype = coalesce(@ReportType, deptype), wefdate = coalesce(@wef, wefdate), createdby = @Createdby
                   where id = (select id from currentccoverheads where cc_code = @CostCenter and reporttype = 'Depreciation')",
-                new { newlst.Value, newlst.ReportType, wef = Wef(newlst.wefdate), newlst.Createdby, newlst.CostCenter });
+                new { newlst.Value, newlst.ReportType, wef = BankDate(newlst.wefdate), newlst.Createdby, newlst.CostCenter });
             return count == 1 ? "Updated" : "No depreciation to update";
         }
 
@@ -81,14 +81,8 @@ namespace TalvaroLocalApplication.BusinessLayer
             Db.Execute(
                 @"insert into ccoverheads (cc_code, reporttype, interestrate, value, deptype, wefdate, createdby)
                   values (@CostCenter, @type, @rate, @value, @deptype, coalesce(@wef, current_date), @Createdby)",
-                new { entry.CostCenter, type, rate, value, deptype, wef = Wef(entry.wefdate), entry.Createdby });
+                new { entry.CostCenter, type, rate, value, deptype, wef = BankDate(entry.wefdate), entry.Createdby });
             return "Saved";
-        }
-
-        private static DateTime? Wef(string wefdate)
-        {
-            DateTime parsed;
-            return DateTime.TryParse(wefdate, out parsed) ? parsed : (DateTime?)null;
         }
     }
 }
