@@ -140,7 +140,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>A CC-bound role pays general invoices in cash from its cost centres; another role pays by bank, for any active cost centre.</summary>
         public InvPaymentAccess GetGeneralInvPayAccess(int roleId, int userId)
         {
-            bool cash = (string)Db.Scalar("select applicableforcc from userroles where roleid = @roleId", new { roleId }) == "Yes";
+            bool cash = CheckCCForRole(roleId) == "Yes";
             return new InvPaymentAccess
             {
                 CashAccess = cash,

@@ -162,7 +162,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             return new UserApplicableforCC
             {
-                ApplicableforCC = (string)Db.Scalar("select applicableforcc from userroles where roleid = @roleid", new { roleid }),
+                ApplicableforCC = CheckCCForRole(roleid),
                 UserCC = GetUserCC(roleid)
             };
         }
