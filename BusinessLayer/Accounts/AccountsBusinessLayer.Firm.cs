@@ -10,8 +10,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         // Set-up dashboards: per master operation asked for (in the order asked), whether an approval hierarchy is defined for it.
         public List<MasterWorkFlowStatus> GetMasterWorkFlowStatus(string statusIdsCsv, int roleId)
         {
-            int id = 0;
-            int[] ids = (statusIdsCsv ?? "").Split(',').Where(s => int.TryParse(s.Trim(), out id)).Select(s => int.Parse(s.Trim())).ToArray();
+            int[] ids = HierarchyCsvIds(statusIdsCsv).ToArray();
             return Db.Query<MasterWorkFlowStatus>(
                 @"select i.id as mid, m.operationcode as mastercode, @roleId as roleid,
                          exists(select 1 from workflowlevels w where w.moid = i.id) as workflowexist
