@@ -26,7 +26,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<CostCenter> GetAllCostCentersclient()
         {
-            return Db.Query<CostCenter>("select cc_id, cc_code, cc_name from costcenters where status = 'Active' order by cc_code");
+            return GetAllCostCenters();
         }
 
         public List<CostCenter> GetAmendCostCenters()
