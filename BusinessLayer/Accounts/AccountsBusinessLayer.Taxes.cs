@@ -74,9 +74,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                       values (@type, @moid, @dcaid, (select dcacode from dcas where dcaid = @dcaid), @SubDCA, @TaxName, @TaxNo, @stateid, @from,
                               @Remarks, '0', @CreatedBy) returning taxid",
                     TaxValues(tax, moid), tx);
-                string status = Approvals.Start(moid, taxid.ToString(), tax.CreatedBy, tx);
-                Db.Execute("update taxes set status = @status where taxid = @taxid", new { status, taxid }, tx);
-                return "Submitted";
+                return Submit(moid, "taxes", "taxid", taxid.ToString(), tax.CreatedBy, tx);
             });
         }
 
@@ -99,9 +97,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 {
                     return "Updated";
                 }
-                string restarted = Approvals.Start(moid, tax.TaxId.ToString(), tax.CreatedBy, tx);
-                Db.Execute("update taxes set status = @restarted where taxid = @TaxId", new { restarted, tax.TaxId }, tx);
-                return "Submitted";
+                return Submit(moid, "taxes", "taxid", tax.TaxId.ToString(), tax.CreatedBy, tx);
             });
         }
 

@@ -40,9 +40,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                       select n.id, 'TLA-' || lpad(n.id::text, 3, '0'), @AgencyName, @AgencyAddress, @NatureGroupId, @GroupId, @SubGroupId, '0', @Createdby
                       from (select nextval(pg_get_serial_sequence('termloanagencies', 'id'))::int as id) n returning id",
                     new { newagency.AgencyName, newagency.AgencyAddress, newagency.NatureGroupId, newagency.GroupId, newagency.SubGroupId, newagency.Createdby }, tx);
-                string status = Approvals.Start(TermLoanAgency, id.ToString(), newagency.Createdby, tx);
-                Db.Execute("update termloanagencies set status = @status where id = @id", new { status, id }, tx);
-                return "Submitted";
+                return Submit(TermLoanAgency, "termloanagencies", "id", id.ToString(), newagency.Createdby, tx);
             });
         }
 
@@ -66,9 +64,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 {
                     return "Updated";
                 }
-                string restarted = Approvals.Start(TermLoanAgency, newagency.ID.ToString(), newagency.Createdby, tx);
-                Db.Execute("update termloanagencies set status = @restarted where id = @ID", new { restarted, newagency.ID }, tx);
-                return "Submitted";
+                return Submit(TermLoanAgency, "termloanagencies", "id", newagency.ID.ToString(), newagency.Createdby, tx);
             });
         }
 

@@ -74,9 +74,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                         designationid = users.DesignationId == 0 ? (int?)null : users.DesignationId, reportto = Chosen(users.ReportTo),
                         joiningcostcenter = Chosen(users.JoiningCostCenter), Pending = Approvals.Pending, users.Createdby
                     }, tx);
-                string status = Approvals.Start(UserCreation, userid.ToString(), users.Createdby, tx);
-                Db.Execute("update employees set status = @status where userid = @userid", new { status, userid }, tx);
-                return "Submitted";
+                return Submit(UserCreation, "employees", "userid", userid.ToString(), users.Createdby, tx);
             });
         }
 
@@ -110,9 +108,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 if ((string)status == Approvals.Returned)
                 {
                     int userid = (int)Db.Scalar("select userid from employees where username = @Username", new { users.Username }, tx);
-                    string restarted = Approvals.Start(UserCreation, userid.ToString(), users.Createdby, tx);
-                    Db.Execute("update employees set status = @restarted where userid = @userid", new { restarted, userid }, tx);
-                    return "Submitted";
+                    return Submit(UserCreation, "employees", "userid", userid.ToString(), users.Createdby, tx);
                 }
                 return "Updated";
             });
