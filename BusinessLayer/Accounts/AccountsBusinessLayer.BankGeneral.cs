@@ -24,8 +24,8 @@ namespace TalvaroLocalApplication.BusinessLayer
             int.TryParse(g.BankId, out bankid);
             return new
             {
-                g.CCCode, g.DCACode, SubDcaCode = Chosen(g.SubDcaCode), g.Name, bankid, g.ModeofPay, g.Number, transactiondate = CaDateOf(g.TransactionDate),
-                amount = CaAmount(g.TransactionAmount), g.Remarks, g.BankTransactionRefNo
+                g.CCCode, g.DCACode, SubDcaCode = Chosen(g.SubDcaCode), g.Name, bankid, g.ModeofPay, g.Number, transactiondate = BankDate(g.TransactionDate),
+                amount = BankAmount(g.TransactionAmount), g.Remarks, g.BankTransactionRefNo
             };
         }
 

@@ -74,7 +74,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     new
                     {
                         p.GPCash_TransactionMode, p.OtherCash_CCCode, against = p.GPCash_TransactionMode == "2" ? p.GPCash_CCCode : p.OtherCash_CCCode,
-                        p.GPCash_InvoiceNo, invoicedate = DateOf(p.GPCash_Date, null), paiddate = DateOf(p.GPCash_PaidDate, null) ?? DateTime.Today,
+                        p.GPCash_InvoiceNo, invoicedate = DateOrNull(p.GPCash_Date, null), paiddate = DateOrNull(p.GPCash_PaidDate, null) ?? DateTime.Today,
                         p.GPCash_DCACode, p.GPCash_SDCACode, p.GPCash_Name, p.GPCash_Remarks, amount = decimal.Parse(p.GPCash_Amount), p.Createdby
                     }, tx);
                 string voucherno = "CV" + cid;
@@ -219,7 +219,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 int id = (int)Db.Scalar(
                     @"insert into cccashtransfers (fromcccode, tocccode, amount, remarks, transferdate, status, createdby)
                       values (@OtherCash_CCCode, @CashTransferCCCode, @amount, @CCTransferRemarks, @date, '0', @Createdby) returning transferid",
-                    new { t.OtherCash_CCCode, t.CashTransferCCCode, amount = decimal.Parse(t.CCTransferAmount), t.CCTransferRemarks, date = DateOf(t.CCTransferDate, null) ?? DateTime.Today, t.Createdby }, tx);
+                    new { t.OtherCash_CCCode, t.CashTransferCCCode, amount = decimal.Parse(t.CCTransferAmount), t.CCTransferRemarks, date = DateOrNull(t.CCTransferDate, null) ?? DateTime.Today, t.Createdby }, tx);
                 string voucherno = "CT" + id;
                 string status = Approvals.Start(CCCashTransferOperation, voucherno, t.Createdby, tx);
                 Db.Execute("update cccashtransfers set voucherno = @voucherno, status = @status where transferid = @id", new { voucherno, status, id }, tx);

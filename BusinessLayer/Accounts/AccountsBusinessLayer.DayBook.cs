@@ -37,7 +37,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     new
                     {
                         c.TransferType, cc = c.TransferType == "2" ? c.CostCenter : null, bank = c.TransferType == "1" ? int.Parse(c.Bankname) : (int?)null,
-                        c.Amount, c.Remarks, date = DateOf(c.TransferDate, null) ?? DateTime.Today, c.Createdby
+                        c.Amount, c.Remarks, date = DateOrNull(c.TransferDate, null) ?? DateTime.Today, c.Createdby
                     }, tx);
                 string status = Approvals.Start(CentralDayBookOperation, rowid.ToString(), c.Createdby, tx);
                 Db.Execute("update centraldaybook set status = @status where rowid = @rowid", new { status, rowid }, tx);

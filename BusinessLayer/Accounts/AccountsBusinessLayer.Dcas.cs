@@ -190,9 +190,9 @@ namespace TalvaroLocalApplication.BusinessLayer
                 {
                     BasicDCAInfo = Basic(),
                     MOID = DcasMoid,
-                    CCTypes = CCTypeIds(CCTypeIdList),
+                    CCTypes = HierarchyCsvIds(CCTypeIdList),
                     CCTypeNames = (CCTypeNameList ?? "").Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries).ToList(),
-                    TaxNos = CCTypeIds(TaxNoIdList)
+                    TaxNos = HierarchyCsvIds(TaxNoIdList)
                 };
             }
 

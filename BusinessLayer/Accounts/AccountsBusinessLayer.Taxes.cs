@@ -56,9 +56,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         private static object TaxValues(CreateTaxes tax, int moid)
         {
-            DateTime parsed;
-            DateTime? from = DateTime.TryParse(tax.AppFrom, out parsed) ? parsed
-                : tax.ApplicableFrom == default(DateTime) ? (DateTime?)null : tax.ApplicableFrom;
+            DateTime? from = DateOrNull(tax.ApplicableFrom, tax.AppFrom);
             return new
             {
                 tax.TaxId, dcaid = tax.DcaId == 0 ? (int?)null : tax.DcaId, tax.SubDCA, tax.TaxName, tax.TaxNo,
@@ -76,9 +74,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                       values (@type, @moid, @dcaid, (select dcacode from dcas where dcaid = @dcaid), @SubDCA, @TaxName, @TaxNo, @stateid, @from,
                               @Remarks, '0', @CreatedBy) returning taxid",
                     TaxValues(tax, moid), tx);
-                string status = Approvals.Start(moid, taxid.ToString(), tax.CreatedBy, tx);
-                Db.Execute("update taxes set status = @status where taxid = @taxid", new { status, taxid }, tx);
-                return "Submitted";
+                return Submit(moid, "taxes", "taxid", taxid.ToString(), tax.CreatedBy, tx);
             });
         }
 
@@ -101,9 +97,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                 {
                     return "Updated";
                 }
-                string restarted = Approvals.Start(moid, tax.TaxId.ToString(), tax.CreatedBy, tx);
-                Db.Execute("update taxes set status = @restarted where taxid = @TaxId", new { restarted, tax.TaxId }, tx);
-                return "Submitted";
+                return Submit(moid, "taxes", "taxid", tax.TaxId.ToString(), tax.CreatedBy, tx);
             });
         }
 
@@ -122,16 +116,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         /// <summary>The approver's decision (Action) on a tax: Verified/Approved moves it on, Returned, Rejected; null when it does not wait for the role.</summary>
         private static string ApproveTax(CreateTaxes tax, int moid)
         {
-            return Db.InTransaction(tx =>
-            {
-                string status = Approvals.Decide(moid, tax.TaxId.ToString(), tax.RoleId, tax.Action, tax.ApprovalNote, tax.CreatedBy, tx);
-                if (status == null)
-                {
-                    return null;
-                }
-                Db.Execute("update taxes set status = @status where taxid = @TaxId", new { status, tax.TaxId }, tx);
-                return status == Approvals.Active ? Approvals.Approved : status == Approvals.Pending ? Approvals.Verified : status;
-            });
+            return Decide(moid, "taxes", "taxid", tax.TaxId.ToString(), tax.RoleId, tax.Action, tax.ApprovalNote, tax.CreatedBy);
         }
     }
 }

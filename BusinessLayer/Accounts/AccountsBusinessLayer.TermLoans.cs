@@ -32,12 +32,12 @@ namespace TalvaroLocalApplication.BusinessLayer
             decimal disbursal = decimal.Parse(t.DisbursalAmt), processing = string.IsNullOrEmpty(t.ProcessingAmt) ? 0 : decimal.Parse(t.ProcessingAmt);
             return new
             {
-                t.LoanType, t.AgencyNo, applied = DateOf(t.LoanAppliedDate, null), disbursal, processing,
+                t.LoanType, t.AgencyNo, applied = DateOrNull(t.LoanAppliedDate, null), disbursal, processing,
                 total = string.IsNullOrEmpty(t.TotalAmt) ? disbursal + processing : decimal.Parse(t.TotalAmt),
-                istart = DateOf(t.Installmentstartdate, null), iend = DateOf(t.InstallmentEndDate, null),
+                istart = DateOrNull(t.Installmentstartdate, null), iend = DateOrNull(t.InstallmentEndDate, null),
                 nos = string.IsNullOrEmpty(t.InstallmentNos) ? (int?)null : int.Parse(t.InstallmentNos),
                 rate = string.IsNullOrEmpty(t.IntrestRate) ? (decimal?)null : decimal.Parse(t.IntrestRate),
-                t.Loanpurpose, t.BankName, bankdate = DateOf(t.Bankdate, null), t.Modeofpay, t.Instrumentno, t.Emitype, t.Emifrequency, t.Createdby,
+                t.Loanpurpose, t.BankName, bankdate = DateOrNull(t.Bankdate, null), t.Modeofpay, t.Instrumentno, t.Emitype, t.Emifrequency, t.Createdby,
                 t.Termloanid
             };
         }

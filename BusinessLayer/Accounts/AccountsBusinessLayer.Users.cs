@@ -70,13 +70,11 @@ namespace TalvaroLocalApplication.BusinessLayer
                     new
                     {
                         users.Username, password, users.Firstname, users.Middlename, users.Lastname, users.Gender,
-                        dob = DateOf(users.Dob, users.UpDob), users.Mobile, users.workemail, users.Category, users.Department,
+                        dob = DateOrNull(users.Dob, users.UpDob), users.Mobile, users.workemail, users.Category, users.Department,
                         designationid = users.DesignationId == 0 ? (int?)null : users.DesignationId, reportto = Chosen(users.ReportTo),
                         joiningcostcenter = Chosen(users.JoiningCostCenter), Pending = Approvals.Pending, users.Createdby
                     }, tx);
-                string status = Approvals.Start(UserCreation, userid.ToString(), users.Createdby, tx);
-                Db.Execute("update employees set status = @status where userid = @userid", new { status, userid }, tx);
-                return "Submitted";
+                return Submit(UserCreation, "employees", "userid", userid.ToString(), users.Createdby, tx);
             });
         }
 
@@ -103,16 +101,14 @@ namespace TalvaroLocalApplication.BusinessLayer
                       where username = @Username",
                     new
                     {
-                        users.Firstname, users.Middlename, users.Lastname, users.Gender, dob = DateOf(users.Dob, users.UpDob), users.Mobile,
+                        users.Firstname, users.Middlename, users.Lastname, users.Gender, dob = DateOrNull(users.Dob, users.UpDob), users.Mobile,
                         users.workemail, users.Department, designationid = users.DesignationId == 0 ? (int?)null : users.DesignationId,
                         reportto = Chosen(users.ReportTo), joiningcostcenter = Chosen(users.JoiningCostCenter), users.Username
                     }, tx);
                 if ((string)status == Approvals.Returned)
                 {
                     int userid = (int)Db.Scalar("select userid from employees where username = @Username", new { users.Username }, tx);
-                    string restarted = Approvals.Start(UserCreation, userid.ToString(), users.Createdby, tx);
-                    Db.Execute("update employees set status = @restarted where userid = @userid", new { restarted, userid }, tx);
-                    return "Submitted";
+                    return Submit(UserCreation, "employees", "userid", userid.ToString(), users.Createdby, tx);
                 }
                 return "Updated";
             });
@@ -162,7 +158,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             return new UserApplicableforCC
             {
-                ApplicableforCC = (string)Db.Scalar("select applicableforcc from userroles where roleid = @roleid", new { roleid }),
+                ApplicableforCC = CheckCCForRole(roleid),
                 UserCC = GetUserCC(roleid)
             };
         }
@@ -273,16 +269,6 @@ namespace TalvaroLocalApplication.BusinessLayer
         private static string Chosen(string value)
         {
             return string.IsNullOrWhiteSpace(value) || value == "0" ? null : value;
-        }
-
-        private static DateTime? DateOf(DateTime dob, string upDob)
-        {
-            DateTime parsed;
-            if (!string.IsNullOrWhiteSpace(upDob) && DateTime.TryParse(upDob, out parsed))
-            {
-                return parsed;
-            }
-            return dob == default(DateTime) ? (DateTime?)null : dob;
         }
     }
 }
