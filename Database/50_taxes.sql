@@ -13,11 +13,11 @@ from (values
 where masteroperations.moid = p.moid;
 
 -- A tax head: taxtype 'General' (MOID 118) or 'GST' (MOID 120), against an account head (dcaid, taxfor = its code)
--- and sub account head (moid follows taxtype; rows arranged elsewhere may leave it out); GST taxes carry a state. status: '0' waiting for approval, then 'Active', 'Returned', 'Rejected'.
+-- and sub account head; GST taxes carry a state. status: '0' waiting for approval, then 'Active', 'Returned', 'Rejected'.
 create table taxes (
     taxid          serial primary key,
     taxtype        varchar(10) not null check (taxtype in ('General', 'GST')),
-    moid           int references masteroperations (moid),
+    moid           int not null references masteroperations (moid),
     dcaid          int,
     taxfor         varchar(20),
     subdca         varchar(50),

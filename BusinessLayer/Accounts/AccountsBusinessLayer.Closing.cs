@@ -94,14 +94,11 @@ namespace TalvaroLocalApplication.BusinessLayer
             });
         }
 
-        /// <summary>The record's status becomes 'Closed' (where its master's table is there).</summary>
+        /// <summary>The record's status becomes 'Closed'.</summary>
         private static void CloseRecord(string closingFor, string code, NpgsqlTransaction tx)
         {
             var closing = Closings[closingFor];
-            if (Db.Scalar("select to_regclass(@table)::text", new { table = closing.Item2 }, tx) != null)
-            {
-                Db.Execute("update " + closing.Item2 + " set status = 'Closed' where " + closing.Item3 + "::text = @code", new { code }, tx);
-            }
+            Db.Execute("update " + closing.Item2 + " set status = 'Closed' where " + closing.Item3 + "::text = @code", new { code }, tx);
         }
 
         public AddBankDetails GetBankCloseVerificationPendings(int bankId, int roleId) { return CloseStateOf<AddBankDetails>("Bank", bankId.ToString(), roleId); }

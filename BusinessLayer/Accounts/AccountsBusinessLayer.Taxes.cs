@@ -49,7 +49,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string ApproveTaxGeneral(CreateTaxes gentax) { return ApproveTax(gentax, GeneralTax); }
 
         private const string TaxColumns =
-            @"select t.taxid, t.taxtype, case t.taxtype when 'GST' then 120 else 118 end as moid, coalesce(t.dcaid, 0) as dcaid, t.taxfor, t.subdca, t.taxname, t.taxno,
+            @"select t.taxid, t.taxtype, t.moid, coalesce(t.dcaid, 0) as dcaid, t.taxfor, t.subdca, t.taxname, t.taxno,
                      coalesce(t.stateid, 0) as stateid, s.state_name as state, t.applicablefrom, to_char(t.applicablefrom, 'YYYY-MM-DD') as appfrom,
                      t.remarks, t.status, t.createdby, t.createddate
               from taxes t left join states s on s.state_id = t.stateid";
@@ -110,8 +110,8 @@ namespace TalvaroLocalApplication.BusinessLayer
         private static List<CreateTaxes> TaxesWaiting(int moid, string roleId)
         {
             return Db.Query<CreateTaxes>(
-                TaxColumns + " join pendingapprovals p on p.moid = @moid and p.recordid = t.taxid::text where t.taxtype = @type and p.roleid = @role order by t.taxid",
-                new { moid, type = moid == GstTax ? "GST" : "General", role = Convert.ToInt32(roleId) });
+                TaxColumns + " join pendingapprovals p on p.moid = @moid and p.recordid = t.taxid::text where p.roleid = @role order by t.taxid",
+                new { moid, role = Convert.ToInt32(roleId) });
         }
 
         private static CreateTaxes TaxById(int taxid)
@@ -130,7 +130,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     return null;
                 }
                 Db.Execute("update taxes set status = @status where taxid = @TaxId", new { status, tax.TaxId }, tx);
-                return status == Approvals.Active ? Approvals.Approved : status == Approvals.Pending ? Approvals.Verified : status;
+                return BudgetOutcome(status);
             });
         }
     }

@@ -97,7 +97,7 @@ namespace TalvaroLocalApplication.BusinessLayer
                     return null;
                 }
                 Db.Execute("update termloanagencies set status = @status where id = @ID", new { status, tl.ID }, tx);
-                return status == Approvals.Active ? Approvals.Approved : status == Approvals.Pending ? Approvals.Verified : status;
+                return BudgetOutcome(status);
             });
         }
     }
