@@ -10,10 +10,10 @@ public class BudgetTests
         get { int y = DateTime.Today.AddMonths(-3).Year; return $"{y}-{(y + 1) % 100:00}"; }
     }
 
-    private static string NewCC()
+    internal static string NewCC()
     {
         string cc = "B" + Guid.NewGuid().ToString("N")[..8];
-        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Budget ' || @c, 'Performing')", ("c", cc));
+        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Site', 'Performing')", ("c", cc));
         return cc;
     }
 

@@ -136,8 +136,7 @@ public class ConfigurationTests
     {
         var admin = Admin();
         var chief = SignedIn(102);
-        string cc = TaxTests.Unique("C");
-        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Site', 'Performing')", ("c", cc));
+        string cc = BudgetTests.NewCC();
         Levels(901, 102);
         try
         {
@@ -161,8 +160,7 @@ public class ConfigurationTests
     {
         var admin = Admin();
         var (dca, sub) = NewSubDca();
-        string cc = TaxTests.Unique("C"), code = TaxTests.Unique("X");
-        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Site', 'Performing')", ("c", cc));
+        string cc = BudgetTests.NewCC(), code = TaxTests.Unique("X");
         Db.Execute("insert into itcodes (itcode, itname) values (@c, 'I')", ("c", code));
         Db.Execute("insert into clients (client_code, client_name) values (@c, 'C')", ("c", code));
         Db.Execute("insert into subclients (subclientcode, clientcode, branch) values (@c, @c, 'B')", ("c", code));
@@ -199,18 +197,11 @@ public class ConfigurationTests
         Assert.Equal("Closed", Db.Scalar("select status from bankdetails where bankid = @b", ("b", int.Parse(bank))));
     }
 
-    private static string NewCostCenter()
-    {
-        string cc = TaxTests.Unique("C");
-        Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Site', 'Performing')", ("c", cc));
-        return cc;
-    }
-
     [Fact]
     public void AccruedInterestAndOverheadPercentApplyFromTheirLatestDate()
     {
         var admin = Admin();
-        string cc = NewCostCenter();
+        string cc = BudgetTests.NewCC();
         Assert.Contains("<option value=\"" + cc + "\">" + cc + " - Site</option>", admin.Page("/Home/AccruedInterestConfig"));
         Assert.Equal("Saved", Status(admin.Json("/Home/SaveCCAccurateValues", ("CostCenter", cc), ("InterestRate", "8.5"), ("wefdate", "2026-04-01"))));
         admin.Json("/Home/SaveCCAccurateValues", ("CostCenter", cc), ("InterestRate", "9"), ("wefdate", "2026-01-01"));
@@ -232,7 +223,7 @@ public class ConfigurationTests
     public void DepreciationIsAddedThenUpdatedAndAnUpdateNeedsOne()
     {
         var admin = Admin();
-        string cc = NewCostCenter();
+        string cc = BudgetTests.NewCC();
         Assert.Contains("DepreciationPercentage", admin.Page("/Home/DepreciationConfig"));
         (string, string)[] update = { ("Otype", "Update"), ("ReportType", "DepreciationValue"), ("CostCenter", cc), ("Value", "1200") };
         Assert.Equal("No depreciation to update", Status(admin.Json("/Home/SaveCCDepValues", update)));
