@@ -93,11 +93,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<CCDetails> GetCCBudgetDetailsByCodeForReport(string ccCode, string fyYear)
         {
-            return Db.Query<CCDetails>(
-                @"select c.cc_id, c.cc_code, c.cc_name, c.cc_type, c.cc_subtype, b.ccbudgetid, b.fyyear, b.status,
-                         b.budgetvalue::text as budgetvalue, b.balancebudget::text as balancebudget
-                  from ccbudgets b join costcenters c on c.cc_code = b.cc_code
-                  where b.cc_code = @ccCode and b.fyyear = @fyYear and b.status = 'Active'", new { ccCode, fyYear });
+            return Db.Query<CCDetails>(BudgetCCColumns + "where b.cc_code = @ccCode and b.fyyear = @fyYear and b.status = 'Active'", new { ccCode, fyYear });
         }
     }
 }
