@@ -8,8 +8,7 @@ on conflict (moid) do nothing;
 update masteroperations set notificationpath = p.path
 from (values
     (118, 'AccountsApproval/VerifyTaxGeneral'),
-    (120, 'AccountsApproval/VerifyTaxGST'),
-    (236, 'AccountsApproval/VerifyTermLoanAgency')) as p (moid, path)
+    (120, 'AccountsApproval/VerifyTaxGST')) as p (moid, path)
 where masteroperations.moid = p.moid;
 
 -- A tax head: taxtype 'General' (MOID 118) or 'GST' (MOID 120), against an account head (dcaid, taxfor = its code)
