@@ -14,7 +14,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         private const string AgencyColumns =
             @"select a.id, a.agencyid, a.agencyname, a.agencyaddress, a.naturegroupid, a.groupid, a.subgroupid, a.status,
-                     a.status as agencystatus, a.status as agencyaprstatus, a.createdby,
+                     a.status as agencystatus, a.status as agencyaprstatus, a.createdby, 236 as moid,
                      (select n.naturegroupname from naturofgroups n where n.naturegroupid::text = a.naturegroupid) as naturegroupname,
                      (select g.groupname from mastergroups g where g.id::text = a.groupid) as groupname,
                      (select s.name from subgroups s where s.id::text = a.subgroupid) as subgroupname,
@@ -75,15 +75,14 @@ namespace TalvaroLocalApplication.BusinessLayer
         public List<AddTermLoan> GetApprovalTLAgency(string roleid)
         {
             return Db.Query<AddTermLoan>(
-                AgencyColumns.Replace("a.createdby,", "a.createdby, p.moid,") + " join pendingapprovals p on p.moid = @TermLoanAgency and p.recordid = a.id::text where p.roleid = @role order by a.id",
+                AgencyColumns + " join pendingapprovals p on p.moid = @TermLoanAgency and p.recordid = a.id::text where p.roleid = @role order by a.id",
                 new { TermLoanAgency, role = Convert.ToInt32(roleid) });
         }
 
         /// <summary>One agency by its id (or its code).</summary>
         public AddTermLoan GetApproveTLAgencyCodebyid(string id)
         {
-            return Db.Single<AddTermLoan>(AgencyColumns.Replace("a.createdby,", "a.createdby, @TermLoanAgency as moid,") + " where a.id::text = @id or a.agencyid = @id",
-                new { TermLoanAgency, id });
+            return Db.Single<AddTermLoan>(AgencyColumns + " where a.id::text = @id or a.agencyid = @id", new { id });
         }
 
         /// <summary>The approver's decision (Action) on an agency: Verified/Approved moves it on, Returned, Rejected; null when it does not wait for the role.</summary>
