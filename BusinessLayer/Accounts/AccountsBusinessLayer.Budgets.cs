@@ -55,20 +55,19 @@ namespace TalvaroLocalApplication.BusinessLayer
         // ---- Lookups
 
         /// <summary>The financial years ("2026-27", April to March) around today.</summary>
+        private const string FinancialYears =
+            @"select to_char(y, 'YYYY') || '-' || to_char(y + interval '1 year', 'YY') as year
+              from generate_series(date_trunc('year', now() - interval '3 months') - interval '1 year',
+                                   date_trunc('year', now() - interval '3 months') + interval '1 year', interval '1 year') as y";
+
         public List<CC_FinancialYear> GetCCFinancialYear()
         {
-            return Db.Query<CC_FinancialYear>(
-                @"select to_char(y, 'YYYY') || '-' || to_char(y + interval '1 year', 'YY') as year
-                  from generate_series(date_trunc('year', now() - interval '3 months') - interval '1 year',
-                                       date_trunc('year', now() - interval '3 months') + interval '1 year', interval '1 year') as y order by y");
+            return Db.Query<CC_FinancialYear>(FinancialYears + " order by year");
         }
 
         public List<Years> GetAllFinancialYears()
         {
-            return Db.Query<Years>(
-                @"select year, year as yearvalue from (select fyyear as year from ccbudgets union
-                  select to_char(y, 'YYYY') || '-' || to_char(y + interval '1 year', 'YY') from generate_series(date_trunc('year', now() - interval '3 months') - interval '1 year',
-                         date_trunc('year', now() - interval '3 months') + interval '1 year', interval '1 year') as y) as years order by year");
+            return Db.Query<Years>("select year, year as yearvalue from (select fyyear as year from ccbudgets union " + FinancialYears + ") as years order by year");
         }
 
         public List<CostCenter> GetCostCenters(string cctype, string subtype)
