@@ -167,9 +167,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public string SaveTDSConfigDetails(TDSConfigure creditdebitbalance)
         {
-            DateTime parsed;
-            DateTime? date = DateTime.TryParse(creditdebitbalance.Date, out parsed) ? parsed
-                : creditdebitbalance.TDSDate == default(DateTime) ? (DateTime?)null : creditdebitbalance.TDSDate;
+            DateTime? date = Wef(creditdebitbalance.Date) ?? (creditdebitbalance.TDSDate == default(DateTime) ? (DateTime?)null : creditdebitbalance.TDSDate);
             Db.Execute(
                 @"insert into tdsconfigurations (tdscode, dcacode, sdcacode, tdsdate, hufrate, otherrate, createdby)
                   values (@code, @DCACode, @SDCACode, @date, @HUFRate, @OtherRate, @Createdby)",

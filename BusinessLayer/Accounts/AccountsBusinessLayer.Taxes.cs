@@ -56,9 +56,7 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         private static object TaxValues(CreateTaxes tax, int moid)
         {
-            DateTime parsed;
-            DateTime? from = DateTime.TryParse(tax.AppFrom, out parsed) ? parsed
-                : tax.ApplicableFrom == default(DateTime) ? (DateTime?)null : tax.ApplicableFrom;
+            DateTime? from = Wef(tax.AppFrom) ?? (tax.ApplicableFrom == default(DateTime) ? (DateTime?)null : tax.ApplicableFrom);
             return new
             {
                 tax.TaxId, dcaid = tax.DcaId == 0 ? (int?)null : tax.DcaId, tax.SubDCA, tax.TaxName, tax.TaxNo,
