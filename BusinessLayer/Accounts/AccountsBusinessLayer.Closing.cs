@@ -147,13 +147,8 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<DCAdetails> GetCloseDCADetailsbyRoleid(int roleid, string linenofunctionality)
         {
-            var waiting = ClosesWaiting<DCAdetails>("DCA", roleid, "dcacode", "dcaname");
-            var records = ClosesWaiting<BasicDCADetails>("DCA", roleid, "dcacode", "dcaname");
-            for (int i = 0; i < waiting.Count; i++)
-            {
-                waiting[i].BasicDCAInfo = records[i];
-            }
-            return waiting;
+            return ClosesWaiting<DCAdetails>("DCA", roleid, "dcacode", "dcaname")
+                .Zip(ClosesWaiting<BasicDCADetails>("DCA", roleid, "dcacode", "dcaname"), (waiting, record) => { waiting.BasicDCAInfo = record; return waiting; }).ToList();
         }
 
         public SubDCA GetSubDCACloseVerificationPendings(string subDcacode, int roleId) { return CloseStateOf<SubDCA>("SubDCA", subDcacode, roleId); }
