@@ -94,14 +94,11 @@ namespace TalvaroLocalApplication.BusinessLayer
             });
         }
 
-        /// <summary>The record's status becomes 'Closed' (where its master's table is there).</summary>
+        /// <summary>The record's status becomes 'Closed'.</summary>
         private static void CloseRecord(string closingFor, string code, NpgsqlTransaction tx)
         {
             var closing = Closings[closingFor];
-            if (Db.Scalar("select to_regclass(@table)::text", new { table = closing.Item2 }, tx) != null)
-            {
-                Db.Execute("update " + closing.Item2 + " set status = 'Closed' where " + closing.Item3 + "::text = @code", new { code }, tx);
-            }
+            Db.Execute("update " + closing.Item2 + " set status = 'Closed' where " + closing.Item3 + "::text = @code", new { code }, tx);
         }
 
         public AddBankDetails GetBankCloseVerificationPendings(int bankId, int roleId) { return CloseStateOf<AddBankDetails>("Bank", bankId.ToString(), roleId); }
@@ -150,13 +147,8 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<DCAdetails> GetCloseDCADetailsbyRoleid(int roleid, string linenofunctionality)
         {
-            var waiting = ClosesWaiting<DCAdetails>("DCA", roleid, "dcacode", "dcaname");
-            var records = ClosesWaiting<BasicDCADetails>("DCA", roleid, "dcacode", "dcaname");
-            for (int i = 0; i < waiting.Count; i++)
-            {
-                waiting[i].BasicDCAInfo = records[i];
-            }
-            return waiting;
+            return ClosesWaiting<DCAdetails>("DCA", roleid, "dcacode", "dcaname")
+                .Zip(ClosesWaiting<BasicDCADetails>("DCA", roleid, "dcacode", "dcaname"), (waiting, record) => { waiting.BasicDCAInfo = record; return waiting; }).ToList();
         }
 
         public SubDCA GetSubDCACloseVerificationPendings(string subDcacode, int roleId) { return CloseStateOf<SubDCA>("SubDCA", subDcacode, roleId); }
