@@ -200,6 +200,7 @@ public class BudgetTests
         Assert.Contains("Submit again", admin.Page($"/AccountsApproval/ViewApproveCCAmendBudget?AmedBudgetid={id}&AmendType=Addition"));
         Assert.Equal("Submitted", Status(admin, "/AccountsApproval/UpdateCCAmendBudget", ("CCBudgetAmendmentid", id), ("AmendmentType", "Addition"), ("AmendedValue", "6000")));
         Assert.Equal("10000.00", Row("ccbudgets", "budgetvalue", "cc_code = @c", ("c", cc)));
+        Assert.Contains("<td>New budget</td><td>16000.00</td>", chief.Page($"/AccountsApproval/ViewApproveCCAmendBudget?AmedBudgetid={id}&AmendType=Addition"));
         Assert.Equal("Approved", Status(chief, "/AccountsApproval/saveCCAmendApproval", ("CCBudgetAmendmentid", id), ("VerificationType", "Approved")));
         Assert.Contains("<td>16000.00</td><td>7000.00</td><td>Active</td>", admin.Page("/Budget/ViewCCDetailsGrid?Year=" + Fy));
     }
@@ -238,10 +239,13 @@ public class BudgetTests
         Assert.Equal("4700.00", Row("dcabudgets", "dcabudgetbalance", "cccode = @c and dcacode = @d", ("c", cc), ("d", d2)));
         Assert.Equal("500.00", Row("ccbudgets", "balancebudget", "cc_code = @c", ("c", cc)));
 
-        Levels(136);
+        Levels(136, 102);
         Assert.Equal("Submitted", Data(admin, "/Budget/AssignDCABudgetFromAmendment", ("CCCode", cc), ("FYyear", Fy),
             ("DCABudgetDetails[0].DCACode", d3), ("DCABudgetDetails[0].DCABudgetValue", "500")));
         Assert.Equal("0.00", Row("ccbudgets", "balancebudget", "cc_code = @c", ("c", cc)));
+        Assert.Equal("Returned", Status(chief, "/AccountsApproval/ApproveDCABudget", ("CCCode", cc), ("FYyear", Fy), ("Action", "Returned")));
+        Assert.Contains(cc, admin.Page("/AccountsApproval/VerifyDCABudgetGrid"));
+        Assert.Equal("Submitted", Status(admin, "/AccountsApproval/UpdateDCAAssignedBudget", ("UCCCode", cc), ("UFYyear", Fy), ("UDCACode", d3), ("UDcaAmounts", "400")));
     }
 
     [Fact]

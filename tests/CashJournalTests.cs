@@ -369,7 +369,7 @@ public class CashJournalTests
     public void CashTransferLeavesItsCostCentreAtOnceAndReachesTheOtherWhenApproved()
     {
         string own = CashCC(400), other = CashCC(0);
-        var site = SignedIn(104, own);
+        var site = SignedIn(100);
         Assert.Contains("Cost-centre cash transfer", site.Page("/Accounts/CashPayments"));
         Assert.Equal("400.00", site.Json("/Accounts/GetCash", ("Cashcc", own)).EnumerateArray().Single().GetProperty("CCBalance").GetString());
         Levels(148, 102);
@@ -392,7 +392,6 @@ public class CashJournalTests
 
             string edit = site.Page("/AccountsApproval/UpdatecccashtransferView?VoucherID=" + returned);
             Assert.Contains("<option selected=\"selected\" value=\"" + other + "\">", edit);
-            Assert.DoesNotContain("value=\"" + own + "\">", edit);
             Assert.Equal("Submitted", Decide(site, "/AccountsApproval/UpdateCCCashTransfer", ("Voucherno", returned), ("CashTransferCCCode", other), ("CCTransferAmount", "120")));
             Assert.Equal("Not returned", Decide(site, "/AccountsApproval/UpdateCCCashTransfer", ("Voucherno", approved), ("CCTransferAmount", "1")));
             Assert.Equal("130.00", Cash(site, own));

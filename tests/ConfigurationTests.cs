@@ -26,6 +26,7 @@ public class ConfigurationTests
         string cc = TaxTests.Unique("C");
         Db.Execute("insert into costcenters (cc_code, cc_name, cc_type) values (@c, 'Site ' || @c, 'Performing')", ("c", cc));
         Assert.Contains(cc + " - Site " + cc, admin.Json("/Accounts/GetAllcodes", ("code", "CostCenter"), ("codetext", ""), ("codefor", "CashPayment")).ToString());
+        Db.Execute("insert into approvals (moid, recordid, workflowlevelid, status) select 120, cc_id::text, 1, '0' from costcenters where cc_code = @c on conflict do nothing", ("c", cc));
         Assert.Equal("False", Respid(admin.Json("/Accounts/Checkexistpending", ("AllCode", cc))));
 
         (string, string)[] setting = { ("Configurationfor", "CashPayment"), ("Code", "CostCenter"), ("AllCode", cc), ("ConfigValue", "Yes") };
@@ -35,7 +36,7 @@ public class ConfigurationTests
         Assert.Equal("No", current[0].GetProperty("ConfigValue").GetString());
         Assert.Contains("<td>CostCenter</td><td>" + cc + "</td><td>No</td>", admin.Page("/Accounts/ViewConfiginfo?code=CashPayment"));
 
-        Db.Execute("insert into approvals (moid, recordid, workflowlevelid, status) select 106, cc_id::text, 1, '0' from costcenters where cc_code = @c", ("c", cc));
+        Db.Execute("insert into approvals (moid, recordid, workflowlevelid, status) values (106, @c, 1, '0')", ("c", cc));
         Assert.Equal("True", Respid(admin.Json("/Accounts/Checkexistpending", ("AllCode", cc))));
     }
 

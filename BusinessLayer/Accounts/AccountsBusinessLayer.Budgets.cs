@@ -237,7 +237,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             var rows = assign.DCABudgetDetails ?? new List<DCABudgetDetails>();
             return SaveDcaBudgets(assign.CCCode, assign.FYyear, string.Join(",", rows.Select(r => r.DCACode)),
-                string.Join(",", rows.Select(r => r.DCABudgetValue.ToString(CultureInfo.InvariantCulture))), assign.Remarks, null);
+                string.Join(",", rows.Select(r => r.DCABudgetValue.ToString(CultureInfo.InvariantCulture))), assign.Remarks, assign.CreatedBy);
         }
 
         /// <summary>
@@ -449,8 +449,11 @@ namespace TalvaroLocalApplication.BusinessLayer
                 {
                     return "Amendment exceeds the balance budget of the cost center";
                 }
-                Db.Execute("update ccbudgetamendments set amendmenttype = @type, amendedvalue = @AmendedValue where ccbudgetamendmentid = @CCBudgetAmendmentid",
-                    new { type = amend.AmendmentType == Subtraction ? Subtraction : "Addition", amend.AmendedValue, amend.CCBudgetAmendmentid }, tx);
+                Db.Execute(
+                    @"update ccbudgetamendments set amendmenttype = @type, amendedvalue = @AmendedValue, newbudget = oldbudget + @delta,
+                         newbudgetbalance = oldbudgetbalance + @delta where ccbudgetamendmentid = @CCBudgetAmendmentid",
+                    new { type = amend.AmendmentType == Subtraction ? Subtraction : "Addition", amend.AmendedValue,
+                          delta = AmendDelta(amend.AmendmentType, amend.AmendedValue), amend.CCBudgetAmendmentid }, tx);
                 SubmitCCAmend(amend.CCBudgetAmendmentid, amend.CreatedBy, tx);
                 return "Submitted";
             });

@@ -53,9 +53,9 @@ namespace TalvaroLocalApplication.BusinessLayer
         public bool Checkexistpending(PageConfiguration1 codetype)
         {
             return (bool)Db.Scalar(
-                @"select exists(select 1 from approvals where status = '0' and recordid in
-                    (@AllCode, (select cc_id::text from costcenters where cc_code = @AllCode), (select dcaid::text from dcas where dcacode = @AllCode)))",
-                new { codetype.AllCode });
+                @"select exists(select 1 from approvals where status = '0' and (moid = @CostCenterCreation and recordid = @AllCode
+                    or moid = @DcasMoid and recordid = (select dcaid::text from dcas where dcacode = @AllCode)))",
+                new { codetype.AllCode, CostCenterCreation, DcasMoid });
         }
 
         public string Saveplcdetails(PageConfiguration1 ratenote)

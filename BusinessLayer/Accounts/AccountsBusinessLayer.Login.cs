@@ -20,7 +20,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             UserInformation user = Db.Single<UserInformation>(
                 @"select true as isvaliduser, u.isfirsttimelogin, u.uid, r.roleid as userroleid, r.rolecode as userrolecode,
                          exists(select 1 from firminfo) as isfirmexist,
-                         string_agg(c.cc_code, ',' order by c.cc_code) as cccodes,
+                         coalesce(string_agg(c.cc_code, ',' order by c.cc_code), '') as cccodes,
                          string_agg(c.cc_code || '-' || c.cc_name, ',' order by c.cc_code) as cccodeswithnames
                   from users u join userroles r on r.roleid = u.roleid
                   left join usercostcenters uc on uc.uid = u.uid left join costcenters c on c.cc_code = uc.cc_code

@@ -17,5 +17,6 @@ namespace TalvaroLocalApplication.BusinessLayer.DomainEntities
         public List<CCDetails> budgerCClist { get; set; }
         public List<CC_FinancialYear> budgetYear { get; set; }
         public Int32 RoleId { get; set; }
+        public string CreatedBy { get; set; }
     }
 }

@@ -437,6 +437,7 @@ namespace LanroMex.Controllers.Budget
                 assignDCABudget.RoleId = Convert.ToInt32(Session["Roleid"]);
                 TalvaroLocalApplication.BusinessLayer.DomainEntities.AssignDCABudget assignDCABudgetEntity = new TalvaroLocalApplication.BusinessLayer.DomainEntities.AssignDCABudget();
                 assignDCABudgetEntity = Mapper.Map<AssignDCABudget, TalvaroLocalApplication.BusinessLayer.DomainEntities.AssignDCABudget>(assignDCABudget);
+                assignDCABudgetEntity.CreatedBy = Session["Createdby"].ToString();
                 result = _accountsBusiness.AssignDCABudgetFromAmendment(assignDCABudgetEntity);
 
             }
