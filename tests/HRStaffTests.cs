@@ -145,6 +145,12 @@ public class HRStaffTests
         Assert.Contains("NotExists", hr.Json("/HR/CheckDocuments").GetProperty("msg").GetString());
         Assert.Equal("Submited", hr.Json("/HR/StoreDocuments", ("Pdfbase64", Photo), ("name", "Resume"), ("path", "cv.pdf"), ("filetype", "Pdf")).GetString());
         Assert.Contains("AutoCAD", hr.Page("/HR/TechnicalQualificationGrid"));
+        foreach (var (insert, field, grid) in new[] { ("InsertFamilyMemberData", "FMName", "FamilyMembersGrid"), ("InsertChildMemberData", "ChildName", "ChildrenGrid"),
+            ("InsertTechnicalQualificationData", "TechnicalSkill", "TechnicalQualificationGrid"), ("InsertExperienceHistoryData", "OrganisationName", "ExperienceHistoryGrid") })
+        {
+            hr.Json("/HR/" + insert, (field, "D'Souza"));
+            Assert.Contains("'D\\u0027Souza' })\">Delete", hr.Page("/HR/" + grid));
+        }
         Assert.Contains(">Resume<", hr.Page("/HR/EmpDocumentGrid"));
         Assert.Contains("application/pdf;base64," + Photo, hr.Page("/HR/DocumentPreview?Name=Resume"));
         Assert.Equal("Deleted", Message(hr, "/HR/DeleteChildMemberData", ("Name", "Ravi")));

@@ -45,14 +45,16 @@ public class HRTests
         Assert.Contains(">Karnataka</option>", hr.Page("/HR/HolidaysRules"));
         Assert.Contains(hr.Json("/HR/BindAllCostCenterStates").EnumerateArray(), s => s.GetProperty("State_Name").GetString() == "Telangana");
         Assert.Contains(hr.Json("/HR/BindAllCccodes").EnumerateArray(), c => c.GetProperty("CC_Code").GetString() == "CC-02");
-        string name = Unique("H"), date = $"2091-{Random.Shared.Next(1, 13):00}-{Random.Shared.Next(1, 29):00}";
+        string key = Unique("H"), name = key + "'s Day", date = $"2091-{Random.Shared.Next(1, 13):00}-{Random.Shared.Next(1, 29):00}";
         Db.Execute("delete from holidays where holidaydate = @d::date", ("d", date));
         var fields = new[] { ("HolidayName", name), ("HolidayDate", date), ("HolidayType", "Normal"), ("SelectedState", State("Karnataka")), ("SelectedState", State("Telangana")) };
         Assert.Equal("Saved", Text(hr.Json("/HR/InsertHolidays", fields), "result"));
         Assert.Equal("Exist", Text(hr.Json("/HR/InsertHolidays", fields), "result"));
-        Assert.Contains("<td>" + date + "</td><td>" + name + "</td><td>Normal</td><td>Karnataka, Telangana</td>", hr.Page("/HR/GetAllHolidays"));
+        string grid = hr.Page("/HR/GetAllHolidays");
+        Assert.Contains("<td>" + date + "</td><td>" + key + "&#39;s Day</td><td>Normal</td><td>Karnataka, Telangana</td>", grid);
+        Assert.Contains("Holidayname: '" + key + "\\u0027s Day'", grid);
         Assert.Equal("Deleted", Text(hr.Json("/HR/DeleteHolidays", ("Holidayname", name), ("Holidaydate", date)), "result"));
-        Assert.DoesNotContain(name, hr.Page("/HR/GetAllHolidays"));
+        Assert.DoesNotContain(key, hr.Page("/HR/GetAllHolidays"));
     }
 
     [Fact]
