@@ -120,7 +120,7 @@ public class HROperationsTests
         {
             Assert.Contains("Salary Advance", staff.Page("/HR/LongTermAdvanceEmpRequest"));
             var ask = new[] { ("AdvanceType", "LTA"), ("LTAAmount", "30000"), ("NoOfInstallments", "3"), ("EmpRemarks", "house repair"), ("PaymentRequestDate", "2026-06-01") };
-            Assert.Equal("Submited", Data(staff.Json("/HR/SaveEmployeeLTARequest", ask)));
+            Assert.Equal("Submited", Data(staff.Json("/HR/SaveEmployeeLTARequest", ask[..4])));
             Assert.Equal("Submited", Data(staff.Json("/HR/SaveEmployeeLTARequest", ask)));
             var refs = ((string)Db.Scalar("select string_agg(transactionrefno, ',' order by ltaid) from ltarequests where employeeid = @e", ("e", emp))).Split(',');
 
@@ -223,14 +223,19 @@ public class HROperationsTests
             Assert.Contains($"<td>Advance {loan}</td><td>2000.00</td>", popup);
             Assert.Contains(hr.Json("/HR/GetBonusHeadTypesForEmployee", ("Employeeid", emp)).EnumerateArray(), t => t.GetProperty("HeadType").GetString() == "Bonus");
             Assert.Equal(0, hr.Json("/HR/GetBonusHeadsForEmployee", ("Employeeid", emp), ("Type", "Earning")).GetArrayLength());
-            Assert.Equal("Submitted", hr.Json("/HR/SavePayRollForSingleEmp", ("EmpReno", emp), ("TransactionRefNo", id), ("NewlyAddelistData[0].EmpReno", emp),
-                ("NewlyAddelistData[0].SalaryHead", "Bonus"), ("NewlyAddelistData[0].HeadType", "Bonus"), ("NewlyAddelistData[0].HeadAmount", "1000")).GetProperty("status").GetString());
+            var bonus = new[] { ("EmpReno", emp), ("TransactionRefNo", id), ("NewlyAddelistData[0].EmpReno", emp),
+                ("NewlyAddelistData[0].SalaryHead", "Bonus"), ("NewlyAddelistData[0].HeadType", "Bonus"), ("NewlyAddelistData[0].HeadAmount", "1000") };
+            Assert.Equal("Submitted", hr.Json("/HR/SavePayRollForSingleEmp", bonus).GetProperty("status").GetString());
             hr.Page($"/HR/PayRollGenerationCCGrid?Type=CostCenter&PayRoleDate={date}");
             Assert.Contains($"<td>{net + 1000:0.00}</td>", hr.Page("/HR/ZSamplePayRoll"));
             Assert.Equal("Submitted", hr.Json("/HR/SavePayRoll", ("TransactionRefno", id), ("Remarks", "month")).GetProperty("status").GetString());
             Assert.Equal("Exist", hr.Json("/HR/SavePayRoll", ("TransactionRefno", id)).GetProperty("status").GetString());
 
             var chief = SignedIn(102);
+            Assert.Equal("Returned", chief.Json("/HR/ApprovePayRoll", ("TransactionRefno", id), ("Action", "Returned"), ("Note", "recheck")).GetProperty("result").GetString());
+            Assert.Contains("<td>" + cc + "</td>", hr.Page($"/HR/PayRollGenerationCCGrid?Type=CostCenter&PayRoleDate={date}"));
+            Assert.Equal("Submitted", hr.Json("/HR/SavePayRollForSingleEmp", bonus).GetProperty("status").GetString());
+            Assert.Equal("Submitted", hr.Json("/HR/SavePayRoll", ("TransactionRefno", id), ("Remarks", "month")).GetProperty("status").GetString());
             Assert.Contains("Firm Bank", chief.Page("/HR/VerifyPayRoll"));
             Assert.Contains("<td>" + emp + "</td>", chief.Page("/HR/VerifyPayRollMainGrid?Type=AllEmployees"));
             Assert.Contains("<td>Bonus</td><td>1000.00</td>", chief.Page("/HR/VerifyPayRollGenerationEmpPopUp?EmpRefno=" + emp));

@@ -71,7 +71,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             var existing = Db.Single<PayrollRow>(
                 "select transactionrefno, status from payrolls where payrollforthedate = @payRoleDate and status <> 'Rejected' order by transactionrefno desc limit 1", new { payRoleDate });
-            if (existing != null && existing.Status != Generated)
+            if (existing != null && existing.Status != Generated && existing.Status != Approvals.Returned)
                 return Payroll(0, type, Submitted);
             long id = existing != null ? existing.TransactionRefNo : Db.InTransaction(tx => Generate(payRoleDate, createdBy, GetPFESIRuleData(), tx));
             return Payroll(id, type, id == 0 ? "NoEmployees" : Generated);
@@ -170,12 +170,12 @@ namespace TalvaroLocalApplication.BusinessLayer
         }
 
         /// <summary>Sets the employee's heads in the payroll (the heads posted replace those of the same name) and works out the totals again.</summary>
-        private static string SaveEmployeePay(string transactionRefNo, string payRollForDate, string empReno, List<NewlyAddelist> heads, string status)
+        private static string SaveEmployeePay(string transactionRefNo, string payRollForDate, string empReno, List<NewlyAddelist> heads, params string[] status)
         {
             return Db.InTransaction(tx =>
             {
                 object id = Db.Scalar(
-                    "select transactionrefno from payrolls where (transactionrefno::text = @transactionRefNo or (@transactionRefNo is null and payrollforthedate = @payRollForDate)) and status = @status order by 1 desc limit 1",
+                    "select transactionrefno from payrolls where (transactionrefno::text = @transactionRefNo or (@transactionRefNo is null and payrollforthedate = @payRollForDate)) and status = any(@status) order by 1 desc limit 1",
                     new { transactionRefNo, payRollForDate, status }, tx);
                 if (id == null)
                     return "NotExist";
@@ -197,7 +197,7 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string SavePayRollForSingleEmp(SingleEmpPayRoll objsingleemppayroll)
         {
             var s = objsingleemppayroll;
-            return SaveEmployeePay(string.IsNullOrEmpty(s.TransactionRefNo) ? null : s.TransactionRefNo, s.PayRollForDate, s.EmpReno, s.NewlyAddelistData, Generated);
+            return SaveEmployeePay(string.IsNullOrEmpty(s.TransactionRefNo) ? null : s.TransactionRefNo, s.PayRollForDate, s.EmpReno, s.NewlyAddelistData, Generated, Approvals.Returned);
         }
 
         public string UpdatePayRollForSingleEmp(SingleEmpPayRoll objemppayRoll)
@@ -212,7 +212,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             var p = objpayroll;
             return Db.InTransaction(tx =>
             {
-                if ((string)Db.Scalar("select status from payrolls where transactionrefno = @TransactionRefno", new { p.TransactionRefno }, tx) != Generated)
+                if (!new[] { Generated, Approvals.Returned }.Contains((string)Db.Scalar("select status from payrolls where transactionrefno = @TransactionRefno", new { p.TransactionRefno }, tx)))
                     return "Exist";
                 string status = Approvals.Start(PayRollOperation, p.TransactionRefno.ToString(), p.CreatedBy, tx);
                 Db.Execute("update payrolls set status = @status, remarks = @Remarks where transactionrefno = @TransactionRefno", new { status, p.Remarks, p.TransactionRefno }, tx);

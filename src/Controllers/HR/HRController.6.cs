@@ -423,8 +423,11 @@ namespace LanroMex.Controllers.HR
             List<Models.HR.ApprovedFlow> Appflow = new List<Models.HR.ApprovedFlow>();
 
             string date = (advance.PaymentRequestDate);
-            string reqDate = DateTime.Parse(date).ToString("dd-MMM-yyyy");
-            advance.PaymentRequestDate = reqDate;
+            if (date != null)
+            {
+                string reqDate = DateTime.Parse(date).ToString("dd-MMM-yyyy");
+                advance.PaymentRequestDate = reqDate;
+            }
 
             string ApprovalNote = advance.ApprovalNote;
 
