@@ -162,7 +162,7 @@ public class PurchaseOrderTests
     private static (string Name, string Value)[] Invoice(string po, string taxDca, string basic = "1000", string tax = "90") => new[]
     {
         ("SPPONo", po), ("CCCode", "CC-02"), ("SPPOInvoiceNo", "VB-" + Purchase.Code(4)), ("SPPOInvoiceDate", "2026-05-10"), ("SPPOBasicValue", basic),
-        ("Retention", "50"), ("Taxtypes", "IGST"), ("Taxdcas", taxDca), ("Taxnos", "27AAA"), ("Taxamounts", tax), ("Deductiondcas", taxDca), ("Deductionamounts", "20")
+        ("VendorGST", "09AAACL1234F1Z5 (Uttar Pradesh)"), ("CompanyGST", "27FIRM1234A1Z5"), ("Retention", "50"), ("Taxtypes", "IGST"), ("Taxdcas", taxDca), ("Taxnos", "27AAA"), ("Taxamounts", tax), ("Deductiondcas", taxDca), ("Deductionamounts", "20")
     };
 
     [Fact]
