@@ -49,6 +49,7 @@ public class PurchaseIndentTests
             Assert.Contains("CC-03", store.Json("/Purchase/GETIndentCCCodes", ("Indentno", indent), ("CCCode", "CC-02")).ToString());
             Assert.Contains("<td>5</td>", store.Page("/Purchase/ViewIndentCCGridView?SelectedCC=CC-03&Indentno=" + Uri.EscapeDataString(indent)));
             Assert.Equal("Active", Approve(store, indent, "Approved", ("Rowid", line), ("Qtys", "8"), ("Basics", "50"), ("TItemcodes", steel), ("TCCCodes", "CC-03"), ("TQtys", "5")));
+            Assert.Equal("Not waiting for this role", Approve(store, indent, "Approved", ("Rowid", line), ("Qtys", "50"), ("Basics", "50"), ("TItemcodes", steel), ("TCCCodes", "CC-03"), ("TQtys", "0")));
             string pum = admin.Page("/Purchase/ViewPUMIndentDetailsGrid?Indentno=" + Uri.EscapeDataString(indent));
             Assert.Matches(@"<td>8\.000</td><td>50\.00</td><td>400\.00</td>(?:.|\n)*<td>5\.000</td><td>3\.000</td><td>PUM</td>", pum);
             Assert.Contains("r Verified", pum);

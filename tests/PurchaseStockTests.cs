@@ -39,6 +39,8 @@ public class PurchaseStockTests
             Assert.Equal("Active", chief.Json("/Purchase/ApproveItemsTransferBelowDefineLevel", ("Refno", refno), ("appstatus", "Approved"), ("Depcsk", "10"),
                 ("Presentlevel", "1"), ("Definelevel", "1")).GetProperty("Result").GetString());
             Assert.Equal(12m, Stock("CC-03", item));
+            Assert.Equal("Not waiting for this role", SignedIn(112).Json("/Purchase/ApproveItemsTransferBelowDefineLevel", ("Refno", refno), ("appstatus", "Approved"), ("Depcsk", "50"),
+                ("Presentlevel", "1"), ("Definelevel", "1")).GetProperty("Result").GetString());
             Assert.Equal(720m, (decimal)Db.Scalar("select effamount from itemstransferitems where refno = @r", ("r", refno)));
 
             Assert.Contains("TransferRecieptGrid", admin.Page("/Purchase/TransferReciept"));

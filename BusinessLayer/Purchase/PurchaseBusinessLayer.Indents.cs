@@ -165,32 +165,34 @@ namespace TalvaroLocalApplication.BusinessLayer
         {
             var d = ind1;
             int moid = Convert.ToInt32(Db.Scalar("select moid from indents where indentno = @Indentno", new { d.Indentno }) ?? 0);
-            string[] ids = List(d.Rowid), qtys = List(d.Qtys), basics = List(d.Basics);
-            for (int i = 0; i < ids.Length && i < qtys.Length; i++)
+            return Decide(moid, "indents", "indentno", d.Indentno, d.RoleID, d.Appstatus, d.Remarks, d.Createdby, onDecided: tx =>
             {
-                decimal? price = i < basics.Length && basics[i] != "" ? Dec(basics[i]) : (decimal?)null;
-                Db.Execute("update indentitems set quantity = @qty, basicprice = coalesce(@price, basicprice), amount = @qty * coalesce(@price, basicprice) where indentlistid::text = @id",
-                    new { qty = Number(qtys, i), price, id = ids[i] });
-            }
-            if (!string.IsNullOrEmpty(d.TItemCodes))
-            {
-                string[] items = List(d.TItemCodes), ccs = List(d.TCCCodes), tq = List(d.TQtys);
-                Db.Execute("delete from indenttransfers where indentno = @Indentno", new { d.Indentno });
-                for (int i = 0; i < items.Length; i++)
+                string[] ids = List(d.Rowid), qtys = List(d.Qtys), basics = List(d.Basics);
+                for (int i = 0; i < ids.Length && i < qtys.Length; i++)
                 {
-                    Db.Execute("insert into indenttransfers (indentno, itemcode, fromcc, quantity) values (@Indentno, @item, @cc, @qty)",
-                        new { d.Indentno, item = items[i], cc = ccs[i], qty = Number(tq, i) });
+                    decimal? price = i < basics.Length && basics[i] != "" ? Dec(basics[i]) : (decimal?)null;
+                    Db.Execute("update indentitems set quantity = @qty, basicprice = coalesce(@price, basicprice), amount = @qty * coalesce(@price, basicprice) where indentlistid::text = @id",
+                        new { qty = Number(qtys, i), price, id = ids[i] }, tx);
                 }
-                Db.Execute(
-                    @"update indentitems l set transferqty = coalesce((select sum(t.quantity) from indenttransfers t where t.indentno = l.indentno and t.itemcode = l.itemcode), 0)
-                      where l.indentno = @Indentno", new { d.Indentno });
-            }
-            if (!string.IsNullOrEmpty(d.IndentType))
-            {
-                Db.Execute("update indentitems set indenttype = @IndentType where indentno = @Indentno", new { d.IndentType, d.Indentno });
-            }
-            Db.Execute("update indents set totalamount = (select sum(amount) from indentitems where indentno = @Indentno) where indentno = @Indentno", new { d.Indentno });
-            return Decide(moid, "indents", "indentno", d.Indentno, d.RoleID, d.Appstatus, d.Remarks, d.Createdby);
+                if (!string.IsNullOrEmpty(d.TItemCodes))
+                {
+                    string[] items = List(d.TItemCodes), ccs = List(d.TCCCodes), tq = List(d.TQtys);
+                    Db.Execute("delete from indenttransfers where indentno = @Indentno", new { d.Indentno }, tx);
+                    for (int i = 0; i < items.Length; i++)
+                    {
+                        Db.Execute("insert into indenttransfers (indentno, itemcode, fromcc, quantity) values (@Indentno, @item, @cc, @qty)",
+                            new { d.Indentno, item = items[i], cc = ccs[i], qty = Number(tq, i) }, tx);
+                    }
+                    Db.Execute(
+                        @"update indentitems l set transferqty = coalesce((select sum(t.quantity) from indenttransfers t where t.indentno = l.indentno and t.itemcode = l.itemcode), 0)
+                          where l.indentno = @Indentno", new { d.Indentno }, tx);
+                }
+                if (!string.IsNullOrEmpty(d.IndentType))
+                {
+                    Db.Execute("update indentitems set indenttype = @IndentType where indentno = @Indentno", new { d.IndentType, d.Indentno }, tx);
+                }
+                Db.Execute("update indents set totalamount = (select sum(amount) from indentitems where indentno = @Indentno) where indentno = @Indentno", new { d.Indentno }, tx);
+            });
         }
 
         public List<Indent> GetItemCodesbyCSKDetails(string indentno, string central)

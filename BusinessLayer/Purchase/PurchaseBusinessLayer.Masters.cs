@@ -14,8 +14,9 @@ namespace TalvaroLocalApplication.BusinessLayer
         private const int HSNCode = 286;
         private const int ItemCode = 288;
 
-        /// <summary>A role's decision on a record of a purchase table keyed by `key`; sets the record's status to the result.</summary>
-        private static string Decide(int moid, string table, string key, string id, string role, string action, string remarks, string by, Action<Npgsql.NpgsqlTransaction> onActive = null)
+        /// <summary>A role's decision on a record of a purchase table keyed by `key`; sets the record's status to the result. `onDecided` runs only when the record was waiting for the role.</summary>
+        private static string Decide(int moid, string table, string key, string id, string role, string action, string remarks, string by, Action<Npgsql.NpgsqlTransaction> onActive = null,
+            Action<Npgsql.NpgsqlTransaction> onDecided = null)
         {
             return Db.InTransaction(tx =>
             {
@@ -23,6 +24,10 @@ namespace TalvaroLocalApplication.BusinessLayer
                 if (status == null)
                 {
                     return "Not waiting for this role";
+                }
+                if (onDecided != null)
+                {
+                    onDecided(tx);
                 }
                 Db.Execute("update " + table + " set status = @status where " + key + " = @id", new { status, id }, tx);
                 if (status == Approvals.Active && onActive != null)

@@ -179,18 +179,20 @@ namespace TalvaroLocalApplication.BusinessLayer
         public string VerifyitemstrasnferBelowDefinelevel(ItemsTransfer app1)
         {
             var a = app1;
-            string[] ids = List(a.Rowid), deps = List(a.DepAmounts);
-            for (int i = 0; i < ids.Length && i < deps.Length; i++)
-            {
-                Db.Execute("update itemstransferitems set depcsk = @dep, effamount = amount * (1 - @dep / 100) where itid::text = @id and refno = @Refno",
-                    new { dep = Number(deps, i), id = ids[i], a.Refno });
-            }
-            if (!string.IsNullOrEmpty(a.Depcsk) && deps.Length == 0)
-            {
-                Db.Execute("update itemstransferitems set depcsk = @dep, effamount = amount * (1 - @dep / 100) where refno = @Refno", new { dep = Dec(a.Depcsk), a.Refno });
-            }
             int moid = Convert.ToInt32(Db.Scalar("select moid from itemstransfers where refno = @Refno", new { a.Refno }) ?? 0);
-            return Decide(moid, "itemstransfers", "refno", a.Refno, a.RoleID, a.Appstatus, a.Remarks, a.Createdby, tx => Dispatch(a.Refno, tx));
+            return Decide(moid, "itemstransfers", "refno", a.Refno, a.RoleID, a.Appstatus, a.Remarks, a.Createdby, tx => Dispatch(a.Refno, tx), tx =>
+            {
+                string[] ids = List(a.Rowid), deps = List(a.DepAmounts);
+                for (int i = 0; i < ids.Length && i < deps.Length; i++)
+                {
+                    Db.Execute("update itemstransferitems set depcsk = @dep, effamount = amount * (1 - @dep / 100) where itid::text = @id and refno = @Refno",
+                        new { dep = Number(deps, i), id = ids[i], a.Refno }, tx);
+                }
+                if (!string.IsNullOrEmpty(a.Depcsk) && deps.Length == 0)
+                {
+                    Db.Execute("update itemstransferitems set depcsk = @dep, effamount = amount * (1 - @dep / 100) where refno = @Refno", new { dep = Dec(a.Depcsk), a.Refno }, tx);
+                }
+            });
         }
 
         public List<ItemsTransfer> GetItemstransferDetailsUpd(string refno, int presentLevel, int defineLevel, string cCCode)
