@@ -67,10 +67,13 @@ public class PurchasePaymentTests
         Assert.Contains("<th>Invoice</th>", site.Page($"/Purchase/VendorHoldPayGrid?VendorCode={vendor}&PONo={Uri.EscapeDataString(po)}&PayType=Hold&VendorName=x&Vendortype=Service%20Provider&Transtype=Cash")
             + site.Page($"/Purchase/VendorAdvancePayGrid?VendorCode={vendor}&PONo={Uri.EscapeDataString(po)}&PayType=Advance&VendorName=x&Vendortype=Service%20Provider&Transtype=Cash"));
         Assert.Contains("Self Debit", site.Page($"/Purchase/VendorPayDetailsGrid?VendorName={vendor}&Paymenttype=Retention&VendorType=Service%20Provider&Maxinvdate=&Transtype=Cash"));
+        decimal Cash() => decimal.Parse(site.Json("/Accounts/GetCCCash", ("Cashcc", "CC-02")).EnumerateArray().Single().GetProperty("CCAmount").GetString());
+        decimal cash = Cash();
         Assert.StartsWith("VP/", site.Json("/Purchase/SaveNewSPPORetentionCashPayment", ("InvoiceNos", inv), ("PONumber", po), ("TransactionDate", "05-Jun-2026"), ("TransactionAmount", "50"),
             ("Paytype", "Retention"), ("VendorType", "Service Provider"), ("BankorCash", "Cash"), ("VendorCode", vendor), ("CCCode", "CC-02"), ("CashTransMode", "1"))
             .GetProperty("Data").GetString());
         Assert.Equal(0m, Balance(inv, "retentionbalance"));
+        Assert.Equal(cash - 50, Cash());
         Assert.Equal(1000m, Balance(inv));
         Assert.Contains(po, site.Json("/Purchase/GetPOForCashPayment", ("VendorCode", vendor), ("VendorType", "Service Provider"), ("CCCode", "CC-02"), ("Paymenttype", "Advance")).ToString());
         Assert.StartsWith("VP/", site.Json("/Purchase/SaveNewSPPOAdvanceCashPayment", ("PONumber", po), ("TransactionDate", "05-Jun-2026"), ("TransactionAmount", "300"),
@@ -85,7 +88,9 @@ public class PurchasePaymentTests
         var (vendor, _, inv) = ApprovedInvoice();
         Db.Execute("update vendors set tdscode = '194C', panno = 'PAN' || @v where vendorcode = @v", ("v", vendor));
         string line = Db.Scalar("insert into sppoinvoicelines (invoiceno, kind, taxtype, amount) values (@i, 'Deduction', 'TDS', 100) returning lineid", ("i", inv)).ToString();
-        Assert.Contains("194C", admin.Page("/Purchase/VendorTDSPayment"));
+        string page = admin.Page("/Purchase/VendorTDSPayment");
+        Assert.Contains("194C", page);
+        Assert.Contains("name=\"CostCenter\"", page[page.IndexOf("id=\"tdsPay\"")..]);
         string report = admin.Page("/Purchase/VendorTDSPaymentGrid?CCVal=Select%20All&Catid=194C&FromDate=&ToDate=&Type=&ItSdca=");
         Assert.Contains($"<td>{line}</td><td>{inv}</td>", report);
         Assert.Equal("Amount exceeds the TDS balance", admin.Json("/Purchase/CheckTDSbudget", ("Ids", line), ("Amounts", "150")).GetProperty("Message").GetString());
@@ -97,7 +102,9 @@ public class PurchasePaymentTests
             Assert.StartsWith("TDS/", refno);
             var chief = SignedIn(102);
             Assert.Contains("VerifyTDSPaymentGrid", chief.Page("/Purchase/VerifyTDSPayment"));
-            Assert.Contains(inv, chief.Page(Purchase.Link(chief.Page("/Purchase/VerifyTDSPaymentGrid"), refno)));
+            string grid = chief.Page("/Purchase/VerifyTDSPaymentGrid");
+            Assert.Contains($"<td>{refno}</td><td>CC-02</td>", grid);
+            Assert.Contains(inv, chief.Page(Purchase.Link(grid, refno)));
             Assert.Equal("Active", chief.Json("/Purchase/ApproveTDSPayment", ("TransactionRefNo", refno), ("Action", "Approved"), ("Remarks", "paid")).GetProperty("Message").GetString());
             Assert.Contains("<td>40.00</td></tr>", admin.Page("/Purchase/VendorTDSPaymentGrid?CCVal=CC-02&Catid=0&FromDate=&ToDate=&Type=&ItSdca="));
         }

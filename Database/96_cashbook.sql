@@ -1,5 +1,5 @@
 -- The cash book (issue 13): every cash voucher as a line of the cost centre whose cash it moves (paid_against), booked to
--- cccode: payments by cash and general-invoice cash payments (debit), approved day-book entries and transfers (credit to
+-- cccode: payments by cash, general-invoice and vendor cash payments (debit), approved day-book entries and transfers (credit to
 -- the receiving cost centre, debit to the giving one), deposits into a bank (debit). Returned and rejected vouchers are left out.
 create view cashbook as
     select v.*, s.itcodeid
@@ -24,6 +24,10 @@ create view cashbook as
         select g.transactionrefno, 'GI' || g.transactionrefno, i.invoicedate, g.paiddate, g.remarks, coalesce(g.name, i.name), i.costcenter, g.dcacode, g.subdca, 0,
                g.paidamount, case when g.debittype = 'OtherCC' then g.othercc else g.selfcc end, 'General Invoice', g.status, g.createdby, g.createddate
         from generalinvoicepayments g join generalinvoices i on i.invoiceno = g.invoiceno where g.transactiontype = 'Cash' and g.status not in ('Returned', 'Rejected')
+        union all
+        select split_part(p.transactionrefno, '/', 2)::int, p.transactionrefno, p.transactiondate, p.transactiondate, p.remarks, v.vendorname, p.cccode, null, null, 0,
+               p.amount, case when p.cashtransmode = 2 then p.othercccode else p.cccode end, 'Vendor Payment', p.status, p.createdby, p.createddate
+        from vendorpayments p join vendors v on v.vendorcode = p.vendorcode where p.bankorcash = 'Cash' and p.status not in ('Returned', 'Rejected')
         union all
         select b.id, 'BD' || b.id, b.transfer_date, coalesce(b.transfer_date, b.createddate::date), b.description, b.transfer_bank, b.transfer_cost_center, null, null, 0,
                b.transfer_amount, b.transfer_cost_center, 'Bank Deposit', b.approvalstatus, b.createdby, b.createddate
