@@ -392,6 +392,7 @@ public class CashJournalTests
 
             string edit = site.Page("/AccountsApproval/UpdatecccashtransferView?VoucherID=" + returned);
             Assert.Contains("<option selected=\"selected\" value=\"" + other + "\">", edit);
+            Assert.DoesNotContain("value=\"" + own + "\">", SignedIn(104, own).Page("/AccountsApproval/UpdatecccashtransferView?VoucherID=" + returned));
             Assert.Equal("Submitted", Decide(site, "/AccountsApproval/UpdateCCCashTransfer", ("Voucherno", returned), ("CashTransferCCCode", other), ("CCTransferAmount", "120")));
             Assert.Equal("Not returned", Decide(site, "/AccountsApproval/UpdateCCCashTransfer", ("Voucherno", approved), ("CCTransferAmount", "1")));
             Assert.Equal("130.00", Cash(site, own));

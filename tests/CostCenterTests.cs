@@ -184,8 +184,8 @@ public class ITCodeTests
             Assert.Equal("Returned", Decide(chief, returned, "Returned"));
             Assert.Equal("Submitted", admin.Json("/Home/EditITCode", ("itcode.Itid", Id(returned)), ("itcode.ItName", "Fixed")).GetProperty("Status").GetString());
             Assert.Equal("Approved", Decide(chief, returned, "Approved"));
-            Assert.Equal("Updated", admin.Json("/Home/EditITCode", ("itcode.Itid", Id(returned)), ("itcode.ItName", "Renamed")).GetProperty("Status").GetString());
-            Assert.Contains("<td>Renamed</td>", admin.Page("/Home/ViewITCodesGrid"));
+            Assert.Equal("Updated", admin.Json("/Home/EditITCode", ("itcode.Itid", Id(returned)), ("itcode.ItName", "D'Souza's")).GetProperty("Status").GetString());
+            Assert.Contains("'D\\u0027Souza\\u0027s')\">Edit", admin.Page("/Home/ViewITCodesGrid"));
 
             Assert.Equal("Rejected", Decide(chief, rejected, "Rejected"));
             Assert.Equal("Rejected", Status(rejected));

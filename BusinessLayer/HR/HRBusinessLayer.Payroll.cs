@@ -36,7 +36,7 @@ namespace TalvaroLocalApplication.BusinessLayer
             };
             if (day != null)
                 p.PayRoleDate = new DateTime(now.Year, now.Month, Math.Min(int.Parse(day), DateTime.DaysInMonth(now.Year, now.Month))).ToString("yyyy-MM-dd");
-            p.PayRoleExistStatus = (bool)Db.Scalar("select exists(select 1 from payrolls where payrollforthedate = @PayRoleDate and status not in ('Generated', 'Rejected'))", new { p.PayRoleDate })
+            p.PayRoleExistStatus = (bool)Db.Scalar("select exists(select 1 from payrolls where payrollforthedate = @PayRoleDate and status not in ('Generated', 'Returned', 'Rejected'))", new { p.PayRoleDate })
                 ? "Exist" : "NotExist";
             return p;
         }
