@@ -312,9 +312,10 @@ namespace LanroMex.Controllers.Accounts
 
 
         /// <summary>
-        /// This action carries no HTTP verb attribute, so it answers any verb. The role is read
+        /// This action answers POST only. The role is read
         /// before the user, so a missing role alone does not stop the save.
         /// </summary>
+        [HttpPost]
         public JsonResult SaveClientAdvancePayment(AdvancePayment advPay)
         {
             string savestatus = null;
@@ -347,6 +348,7 @@ namespace LanroMex.Controllers.Accounts
 
         //Save General Payment
 
+        [HttpPost]
         public JsonResult SaveGeneralPayment(GeneralPayment generalPay)
         {
             string savestatus = null;
@@ -370,6 +372,7 @@ namespace LanroMex.Controllers.Accounts
 
 
         //Save New Unsecured Loan
+        [HttpPost]
         public JsonResult SaveNewUnsecuredLoan(UnSecuredLoan newUnsLoan)
         {
             string savestatus = null;
@@ -475,6 +478,7 @@ namespace LanroMex.Controllers.Accounts
             var Acctsdca = AutoMapper.Mapper.Map<List<TalvaroLocalApplication.BusinessLayer.DomainEntities.CashpaymentSubAccountHead>, List<LanroMex.Models.CashpaymentSubAccountHead>>(sdca);
             return Json(Acctsdca);
         }
+        [HttpPost]
         public JsonResult NewSaveGeneralCashPaymentDetails(GeneralPayablebyCash newGeneralcashpaymentDetails)
         {
             string Savestatus = "";
