@@ -110,9 +110,9 @@ namespace LanroMex.Controllers.Accounts
             return View(chequecreation);
         }
         /// <summary>
-        /// Takes no HTTP verb attribute, so both GET and POST reach it; the same session keys as
-        /// the refund save are required.
+        /// Accepts POST only; the same session keys as the refund save are required.
         /// </summary>
+        [HttpPost]
         public JsonResult NewSavechequeDetails(ChequeBook newchequenoDetails)
         {
             string msg = "";
@@ -182,6 +182,7 @@ namespace LanroMex.Controllers.Accounts
         /// Unlike the other saves, RoleID is kept as the raw session string here, because the
         /// central day book model takes it as text.
         /// </summary>
+        [HttpPost]
         public JsonResult SaveCDBDetails(CentralDayBook newcdbDetails)
         {
             string msg = "";
@@ -443,8 +444,9 @@ namespace LanroMex.Controllers.Accounts
             return View(TLD);
         }
         /// <summary>
-        /// No verb attribute, so GET and POST both reach the save; session keys must be set.
+        /// Accepts POST only; session keys must be set.
         /// </summary>
+        [HttpPost]
         public JsonResult SaveTLDetails(Termloancreation newtlDetails)
         {
             string msg = "";
@@ -513,6 +515,7 @@ namespace LanroMex.Controllers.Accounts
         /// <summary>
         /// Same session requirements as the other saves; a missing Roleid throws before mapping.
         /// </summary>
+        [HttpPost]
         public JsonResult SaveTermloanPaymentDetails(TermLoanPayment TLP)
         {
             string msg = "";
