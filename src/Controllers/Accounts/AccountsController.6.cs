@@ -325,6 +325,7 @@ namespace LanroMex.Controllers.Accounts
         }
 
 
+        [HttpPost]
         public JsonResult InsertGeneralInvoice(Models.Accounts.GeneralInvoiceCreation InvData)
         {
             string result = null;
