@@ -96,6 +96,7 @@ namespace LanroMex.Controllers.Accounts
             return Json(viewList);
         }
 
+        [HttpPost]
         public JsonResult SaveGenInvBankPayment(Models.Accounts.GeneralInvoicePayment InvData)
         {
             string result = null;
@@ -114,6 +115,7 @@ namespace LanroMex.Controllers.Accounts
             return Json(new { result = result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveGenInvCashPayment(Models.Accounts.GeneralInvoicePayment InvData)
         {
             string result = null;
