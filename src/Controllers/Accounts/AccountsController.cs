@@ -171,6 +171,7 @@ namespace LanroMex.Controllers.Accounts
             return Json(lstcompTaxNos);
         }
 
+        [HttpPost]
         public JsonResult SaveClientInvoiceCreation(LanroMex.Models.Accounts.ClientInvoiceCreation clinetInv)
         {
             bool status = false;
@@ -349,6 +350,7 @@ namespace LanroMex.Controllers.Accounts
             return Json(lstcompSubClients);
         }
 
+        [HttpPost]
         public JsonResult SaveNewPO(LanroMex.Models.ClientNewAndAmendPO clientPo)
         {
             bool status = false;
@@ -435,6 +437,7 @@ namespace LanroMex.Controllers.Accounts
             List<LanroMex.Models.BankchequeNos> lstcompbnkcheques = Mapper.Map<List<TalvaroLocalApplication.BusinessLayer.DomainEntities.BankchequeNos>, List<LanroMex.Models.BankchequeNos>>(lstbnkcheques);
             return Json(lstcompbnkcheques);
         }
+        [HttpPost]
         public JsonResult NewSavebankwithdrawlDetails(LanroMex.Models.Accounts.Withdrawal newbankwithdrawlDetails)
         {
             string status = "";
