@@ -137,6 +137,7 @@ namespace LanroMex.Controllers
 
         #endregion
 
+        [HttpPost]
         public JsonResult ApproveMisc(MiscDetails apprmisc)
         {
             string save = null;
@@ -449,6 +450,7 @@ namespace LanroMex.Controllers
         #endregion
         //Approve
 
+        [HttpPost]
         public JsonResult ApproveCCCashTransfer(string Voucherno, string Appstatus, string AppRemarks, string Crtdby, Int32 RId)
         {
             string save = null;
@@ -601,6 +603,7 @@ namespace LanroMex.Controllers
 
         #endregion UPDATE
 
+        [HttpPost]
         public JsonResult ApproveRefund(RefundDetails Refno)
         {
             string save = null;
