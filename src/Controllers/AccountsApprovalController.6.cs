@@ -95,6 +95,7 @@ namespace LanroMex.Controllers
 
 
 
+        [HttpPost]
         public JsonResult ApproveCheque(int chqid, string Appstatus, string AppRemarks, string Crtdby, int RId)
         {
 
