@@ -56,6 +56,7 @@ namespace LanroMex.Controllers
             return Json(JVList);
         }
 
+        [HttpPost]
         public JsonResult ApproveJV(JournalVoucherCreation apprjv)
         {
             string responsedata = null;
@@ -175,6 +176,7 @@ namespace LanroMex.Controllers
             return View("VerifyTermLoanView", VerifyTermLoanList);
         }
 
+        [HttpPost]
         public JsonResult Approvetermloan(string Rowid, string appstatus, string Remarks, string Crtdby)
         {
             string responsedata = null;
@@ -264,6 +266,7 @@ namespace LanroMex.Controllers
             return View("VerifyTermLoanPaymentView", VerifyTermLoanList);
         }
 
+        [HttpPost]
         public JsonResult Approvetermloanpayment(string Rowid, string appstatus, string Remarks, string Crtdby)
         {
             string responsedata = null;
