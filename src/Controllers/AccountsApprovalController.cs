@@ -55,6 +55,7 @@ namespace LanroMex.Controllers
         }
 
         //Post Actions 
+        [HttpPost]
         public JsonResult SaveApproveCostCenter(AddCostCenter approveCC)
         {
             var result = string.Empty;
