@@ -158,6 +158,7 @@ namespace LanroMex.Controllers.Budget
             var CommonresultEntity = Mapper.Map<List<TalvaroLocalApplication.BusinessLayer.DomainEntities.CostCenter>, List<CostCenter>>(CommonresultEntityAPI);
             return Json(CommonresultEntity);
         }
+        [HttpPost]
         public JsonResult SaveCCAssignedBudget(AssignCCBudget assingCCBudget)
         {
             string result = null;
@@ -371,6 +372,7 @@ namespace LanroMex.Controllers.Budget
             return Json(CommonresultEntity);
         }
 
+        [HttpPost]
         public JsonResult DeleteDCAAmendBudget(AmendDCABudget amendDcaBudget)
         {
             bool Result = false;
