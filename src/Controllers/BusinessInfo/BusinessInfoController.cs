@@ -40,7 +40,8 @@ namespace LanroMex.Controllers.BusinessInfo
         }
 
 
-        [AllowAnonymous]
+        [Authorize]
+        [HttpPost]
         public JsonResult SaveFirmInfo(BasicFirmInfo basicFirmInfo)
         {
             string result = null;
