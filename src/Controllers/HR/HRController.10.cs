@@ -21,7 +21,7 @@ namespace LanroMex.Controllers.HR
 
             MyPaySlip.Append("<div style='width:700px;text-align:center;text-decoration:underline'>TALVARO PROJECTS PVT LTD</div>");
             MyPaySlip.Append("<div style='width:700px;text-align:center;;text-decoration:underline'>NO-1,SAMPLE BUILDING,MAIN ROAD,SAMPLE CITY-000000</div>");
-            MyPaySlip.Append("<div style='width:700px;text-align:center;;text-decoration:underline'>STATEMENT OF PAY AND ALLOWANCES FOR THE MONTH OF :" + Month + "-" + Year + "</div>");
+            MyPaySlip.Append("<div style='width:700px;text-align:center;;text-decoration:underline'>STATEMENT OF PAY AND ALLOWANCES FOR THE MONTH OF :" + System.Web.HttpUtility.HtmlEncode(Month) + "-" + System.Web.HttpUtility.HtmlEncode(Year) + "</div>");
 
 
 
@@ -104,7 +104,7 @@ namespace LanroMex.Controllers.HR
                 MyPaySlip.Append("</tr>");
 
                 MyPaySlip.Append("<tr style='text-align: left; page-break-inside: auto; page-break-after: auto; page-break-before: avoid;line-height: 12pt; margin-top: 0pt; margin-bottom: 0pt;'>");
-                MyPaySlip.Append("<td style='text-align:center;font-size:20px;'>" + NetInWords + "</td>");
+                MyPaySlip.Append("<td style='text-align:center;font-size:20px;'>" + System.Web.HttpUtility.HtmlEncode(NetInWords) + "</td>");
                 MyPaySlip.Append("</tr>");
 
                 MyPaySlip.Append("</table></div>");
