@@ -14,6 +14,7 @@ namespace LanroMex.Controllers.HR
 {
     public partial class HRController : Controller
     {
+        [HttpPost]
         public JsonResult DeleteAdvanceRule(AdvanceRules AdvData)
         {
             string Result = "";
