@@ -22,10 +22,10 @@ namespace LanroMex.Controllers.HR
             var EmployeeRegistrationData = _hrBusiness.GetVerificationStaffDatabyId(EmpRefNo, Roleid);
 
             EmployeeData = Mapper.Map<TalvaroLocalApplication.BusinessLayer.DomainEntities.HR.EmployeeRegistration, LanroMex.Models.HR.EmployeeRegistration>(EmployeeRegistrationData);
-            EmployeeData.Status = Status;
 
             if (EmployeeData != null)
             {
+                EmployeeData.Status = Status;
                 List<TalvaroLocalApplication.BusinessLayer.DomainEntities.HR.ReporttoEmp> ReporttoEmplist = _hrBusiness.GetReportToEmpid(EmployeeData.CategoryId);
 
                 EmployeeData.ReporttoEmplist = Mapper.Map<List<TalvaroLocalApplication.BusinessLayer.DomainEntities.HR.ReporttoEmp>, List<LanroMex.Models.HR.ReporttoEmp>>(ReporttoEmplist);
@@ -297,7 +297,7 @@ namespace LanroMex.Controllers.HR
                 foreach (EmpDocument doc in EmpReg.DocumentData)
                 {
                     Doclist = Doclist + doc.DocName + ",";
-                    list = list + doc.DocBinaryData + ",";
+                    list = list + Convert.ToBase64String(doc.DocBinaryData) + ",";
 
                 }
                 EmpReg.DocName = Doclist;
