@@ -292,6 +292,7 @@ namespace LanroMex.Controllers.HR
             }
             return View("VerifyLeaveApplicationView", LVModelList);
         }
+        [HttpPost]
         public JsonResult ApproveLeaveApplication(string Rowid, string appstatus)
         {
             string data = null;
