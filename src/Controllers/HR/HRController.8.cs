@@ -381,6 +381,7 @@ namespace LanroMex.Controllers.HR
 
         //Desn: This Method is to Save the Verified Pay Roll Details to the Corresponding tables.
 
+        [HttpPost]
         public JsonResult ApprovePayRoll(PayRollGeneration payRoll)
         {
 
@@ -525,6 +526,7 @@ namespace LanroMex.Controllers.HR
 
         //Description:this is to save the employee transfer details.
 
+        [HttpPost]
         public JsonResult SaveEmployeeTransferDetails(EmployeeTransfer newDetails)
         {
             string lblMessage = "";
