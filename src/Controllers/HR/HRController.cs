@@ -326,6 +326,7 @@ namespace LanroMex.Controllers.HR
         /// <param name="Holidayname"></param>
         /// <param name="Holidaydate"></param>
         /// <returns></returns>
+        [HttpPost]
         public JsonResult DeleteHolidays(string Holidayname, string Holidaydate)
         {
             string result = "Error";
