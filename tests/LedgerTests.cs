@@ -163,6 +163,8 @@ public class LedgerTests
             Assert.Contains(dca, admin.Json("/Ledger/GetLedgerAccHeads", heads).ToString());
 
             string name = Unique("L");
+            Assert.False(admin.Get("/Ledger/SaveLedger?LedgerTypeId=1&AccountHead=" + dca + "&GroupId=" + group + "&SubGroupId=" + subGroup + "&LedgerName=" + name
+                + "&LedgerValueType=Debit&OpeningBalance=1&BalanceAsOnDate=2026-04-01").IsSuccessStatusCode);
             Assert.Equal("Submitted", Result(admin.Json("/Ledger/SaveLedger", ("LedgerTypeId", "1"), ("AccountHead", dca), ("AccountHeadRef", dca + " Ledger head"),
                 ("GroupId", group.ToString()), ("SubGroupId", subGroup.ToString()), ("LedgerName", name), ("LedgerValueType", "Debit"),
                 ("OpeningBalance", "1500.50"), ("BalanceAsOnDate", "2026-04-01"))));

@@ -86,6 +86,7 @@ namespace LanroMex.Controllers.Ledger
 
             return Json(_ledgerAccHead);
         }
+        [HttpPost]
         public JsonResult SaveLedger(LanroMex.Models.Ledger.LedgerCreation ledg)
         {
 
@@ -113,8 +114,8 @@ namespace LanroMex.Controllers.Ledger
             {
                 throw e;
             }
-            // AllowGet lets this action answer GET requests too, because no HttpPost attribute
-            // restricts the verb. Without it, a GET would get an error instead of JSON.
+            // HttpPost limits this action to POST, so AllowGet has no effect here. It is kept to
+            // match the other save actions.
             return Json(new { JsonResResult = LedgeSave }, JsonRequestBehavior.AllowGet);
            
         }
