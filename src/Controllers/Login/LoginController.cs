@@ -35,6 +35,8 @@ namespace LanroMex.Controllers.Login
         private string CCcodes = "";
         private static string SYSTEM_ACCESS_CACHE_KEY = "SYSTEM_ACCESS_CACHE_KEY";
         private static string SYSTEM_ACCESS_CACHE_KEY_CC = "SYSTEM_ACCESS_CACHE_KEY_CC";
+        private static SqlTableDependency<NotificationCount> _notificationDependency;
+        private static readonly object _notificationDependencyLock = new object();
         public LoginController()
         {
             _logHelper = new NLogHelper();
@@ -204,9 +206,16 @@ namespace LanroMex.Controllers.Login
             mapper.AddMapping(model => model.PresentDate, "PresentDate");
             mapper.AddMapping(model => model.CCCode, "CCCode");
             mapper.AddMapping(model => model.Type, "Type");
-            SqlTableDependency<NotificationCount> dependency = new SqlTableDependency<NotificationCount>(connectionString, "NotificationCount", "dbo", mapper);
-            dependency.OnChanged += _dependency_OnChanged;
-            dependency.Start(120, 180);
+            lock (_notificationDependencyLock)
+            {
+                if (_notificationDependency == null)
+                {
+                    SqlTableDependency<NotificationCount> dependency = new SqlTableDependency<NotificationCount>(connectionString, "NotificationCount", "dbo", mapper);
+                    dependency.OnChanged += _dependency_OnChanged;
+                    dependency.Start(120, 180);
+                    _notificationDependency = dependency;
+                }
+            }
 
             int roleID = Convert.ToInt32(Session["Roleid"]);
 
