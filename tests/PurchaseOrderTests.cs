@@ -96,6 +96,7 @@ public class PurchaseOrderTests
             var chief = SignedIn(102);
             string view = chief.Page(Purchase.Link(chief.Page("/Purchase/VerifySPPOAmendGrid"), po));
             Assert.Contains("Waterproofing", view);
+            Assert.Contains("<td>Subtotal</td><td>880</td>", view);
             Assert.Contains("Old: Advance 10%", view);
             string amend = Regex.Match(view, @"name=""AmendId"" type=""hidden"" value=""(\d+)""").Groups[1].Value;
             Assert.Equal("Active", Decide(chief, "/Purchase/ApproveSPPOAmend", "AmendId", amend, "Approved", "data"));

@@ -166,14 +166,14 @@ namespace LanroMex.Controllers.Purchase
             sppoamendList.ApprUserList = ViewUserList;
 
             // Worked example with POValue 10000, SubstractAmount 1500 and AmendAmount 2500:
-            // TotalPOValue 8500, OldPOValue 7500, ItemSubTotal 2500. POValue is taken to already
+            // TotalPOValue 8500, OldPOValue 7500, ItemSubTotal 1000. POValue is taken to already
             // include the amendment, so the old value is recovered by taking the amendment back
             // out.
             sppoamendList.TotalPOValue = sppoamendList.POValue - sppoamendList.SubstractAmount;
             sppoamendList.OldPOValue = sppoamendList.POValue - sppoamendList.AmendAmount;
-            // Here the subtotal is the gross amendment. EditSppoAmend instead nets off
-            // SubstractAmount, so the two screens show different subtotals for the same record.
-            sppoamendList.ItemSubTotal = sppoamendList.AmendAmount;
+            // Here the subtotal is the net amendment, as in EditSppoAmend, so both screens show
+            // the same subtotal for the same record.
+            sppoamendList.ItemSubTotal = sppoamendList.AmendAmount - sppoamendList.SubstractAmount;
 
             return PartialView(sppoamendList);
         }
