@@ -255,6 +255,7 @@ namespace LanroMex.Controllers.Purchase
 
         #endregion
 
+        [HttpPost]
         public JsonResult DeleteItemsTransferItem(ItemsTransfer Ind)
         {
             string result = null;
