@@ -22,6 +22,7 @@ namespace LanroMex.Controllers.Purchase
         /// <summary>
         /// method to save transfer reciept items
         /// </summary>
+        [HttpPost]
         public JsonResult SaveTransferReciept(string ItemCodes, string Amts, string IssuedQtys, string LostQtys, string DamagedQtys, string Remarks, string sumLostQty, string sumDamagedQty, string Refno, string Rid, string Date, string Type, string Indno, string ICCCodes)
         {
             string responseMessage = null;
@@ -577,6 +578,7 @@ namespace LanroMex.Controllers.Purchase
         /// Saves the supplier invoice details
         /// </summary>
         /// <param name="InvData">SupplierPOInvoice</param>
+        [HttpPost]
         public JsonResult SaveSupplierPOInvoice(SupplierPOInvoice InvData)
         {
             string responseMessage = null;
