@@ -63,6 +63,7 @@ namespace LanroMex.Controllers.HR
             List<LanroMex.Models.Designations> designationsList = Mapper.Map<List<TalvaroLocalApplication.BusinessLayer.DomainEntities.Designations>, List<LanroMex.Models.Designations>>(designations);
             return PartialView(designationsList);
         }
+        [HttpPost]
         public JsonResult SaveStaffRegistration(EmployeeRegistration empReg)
         {
             string isSaved = "";
@@ -365,6 +366,7 @@ namespace LanroMex.Controllers.HR
             return Json(new { msg = result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateStaffRegistration(EmployeeRegistration empReg)
         {
             string isUpdated = "";
@@ -377,7 +379,7 @@ namespace LanroMex.Controllers.HR
                 foreach (EmpDocument doc in empReg.DocumentData)
                 {
                     DocName = DocName + doc.DocName + ",";
-                    DocBinaryData = DocBinaryData + doc.DocBinaryData + ",";
+                    DocBinaryData = DocBinaryData + Convert.ToBase64String(doc.DocBinaryData) + ",";
                 }
                 empReg.DocName = DocName;
                 empReg.DocBinaryData = DocBinaryData;
