@@ -46,6 +46,7 @@ namespace LanroMex.Controllers
             return View("VerifyClientPOView", _clientPO);
         }
 
+        [HttpPost]
         public JsonResult ApproveClientPO(ClientNewAndAmendPO apprClientPO)
         {
             string success = null;
@@ -64,6 +65,7 @@ namespace LanroMex.Controllers
             return Json(new { data = success }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateClientPO(ClientNewAndAmendPO ClientPO)
         {
             bool success = false;
@@ -111,6 +113,7 @@ namespace LanroMex.Controllers
             return View("VerifyClientPOAmendView", _clientPO);
         }
 
+        [HttpPost]
         public JsonResult ApproveClientPOAmend(ClientNewAndAmendPO apprAmendPO)
         {
             string success = null;
@@ -129,6 +132,7 @@ namespace LanroMex.Controllers
             return Json(new { data = success }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateAmendPO(ClientNewAndAmendPO clientPo)
         {
             string success = null;
@@ -176,6 +180,7 @@ namespace LanroMex.Controllers
             return View("VerifyBankAccountsView", _bank);
         }
 
+        [HttpPost]
         public JsonResult ApproveBankAccounts(AddBankDetails apprBankAcc)
         {
             string success = null;
@@ -192,6 +197,7 @@ namespace LanroMex.Controllers
             return Json(new { data = success }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateReturnedbankAcc(AddBankDetails updateBank)
         {
             string success = null;
@@ -238,6 +244,7 @@ namespace LanroMex.Controllers
             return View("VerifyTaxGstView", _gst);
         }
 
+        [HttpPost]
         public JsonResult ApproveTaxGST(CreateTaxes apprGst)
         {
             string success = null;
@@ -285,6 +292,7 @@ namespace LanroMex.Controllers
             return View("VerifyTaxGeneralView", _gentax);
         }
 
+        [HttpPost]
         public JsonResult ApproveTaxGeneral(CreateTaxes apprGeneraltax)
         {
             string success = null;
@@ -331,6 +339,7 @@ namespace LanroMex.Controllers
             return View("VerifyMasterGroupView", _mastergroup);
         }
 
+        [HttpPost]
         public JsonResult ApproveMasterGroup(MasterGroup apprMastergroup)
         {
             string success = null;
@@ -378,6 +387,7 @@ namespace LanroMex.Controllers
             return View("VerifySubGroupsView", _subgroup);
         }
 
+        [HttpPost]
         public JsonResult ApproveSubGroup(SubGroup apprsubgroup)
         {
             string success = null;
@@ -450,6 +460,7 @@ namespace LanroMex.Controllers
             return View("VerifyLedgerView", _ledger);
         }
 
+        [HttpPost]
         public JsonResult ApproveLedger(LedgerCreation apprLedger)
         {
 
@@ -506,6 +517,7 @@ namespace LanroMex.Controllers
             return Json(taxes);
         }
 
+        [HttpPost]
         public JsonResult ApproveClientInvoice(ClientInvoiceCreation apprInvoice)
         {
             string success = null;
@@ -524,6 +536,7 @@ namespace LanroMex.Controllers
             return Json(new { data = success }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateClientInvoiceCreation(ClientInvoiceCreation clinetInv)
         {
             bool success = false;

@@ -61,6 +61,7 @@ namespace LanroMex.Controllers
            
             return View("UpdateClientRecievableView", clientRecivable);
         }
+        [HttpPost]
         public JsonResult ApproveClientRecievable(ClientRecievables apprclientRec)
         {
             string res = null;
@@ -133,6 +134,7 @@ namespace LanroMex.Controllers
             return View("~/Views/Accounts/ClientAdvancePayment.cshtml", openfdAdvance);
 
         }
+        [HttpPost]
         public JsonResult ApproveAdvancePayment(AdvancePayment apprAdvancepay)
         {
             string res = null;
@@ -153,6 +155,7 @@ namespace LanroMex.Controllers
 
         }
 
+        [HttpPost]
         public JsonResult UpdateClientAdvancePayment(AdvancePayment advPay)
         {
             string res = null; 
@@ -199,6 +202,7 @@ namespace LanroMex.Controllers
             retentionPay = Mapper.Map<TalvaroLocalApplication.BusinessLayer.DomainEntities.RetentionPayment, Models.Accounts.RetentionPayment>(empInvoice);
             return View("VerifyRetentionPaymentView", retentionPay);
         }
+        [HttpPost]
         public JsonResult ApproveRetentionPayment(Models.Accounts.RetentionPayment apprRetpay)
         {
             string res = null;
@@ -218,6 +222,7 @@ namespace LanroMex.Controllers
             return Json(new { result = res }, JsonRequestBehavior.AllowGet);
 
         }
+        [HttpPost]
         public JsonResult UpdateClientRetentionPayment(Models.Accounts.RetentionPayment retPay)
         {
             string res = null;
@@ -265,6 +270,7 @@ namespace LanroMex.Controllers
             HoldPay = Mapper.Map<TalvaroLocalApplication.BusinessLayer.DomainEntities.HoldPayment, Models.Accounts.HoldPayment>(empInvoice);
             return View("VerifyHoldPaymentView", HoldPay);
         }
+        [HttpPost]
         public JsonResult ApproveHoldPayment(Models.Accounts.HoldPayment apprHoldpay)
         {
             string res = null;
@@ -284,6 +290,7 @@ namespace LanroMex.Controllers
             return Json(new { result = res }, JsonRequestBehavior.AllowGet);
 
         }
+        [HttpPost]
         public JsonResult UpdateClientHoldPayment(Models.Accounts.HoldPayment holdPay)
         {
             string res = null;
@@ -330,6 +337,7 @@ namespace LanroMex.Controllers
 
             return View("VerifyGeneralPaymentView", genpayment);
         }
+        [HttpPost]
         public JsonResult ApproveGeneralPayment(GeneralPayment apprGeneralpay)
         {
             string res = null;
@@ -349,6 +357,7 @@ namespace LanroMex.Controllers
             return Json(new { result = res }, JsonRequestBehavior.AllowGet);
 
         }
+        [HttpPost]
         public JsonResult UpdateGeneralPayment(GeneralPayment generalPay)
         {
             string res = null;
@@ -411,6 +420,7 @@ namespace LanroMex.Controllers
             return View("VerifyNewLoanView", unsLoan);
         }
 
+        [HttpPost]
         public JsonResult ApproveLoan(UnSecuredLoan apprLoan)
         {
             string res = null;
@@ -430,6 +440,7 @@ namespace LanroMex.Controllers
             return Json(new { result = res }, JsonRequestBehavior.AllowGet);
 
         }
+        [HttpPost]
         public JsonResult UpdateUnsecuredLoan(UnSecuredLoan updateUnsLoan)
         {
             string res = null;
@@ -452,6 +463,7 @@ namespace LanroMex.Controllers
         #endregion
 
         #region Client Invoice
+        [HttpPost]
         public JsonResult UpdateClientInvoiceRecievable(ClientRecievables clinetRec)
         {
             string res = null;

@@ -27,6 +27,7 @@ namespace LanroMex.Controllers
 
             return View("VerifyOpenFDView", c);
         }
+        [HttpPost]
         public JsonResult ApproveOpenFD(FDPayments apprfd)
         {
             string strApproveResult = null;
@@ -44,6 +45,7 @@ namespace LanroMex.Controllers
             }
             return Json(new { status = strApproveResult }, JsonRequestBehavior.AllowGet);
         }
+        [HttpPost]
         public JsonResult UpdateOpenFD(FDPayments updateopenfd)
         {
             string strUpdateResult = null;
@@ -93,6 +95,7 @@ namespace LanroMex.Controllers
 
             return View("VerifyPartialFDView", c);
         }
+        [HttpPost]
         public JsonResult ApprovePartialFD(FDPayments apprPfd)
         {
             string strApproveResult = null;
@@ -111,6 +114,7 @@ namespace LanroMex.Controllers
             }
             return Json(new { status = strApproveResult }, JsonRequestBehavior.AllowGet);
         }
+        [HttpPost]
         public JsonResult UpdateParitalFD(FDPayments fdPay)
         {
             string strUpdateResult = null;
@@ -169,6 +173,7 @@ namespace LanroMex.Controllers
 
             return View("VerifyFDInterestView", c);
         }
+        [HttpPost]
         public JsonResult ApproveFDInterest(FDPayments apprfdInt)
         {
             string strApproveResult = null;
@@ -187,6 +192,7 @@ namespace LanroMex.Controllers
             }
             return Json(new { status = strApproveResult }, JsonRequestBehavior.AllowGet);
         }
+        [HttpPost]
         public JsonResult UpdateFDInterest(FDPayments fdPay)
         {
             string strUpdateResult = null;
@@ -245,6 +251,7 @@ namespace LanroMex.Controllers
             c.WdPayModeList = new List<Pay_Mode>() { new Pay_Mode() { Mode = "Cheque", Mode_Desc = "Cheque" }, new Pay_Mode() { Mode = "Cash", Mode_Desc = "Cash" }, new Pay_Mode() { Mode = "RTGS/E-Trans", Mode_Desc = "RTGS/E-Trans" }, new Pay_Mode() { Mode = "DD", Mode_Desc = "DD" } };
             return View("UpdateWithdrawnView", c);
         }
+        [HttpPost]
         public JsonResult ApproveWithdraw(BankWithDrawnDetails apprwithdraw)
         {
             string strApproveResult = null;
@@ -262,6 +269,7 @@ namespace LanroMex.Controllers
             }
             return Json(new { status = strApproveResult }, JsonRequestBehavior.AllowGet);
         }
+        [HttpPost]
         public JsonResult UpdateBankWithdraw(Withdrawal apprdeposit)
         {
             string strUpdateResult = null;
@@ -325,6 +333,7 @@ namespace LanroMex.Controllers
 
             return View("UpdateBankDepositView", c);
         }
+        [HttpPost]
         public JsonResult ApproveBankDeposit(DepositDetails apprdeposit)
         {
             string strApproveResult = null;
@@ -342,6 +351,7 @@ namespace LanroMex.Controllers
             }
             return Json(new { status = strApproveResult }, JsonRequestBehavior.AllowGet);
         }
+        [HttpPost]
         public JsonResult UpdateBankDeposit(Deposit apprdeposit)
         {
             string strUpdateResult = null;
@@ -403,6 +413,7 @@ namespace LanroMex.Controllers
             return View("UpdateBankTransferView", c);
         }
 
+        [HttpPost]
         public JsonResult ApproveBankTransfer(BankTransferDetails apprtransfer)
         {
             string strApproveResult = null;
@@ -420,6 +431,7 @@ namespace LanroMex.Controllers
             }
             return Json(new { status = strApproveResult }, JsonRequestBehavior.AllowGet);
         }
+        [HttpPost]
         public JsonResult UpdateBankTransfer(BankTransfer apprtransfer)
         {
             string strUpdateResult = null;

@@ -157,6 +157,7 @@ namespace LanroMex.Controllers
             return Json(new { Message = save }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateMisc(Miscellaneous apprdeposit)
         {
             string Save = null;
@@ -338,6 +339,7 @@ namespace LanroMex.Controllers
         }
     #endregion
 
+        [HttpPost]
         public JsonResult ApproveGeneralpayablebycash(GeneralPayablebyCashDetails apprgeneral)
         {
             string save = null;
@@ -358,6 +360,7 @@ namespace LanroMex.Controllers
             return Json(new { Message = save }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult NewUpdateGeneralCashPaymentDetails(GeneralPayablebyCash apprdeposit)
         {
             string Save = "";
@@ -482,6 +485,7 @@ namespace LanroMex.Controllers
 
 
         //Update
+        [HttpPost]
         public JsonResult UpdateCCCashTransfer(CCCashTransfer apprgeneral)
         {
             string Save = "";

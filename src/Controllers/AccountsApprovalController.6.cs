@@ -14,6 +14,7 @@ namespace LanroMex.Controllers
 {
     public partial class AccountsApprovalController : Controller
     {
+        [HttpPost]
         public JsonResult UpdateRefund(Refund apprdeposit)
         {
 
@@ -124,6 +125,7 @@ namespace LanroMex.Controllers
 
 
 
+        [HttpPost]
         public JsonResult UpdateCheque(ChequeBook apprdeposit)
         {
           
@@ -190,6 +192,7 @@ namespace LanroMex.Controllers
 
         }
 
+        [HttpPost]
         public JsonResult ApproveDCA(AddEditDCA apprDca)
         {
             string errormessage = null;
@@ -330,6 +333,7 @@ namespace LanroMex.Controllers
 
         }
 
+        [HttpPost]
         public JsonResult ApproveSubDCA(SubDCA apprSubDca)
         {
             string errormessage = null;
@@ -354,6 +358,7 @@ namespace LanroMex.Controllers
 
         #endregion
 
+        [HttpPost]
         public JsonResult SaveDCABudget(LanroMex.Models.Budget.DCABudgetDetails assignDCABudget)
         {
             string errormessage = null;
@@ -407,6 +412,7 @@ namespace LanroMex.Controllers
             return View("VerifyCentralDayBookView", cdbDetails);
 
         }
+        [HttpPost]
         public JsonResult Approvecenrtaldaybook(string Rowid, string appstatus, string Remarks, string Crtdby)
         {
             string errormessage = null;
@@ -442,6 +448,7 @@ namespace LanroMex.Controllers
         }
 
 
+        [HttpPost]
         public JsonResult UpdateCentralDaybookData(CentralDayBook apprdetails)
         {
             string errormessage = null;

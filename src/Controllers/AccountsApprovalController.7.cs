@@ -216,6 +216,7 @@ namespace LanroMex.Controllers
             };
             return View("UpdateTermLoanView", EtrmloanModel);
         }
+        [HttpPost]
         public JsonResult UpdateTermLoanData(Termloancreation apprdetails)
         {
             string responsedata = null;
@@ -301,6 +302,7 @@ namespace LanroMex.Controllers
         }
 
         //Update Term Loan Payment Details//
+        [HttpPost]
         public JsonResult ReturnUpdateTermLoanpaymentData(TermLoanPayment apprdetails)
         {
             string responsedata = null;

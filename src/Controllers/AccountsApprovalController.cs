@@ -185,6 +185,7 @@ namespace LanroMex.Controllers
         #endregion
 
         #region Post Actions
+        [HttpPost]
         public JsonResult ApproveCCBudget(AssignCCBudget apprccBudget)
         {
             var result = string.Empty;
@@ -203,6 +204,7 @@ namespace LanroMex.Controllers
             return Json(new { status = result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateCCBudget(AssignCCBudget budgetDetails)
         {
             var result = string.Empty;
@@ -255,6 +257,7 @@ namespace LanroMex.Controllers
             return View("CCAmendBudgetView", ccAmend);
         }
 
+        [HttpPost]
         public JsonResult saveCCAmendApproval(AmendCCBudget apprccAmend)
         {
             var result = string.Empty;
@@ -274,6 +277,7 @@ namespace LanroMex.Controllers
             return Json(new { status = result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateCCAmendBudget(AmendCCBudget amendCCBudget)
         {
             var result = string.Empty;
@@ -338,6 +342,7 @@ namespace LanroMex.Controllers
 
         #region Post Actions
 
+        [HttpPost]
         public JsonResult ApproveClient(AddClient apprClient)
         {
             var result = string.Empty;
@@ -393,6 +398,7 @@ namespace LanroMex.Controllers
 
         #region Post Actions
 
+        [HttpPost]
         public JsonResult ApproveSubClient(AddSubClient apprSubclient)
         {
             var result = string.Empty;
@@ -468,6 +474,7 @@ namespace LanroMex.Controllers
 
         #region Post Actions
 
+        [HttpPost]
         public JsonResult ApproveDCABudget(DCABudgetDetails apprDcaBudget)
         {
             var result = string.Empty;
@@ -486,6 +493,7 @@ namespace LanroMex.Controllers
             return Json(new { status = result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateDCAAssignedBudget(UpdateDCABudget updateDcaBudget)
         {
             var result = string.Empty;
@@ -552,6 +560,7 @@ namespace LanroMex.Controllers
 
         #region Post Actions
 
+        [HttpPost]
         public JsonResult ApproveDCABudgetAmend(AmendDCABudget apprDcaAmend)
         {
             var result = string.Empty;
@@ -570,6 +579,7 @@ namespace LanroMex.Controllers
             return Json(new { status = result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateApprovalDCABudgetAmend(AmendDCABudget apprDcaAmend)
         {
             var result = string.Empty;

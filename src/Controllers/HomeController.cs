@@ -347,6 +347,7 @@ namespace LanroMex.Controllers
             }
             return PartialView("ViewCostCentersGrid", dtCC);
         }
+        [HttpPost]
         public JsonResult SaveNewCostCenter(AddCostCenter newCostCenter)
         {
             string Result = null;
@@ -365,6 +366,7 @@ namespace LanroMex.Controllers
             return Json(new { Status = Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateCostCenter(AddCostCenter updateCostCenter)
         {
             string Result = null;
@@ -384,6 +386,7 @@ namespace LanroMex.Controllers
             return Json(new { Status = Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult CloseStatusForCostCenter(AddCostCenter closeCostCenter)
         {
             string Result = null;
@@ -400,6 +403,7 @@ namespace LanroMex.Controllers
             return Json(new { Status = Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateCCStatus(AddCostCenter updateCostCenter)
         {
             string Result = "";
@@ -426,6 +430,7 @@ namespace LanroMex.Controllers
 
             return View(ItCode);
         }
+        [HttpPost]
         public JsonResult SaveITCode(ITCode itcode)
         {
             string Result = "";
@@ -467,6 +472,7 @@ namespace LanroMex.Controllers
             
         }
 
+        [HttpPost]
         public JsonResult EditITCode(ITCode itcode)
         {
             string Result = "";
@@ -594,6 +600,7 @@ namespace LanroMex.Controllers
             return Json(clientTax);
         }
 
+        [HttpPost]
         public JsonResult SaveNewClientDetails(AddClient addClient)
         {
             string Result = null;
@@ -613,6 +620,7 @@ namespace LanroMex.Controllers
             return Json(new { Status = Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateClientDetails(AddClient addClient)
         {
             string Result = null;
@@ -632,6 +640,7 @@ namespace LanroMex.Controllers
             return Json(new { Status = Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveNewSubClient(AddSubClient addSubClient)
         {
             string Result = null;
@@ -651,6 +660,7 @@ namespace LanroMex.Controllers
             return Json(new { Status = Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateSubClientDetails(AddSubClient addSubClient)
         {
             string Result = null;
@@ -670,6 +680,7 @@ namespace LanroMex.Controllers
             return Json(new { Status = Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult DeleteClientGST( AddClient addClient)
         {
             bool Result = false;
@@ -709,6 +720,7 @@ namespace LanroMex.Controllers
             }
             return PartialView("ViewBankGrid", Bnklst);
         }
+        [HttpPost]
         public JsonResult SaveNewBankDetails(AddBankDetails newBankDetails)
         {
             string Result = null;
@@ -726,6 +738,7 @@ namespace LanroMex.Controllers
             }
             return Json(new { Status = Result }, JsonRequestBehavior.AllowGet);
         }
+        [HttpPost]
         public JsonResult UpdateBankDetails(AddBankDetails newBankDetails)
         {
             string Result = null;
@@ -803,6 +816,7 @@ namespace LanroMex.Controllers
             return View(users);
         }
 
+        [HttpPost]
         public JsonResult SaveNewUser(NewUsers usr)
         {
             string Result = null;
@@ -861,6 +875,7 @@ namespace LanroMex.Controllers
             return PartialView("ViewUsersGrid", Userlst);
         }
 
+        [HttpPost]
         public JsonResult UpdateUser(NewUsers usr)
         {
             string Result = null;
@@ -978,6 +993,7 @@ namespace LanroMex.Controllers
                 throw ex;
             }
         }
+        [HttpPost]
         public JsonResult SaveDCA(AddEditDCA dcaDetails)
         {
             string Result = null;
@@ -1141,6 +1157,7 @@ namespace LanroMex.Controllers
 
 
         }
+        [HttpPost]
         public JsonResult SaveSubDCA(SubDCA subDCADetails)
         {
             string Result = null;
@@ -1176,6 +1193,7 @@ namespace LanroMex.Controllers
 
 
 
+        [HttpPost]
         public JsonResult SaveFirmInfo(BasicFirmInfo basicFirmInfo)
         {
             string Result = null;
@@ -1207,6 +1225,7 @@ namespace LanroMex.Controllers
         }
 
 
+        [HttpPost]
         public JsonResult SaveApprovalHierarchy(BusinessApprovalHierarchy businessApprHier)
         {
             string Result = "";
@@ -1275,6 +1294,7 @@ namespace LanroMex.Controllers
             return PartialView("ShowUpdateHierachyDDLView", BusinessApprovalHier);
         }
 
+        [HttpPost]
         public JsonResult SaveRoleOperaions(RoleOperationDetails roleOperation)
         {
             string Result = "";
@@ -1292,6 +1312,7 @@ namespace LanroMex.Controllers
 
         }
 
+        [HttpPost]
         public JsonResult UpdateApprovalHierarchy(BusinessApprovalHierarchy businessApprHier)
         {
             string Result = "";
@@ -1310,6 +1331,7 @@ namespace LanroMex.Controllers
 
         }
 
+        [HttpPost]
         public JsonResult UpdateMasterOperaionStatus(BusinessApprovalHierarchy businessApproval)
         {
             bool Result = false;
@@ -1328,6 +1350,7 @@ namespace LanroMex.Controllers
             return Json(new { Status = Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateUserRole(BusinessRoles businessRole)
         {
             string Result = "";
@@ -1393,6 +1416,7 @@ namespace LanroMex.Controllers
             }
             return PartialView("CloseBankAccount", Bnklst);
         }
+        [HttpPost]
         public JsonResult SaveBankCloseNotifications(AddBankDetails saveNotification)
         {
             string Result = null;
@@ -1412,6 +1436,7 @@ namespace LanroMex.Controllers
 
             return Json(new { Status = Result }, JsonRequestBehavior.AllowGet);
         }
+        [HttpPost]
         public JsonResult CloseBankAccounts(AddBankDetails closeBankAcc)
         {
             string Result = null;
@@ -1443,6 +1468,7 @@ namespace LanroMex.Controllers
             CClst.CCName = CCName;
             return PartialView("CloseCostCenter", CClst);
         }
+        [HttpPost]
         public JsonResult SaveCCCloseNotifications(AddCostCenter saveNotification)
         {
             string Result = null;
@@ -1478,6 +1504,7 @@ namespace LanroMex.Controllers
             DCAlst.BasicDCAInfo = basicdcadet;
             return PartialView("CloseDCA", DCAlst);
         }
+        [HttpPost]
         public JsonResult CloseDcaNotifications(BasicDCADetails saveNotification)
         {
             string Result = null;
@@ -1512,6 +1539,7 @@ namespace LanroMex.Controllers
             subdcalst.DCAName = Dcaname;
             return PartialView("CloseSubDCA", subdcalst);
         }
+        [HttpPost]
         public JsonResult CloseSubDcaNotifications(SubDCA saveNotification)
         {
             string Result = null;
@@ -1544,6 +1572,7 @@ namespace LanroMex.Controllers
             lstit.ItName = Itname;
             return PartialView("CloseITCode", lstit);
         }
+        [HttpPost]
         public JsonResult CloseITNotifications(ITCode saveNotification)
         {
             string Result = null;
@@ -1575,6 +1604,7 @@ namespace LanroMex.Controllers
             lstcl.Client_Name = ClientName;
             return PartialView("CloseClient", lstcl);
         }
+        [HttpPost]
         public JsonResult CloseClientNotifications(AddClient saveNotification)
         {
             string Result = null;
@@ -1610,6 +1640,7 @@ namespace LanroMex.Controllers
             lstscl.SubClientCode = SubClientCode;
             return PartialView("CloseSubClient", lstscl);
         }
+        [HttpPost]
         public JsonResult CloseSubClientNotifications(AddSubClient saveNotification)
         {
             string Result = null;
@@ -1926,6 +1957,7 @@ namespace LanroMex.Controllers
             return View("UpdateUser", users);
         }
 
+        [HttpPost]
         public JsonResult SaveNewUserRole(BusinessRoles businessRole)
         {
             string Result = "";
@@ -2011,6 +2043,7 @@ namespace LanroMex.Controllers
             }
             return PartialView("ViewTLAgencyGrid", Tlalst);
         }
+        [HttpPost]
         public JsonResult SaveAgency(AddTermLoan agency)
         {
             string Result = "";
@@ -2030,6 +2063,7 @@ namespace LanroMex.Controllers
             return Json(new { Status = Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult EditTermLoanAgency(AddTermLoan agency)
         {
             string Result = "";
@@ -2106,6 +2140,7 @@ namespace LanroMex.Controllers
             TLAlst.AgencyName = AgencyName;
             return PartialView("ViewCloseAgency", TLAlst);
         }
+        [HttpPost]
         public JsonResult CloseAgencyNotifications(AddTermLoan saveNotification)
         {
             string Result = null;
@@ -2158,6 +2193,7 @@ namespace LanroMex.Controllers
 
             return View("LeftEmployee", users);
         }
+        [HttpPost]
         public JsonResult SubmitLeftEmployee(NewUsers usr)
         {
             string Result = null;
@@ -2178,6 +2214,7 @@ namespace LanroMex.Controllers
         #endregion
 
         #region Department and Designation
+        [HttpPost]
         public JsonResult SaveDepartment(Departments Dept)
         {
             string Result = null;
@@ -2210,6 +2247,7 @@ namespace LanroMex.Controllers
             return Json(Designationlst);
         }
 
+        [HttpPost]
         public JsonResult SaveDesignation(Designations Design)
         {
             string Result = null;
@@ -2247,6 +2285,7 @@ namespace LanroMex.Controllers
         }
 
         //Employee Role Assign
+        [HttpPost]
         public JsonResult SaveEmpRoleAssign(NewUsers usr)
         {
             string Result = null;
@@ -2326,6 +2365,7 @@ namespace LanroMex.Controllers
             return View("UpdateRoleAssign", users);
         }
 
+        [HttpPost]
         public JsonResult UpdateEmpRoleAssign(NewUsers usr)
         {
             string Result = null;
@@ -2426,6 +2466,7 @@ namespace LanroMex.Controllers
             return PartialView("DepriciationConfigGrid", Dclst);
         }
 
+        [HttpPost]
         public JsonResult SaveCCAccurateValues(CCOverheadDepreciation CCOD)
         {
             string Result = "";
@@ -2445,6 +2486,7 @@ namespace LanroMex.Controllers
             return Json(new { Status = Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveCCDepValues(CCOverheadDepreciation CCOD)
         {
             string Result = "";
@@ -2464,6 +2506,7 @@ namespace LanroMex.Controllers
             return Json(new { Status = Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveCCOverheadValues(CCOverheadDepreciation CCOD)
         {
             string Result = "";

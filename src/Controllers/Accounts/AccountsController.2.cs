@@ -334,6 +334,7 @@ namespace LanroMex.Controllers.Accounts
             return PartialView("AddNewGeneralTax", taxes);
         }
 
+        [HttpPost]
         public JsonResult SaveGeneralTax(CreateTaxes createTax)
         {
             string msg = null;
@@ -363,6 +364,7 @@ namespace LanroMex.Controllers.Accounts
             return PartialView("ViewGeneralTaxesGrid", taxes);
         }
 
+        [HttpPost]
         public JsonResult UpdateGeneralTax(CreateTaxes createTax)
         {
             string msg = null;
@@ -395,6 +397,7 @@ namespace LanroMex.Controllers.Accounts
             return PartialView("AddNewGstTax", taxes);
         }
 
+        [HttpPost]
         public JsonResult SaveGstTax(CreateTaxes createTax)
         {
             string msg = null;
@@ -425,6 +428,7 @@ namespace LanroMex.Controllers.Accounts
             return PartialView("ViewGstTaxesGrid", taxes);
         }
 
+        [HttpPost]
         public JsonResult UpdateGstTax(CreateTaxes createTax)
         {
             string msg = null;
@@ -459,6 +463,7 @@ namespace LanroMex.Controllers.Accounts
             return Json(listofchequenos);
         }
 
+        [HttpPost]
         public JsonResult SaveAmendPO(LanroMex.Models.ClientNewAndAmendPO clientPo)
         {
             string msg = null;
@@ -477,6 +482,7 @@ namespace LanroMex.Controllers.Accounts
             }
             return Json(new { data = msg }, JsonRequestBehavior.AllowGet);
         }
+        [HttpPost]
         public JsonResult SavePO(LanroMex.Models.ClientNewAndAmendPO clientPo)
         {
             bool msg = false;

@@ -25,6 +25,7 @@ namespace LanroMex.Controllers.Accounts
             model.CashtransferCostCenter = new List<Models.CashtransferCostCenter> { new Models.CashtransferCostCenter { CC_Id = "0", CC_Code = "Please Select" } };
             return PartialView("_CCCashTransfer", model);
         }
+        [HttpPost]
         public JsonResult NewSaveCCCashtransferDetails(LanroMex.Models.Accounts.CCCashTransfer newCCCashtransferDetails)
         {
             string Result = "";
@@ -46,6 +47,7 @@ namespace LanroMex.Controllers.Accounts
          }
 
 
+        [HttpPost]
         public JsonResult NewSaveCCCashbankdepositDetails(LanroMex.Models.Accounts.Deposit newCCCashbankdepositDetails)
         {
             string Result = "";
@@ -86,6 +88,7 @@ namespace LanroMex.Controllers.Accounts
             return PartialView("_Banktransfer", model);
         }
 
+        [HttpPost]
         public JsonResult NewSavebanktransferDetails(LanroMex.Models.Accounts.BankTransfer newbanktransferDetails)
         {
             string Result = "";
@@ -365,6 +368,7 @@ namespace LanroMex.Controllers.Accounts
             return Json(namebyCodedata);
         }
 
+        [HttpPost]
         public JsonResult SaveOpenFD(LanroMex.Models.Accounts.FDPayments fdPay)
         {
             string Result = "";
@@ -384,6 +388,7 @@ namespace LanroMex.Controllers.Accounts
             }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveParitalFD(LanroMex.Models.Accounts.FDPayments fdPay)
         {
             string Result = "";
@@ -411,6 +416,7 @@ namespace LanroMex.Controllers.Accounts
             return Json(intdeducationdata);
         }
 
+        [HttpPost]
         public JsonResult SaveFDInterest(LanroMex.Models.Accounts.FDPayments fdPay)
         {
             string Result = "";

@@ -39,6 +39,7 @@ namespace LanroMex.Controllers.Accounts
             return PartialView("ViewCCWithDayLimit", configlist);
         }
 
+        [HttpPost]
         public JsonResult SavePLCDetails(Models.Accounts.PageConfiguration1 newplcDetails)
         {
             string pagemsg = "";
@@ -55,6 +56,7 @@ namespace LanroMex.Controllers.Accounts
             return Json(new { respid = pagemsg }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveCCDayLimitDetails(Models.Accounts.CostCenterDayLimitConfig newplcDetails)
         {
             string pagemsg = "";
@@ -106,6 +108,7 @@ namespace LanroMex.Controllers.Accounts
             return PartialView(DepModel);
         }
 
+        [HttpPost]
         public JsonResult SaveCompanyDepreciationConfig(Models.Accounts.CompanyDepreciationConfigure Dep)
         {
             string pagemsg = null;
@@ -137,6 +140,7 @@ namespace LanroMex.Controllers.Accounts
             return Json(mappedpc);
         }
 
+        [HttpPost]
         public JsonResult SaveCCAssetDepDetails(Models.Accounts.AssetDepPercentageConfigure newcdbDetails)
         {
             string costCentermsg = "";
@@ -238,6 +242,7 @@ namespace LanroMex.Controllers.Accounts
             return Json(mappedpc);
         }
 
+        [HttpPost]
         public JsonResult SaveTDSName(Models.Accounts.TDSConfigure Cat)
         {
             string pagemsg = null;
@@ -273,6 +278,7 @@ namespace LanroMex.Controllers.Accounts
             return PartialView("ViewTDSConfigGrid", configlist);
         }
 
+        [HttpPost]
         public JsonResult SaveTDSConfigDetails(Models.Accounts.TDSConfigure newtcsDetails)
         {
             string costCentermsg = "";

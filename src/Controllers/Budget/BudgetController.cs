@@ -229,6 +229,7 @@ namespace LanroMex.Controllers.Budget
 
         #endregion
 
+        [HttpPost]
         public JsonResult SaveDCAAssignedBudget(DCABudgetDetails assignDCABudget)
         {
             string result = null;
@@ -250,6 +251,7 @@ namespace LanroMex.Controllers.Budget
             }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveDCABudget(string DCACode, string CCCode, string DcaAmounts, string FYyear, string Remarks, string Action, decimal OldBudgetAmount, string CreatedBy)
         {
             DCABudgetDetails dcaBudgetDetail = new DCABudgetDetails();
@@ -284,6 +286,7 @@ namespace LanroMex.Controllers.Budget
 
         #region AmendCCBudget
 
+        [HttpPost]
         public JsonResult SaveCCAmendBudget(AmendCCBudget amendCCBudget)
         {
             string result = "false";
@@ -323,6 +326,7 @@ namespace LanroMex.Controllers.Budget
             var CommonresultEntity = Mapper.Map<List<TalvaroLocalApplication.BusinessLayer.DomainEntities.CCDetails>, List<CCDetails>>(CommonresultEntityAPI);
             return Json(CommonresultEntity);
         }
+        [HttpPost]
         public JsonResult SaveSingleDCAAmendBudget(AmendDCABudget amendDcaBudget)
         {
             string result = null;
@@ -431,6 +435,7 @@ namespace LanroMex.Controllers.Budget
 
         #region Assign DCA Budget from the amendment screen
 
+        [HttpPost]
         public JsonResult AssignDCABudgetFromAmendment(AssignDCABudget assignDCABudget)
         {
             string result = null;

@@ -59,6 +59,7 @@ namespace LanroMex.Controllers.HR
             NPData.NPCategorysList = rtnVal;
             return View(NPData);
         }
+        [HttpPost]
         public JsonResult SaveHRNoticePeriodRule(EmployeeNoticePeriodRules NPData)
         {
             string Result = "";
@@ -79,6 +80,7 @@ namespace LanroMex.Controllers.HR
             return Json(new { Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult DeleteNoticePeriod(EmployeeNoticePeriodRules NPData)
         {
             string Result = "";
@@ -132,6 +134,7 @@ namespace LanroMex.Controllers.HR
             var rtnVal = Mapper.Map<List<TalvaroLocalApplication.BusinessLayer.DomainEntities.State>, List<State>>(rtn);
             return Json(rtnVal);
         }
+        [HttpPost]
         public JsonResult SaveHRSalaryRules(SalaryMinWages objHRRules)
         {
             string Result = "";
@@ -183,6 +186,7 @@ namespace LanroMex.Controllers.HR
             return PartialView("MinWagesGrid", regData);
         }
 
+        [HttpPost]
         public JsonResult DeleteSalaryHeadMinWages(SalaryMinWages salaryMinWages)
         {
             string Result = "Error";
@@ -230,6 +234,7 @@ namespace LanroMex.Controllers.HR
             return PartialView(GratuityRuleData);
         }
 
+        [HttpPost]
         public JsonResult SaveHRGratuityRule(GratuityEligibility objHRRules)
         {
             string Result = "";
@@ -262,6 +267,7 @@ namespace LanroMex.Controllers.HR
             PTaxRuleData.SubDCACodes = new List<SubDCA> { new SubDCA() { SubDCACode = "-Please Select-", SubDCAIDSTR = "-Please Select-" } };
             return PartialView("TaxRules", PTaxRuleData);
         }
+        [HttpPost]
         public JsonResult SaveHRTaxRule(ProfessionalTaxRules objHRRules)
         {
             string Result = "";
@@ -280,6 +286,7 @@ namespace LanroMex.Controllers.HR
             return Json(new { Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult DeleteProfessionalTax(ProfessionalTaxRules objHRRules)
         {
             string Result = "";
@@ -334,6 +341,7 @@ namespace LanroMex.Controllers.HR
 
             return PartialView(PFESIData);
         }
+        [HttpPost]
         public JsonResult SaveHRPFESIRule(PFESIRules objHRRules)
         {
             string Result = "";
@@ -358,6 +366,7 @@ namespace LanroMex.Controllers.HR
         }
 
         #region New
+        [HttpPost]
         public JsonResult InsertFamilyMemberData(FamilyMember fmData)
         {
             string Result = "";

@@ -23,6 +23,7 @@ namespace LanroMex.Controllers.HR
 {
     public partial class HRController : Controller
     {
+        [HttpPost]
         public JsonResult DeleteFamilyMemberData(string Name)
         {
             string validationMesage = "";
@@ -102,6 +103,7 @@ namespace LanroMex.Controllers.HR
             return PartialView();
         }
 
+        [HttpPost]
         public JsonResult InsertChildMemberData(Childrens chData)
         {
             string validationMesage = "";
@@ -169,6 +171,7 @@ namespace LanroMex.Controllers.HR
             return PartialView(objchModel);
         }
 
+        [HttpPost]
         public JsonResult DeleteChildMemberData(string Name)
         {
             string validationMesage = "";
@@ -241,6 +244,7 @@ namespace LanroMex.Controllers.HR
             return PartialView(objaqModel);
         }
 
+        [HttpPost]
         public JsonResult InsertAcademicQualificationData(AcademicQualification aqData)
         {
             string validationMesage = "";
@@ -305,6 +309,7 @@ namespace LanroMex.Controllers.HR
             return PartialView(objaqModel);
         }
 
+        [HttpPost]
         public JsonResult DeleteAcademicQualificationData(string AcademicClassName)
         {
             string validationMesage = "";
@@ -359,6 +364,7 @@ namespace LanroMex.Controllers.HR
             return PartialView();
         }
 
+        [HttpPost]
         public JsonResult InsertTechnicalQualificationData(TechnicalQualification tqData)
         {
             string validationMesage = "";
@@ -424,6 +430,7 @@ namespace LanroMex.Controllers.HR
 
         }
 
+        [HttpPost]
         public JsonResult DeleteTecgnicalQualificationData(string SkillName)
         {
             string validationMesage = "";
@@ -488,6 +495,7 @@ namespace LanroMex.Controllers.HR
             return PartialView(objehModel);
         }
 
+        [HttpPost]
         public JsonResult InsertExperienceHistoryData(ExperienceHistory historyData)
         {
             string validationMesage = "";
@@ -552,6 +560,7 @@ namespace LanroMex.Controllers.HR
             return PartialView(objehModel);
         }
 
+        [HttpPost]
         public JsonResult DeleteExperienceHistoryData(string OrganisationName)
         {
             string validationMesage = "";
@@ -708,6 +717,7 @@ namespace LanroMex.Controllers.HR
             return PartialView(objcModel);
         }
 
+        [HttpPost]
         public JsonResult DeleteEmpDocumentData(string DocName)
         {
             string validationMesage = "";
@@ -778,6 +788,7 @@ namespace LanroMex.Controllers.HR
             return View();
         }
 
+        [HttpPost]
         public JsonResult InsertSampleData(SamplePicture docData)
         {
             string validationMesage = "";

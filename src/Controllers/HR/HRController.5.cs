@@ -282,6 +282,7 @@ namespace LanroMex.Controllers.HR
             }
             return PartialView(EmployeeData);
         }
+        [HttpPost]
         public JsonResult ApproveStaffRegistration(EmployeeRegistration EmpReg)
         {
             string Response = "";

@@ -67,6 +67,7 @@ namespace LanroMex.Controllers.HR
             return PartialView(CCEmpdata);
         }
 
+        [HttpPost]
         public JsonResult SaveStaffAttendance(Models.HR.Attendance attendance)
         {
             string data = "";
@@ -137,6 +138,7 @@ namespace LanroMex.Controllers.HR
             return PartialView(attendancedetails);
         }
 
+        [HttpPost]
         public JsonResult ApproveStaffAttendance(Models.HR.Attendance attendance)
         {
             string data = "";
@@ -242,6 +244,7 @@ namespace LanroMex.Controllers.HR
 
             return Json(docTypeResult);
         }
+        [HttpPost]
         public JsonResult SaveLeaveDetails(Models.HR.LeaveApplication newDetails)
         {
             string data = "";
@@ -331,6 +334,7 @@ namespace LanroMex.Controllers.HR
             LongTermAdvance.AdvanceTypelist = new List<Models.HR.AdvanceLoanType>() { new Models.HR.AdvanceLoanType() { TypeValue = "LTA", Type = "LongTerm Advance" }, new Models.HR.AdvanceLoanType() { TypeValue = "SA", Type = "Salary Advance" } };
             return View(LongTermAdvance);
         }
+        [HttpPost]
         public JsonResult SaveEmployeeLTARequest(Models.HR.LongTermAdvance advance)
         {
             string data = "";
@@ -381,6 +385,7 @@ namespace LanroMex.Controllers.HR
             return PartialView(Details);
         }
 
+        [HttpPost]
         public JsonResult SaveReportToMgrLTARequest(Models.HR.LongTermAdvance advance)
         {
             string data = "";
@@ -475,6 +480,7 @@ namespace LanroMex.Controllers.HR
             return PartialView(advance);
         }
 
+        [HttpPost]
         public JsonResult ApproveLTARequest(Models.HR.LongTermAdvance advance)
         {
             string data = "";

@@ -14,6 +14,7 @@ namespace LanroMex.Controllers.HR
 {
     public partial class HRController : Controller
     {
+        [HttpPost]
         public JsonResult SaveLTAPreClose(LongTermAdvance advance)
         {
             string status = "";
@@ -78,6 +79,7 @@ namespace LanroMex.Controllers.HR
 
             return PartialView(objOtherConfigurations);
         }
+        [HttpPost]
         public JsonResult SavePayRoleDate(OtherConfigurations otherData)
         {
             string status = "";
@@ -105,6 +107,7 @@ namespace LanroMex.Controllers.HR
 
         }
 
+        [HttpPost]
         public JsonResult DeleteOtherRules(OtherConfigurations otherData)
         {
             string status = "";
@@ -310,6 +313,7 @@ namespace LanroMex.Controllers.HR
             return Json(lstHeadTypes);
         }
 
+        [HttpPost]
         public JsonResult SavePayRollForSingleEmp(SingleEmpPayRoll payRoll)
         {
             string status = "";
@@ -372,6 +376,7 @@ namespace LanroMex.Controllers.HR
             }
             return Json(new { status = status }, JsonRequestBehavior.AllowGet);
         }
+        [HttpPost]
         public JsonResult SavePayRoll(PayRollGeneration payRoll)
         {
             string status = "";

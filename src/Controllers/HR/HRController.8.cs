@@ -270,6 +270,7 @@ namespace LanroMex.Controllers.HR
         //This Method is use to update single employee payroll data
 
 
+        [HttpPost]
         public JsonResult UpdatePayRollForSingleEmp(SingleEmpPayRoll payRoll)
         {
             string flag = "";

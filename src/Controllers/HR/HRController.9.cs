@@ -51,6 +51,7 @@ namespace LanroMex.Controllers.HR
             return View("VerifyEmployeeTransferView", lst);
         }
 
+        [HttpPost]
         public JsonResult ApproveEmployeeTransfer(string Rowid, string appstatus, string Approvalnote)
         {
             string response = null;
@@ -435,6 +436,7 @@ namespace LanroMex.Controllers.HR
 
             return Json(results);
         }
+        [HttpPost]
         public JsonResult UpdateEmpCategory(EmpCategorys CategoryData)
         {
             string response = "";
@@ -504,6 +506,7 @@ namespace LanroMex.Controllers.HR
             return PartialView(empBank);
         }
 
+        [HttpPost]
         public JsonResult SaveEmployeeBank(EmployeeBanks bank)
         {
             string response = null;

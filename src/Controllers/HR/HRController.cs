@@ -299,6 +299,7 @@ namespace LanroMex.Controllers.HR
         /// </summary>
         /// <param name="holidayData"></param>
         /// <returns></returns>
+        [HttpPost]
         public JsonResult InsertHolidays(LanroMex.Models.HR.Holidays holidayData)
         {
             string result = "";
@@ -389,6 +390,7 @@ namespace LanroMex.Controllers.HR
         /// </summary>
         /// <param name="CategoryData"></param>
         /// <returns></returns>
+        [HttpPost]
         public JsonResult InsertNewEmpCategory(LanroMex.Models.HR.EmpCategorys CategoryData)
         {
             string result = "";
@@ -473,6 +475,7 @@ namespace LanroMex.Controllers.HR
         /// </summary>
         /// <param name="leaveData"></param>
         /// <returns></returns>
+        [HttpPost]
         public JsonResult InsertELorPaidLeaves(LanroMex.Models.HR.ELorPaidLeaveRule leaveData)
         {
             string result = "";
@@ -495,6 +498,7 @@ namespace LanroMex.Controllers.HR
         }
 
 
+        [HttpPost]
         public JsonResult DeleteELorPaidLeavess(LanroMex.Models.HR.ELorPaidLeaveRule leaveData)
         {
               string result = "Error";
@@ -588,6 +592,7 @@ namespace LanroMex.Controllers.HR
         /// </summary>
         /// <param name="AdvData"></param>
         /// <returns></returns>
+        [HttpPost]
         public JsonResult SaveHRAdvanceRule(LanroMex.Models.HR.AdvanceRules AdvData)
         {
             string result = "";

@@ -134,6 +134,7 @@ namespace LanroMex.Controllers.Ledger
             return PartialView("ViewLedgerDetailsGrid", _ledgerDetails);
         }
 
+        [HttpPost]
         public JsonResult EditLedger(LanroMex.Models.Ledger.LedgerCreation ledg)
         {
 
@@ -208,6 +209,7 @@ namespace LanroMex.Controllers.Ledger
 
        
 
+        [HttpPost]
         public JsonResult SaveUpdateMasterGroup(LanroMex.Models.MasterGroup masterGroup)
         {
             string masterGroupSave = null;
@@ -228,6 +230,7 @@ namespace LanroMex.Controllers.Ledger
             return Json(new { JsonResResult = masterGroupSave }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateMasterGroup(LanroMex.Models.MasterGroup masterGroup)
         {
             string masterGroupSave = null;
@@ -258,6 +261,7 @@ namespace LanroMex.Controllers.Ledger
             List<LanroMex.Models.MasterGroup> _masterGroupList = AutoMapper.Mapper.Map<List<TalvaroLocalApplication.BusinessLayer.DomainEntities.MasterGroup>, List<LanroMex.Models.MasterGroup>>(masterGroups);
             return Json(_masterGroupList);
         }
+        [HttpPost]
         public JsonResult SaveSubGroup(LanroMex.Models.SubGroup subGroup)
         {
             string SubGroupSave = null;
@@ -278,6 +282,7 @@ namespace LanroMex.Controllers.Ledger
             return Json(new { JsonResResult = SubGroupSave }, JsonRequestBehavior.AllowGet);
 
         }
+        [HttpPost]
         public JsonResult UpdateSubGroup(LanroMex.Models.SubGroup subGroup)
         {
             string UpdateSubGroup = null;
@@ -325,6 +330,7 @@ namespace LanroMex.Controllers.Ledger
             List<LanroMex.Models.SubGroup> _SubGroupList = AutoMapper.Mapper.Map<List<TalvaroLocalApplication.BusinessLayer.DomainEntities.SubGroup>, List<LanroMex.Models.SubGroup>>(SubGroups);
             return Json(_SubGroupList);
         }
+        [HttpPost]
         public JsonResult SaveChildGroup(LanroMex.Models.SubGroup subGroup)
         {
             string ChildGroupSave = null;
@@ -345,6 +351,7 @@ namespace LanroMex.Controllers.Ledger
             return Json(new { JsonResResult = ChildGroupSave }, JsonRequestBehavior.AllowGet);
 
         }
+        [HttpPost]
         public JsonResult UpdateChildGroup(LanroMex.Models.SubGroup subGroup)
         {
             string UpdateChildGroupSave = null;

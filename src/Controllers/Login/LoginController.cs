@@ -316,6 +316,7 @@ namespace LanroMex.Controllers.Login
             }
             return Json(new { Message }, JsonRequestBehavior.AllowGet);
         }
+        [HttpPost]
         public JsonResult UpdatePassword(Users usr)
         {
             string Message = null;
@@ -448,6 +449,7 @@ namespace LanroMex.Controllers.Login
             return View(users);
         }
 
+        [HttpPost]
         public JsonResult SubmitRoleLogin(UserInformation user)
         {
             string Message = string.Empty;

@@ -24,6 +24,7 @@ namespace LanroMex.Controllers.Purchase
 
         #region Invoice Payment
 
+        [HttpPost]
         public JsonResult SaveNewInvoiceCashPayment(string InvoiceNos, string PONumber, string TransactionDate,
            string TransactionAmount, string Remarks, string Paytype, string VendorType, string BankorCash, string VendorCode, string OtherCCCode, string CCCode, int CashTransMode)
         {
@@ -61,6 +62,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new Result<string>(res), JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveNewSPPOAdvanceBankPayment(string PONumber, string TransactionDate, string BankName, string ModeofPay, string BankId, string TransactionAmount,
             string Remarks, string Number, string Paytype, string BankorCash, string VendorType, string VendorCode)
         {
@@ -98,6 +100,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new Result<string>(res), JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveNewSPPOAdvanceCashPayment(string PONumber, string TransactionDate,
            string TransactionAmount, string Remarks, string Paytype, string BankorCash, string VendorType, string VendorCode, string OtherCCCode, string CCCode, int CashTransMode)
         {
@@ -134,6 +137,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new Result<string>(res), JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveNewSPPORetentionBankPayment(string InvoiceNos, string PONumber, string BankId, string TransactionDate, string Number, string Remarks,
              string TransactionAmount, string BankName, string ModeofPay, string Paytype, string Action, string VendorType, string BankorCash, string VendorCode)
         {
@@ -171,6 +175,7 @@ namespace LanroMex.Controllers.Purchase
         }
 
 
+        [HttpPost]
         public JsonResult SaveNewSPPOHoldBankPayment(string InvoiceNos, string PONumber, string BankId, string TransactionDate, string Number, string Remarks,
              string TransactionAmount, string BankName, string ModeofPay, string Paytype, string Action, string VendorType, string BankorCash, string VendorCode)
         {
@@ -207,6 +212,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new Result<string>(res), JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveNewSPPORetentionCashPayment(string InvoiceNos, string PONumber, string TransactionDate, string Remarks,
               string TransactionAmount, string Paytype, string Action, string VendorType, string BankorCash, string VendorCode, string OtherCCCode, string CCCode,int CashTransMode)
         {
@@ -242,6 +248,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new Result<string>(res), JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveNewSPPOHoldCashPayment(string InvoiceNos, string PONumber, string TransactionDate, string Remarks,
               string TransactionAmount, string Paytype, string Action, string VendorType, string BankorCash, string VendorCode, string OtherCCCode, string CCCode,int CashTransMode)
         {
@@ -295,6 +302,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(_TLAgency1);
         }
 
+        [HttpPost]
         public JsonResult SaveThirpartyInvPayment(string InvoiceNos, string PONumber, string TransactionDate,string LoanNo,string Agency,
           string TransactionAmount, string Remarks, string VendorType, string BankorCash, string VendorCode)
         {
@@ -339,6 +347,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(_pomodel1);
         }
 
+        [HttpPost]
         public JsonResult SaveNewSupplierAdvanceBankPayment(string PONumber, string TransactionDate, string BankName, string ModeofPay, string BankId, string TransactionAmount,
            string Remarks, string Number, string Paytype, string BankorCash, string VendorType, string VendorCode)
         {
@@ -376,6 +385,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new Result<string>(res), JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveNewSupplierAdvanceCashPayment(string PONumber, string TransactionDate,
            string TransactionAmount, string Remarks, string Paytype, string BankorCash, string VendorType, string VendorCode, string OtherCCCode, string CCCode,int CashTransMode)
         {

@@ -60,6 +60,7 @@ namespace LanroMex.Controllers.Purchase
 
             return View(vendor);
         }
+        [HttpPost]
         public JsonResult SaveNewVendor(Vendor vendor)
         {
             string msg = null;
@@ -302,6 +303,7 @@ namespace LanroMex.Controllers.Purchase
         }
 
       
+        [HttpPost]
         public JsonResult SaveNewServiceProvider(SPPO sppoData)
         {
             string msg = null;
@@ -481,6 +483,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(subDcavalues);
         }
 
+        [HttpPost]
         public JsonResult UpdateServiceProvider(SPPO sppoData)
         {
             string msg = null;

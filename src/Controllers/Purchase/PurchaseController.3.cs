@@ -63,6 +63,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new { data = data }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveNewSPPOAmend(SPPOAmend sppoData)
         {
             string data = null;
@@ -333,6 +334,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(Indents);
         }
 
+        [HttpPost]
         public JsonResult SaveIndentItems(Indent Item)
         {
             string data = null;
@@ -367,6 +369,7 @@ namespace LanroMex.Controllers.Purchase
             return PartialView(IndentItems);
         }
 
+        [HttpPost]
         public JsonResult DeleteIndentItem(Indent Ind)
         {
             string data = null;
@@ -384,6 +387,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new { data = data }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveIndent(Indent Ind)
         {
             string data = null;
@@ -405,6 +409,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new { data = data }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveIndentCSK(Indent Ind)
         {
             string data = null;
@@ -496,6 +501,7 @@ namespace LanroMex.Controllers.Purchase
 
             return PartialView(IndentItems);
         }
+        [HttpPost]
         public JsonResult ApproveIndent(string Rowid, string appstatus, string Remarks, string Crtdby, string Indent)
         {
             string data = null;
@@ -579,6 +585,7 @@ namespace LanroMex.Controllers.Purchase
             return PartialView(tbl);
         }
 
+        [HttpPost]
         public JsonResult ApproveIndentCSK(string Rowid, string Qtys, string Basics, string Amts, string TotalQtys, string appstatus, string Remarks, string Crtdby, string Indent, string TItemcodes, string TCCCodes, string TQtys)
         {
             string data = null;

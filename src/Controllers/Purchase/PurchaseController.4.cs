@@ -103,6 +103,7 @@ namespace LanroMex.Controllers.Purchase
             return PartialView(objData);
         }
 
+        [HttpPost]
         public JsonResult SaveUpdateIndentItems(LanroMex.Models.Purchase.Indent Item)
         {
             string result = null;
@@ -120,6 +121,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new { success = result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult DeleteReturnIndentItem(LanroMex.Models.Purchase.Indent Ind)
         {
             string result = null;
@@ -138,6 +140,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new { success = result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult ReturnUpdateIndent(LanroMex.Models.Purchase.Indent Ind)
         {
             string result = null;
@@ -291,6 +294,7 @@ namespace LanroMex.Controllers.Purchase
         #endregion
 
         #region SPPO Invoice New
+        [HttpPost]
         public JsonResult SaveNewSPPOInvoice(LanroMex.Models.Purchase.SPPOInvoice InvData)
         {
             string result = null;

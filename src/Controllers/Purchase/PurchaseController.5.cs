@@ -203,6 +203,7 @@ namespace LanroMex.Controllers.Purchase
             return PartialView(ssinv);
         }
 
+        [HttpPost]
         public JsonResult SaveInvoicePayment(Models.Purchase.invoicesavedata payData)
         {
             string Result = null;
@@ -210,6 +211,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new { Response = Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveNewSPPOInvoicePayment(string InvoiceNos)
         {
             string Result = null;
@@ -231,6 +233,7 @@ namespace LanroMex.Controllers.Purchase
         /// client are ignored. Session["Createdby"] must be set, or ToString throws
         /// NullReferenceException. A missing Roleid becomes 0 through Convert.ToInt32.
         /// </summary>
+        [HttpPost]
         public JsonResult SaveNewSPPORetentionPayment(Models.Purchase.SPPOInvoicePayment payData)
         {
             string Result = null;
@@ -254,6 +257,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new { Response = Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveNewSPPOHoldPayment(Models.Purchase.SPPOInvoicePayment payData)
         {
             string Result = null;
@@ -506,6 +510,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new { Response = Result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveSupplierPO(Models.Purchase.SupplierPO poData)
         {
             string Result = null;

@@ -209,6 +209,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(Result);
         }
 
+        [HttpPost]
         public JsonResult SaveItemsTransferItems(ItemsTransfer Item)
         {
             string result = null;
@@ -279,6 +280,7 @@ namespace LanroMex.Controllers.Purchase
             }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveItemsTransfer(ItemsTransfer Ind)
         {
             string result = null;
@@ -374,6 +376,7 @@ namespace LanroMex.Controllers.Purchase
             return PartialView(ITData);
         }
 
+        [HttpPost]
         public JsonResult ApproveItemsTransferBelowDefineLevel(string Refno, string appstatus, string Remarks, string Crtdby,
             string Rowid, int Presentlevel, int Definelevel, string DepAmounts, string EffAmount, string Depcsk, string Amount,
             string Indentno, string SumBeforeDep, string SumAfterDep)
@@ -496,6 +499,7 @@ namespace LanroMex.Controllers.Purchase
             return PartialView(ITData);
         }
 
+        [HttpPost]
         public JsonResult SaveItemsTransferItemsupdate(ItemsTransfer Item)
         {
             string result = null;
@@ -518,6 +522,7 @@ namespace LanroMex.Controllers.Purchase
             }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult ReturnUpdateItemsTransfer(string Refno, string Remarks, string Crtdby, string Rowids, int Presentlevel, int Definelevel,
             string Qtys, string Stocktypes,string CCode)
         {
@@ -555,6 +560,7 @@ namespace LanroMex.Controllers.Purchase
             }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveCSKItemsTransfer(ItemsTransfer Ind)
         {
             string result = null;

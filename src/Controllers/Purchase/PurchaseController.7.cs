@@ -78,6 +78,7 @@ namespace LanroMex.Controllers.Purchase
         /// <summary>
         /// save vendor transfer reciept
         /// </summary>
+        [HttpPost]
         public JsonResult SaveVendorTransferReciept(string ItemCodes, string Basics, string Amts, string RaisedQtys, string RecievedQtys, string Remarks, string SumRaisedQty, string SumRecievedQty, string Pono, string Rid, string Date, string Indno)
         {
             string responseMessage = null;
@@ -183,6 +184,7 @@ namespace LanroMex.Controllers.Purchase
         /// <summary>
         /// To Verify Transfer Reciept Others
         /// </summary>
+        [HttpPost]
         public JsonResult VerifyTransferRecieptother(string Mrrno, string Appstatus, string Remarks, string Crtdby, string SumLostQty, string SumDamagedQty)
         {
             string responseMessage = null;
@@ -302,6 +304,7 @@ namespace LanroMex.Controllers.Purchase
         /// </summary>
         /// <param name="LDdata">LostOrDamageItem</param>
         /// <returns>message for Success or Failure</returns>
+        [HttpPost]
         public JsonResult InsertLostorDamageSingleItem(LostOrDamageItem LDdata)
         {
             string responseMsg = null;
@@ -324,6 +327,7 @@ namespace LanroMex.Controllers.Purchase
         /// </summary>
         /// <param name="LDdata">LostDamagedData</param>
         /// <returns>message for Success or Failure</returns>
+        [HttpPost]
         public JsonResult InsertLostorDamageMultipleItem(LostDamagedData LDdata)
         {
             string responseMsg = null;

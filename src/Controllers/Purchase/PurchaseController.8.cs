@@ -164,6 +164,7 @@ namespace LanroMex.Controllers.Purchase
             return PartialView("TransferRecieptDataMultiGrid", DirectMrr);
         }
 
+        [HttpPost]
         public JsonResult SaveVendorTransferRecieptMulti(string ItemCodes, string Basics, string Amts, string RaisedQtys, string RecievedQtys,
             string Remarks, string SumRaisedQty, string SumRecievedQty, string Pono, string Rid, string Date, string Indno, string Oldmrr)
         {
@@ -295,6 +296,7 @@ namespace LanroMex.Controllers.Purchase
                  };
             return View(DailyIssue);
         }
+        [HttpPost]
         public JsonResult SaveIssueItems(LanroMex.Models.Purchase.DailyIssue Item)
         {
             string Status = null;
@@ -319,6 +321,7 @@ namespace LanroMex.Controllers.Purchase
             ItemsFCON.Data = viewGetItemsFCON;
             return PartialView("DailyIssueDatatable", ItemsFCON);
         }
+        [HttpPost]
         public JsonResult DeleteDailyIssueItems(LanroMex.Models.Purchase.DailyIssue Ind)
         {
             string Status = null;
@@ -334,6 +337,7 @@ namespace LanroMex.Controllers.Purchase
             }
             return Json(new { Data = Status }, JsonRequestBehavior.AllowGet);
         }
+        [HttpPost]
         public JsonResult SaveDailyIssueItems(LanroMex.Models.Purchase.DailyIssue Ind)
         {
             string Status = null;
@@ -391,6 +395,7 @@ namespace LanroMex.Controllers.Purchase
             DIpItemsData.Remarks = Vrdata;
             return PartialView(DIpItemsData);
         }
+        [HttpPost]
         public JsonResult ApproveDailyIssue(string Tranno, string appstatus, string Remarks, string Crtdby)
         {
             string Status = null;

@@ -11,6 +11,7 @@ namespace LanroMex.Controllers.Purchase
 {
     public partial class PurchaseController : Controller
     {
+        [HttpPost]
         public JsonResult SaveAssetItems(EmployeeAssetAllocation Item)
         {
             string OpMsg = null;
@@ -38,6 +39,7 @@ namespace LanroMex.Controllers.Purchase
             return PartialView(data);
         }
 
+        [HttpPost]
         public JsonResult DeleteEmpAssetItem(EmployeeAssetAllocation Ind)
         {
             string OpMsg = null;
@@ -54,6 +56,7 @@ namespace LanroMex.Controllers.Purchase
             }
             return Json(new { Message = OpMsg }, JsonRequestBehavior.AllowGet);
         }
+        [HttpPost]
         public JsonResult SaveEmployeeAssets(EmployeeAssetAllocation Ind)
         {
             string OpMsg = null;
@@ -114,6 +117,7 @@ namespace LanroMex.Controllers.Purchase
         }
         
 
+        [HttpPost]
         public JsonResult ApproveAssetAllocation(string AllocationRefno, string Appstatus, 
             string Remarks, string Crtdby, string Empid)
         {
@@ -168,6 +172,7 @@ namespace LanroMex.Controllers.Purchase
             return PartialView(data);
         }
 
+        [HttpPost]
         public JsonResult SaveEmployeeAssetsDeAllocation(EmployeeAssetAllocation Ind)
         {
             string OpMsg = null;
@@ -232,6 +237,7 @@ namespace LanroMex.Controllers.Purchase
 
         // Approve Asset De Allocation
 
+        [HttpPost]
         public JsonResult ApproveAssetDeAllocation(string DeAllocationRefno, string Appstatus,
             string Remarks, string Crtdby, string Empid)
         {
@@ -376,6 +382,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new { Message = OpMsg }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveTDSPayment(VendorTDSPayment TDSPay)
         {
             string OpMsg = null;
@@ -462,6 +469,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new { Message = OpMsg }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveNewSPPOInvoiceBankPayment(string InvoiceNos, string PONumber, string TransactionDate, string BankName, 
             string ModeofPay, string BankId, string TransactionAmount, string Remarks, string Number, string Paytype,
             string VendorType, string BankorCash, string VendorCode)

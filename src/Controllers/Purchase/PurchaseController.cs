@@ -58,6 +58,7 @@ namespace LanroMex.Controllers.Purchase
        
             return View(ohsn);
         }
+        [HttpPost]
         public JsonResult SaveHSNDetails(LanroMex.Models.Purchase.HSN newhsnDetails)
         {
             string flag = ""; 
@@ -104,6 +105,7 @@ namespace LanroMex.Controllers.Purchase
             }
             return View("VerifyHSNCreationView", sharesVerifyView);
         }
+       [HttpPost]
        public JsonResult ApproveHSNCode(string Rowid, string appstatus, string Remarks, string Crtdby)
         {
             string flag = null;
@@ -135,6 +137,7 @@ namespace LanroMex.Controllers.Purchase
             upd = AutoMapper.Mapper.Map<TalvaroLocalApplication.BusinessLayer.DomainEntities.Purchase.HSN, LanroMex.Models.Purchase.HSN>(HSNDomain);
             return View("UpdateHSNCreationView", upd);
         }
+        [HttpPost]
         public JsonResult UpdateHSNData(LanroMex.Models.Purchase.HSN apprdetails)
         {
             string flag = null;
@@ -222,6 +225,7 @@ namespace LanroMex.Controllers.Purchase
 
             return View(oItemCodeCreation);
         }
+        [HttpPost]
         public JsonResult SaveItemCategory(LanroMex.Models.Purchase.ItemCodeCreation Cat)
         {
             string flag = null;
@@ -288,6 +292,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(GetallMajorMinorCodes);
 
         }
+        [HttpPost]
         public JsonResult SaveMajorGroup(LanroMex.Models.Purchase.ItemCodeCreation Cat)
         {
             string flag = null;
@@ -329,6 +334,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(GetSpecificationcode);
 
         }
+        [HttpPost]
         public JsonResult SaveUnits(LanroMex.Models.Purchase.ItemCodeCreation Cat)
         {
             string flag = null;
@@ -355,6 +361,7 @@ namespace LanroMex.Controllers.Purchase
 
         }
 
+        [HttpPost]
         public JsonResult SaveItemCodeDetails(LanroMex.Models.Purchase.ItemCodeCreation newitemcodeDetails)
         {
 
@@ -403,6 +410,7 @@ namespace LanroMex.Controllers.Purchase
             return View("VerifyItemCodeCreationView", sharesVerifyView);
         }
 
+        [HttpPost]
         public JsonResult ApproveItemCode(string Rowid, string appstatus, string Remarks, string Crtdby)
         {
             string flag = null;
@@ -444,6 +452,7 @@ namespace LanroMex.Controllers.Purchase
 
             return View("UpdateItemCodeCreation", infomodel);
         }
+        [HttpPost]
         public JsonResult UpdateItemCodeData(LanroMex.Models.Purchase.ItemCodeCreation apprdetails)
         {
             string flag = null;
