@@ -27,6 +27,11 @@ public class FirmTests
     {
         string user = Db.NewUser();
         Db.Execute("delete from firminfo");
+        var employee = new Site();
+        employee.SignIn(user, "pass123");
+        foreach (string save in new[] { "/BusinessInfo/SaveFirmInfo", "/Home/SaveFirmInfo" })
+            Assert.False(employee.Post(save, ("firmName", "No role signed in")).IsSuccessStatusCode);
+        Assert.Equal(0L, Db.Scalar("select count(*) from firminfo"));
         Assert.Equal("BusinessInfo", _site.RoleSignIn(user, "pass123"));
         Assert.Contains("Human Resources", _site.Page("/BusinessInfo/BasicBusinessInfo"));
 

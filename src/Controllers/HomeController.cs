@@ -1193,6 +1193,7 @@ namespace LanroMex.Controllers
 
 
 
+        [Authorize]
         [HttpPost]
         public JsonResult SaveFirmInfo(BasicFirmInfo basicFirmInfo)
         {
