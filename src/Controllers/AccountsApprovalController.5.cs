@@ -137,6 +137,7 @@ namespace LanroMex.Controllers
 
         #endregion
 
+        [HttpPost]
         public JsonResult ApproveMisc(MiscDetails apprmisc)
         {
             string save = null;
@@ -156,6 +157,7 @@ namespace LanroMex.Controllers
             return Json(new { Message = save }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateMisc(Miscellaneous apprdeposit)
         {
             string Save = null;
@@ -337,6 +339,7 @@ namespace LanroMex.Controllers
         }
     #endregion
 
+        [HttpPost]
         public JsonResult ApproveGeneralpayablebycash(GeneralPayablebyCashDetails apprgeneral)
         {
             string save = null;
@@ -357,6 +360,7 @@ namespace LanroMex.Controllers
             return Json(new { Message = save }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult NewUpdateGeneralCashPaymentDetails(GeneralPayablebyCash apprdeposit)
         {
             string Save = "";
@@ -449,6 +453,7 @@ namespace LanroMex.Controllers
         #endregion
         //Approve
 
+        [HttpPost]
         public JsonResult ApproveCCCashTransfer(string Voucherno, string Appstatus, string AppRemarks, string Crtdby, Int32 RId)
         {
             string save = null;
@@ -480,6 +485,7 @@ namespace LanroMex.Controllers
 
 
         //Update
+        [HttpPost]
         public JsonResult UpdateCCCashTransfer(CCCashTransfer apprgeneral)
         {
             string Save = "";
@@ -601,6 +607,7 @@ namespace LanroMex.Controllers
 
         #endregion UPDATE
 
+        [HttpPost]
         public JsonResult ApproveRefund(RefundDetails Refno)
         {
             string save = null;

@@ -14,6 +14,7 @@ namespace LanroMex.Controllers
 {
     public partial class AccountsApprovalController : Controller
     {
+        [HttpPost]
         public JsonResult UpdateRefund(Refund apprdeposit)
         {
 
@@ -95,6 +96,7 @@ namespace LanroMex.Controllers
 
 
 
+        [HttpPost]
         public JsonResult ApproveCheque(int chqid, string Appstatus, string AppRemarks, string Crtdby, int RId)
         {
 
@@ -123,6 +125,7 @@ namespace LanroMex.Controllers
 
 
 
+        [HttpPost]
         public JsonResult UpdateCheque(ChequeBook apprdeposit)
         {
           
@@ -189,6 +192,7 @@ namespace LanroMex.Controllers
 
         }
 
+        [HttpPost]
         public JsonResult ApproveDCA(AddEditDCA apprDca)
         {
             string errormessage = null;
@@ -329,6 +333,7 @@ namespace LanroMex.Controllers
 
         }
 
+        [HttpPost]
         public JsonResult ApproveSubDCA(SubDCA apprSubDca)
         {
             string errormessage = null;
@@ -353,6 +358,7 @@ namespace LanroMex.Controllers
 
         #endregion
 
+        [HttpPost]
         public JsonResult SaveDCABudget(LanroMex.Models.Budget.DCABudgetDetails assignDCABudget)
         {
             string errormessage = null;
@@ -406,6 +412,7 @@ namespace LanroMex.Controllers
             return View("VerifyCentralDayBookView", cdbDetails);
 
         }
+        [HttpPost]
         public JsonResult Approvecenrtaldaybook(string Rowid, string appstatus, string Remarks, string Crtdby)
         {
             string errormessage = null;
@@ -441,6 +448,7 @@ namespace LanroMex.Controllers
         }
 
 
+        [HttpPost]
         public JsonResult UpdateCentralDaybookData(CentralDayBook apprdetails)
         {
             string errormessage = null;

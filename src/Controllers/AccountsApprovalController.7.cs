@@ -56,6 +56,7 @@ namespace LanroMex.Controllers
             return Json(JVList);
         }
 
+        [HttpPost]
         public JsonResult ApproveJV(JournalVoucherCreation apprjv)
         {
             string responsedata = null;
@@ -175,6 +176,7 @@ namespace LanroMex.Controllers
             return View("VerifyTermLoanView", VerifyTermLoanList);
         }
 
+        [HttpPost]
         public JsonResult Approvetermloan(string Rowid, string appstatus, string Remarks, string Crtdby)
         {
             string responsedata = null;
@@ -214,6 +216,7 @@ namespace LanroMex.Controllers
             };
             return View("UpdateTermLoanView", EtrmloanModel);
         }
+        [HttpPost]
         public JsonResult UpdateTermLoanData(Termloancreation apprdetails)
         {
             string responsedata = null;
@@ -264,6 +267,7 @@ namespace LanroMex.Controllers
             return View("VerifyTermLoanPaymentView", VerifyTermLoanList);
         }
 
+        [HttpPost]
         public JsonResult Approvetermloanpayment(string Rowid, string appstatus, string Remarks, string Crtdby)
         {
             string responsedata = null;
@@ -298,6 +302,7 @@ namespace LanroMex.Controllers
         }
 
         //Update Term Loan Payment Details//
+        [HttpPost]
         public JsonResult ReturnUpdateTermLoanpaymentData(TermLoanPayment apprdetails)
         {
             string responsedata = null;

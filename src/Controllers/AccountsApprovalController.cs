@@ -55,6 +55,7 @@ namespace LanroMex.Controllers
         }
 
         //Post Actions 
+        [HttpPost]
         public JsonResult SaveApproveCostCenter(AddCostCenter approveCC)
         {
             var result = string.Empty;
@@ -184,6 +185,7 @@ namespace LanroMex.Controllers
         #endregion
 
         #region Post Actions
+        [HttpPost]
         public JsonResult ApproveCCBudget(AssignCCBudget apprccBudget)
         {
             var result = string.Empty;
@@ -202,6 +204,7 @@ namespace LanroMex.Controllers
             return Json(new { status = result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateCCBudget(AssignCCBudget budgetDetails)
         {
             var result = string.Empty;
@@ -254,6 +257,7 @@ namespace LanroMex.Controllers
             return View("CCAmendBudgetView", ccAmend);
         }
 
+        [HttpPost]
         public JsonResult saveCCAmendApproval(AmendCCBudget apprccAmend)
         {
             var result = string.Empty;
@@ -273,6 +277,7 @@ namespace LanroMex.Controllers
             return Json(new { status = result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateCCAmendBudget(AmendCCBudget amendCCBudget)
         {
             var result = string.Empty;
@@ -337,6 +342,7 @@ namespace LanroMex.Controllers
 
         #region Post Actions
 
+        [HttpPost]
         public JsonResult ApproveClient(AddClient apprClient)
         {
             var result = string.Empty;
@@ -392,6 +398,7 @@ namespace LanroMex.Controllers
 
         #region Post Actions
 
+        [HttpPost]
         public JsonResult ApproveSubClient(AddSubClient apprSubclient)
         {
             var result = string.Empty;
@@ -467,6 +474,7 @@ namespace LanroMex.Controllers
 
         #region Post Actions
 
+        [HttpPost]
         public JsonResult ApproveDCABudget(DCABudgetDetails apprDcaBudget)
         {
             var result = string.Empty;
@@ -485,6 +493,7 @@ namespace LanroMex.Controllers
             return Json(new { status = result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateDCAAssignedBudget(UpdateDCABudget updateDcaBudget)
         {
             var result = string.Empty;
@@ -551,6 +560,7 @@ namespace LanroMex.Controllers
 
         #region Post Actions
 
+        [HttpPost]
         public JsonResult ApproveDCABudgetAmend(AmendDCABudget apprDcaAmend)
         {
             var result = string.Empty;
@@ -569,6 +579,7 @@ namespace LanroMex.Controllers
             return Json(new { status = result }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult UpdateApprovalDCABudgetAmend(AmendDCABudget apprDcaAmend)
         {
             var result = string.Empty;

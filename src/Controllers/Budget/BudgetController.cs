@@ -158,6 +158,7 @@ namespace LanroMex.Controllers.Budget
             var CommonresultEntity = Mapper.Map<List<TalvaroLocalApplication.BusinessLayer.DomainEntities.CostCenter>, List<CostCenter>>(CommonresultEntityAPI);
             return Json(CommonresultEntity);
         }
+        [HttpPost]
         public JsonResult SaveCCAssignedBudget(AssignCCBudget assingCCBudget)
         {
             string result = null;
@@ -228,6 +229,7 @@ namespace LanroMex.Controllers.Budget
 
         #endregion
 
+        [HttpPost]
         public JsonResult SaveDCAAssignedBudget(DCABudgetDetails assignDCABudget)
         {
             string result = null;
@@ -249,6 +251,7 @@ namespace LanroMex.Controllers.Budget
             }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveDCABudget(string DCACode, string CCCode, string DcaAmounts, string FYyear, string Remarks, string Action, decimal OldBudgetAmount, string CreatedBy)
         {
             DCABudgetDetails dcaBudgetDetail = new DCABudgetDetails();
@@ -283,6 +286,7 @@ namespace LanroMex.Controllers.Budget
 
         #region AmendCCBudget
 
+        [HttpPost]
         public JsonResult SaveCCAmendBudget(AmendCCBudget amendCCBudget)
         {
             string result = "false";
@@ -322,6 +326,7 @@ namespace LanroMex.Controllers.Budget
             var CommonresultEntity = Mapper.Map<List<TalvaroLocalApplication.BusinessLayer.DomainEntities.CCDetails>, List<CCDetails>>(CommonresultEntityAPI);
             return Json(CommonresultEntity);
         }
+        [HttpPost]
         public JsonResult SaveSingleDCAAmendBudget(AmendDCABudget amendDcaBudget)
         {
             string result = null;
@@ -371,6 +376,7 @@ namespace LanroMex.Controllers.Budget
             return Json(CommonresultEntity);
         }
 
+        [HttpPost]
         public JsonResult DeleteDCAAmendBudget(AmendDCABudget amendDcaBudget)
         {
             bool Result = false;
@@ -429,6 +435,7 @@ namespace LanroMex.Controllers.Budget
 
         #region Assign DCA Budget from the amendment screen
 
+        [HttpPost]
         public JsonResult AssignDCABudgetFromAmendment(AssignDCABudget assignDCABudget)
         {
             string result = null;

@@ -270,6 +270,7 @@ namespace LanroMex.Controllers.HR
         //This Method is use to update single employee payroll data
 
 
+        [HttpPost]
         public JsonResult UpdatePayRollForSingleEmp(SingleEmpPayRoll payRoll)
         {
             string flag = "";
@@ -381,6 +382,7 @@ namespace LanroMex.Controllers.HR
 
         //Desn: This Method is to Save the Verified Pay Roll Details to the Corresponding tables.
 
+        [HttpPost]
         public JsonResult ApprovePayRoll(PayRollGeneration payRoll)
         {
 
@@ -525,6 +527,7 @@ namespace LanroMex.Controllers.HR
 
         //Description:this is to save the employee transfer details.
 
+        [HttpPost]
         public JsonResult SaveEmployeeTransferDetails(EmployeeTransfer newDetails)
         {
             string lblMessage = "";

@@ -63,6 +63,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new { data = data }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveNewSPPOAmend(SPPOAmend sppoData)
         {
             string data = null;
@@ -166,14 +167,14 @@ namespace LanroMex.Controllers.Purchase
             sppoamendList.ApprUserList = ViewUserList;
 
             // Worked example with POValue 10000, SubstractAmount 1500 and AmendAmount 2500:
-            // TotalPOValue 8500, OldPOValue 7500, ItemSubTotal 2500. POValue is taken to already
+            // TotalPOValue 8500, OldPOValue 7500, ItemSubTotal 1000. POValue is taken to already
             // include the amendment, so the old value is recovered by taking the amendment back
             // out.
             sppoamendList.TotalPOValue = sppoamendList.POValue - sppoamendList.SubstractAmount;
             sppoamendList.OldPOValue = sppoamendList.POValue - sppoamendList.AmendAmount;
-            // Here the subtotal is the gross amendment. EditSppoAmend instead nets off
-            // SubstractAmount, so the two screens show different subtotals for the same record.
-            sppoamendList.ItemSubTotal = sppoamendList.AmendAmount;
+            // Here the subtotal is the net amendment, as in EditSppoAmend, so both screens show
+            // the same subtotal for the same record.
+            sppoamendList.ItemSubTotal = sppoamendList.AmendAmount - sppoamendList.SubstractAmount;
 
             return PartialView(sppoamendList);
         }
@@ -333,6 +334,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(Indents);
         }
 
+        [HttpPost]
         public JsonResult SaveIndentItems(Indent Item)
         {
             string data = null;
@@ -367,6 +369,7 @@ namespace LanroMex.Controllers.Purchase
             return PartialView(IndentItems);
         }
 
+        [HttpPost]
         public JsonResult DeleteIndentItem(Indent Ind)
         {
             string data = null;
@@ -384,6 +387,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new { data = data }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveIndent(Indent Ind)
         {
             string data = null;
@@ -405,6 +409,7 @@ namespace LanroMex.Controllers.Purchase
             return Json(new { data = data }, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult SaveIndentCSK(Indent Ind)
         {
             string data = null;
@@ -496,6 +501,7 @@ namespace LanroMex.Controllers.Purchase
 
             return PartialView(IndentItems);
         }
+        [HttpPost]
         public JsonResult ApproveIndent(string Rowid, string appstatus, string Remarks, string Crtdby, string Indent)
         {
             string data = null;
@@ -579,6 +585,7 @@ namespace LanroMex.Controllers.Purchase
             return PartialView(tbl);
         }
 
+        [HttpPost]
         public JsonResult ApproveIndentCSK(string Rowid, string Qtys, string Basics, string Amts, string TotalQtys, string appstatus, string Remarks, string Crtdby, string Indent, string TItemcodes, string TCCCodes, string TQtys)
         {
             string data = null;

@@ -22,6 +22,7 @@ namespace LanroMex.Controllers.Purchase
         /// <summary>
         /// method to save transfer reciept items
         /// </summary>
+        [HttpPost]
         public JsonResult SaveTransferReciept(string ItemCodes, string Amts, string IssuedQtys, string LostQtys, string DamagedQtys, string Remarks, string sumLostQty, string sumDamagedQty, string Refno, string Rid, string Date, string Type, string Indno, string ICCCodes)
         {
             string responseMessage = null;
@@ -77,6 +78,7 @@ namespace LanroMex.Controllers.Purchase
         /// <summary>
         /// save vendor transfer reciept
         /// </summary>
+        [HttpPost]
         public JsonResult SaveVendorTransferReciept(string ItemCodes, string Basics, string Amts, string RaisedQtys, string RecievedQtys, string Remarks, string SumRaisedQty, string SumRecievedQty, string Pono, string Rid, string Date, string Indno)
         {
             string responseMessage = null;
@@ -182,6 +184,7 @@ namespace LanroMex.Controllers.Purchase
         /// <summary>
         /// To Verify Transfer Reciept Others
         /// </summary>
+        [HttpPost]
         public JsonResult VerifyTransferRecieptother(string Mrrno, string Appstatus, string Remarks, string Crtdby, string SumLostQty, string SumDamagedQty)
         {
             string responseMessage = null;
@@ -301,6 +304,7 @@ namespace LanroMex.Controllers.Purchase
         /// </summary>
         /// <param name="LDdata">LostOrDamageItem</param>
         /// <returns>message for Success or Failure</returns>
+        [HttpPost]
         public JsonResult InsertLostorDamageSingleItem(LostOrDamageItem LDdata)
         {
             string responseMsg = null;
@@ -323,6 +327,7 @@ namespace LanroMex.Controllers.Purchase
         /// </summary>
         /// <param name="LDdata">LostDamagedData</param>
         /// <returns>message for Success or Failure</returns>
+        [HttpPost]
         public JsonResult InsertLostorDamageMultipleItem(LostDamagedData LDdata)
         {
             string responseMsg = null;
@@ -577,6 +582,7 @@ namespace LanroMex.Controllers.Purchase
         /// Saves the supplier invoice details
         /// </summary>
         /// <param name="InvData">SupplierPOInvoice</param>
+        [HttpPost]
         public JsonResult SaveSupplierPOInvoice(SupplierPOInvoice InvData)
         {
             string responseMessage = null;
