@@ -290,7 +290,7 @@ namespace LanroMex.Controllers.Accounts
         [HttpPost]
         public JsonResult GetGeneralInvoiceDeatils(string InvoiceNo)
         {
-            decimal amt = Convert.ToDecimal(5000);
+            decimal amt = 5000;
             List<LanroMex.Models.Accounts.InvDetails> _invs = new List<LanroMex.Models.Accounts.InvDetails>();
 
 

@@ -13,7 +13,7 @@ namespace LanroMex.Controllers.HR
         private static readonly string _controller = "HR Controller ";
 
         private static string SYSTEM_ACCESS_CACHE_KEY_CC = "SYSTEM_ACCESS_CACHE_KEY_CC";
-        private static int CACHE_TIME_CC = Convert.ToInt32(1);
+        private static int CACHE_TIME_CC = 1;
 
         public StringBuilder PaySlipInPDF(PaySlipGeneration data, string Username, string Month, string Year, string NetInWords)
         {
