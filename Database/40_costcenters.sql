@@ -1,5 +1,5 @@
 -- Cost centres (Home/CostCenter, AddCostCenter, EditCostCenter; approval 106 AccountsApproval/ApproveCostCenter):
--- the costcenters table of the sign-in issue, extended with the cost-centre form's fields; the lists the form offers.
+-- the costcenters table of 01_schema.sql, extended with the cost-centre form's fields; the lists the form offers.
 
 -- States (State_ID, State_Name): cost centres, clients and their GST lines name one.
 create table states (

@@ -1,4 +1,4 @@
--- Cash (issue 13): general payments by cash (operation 146), cost-centre cash transfers (148), the central day book
+-- Cash: general payments by cash (operation 146), cost-centre cash transfers (148), the central day book
 -- (cash given to a cost centre or a bank).
 insert into masteroperations (moid, operationcode, operationdescription) values
     (146, 'GeneralPayableByCash', 'General Payable by Cash'),

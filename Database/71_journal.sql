@@ -1,4 +1,4 @@
--- Journal vouchers (issue 13): a voucher with its ledger lines (debit/credit), approval 1302 keyed by tranno.
+-- Journal vouchers: a voucher with its ledger lines (debit/credit), approval 1302 keyed by tranno.
 -- status: '0' waiting, 'Active', 'Returned', 'Rejected'.
 insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
     (1302, 'JournalVoucher', 'Journal Voucher', 'AccountsApproval/VerifyJournalVoucher')

@@ -1,4 +1,4 @@
--- Term loans (issue 13) from a term-loan agency, credited to a bank (approval 1304 keyed by termloanid), and their
+-- Term loans from a term-loan agency, credited to a bank (approval 1304 keyed by termloanid), and their
 -- instalment payments from a bank (approval 1306 keyed by tno). status: '0' waiting, 'Active', 'Returned', 'Rejected'.
 insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
     (1304, 'TermLoan', 'Term Loan Creation', 'AccountsApproval/VerifyTermLoan'),

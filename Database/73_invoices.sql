@@ -1,4 +1,4 @@
--- General payment invoices (issue 13; approval 1308 keyed by invoiceno), general invoices (1310, keyed by invoiceno) and
+-- General payment invoices (approval 1308 keyed by invoiceno), general invoices (1310, keyed by invoiceno) and
 -- their payments by cash (1312) or bank (1314), keyed by transactionrefno. status: '0' waiting, 'Active', 'Returned', 'Rejected'.
 insert into masteroperations (moid, operationcode, operationdescription, notificationpath) values
     (1308, 'GeneralPaymentInvoice', 'General Payment Invoice', 'AccountsApproval/VerifyGeneralPayInvoice'),

@@ -1,4 +1,4 @@
--- The cash book (issue 13): every cash voucher as a line of the cost centre whose cash it moves (paid_against), booked to
+-- The cash book: every cash voucher as a line of the cost centre whose cash it moves (paid_against), booked to
 -- cccode: payments by cash, general-invoice and vendor cash payments (debit), approved day-book entries and transfers (credit to
 -- the receiving cost centre, debit to the giving one), deposits into a bank (debit). Returned and rejected vouchers are left out.
 create view cashbook as

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 
 namespace LanroMex.Tests;
 
-/// <summary>Accounts home, cash payments, journal vouchers, term loans and general invoices (issue 13).</summary>
+/// <summary>Accounts home, cash payments, journal vouchers, term loans and general invoices.</summary>
 public class CashJournalTests
 {
     private static string Code(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
