@@ -58,22 +58,22 @@ namespace TalvaroLocalApplication.BusinessLayer
 
         public List<Approvalstatus> GetapprstatusDCA(string checktype, int rid)
         {
-            return Choices(108, rid);
+            return Choices(DcasMoid, rid);
         }
 
         public List<Approvalstatus> GetapprstatusSDCA(string checktype, int rid)
         {
-            return Choices(110, rid);
+            return Choices(SubDcasMoid, rid);
         }
 
         public List<Approvalstatus> GetapprstatusIT(string checktype, int rid)
         {
-            return Choices(114, rid);
+            return Choices(ITCodeCreation, rid);
         }
 
         public List<Approvalstatus> GetapprstatusBANK(string checktype, int rid)
         {
-            return Choices(240, rid);
+            return Choices(BankAccountCreation, rid);
         }
 
         private static readonly Dictionary<string, string> ChoiceTexts = new Dictionary<string, string>
