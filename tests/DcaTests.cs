@@ -26,6 +26,7 @@ public class DcaTests
         string form = admin.Page("/Home/AddDCAView?typeOfDCA=1");
         Assert.Contains(">Non Performing</option>", form);
         Assert.Contains(">IT " + it + "</option>", form);
+        Assert.Contains("name=\"ITCheck\"", form);
         Levels(108, 102, 108);
         try
         {
@@ -59,7 +60,9 @@ public class DcaTests
     {
         var admin = SignedIn(100);
         var chief = SignedIn(102);
-        Assert.Contains(">Receivable</option>", admin.Page("/Home/AddDCAView?typeOfDCA=2"));
+        string form = admin.Page("/Home/AddDCAView?typeOfDCA=2");
+        Assert.Contains(">Receivable</option>", form);
+        Assert.Contains("name=\"ITCheck\"", form);
         Levels(108, 102);
         try
         {

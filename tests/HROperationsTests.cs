@@ -158,8 +158,8 @@ public class HROperationsTests
     [Fact]
     public void TransferWaitsForApprovalThenMovesTheEmployeeAndIsReported()
     {
-        string from = CostCentre(), to = CostCentre(), emp = Employee(from);
-        var hr = SignedIn(108);
+        string from = CostCentre(), to = CostCentre(), emp = Employee(from), maker = Db.NewUser(108);
+        var hr = SignedIn(108, maker);
         Levels(410, 102);
         try
         {
@@ -173,6 +173,7 @@ public class HROperationsTests
 
             var chief = SignedIn(102);
             string lid = Db.Scalar("select lid from employeetransfers where employeeid = @e", ("e", emp)).ToString();
+            Assert.Equal(maker, Db.Scalar("select createdby from employeetransfers where lid::text = @l", ("l", lid)));
             Assert.Contains("VerifyEmployeeTransferGrid", chief.Page("/HR/VerifyEmployeeTransfer"));
             Assert.Contains("<td>" + lid + "</td><td>" + emp + "</td>", chief.Page("/HR/VerifyEmployeeTransferGrid"));
             Assert.Contains("from " + from + " to " + to, chief.Page("/HR/VerifyEmployeeTransferView?Lvid=" + lid));

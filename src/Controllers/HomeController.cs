@@ -833,7 +833,7 @@ namespace LanroMex.Controllers
                         SmtpClient smtp = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["SmtpHost"], Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["SmtpPort"]));
                         smtp.EnableSsl = true;
                         smtp.UseDefaultCredentials = false;
-                        smtp.Credentials = new System.Net.NetworkCredential("it-support@mailer.example", "<SMTP_PASSWORD>");
+                        smtp.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["SmtpUser"], System.Configuration.ConfigurationManager.AppSettings["SmtpPassword"]);
                         MailMessage msg = new MailMessage("it-support@mailer.example", usr.workemail);
                         msg.Subject = "New Employee Login Details";
                         msg.Body = "Hi,";
@@ -955,6 +955,7 @@ namespace LanroMex.Controllers
                         AddEditDCA addDCAView = new AddEditDCA();
                         addDCAView.CCtypeList = ccTypeList;
                         addDCAView.ITCodesList = itCodeList;
+                        addDCAView.Itchecking = new List<ITCheck>() { new ITCheck { id = "1", name = "Yes" }, new ITCheck { id = "2", name = "No" } };
                         return View("~/Views/Home/AddGeneralDCA.cshtml", addDCAView);
                     }
                     else if (typeOfDCA == 2)
@@ -971,6 +972,7 @@ namespace LanroMex.Controllers
                         addTaxDCAView.NatureOfTaxList = natureOfTaxList;
                         addTaxDCAView.CCtypeList = ccTypeList2;
                         addTaxDCAView.ITCodesList = itCodeList;
+                        addTaxDCAView.Itchecking = new List<ITCheck>() { new ITCheck { id = "1", name = "Yes" }, new ITCheck { id = "2", name = "No" } };
 
                         return View("~/Views/Home/AddTaxDCA.cshtml", addTaxDCAView);
 
@@ -1214,7 +1216,7 @@ namespace LanroMex.Controllers
             return Json(new { Status = Result }, JsonRequestBehavior.AllowGet);
         }
 
-        [HttpPostAttribute]
+        [NonAction]
         public byte[] ImageToBinary(string imagePath)
         {
 
@@ -1402,7 +1404,7 @@ namespace LanroMex.Controllers
             {
                 DateTime date = System.DateTime.Now;
                 DateTime ClosingDate = Bnklst.ClosingDate;
-                if (ClosingDate > date)
+                if (ClosingDate <= date)
                 {
                     Bnklst.CloseDatePassed = 1;
                 }
@@ -2303,7 +2305,7 @@ namespace LanroMex.Controllers
                         SmtpClient smtp = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["SmtpHost"], Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["SmtpPort"])); 
                         smtp.EnableSsl = true;
                         smtp.UseDefaultCredentials = false;
-                        smtp.Credentials = new System.Net.NetworkCredential("it-support@mailer.example", "<SMTP_PASSWORD>");
+                        smtp.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["SmtpUser"], System.Configuration.ConfigurationManager.AppSettings["SmtpPassword"]);
                         MailMessage msg = new MailMessage("it-support@mailer.example", usr.workemail);
                         msg.Subject = "New User Login Details";
                         msg.Body = "Hi,";

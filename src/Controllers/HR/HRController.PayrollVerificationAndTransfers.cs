@@ -533,6 +533,7 @@ namespace LanroMex.Controllers.HR
             string lblMessage = "";
             try
             {
+                newDetails.Createdby = Session["Createdby"].ToString();
                 BusinessLayer.DomainEntities.HR.EmployeeTransfer employeeTransfer = new BusinessLayer.DomainEntities.HR.EmployeeTransfer();
 
                 employeeTransfer = Mapper.Map<EmployeeTransfer, BusinessLayer.DomainEntities.HR.EmployeeTransfer>(newDetails);

@@ -327,7 +327,7 @@ namespace LanroMex.Controllers.HR
                         smtp.EnableSsl = true;
                         smtp.UseDefaultCredentials = false;
 
-                        smtp.Credentials = new System.Net.NetworkCredential("it-support@mailhost.example", "SMTP_PASSWORD_PLACEHOLDER");
+                        smtp.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["SmtpUser"], System.Configuration.ConfigurationManager.AppSettings["SmtpPassword"]);
 
                         System.Net.Mail.MailMessage msg1 = new System.Net.Mail.MailMessage("it-support@mailhost.example", Email);
                         msg1.Subject = "Username and Password For Talvaro login";

@@ -291,7 +291,7 @@ namespace LanroMex.Controllers.Login
                 System.Net.Mail.SmtpClient smtpClient = new SmtpClient(emailSmtpServer, emailSmtpServerPort);
                 smtpClient.EnableSsl = true;
                 smtpClient.UseDefaultCredentials = false;
-                smtpClient.Credentials = new NetworkCredential("it-support@mail.example", "<smtp-password>");
+                smtpClient.Credentials = new NetworkCredential(ConfigurationManager.AppSettings["SmtpUser"], ConfigurationManager.AppSettings["SmtpPassword"]);
 
                 MailMessage mailMessage = new MailMessage("it-support@mail.example", email);
                 mailMessage.Subject = "Password Recovery";
